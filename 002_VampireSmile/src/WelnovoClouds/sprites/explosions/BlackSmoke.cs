@@ -1,0 +1,49 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using IxdaRo.gameRender;
+using IxdaRo.sprites;
+
+namespace IxdaRo.sprites.explosions
+{
+	internal class BlackSmoke : SpriteDef
+	{
+		public override void Init(Sprite p, Vector2 loc, Vector2 traj, float size, int flags, int owner)
+		{
+			p.loc = loc;
+			p.traj = traj;
+			p.frame = Rand.GetRandomFloat(1f, 1.2f);
+			p.rotation = Rand.GetRandomFloat(0f, 6.28f);
+			p.size = size;
+			p.flags = Rand.GetRandomInt(0, 8);
+			p.owner = owner;
+			base.Init(p, loc, traj, size, flags, owner);
+		}
+
+		public override void Update(Sprite p, SpriteManager spriteMan)
+		{
+			p.frame -= FMan.AdjustedFrame(p.owner);
+			p.loc += p.traj * FMan.AdjustedFrame(p.owner);
+			spriteMan.TrimSprite(p);
+		}
+
+		public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
+		{
+			Rectangle rectangle = new Rectangle(704 + p.flags % 2, 64, 64, 64);
+			if (p.flags < 6)
+			{
+				rectangle = new Rectangle(384 + p.flags, 320, 64, 64);
+			}
+			float num = 0f;
+			float num2 = p.size;
+			float rotation = ((p.flags >= 6) ? (p.frame * -4f + p.rotation) : p.rotation);
+			if (player.GameSettings.difficulty == 0)
+			{
+				rectangle = new Rectangle(832, 64, 64, 64);
+				num = 1f;
+				num2 /= 5f;
+				rotation = 0f;
+			}
+			sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc, 1f), (Rectangle?)rectangle, new Color(num, 0f, 0f, p.frame * 0.4f), rotation, new Vector2(32f, 32f), director.ScrollManager.cannedDepth[0] * num2 + (1.2f - p.frame) * 0.3f, SpriteEffects.None, 1f);
+		}
+	}
+}

@@ -1,0 +1,227 @@
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using xCharEdit.Character;
+using xCharEdit.FuncReader;
+using System.Runtime.CompilerServices;
+using IxdaRo.spars;
+using IxdaRo.hud;
+using IxdaRo.states.psystate.types;
+using IxdaRo.states.game.mode1;
+using director;
+using IxdaRo.stage;
+using IxdaRo.stage.main;
+using IxdaRo.input;
+using IxdaRo.maps;
+using IxdaRo.basemenus;
+using IxdaRo.titles;
+using IxdaRo.staffroll;
+using IxdaRo.sound;
+using IxdaRo.preview;
+using IxdaRo.skullring;
+using IxdaRo.storage;
+
+
+namespace IxdaRo.chars
+{
+    public class CharShadows
+    {
+        public struct CharShadow
+        {
+            public Vector2 loc;
+            public Vector2 size;
+            public float alpha;
+        }
+
+        public CharShadows.CharShadow[] charShadow;
+        public bool vis;
+
+        public CharShadows()
+        {
+            this.charShadow = new CharShadows.CharShadow[16];
+        }
+
+        public void CalculateShadows(Vector2 loc, int face, int frameIdx, CharDef cDef, CharMeta cMeta, CharDef actorDef, CharMeta actorMeta, CharUpdate charUpdate, Character c, int next)
+        {
+            if (Game1.gameMap.psychoTVAlpha > 0f || Game1.gameMap.theme.theme == Themes.ThemeType.Asylum)
+            {
+                if (cMeta.isCrow || cMeta.isNeko)
+                    return;
+            }
+            face = 1 - face;
+            Rectangle rectangle = default(Rectangle);
+            if (cDef == null)
+            {
+                return;
+            }
+            Frame frame = cDef.GetFrame(frameIdx);
+            if (next > -1)
+            {
+                Frame next2 = cDef.GetFrame(next);
+            }
+            float s2pl = 0.35f;
+            int num = 0;
+            lock (this.charShadow)
+            {
+                while (num < this.charShadow.Length)
+                {
+                    this.charShadow[num].alpha = 0f;
+                    num++;
+                }
+                for (int i = 0; i < frame.GetPartArray().Length; i++)
+                {
+                    Frame.Part part = frame.GetPart(i);
+                    if (part.idx > -1)
+                    {
+                        float rotation = part.rotation;
+                        Vector2 location = part.location * s2pl + loc;
+                        Vector2 vector = part.scaling * s2pl;
+                        if (face == 0)
+                        {
+                            rotation = -rotation;
+                            location.X -= part.location.X * s2pl * 2f;
+                        }
+                        if (next > -1)
+                        {
+                            Frame next3 = cDef.GetFrame(next);
+                            if (Frame.CanLerp(frame, next3, i))
+                            {
+                                Frame.Part part2 = next3.GetPart(i);
+                                Animation animation = cDef.GetAnimation(c.charAnim.anim);
+                                KeyFrame keyFrame = animation.GetKeyFrame(c.charAnim.GetKey());
+                                float num2 = c.charAnim.frame / (float)keyFrame.duration;
+                                Vector2 from = part.location * s2pl + loc;
+                                Vector2 to = part2.location * s2pl + loc;
+                                float from2 = part.rotation;
+                                float to2 = part2.rotation;
+                                if (face == 0)
+                                {
+                                    from2 = -from2;
+                                    to2 = -to2;
+                                    from.X -= part.location.X * 2f * s2pl;
+                                    to.X -= part2.location.X * 2f * s2pl;
+                                }
+                                location = Frame.LerpLoc(from, to, num2);
+                                rotation = Frame.LerpRotation(from2, to2, num2);
+                                vector = Frame.LerpScale(part.scaling, part2.scaling, num2) * s2pl;
+                            }
+                        }
+                        bool flag = false;
+                        if (part.idx >= 2000)
+                        {
+                            if (actorDef != null)
+                            {
+                                int face2 = 1 - face;
+                                if (face2 == 1)
+                                {
+                                    if (part.flip == 1)
+                                    {
+                                        face2 = 1 - face2;
+                                    }
+                                }
+                                else if (part.flip == 1)
+                                {
+                                    face2 = 1 - face2;
+                                }
+                                this.CalculateShadows(location, face2, part.idx - 2000, actorDef, actorMeta, null, null, null, Game1.character[(int)c.charUpdate.charGrab.grabbedByChar], -1);
+                            }
+                        }
+                        else
+                        {
+                            if (part.idx - 1000 == 30 || part.idx >= 1000)
+                            {
+                                continue;
+                            }
+                            int num3 = part.idx / 64;
+                            int num4 = num3;
+                            switch (num4)
+                            {
+                                case 0:
+                                    rectangle = Game1.headTexMeta[(int)cMeta.headTex].GetRect(part.idx);
+                                    break;
+                                case 1:
+                                    rectangle = Game1.torsoTexMeta[(int)cMeta.torsoTex].GetRect(part.idx - 64);
+                                    break;
+                                case 2:
+                                    rectangle = Game1.legsTexMeta[(int)cMeta.legsTex].GetRect(part.idx - 128);
+                                    break;
+                                case 3:
+                                    flag = true;
+                                    break;
+                            }
+                            if (!flag)
+                            {
+                                Vector2 start = location;
+                                Vector2 position = location;
+                                position.Y = Game1.gameMap.CurMap().GetMaxY(start);
+                                bool flag2 = false;
+                                flag = false;
+                                for (int j = 0; j < 20; j++)
+                                {
+                                    position.Y += 24f;
+                                    if (Game1.gameMap.CurMap().TestCol(position, false, true))
+                                    {
+                                        position.Y = Game1.gameMap.CurMap().GetMinY(position);
+                                        flag2 = true;
+                                        if (!Game1.gameMap.CurMap().TestCol(position + new Vector2(0f, -32f)))
+                                        {
+                                            break;
+                                        }
+                                        flag = true;
+                                        break;
+                                    }
+                                }
+                                if (flag2 && !flag)
+                                {
+                                    float num5 = position.Y - start.Y;
+                                    if (num5 < 200f)
+                                    {
+                                        float num6 = 1f;
+                                        if (num5 > 150f)
+                                        {
+                                            num6 = (200f - num5) / 50f;
+                                        }
+                                        try
+                                        {
+                                            this.charShadow[i].loc = position;
+                                            this.charShadow[i].size = ((float)rectangle.Width + (float)rectangle.Height) * (vector.X + vector.Y) * new Vector2(0.2f, 0.05f) * 0.015f;
+                                            this.charShadow[i].alpha = num6;
+                                        }
+                                        catch (Exception ex)
+                                        {
+                                            Printf.WriteLine(ex.Message);
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            this.vis = true;
+        }
+
+        public void DrawShadows(SpriteBatch spriteBatch)
+        {
+            if (!this.vis)
+            {
+                return;
+            }
+            lock (this.charShadow)
+            {
+                for (int i = 0; i < this.charShadow.Length; i++)
+                {
+                    if (this.charShadow[i].alpha > 0f)
+                    {
+                        spriteBatch.Draw(Game1.spritesTex, ScrollManager.GetScreenLoc(this.charShadow[i].loc, 1f), new Microsoft.Xna.Framework.Rectangle?(new Rectangle((i / 2) % 2 * 192, 448, 192, 192)), new Color(0f, 0f, 0f, 0.3f * this.charShadow[i].alpha), 0f, new Vector2(96f, 96f), this.charShadow[i].size * ScrollManager.cannedDepth[0], (i % 3 == 0) ? SpriteEffects.FlipHorizontally : SpriteEffects.None, 1f);
+                    }
+                }
+            }
+        }
+    }
+}
