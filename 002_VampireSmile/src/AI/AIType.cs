@@ -19,8 +19,8 @@ namespace IxdaRo.ai
             Character me = c[ai.ID];
             CharMeta meta = me.GetMeta();
             int face = me.charUpdate.face;
-            Vector2 screenLoc = director.ScrollManager.GetScreenLoc(me.charUpdate.loc, 1.0f);
-            if (screenLoc.Y > director.ScrollManager.screenSize.Y + 40.0f || screenLoc.X < -10.0f || screenLoc.X > director.ScrollManager.screenSize.X + 10.0f)
+            Vector2 screenLoc = global::director.ScrollManager.GetScreenLoc(me.charUpdate.loc, 1.0f);
+            if (screenLoc.Y > global::director.ScrollManager.screenSize.Y + 40.0f || screenLoc.X < -10.0f || screenLoc.X > global::director.ScrollManager.screenSize.X + 10.0f)
             {
                 if (me.charAnim.animName != meta.hover_anim && me.charAnim.animName != meta.flight_anim)
                 {

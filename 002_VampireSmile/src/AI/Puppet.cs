@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.chars;
 using IxdaRo.director;
 using IxdaRo.maps;
-using IxdaRo.weapon;
 
 namespace IxdaRo.ai
 {

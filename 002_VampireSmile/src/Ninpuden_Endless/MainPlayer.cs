@@ -6,11 +6,8 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using IxdaRo.character;
-using IxdaRo.collidable;
 using IxdaRo.gameRender;
 using IxdaRo.levels;
-using IxdaRo.levels.gauge;
 
 namespace IxdaRo
 {

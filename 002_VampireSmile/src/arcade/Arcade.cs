@@ -2,9 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using IxdaRo.ai;
 using IxdaRo.chars;
-using IxdaRo.chr;
-using IxdaRo.collect;
-using IxdaRo.emitter;
 using IxdaRo.levels;
 using IxdaRo.menu;
 

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.director;
-using IxdaRo.files;
 using Microsoft.Xna.Framework.Input;
 
 namespace IxdaRo.maps.environ

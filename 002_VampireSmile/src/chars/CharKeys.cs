@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
-using IxdaRo.input;
 using IxdaRo.ai;
 using IxdaRo.debug;
 using IxdaRo.maps;
@@ -143,7 +142,7 @@ namespace IxdaRo.chars
                 //lets them go back if they are trapped anywhere
                 if (idx > -1 && MainPlayer.uberDyingFrame < 1 && me.charUpdate.dyingFrame <= 0 && Game1.sceneMgr.playing)
                 {
-                    if (flibitPort.GetInputClicked(this.idx, flibitPort.InputAction.JumpAccept))
+                    if (melvelinPort.GetInputClicked(this.idx, melvelinPort.InputAction.JumpAccept))
                     {
                         this.keyJump = true;
                     }
@@ -178,7 +177,7 @@ namespace IxdaRo.chars
                     ai.type = AI.Job.Lackey;
                     ai.Update(c);
 
-                    if (flibitPort.GetInputDigital(keyIdx, flibitPort.InputAction.PauseConfirm))
+                    if (melvelinPort.GetInputDigital(keyIdx, melvelinPort.InputAction.PauseConfirm))
                     {
                         IxdaRo.debug.DebugManager.netLackeyMode = false;
                     }
@@ -187,8 +186,8 @@ namespace IxdaRo.chars
                 if (MainPlayer.uberDyingFrame < 1 && me.charUpdate.dyingFrame <= 0 && Game1.camMgr.bossToast.frame <= 0 && !Game1.gameMap.welnovoDeathFocus)
                 {
                     Vector2 dVec = new Vector2();
-                    Vector2 moveVec = flibitPort.GetInputStick(
-                        keyIdx, flibitPort.InputAction.Move);
+                    Vector2 moveVec = melvelinPort.GetInputStick(
+                        keyIdx, melvelinPort.InputAction.Move);
                     if (moveVec.X < -0.3f)
                         this.keyLeft = true;
                     if (moveVec.X > 0.3f)
@@ -198,13 +197,13 @@ namespace IxdaRo.chars
                     if (moveVec.Y > 0.3f)
                         this.keyUp = true;
 
-                    flibitPort.GetInputDPad(keyIdx,
+                    melvelinPort.GetInputDPad(keyIdx,
                         out this.keyDUp, out this.keyDDown,
                         out this.keyDLeft, out this.keyDRight);
 
                     if (
-                        flibitPort.GetInputClicked(keyIdx,
-                        flibitPort.InputAction.PauseConfirm) ||
+                        melvelinPort.GetInputClicked(keyIdx,
+                        melvelinPort.InputAction.PauseConfirm) ||
                         Guide.IsVisible || Game1.menuMgr.messageMgr.GetActive())
                     {
                         if (
@@ -226,8 +225,8 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     }
 
                     if (
-                        flibitPort.GetInputClicked(
-                        keyIdx, flibitPort.InputAction.Inventory))
+                        melvelinPort.GetInputClicked(
+                        keyIdx, melvelinPort.InputAction.Inventory))
                     {
                         if (!DebugManager.stepMode && !eightbit.EightBitGame.enabled &&
                             !Game1.hud.PickupsActive() && !Game1.hud.GetIsTutActive() &&
@@ -240,32 +239,32 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                             Game1.hud.invMgr.Init(me.ID);
                     }
                     if (
-                        flibitPort.GetInputClicked(
-                        keyIdx, flibitPort.InputAction.Attack))
+                        melvelinPort.GetInputClicked(
+                        keyIdx, melvelinPort.InputAction.Attack))
                     {
                         this.keyAttack = true;
                     }
                     if (
-                        flibitPort.GetInputClicked(
-                        keyIdx, flibitPort.InputAction.StrongSaw))
+                        melvelinPort.GetInputClicked(
+                        keyIdx, melvelinPort.InputAction.StrongSaw))
                     {
                         this.keyStrong = true;
                     }
                     if (
-                        flibitPort.GetInputDigital(
-                        keyIdx, flibitPort.InputAction.StrongSaw))
+                        melvelinPort.GetInputDigital(
+                        keyIdx, melvelinPort.InputAction.StrongSaw))
                     {
                         this.IsSawDown = true;
                     }
                     if (
-                        flibitPort.GetInputClicked(
-                        keyIdx, flibitPort.InputAction.JumpAccept))
+                        melvelinPort.GetInputClicked(
+                        keyIdx, melvelinPort.InputAction.JumpAccept))
                     {
                         this.keyJump = true;
                     }
                     if (
-                        flibitPort.GetInputClicked(
-                        keyIdx, flibitPort.InputAction.GrabCancel))
+                        melvelinPort.GetInputClicked(
+                        keyIdx, melvelinPort.InputAction.GrabCancel))
                     {
                         this.keyGrab = true;
                     }
@@ -273,31 +272,31 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     if (me.ID < 2)
                     {
                         if (
-                            flibitPort.GetInputClicked(
-                            keyIdx, flibitPort.InputAction.StrongSaw))
+                            melvelinPort.GetInputClicked(
+                            keyIdx, melvelinPort.InputAction.StrongSaw))
                         {
                             this.keyShotty = true;
                         }
                         if (
-                            flibitPort.GetInputClicked(
-                            keyIdx, flibitPort.InputAction.GrabCancel))
+                            melvelinPort.GetInputClicked(
+                            keyIdx, melvelinPort.InputAction.GrabCancel))
                         {
                             this.keyReload = true;
                         }
-                        this.rVec = flibitPort.GetInputStick(
-                            keyIdx, flibitPort.InputAction.WarpRoll);
+                        this.rVec = melvelinPort.GetInputStick(
+                            keyIdx, melvelinPort.InputAction.WarpRoll);
                         if (dVec.X != 0 || dVec.Y != 0)
                             this.rVec = dVec;
                         if (
-                            flibitPort.GetInputAnalog(keyIdx, flibitPort.InputAction.Gun) > 0.3f)
+                            melvelinPort.GetInputAnalog(keyIdx, melvelinPort.InputAction.Gun) > 0.3f)
                         {
                             this.keySec = true;
-                            shootVec = flibitPort.GetInputAim(keyIdx,
+                            shootVec = melvelinPort.GetInputAim(keyIdx,
                             global::director.ScrollManager.GetScreenLoc(me.charUpdate.loc, 0));
                         }
                         if (
-                            flibitPort.GetInputAnalog(keyIdx,
-                            flibitPort.InputAction.Magic) > 0.3f)
+                            melvelinPort.GetInputAnalog(keyIdx,
+                            melvelinPort.InputAction.Magic) > 0.3f)
                         {
                             //control magic
                             if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade)
@@ -592,8 +591,8 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
             //Weapon switch
             if (!force)
             {
-                if (this.queueSwitch || flibitPort.GetInputClicked(tIdx,
-                flibitPort.InputAction.SwitchWeapons))
+                if (this.queueSwitch || melvelinPort.GetInputClicked(tIdx,
+                melvelinPort.InputAction.SwitchWeapons))
                 {
                     if (!locked2)
                     {
@@ -606,8 +605,8 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
             if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.None)
             {
 
-                if (!locked1 && flibitPort.GetInputClicked(tIdx,
-                    flibitPort.InputAction.SwitchLoadouts))
+                if (!locked1 && melvelinPort.GetInputClicked(tIdx,
+                    melvelinPort.InputAction.SwitchLoadouts))
                 {
                     me.loadOut = 1 - me.loadOut;
                     Game1.hud.playerHUD[me.ID].SwitchLoadouts();

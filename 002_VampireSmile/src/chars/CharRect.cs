@@ -1,36 +1,13 @@
-using chipmunk_engine.chipmunk;
 using Microsoft.Xna.Framework;
 using IxdaRo;
 using Microsoft.Xna.Framework.Graphics;
-using chipmunk_engine;
 using Microsoft.Xna.Framework.Input;
-using chipmunk_engine.shapes;
 using director;
 using xCharEdit;
-using IxdaRo.Sounds;
-using IxdaRo.chars.bullets;
 using IxdaRo.eightbit;
-using WindowsInput;
-using IxdaRo.BossStuff;
-using IxdaRo.badguys;
-using IxdaRo.chars.controls;
-using IxdaRo.eFX;
 using IxdaRo.chars.update;
-using IxdaRo.groups;
-using IxdaRo.characters;
-using IxdaRo.pickups;
-using IxdaRo.script;
-using IxdaRo.onetimers;
 using Microsoft.Xna.Framework.GamerServices;
-using MonoMain;
 using IxdaRo.maps;
-using IxdaRo.Sounds.effects;
-using IxdaRo.yEngine;
-using IxdaRo.System;
-using IxdaRo.Zantei;
-using Steamworks;
-using IxdaRo.Electric;
-using IxdaRo.music;
 
 
 namespace IxdaRo.chars

@@ -8,9 +8,7 @@ using IxdaRo;
 using IxdaRo.director;
 using IxdaRo.gameRender;
 using IxdaRo.eightbit;
-using IxdaRo.maps.chars;
 using IxdaRo.maps.script;
-using IxdaRo.particle;
 
 namespace IxdaRo.maps
 {

@@ -6,7 +6,6 @@ using IxdaRo.audio;
 using IxdaRo.director;
 using IxdaRo.maps;
 using IxdaRo;
-using IxdaRo.grass;
 using IxdaRo.arcade;
 using IxdaRo.levels;
 using IxdaRo.player;

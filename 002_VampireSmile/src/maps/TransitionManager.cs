@@ -1,15 +1,9 @@
 using System.Runtime.CompilerServices;
-using maps;
-using forms;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Graphics;
-using menu;
 using IxdaRo.maps.environ;
 using director;
-using chars;
-using text;
-using maps.others;
 using IxdaRo.audio;
 using IxdaRo.world;
 using IxdaRo.chars;

@@ -18,8 +18,8 @@ public class InkBlot
         rot += FMan.frameTime / 12f;
         if (loc.X < -100)
         {
-            loc.X = director.ScrollManager.screenSize.X + 100;
-            loc.Y = Rand.GetRandomFloat(0, director.ScrollManager.screenSize.Y);
+            loc.X = global::director.ScrollManager.screenSize.X + 100;
+            loc.Y = Rand.GetRandomFloat(0, global::director.ScrollManager.screenSize.Y);
             idx = Rand.GetRandomInt(0, 6);
             size = Rand.GetRandomFloat(2f, 5f);
             speed = Rand.GetRandomFloat(1, 5);
@@ -29,7 +29,7 @@ public class InkBlot
 
     public InkBlot()
     {
-        loc = Rand.GetRandomVec2(0, director.ScrollManager.screenSize.X, 0, director.ScrollManager.screenSize.Y);
+        loc = Rand.GetRandomVec2(0, global::director.ScrollManager.screenSize.X, 0, global::director.ScrollManager.screenSize.Y);
         idx = Rand.GetRandomInt(0, 6);
         size = Rand.GetRandomFloat(2f, 5f);
         speed = Rand.GetRandomFloat(1, 5);

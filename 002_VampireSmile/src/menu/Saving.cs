@@ -49,10 +49,10 @@ namespace IxdaRo.menu
 				break;
 			}
 			Vector2 vector2 = new Vector2(120f, 120f);
-			Vector2 vector3 = new Vector2(director.ScrollManager.screenSize.X, 0f) + new Vector2(0f - vector2.X, vector2.Y);
+			Vector2 vector3 = new Vector2(global::director.ScrollManager.screenSize.X, 0f) + new Vector2(0f - vector2.X, vector2.Y);
 			if (center)
 			{
-				vector3 = director.ScrollManager.screenSize / 2f;
+				vector3 = global::director.ScrollManager.screenSize / 2f;
 			}
 			sprite.Draw(Game1.spritesTex, vector3 + vector, new Rectangle?(new Rectangle(832, 192, 64, 64)), new Color(1f, 1f, 1f, num), 0f - frame, new Vector2(32f, 32f), 2f, SpriteEffects.None, 1f);
 			sprite.Draw(Game1.spritesTex, vector3 + vector, new Rectangle?(new Rectangle(1088, 928, 64, 64)), new Color(1f, 1f, 1f, num), 0f, new Vector2(32f, 32f), 1f, SpriteEffects.None, 1f);

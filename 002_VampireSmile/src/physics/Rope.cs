@@ -98,7 +98,7 @@ namespace IxdaRo.physics
 				vector2 *= scale;
 				Vector2 vector3 = node[j].loc - node[j + 1].loc;
 				float num4 = vector3.Length();
-				sprite.Draw(Game1.spritesTex, director.ScrollManager.GetScreenLoc(vector, 1f), new Rectangle?(new Rectangle(num + j * 16, num2, 16, 32)), new Color(num3, num3, num3, 1f), Trig.GetAngle(default(Vector2), vector3), new Vector2(0f, 16f), new Vector2(num4 / 15f, 2.3f) * director.ScrollManager.cannedDepth[0] * scale, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, global::director.ScrollManager.GetScreenLoc(vector, 1f), new Rectangle?(new Rectangle(num + j * 16, num2, 16, 32)), new Color(num3, num3, num3, 1f), Trig.GetAngle(default(Vector2), vector3), new Vector2(0f, 16f), new Vector2(num4 / 15f, 2.3f) * global::director.ScrollManager.cannedDepth[0] * scale, SpriteEffects.None, 1f);
 				vector += vector2;
 			}
 		}

@@ -8,7 +8,6 @@ using IxdaRo.chars;
 using IxdaRo.sprites.gibs;
 using IxdaRo.sprites;
 using IxdaRo.gameRender;
-using IxdaRo.collision;
 
 
 namespace IxdaRo.chars

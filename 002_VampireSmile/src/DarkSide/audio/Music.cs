@@ -241,7 +241,7 @@ namespace IxdaRo.audio
 				}
 				if (Game1.gameMap.musicRamp && !quiet)
 				{
-					float num = (director.ScrollManager.scroll.X - Game1.gameMap.musicRampMin) / (Game1.gameMap.musicRampMax - Game1.gameMap.musicRampMin);
+					float num = (global::director.ScrollManager.scroll.X - Game1.gameMap.musicRampMin) / (Game1.gameMap.musicRampMax - Game1.gameMap.musicRampMin);
 					if (num < 0f)
 					{
 						num = 0f;

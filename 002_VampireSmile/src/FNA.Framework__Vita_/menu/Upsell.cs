@@ -6,17 +6,12 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using kludge;
-using IxdaRo.scene;
 using director;
 using IxdaRo.guidestuff;
-using IxdaRo.replay;
 using IxdaRo.hud;
 
 using IxdaRo.storage;
 
-using melvelinLib.ed;
-using melvelinLib.ed.blowy;
 #endregion
 
 namespace IxdaRo.menu

@@ -2,7 +2,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using IxdaRo.maps;
-using IxdaRo.maps.Themes;
+using static IxdaRo.maps.Themes;
 
 namespace IxdaRo.gameRender
 {

@@ -152,7 +152,7 @@ namespace IxdaRo.hud
 
             if (flip)
             {
-                fX = director.ScrollManager.screenSize.X - 100;
+                fX = global::director.ScrollManager.screenSize.X - 100;
                 scaler = -1;
                 fontScale = 2;
             }
@@ -273,7 +273,7 @@ namespace IxdaRo.hud
             if (skipComboInfo)
             {
 
-                Vector2 wLoc = new Vector2(fX + 30 * scaler, director.ScrollManager.screenSize.Y - 120);
+                Vector2 wLoc = new Vector2(fX + 30 * scaler, global::director.ScrollManager.screenSize.Y - 120);
                 if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.HotPotato && Game1.arcade.hotPotatoFrame[ID, 0] > 5)
                 {
                     wLoc += Rand.GetRandomVec2(-1, 1, -1, 1) * (Game1.arcade.hotPotatoFrame[ID, 0] - 5f) * 10;
@@ -382,7 +382,7 @@ namespace IxdaRo.hud
                 {
                     if (Game1.character[a].exists)
                     {
-                        Vector2 cLoc = director.ScrollManager.GetScreenLoc(Game1.character[a].charUpdate.loc);
+                        Vector2 cLoc = global::director.ScrollManager.GetScreenLoc(Game1.character[a].charUpdate.loc);
                         if (ID == 0)
                         {
                             if (cLoc.X < 500 && cLoc.Y < 400)
@@ -392,7 +392,7 @@ namespace IxdaRo.hud
                         }
                         else
                         {
-                            if (cLoc.X > director.ScrollManager.screenSize.X - 500 &&
+                            if (cLoc.X > global::director.ScrollManager.screenSize.X - 500 &&
                                 cLoc.Y < 400)
                             {
                                 targAlpha = 0.15f;

@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using IxdaRo.screen;
-using IxdaRo.instances;
-using IxdaRo.level;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System.Xml.Serialization;

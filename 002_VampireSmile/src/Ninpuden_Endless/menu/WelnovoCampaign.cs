@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using IxdaRo.levels;
-using IxdaRo.messages;
 
 namespace IxdaRo.menu.levels
 {

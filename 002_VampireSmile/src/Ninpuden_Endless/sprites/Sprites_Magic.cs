@@ -58,7 +58,7 @@ namespace IxdaRo.sprites.magic
             }
             alpha *= 0.25f;
 
-            sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(36 * 16 + p.flags * 64, 12 * 16, 64, 64), (p.wallFree) ? new Color(0, 1f, p.b, alpha) : new Color(1f, 0, p.b, alpha), 0 - p.frame, new Vector2(32, 32), p.size * director.ScrollManager.cannedDepth[0], SpriteEffects.None, 1f);
+            sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(36 * 16 + p.flags * 64, 12 * 16, 64, 64), (p.wallFree) ? new Color(0, 1f, p.b, alpha) : new Color(1f, 0, p.b, alpha), 0 - p.frame, new Vector2(32, 32), p.size * global::director.ScrollManager.cannedDepth[0], SpriteEffects.None, 1f);
 
             base.Draw(p, sprite, spritesTex);
         }
@@ -98,9 +98,9 @@ namespace IxdaRo.sprites.magic
 
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
-            sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(28 * 16, 0 * 16, 16 * 16, 16 * 2), (p.wallFree) ? new Color(0.2f, 1f, p.r, p.frame * 10f) : new Color(1f, 0.2f, p.r, p.frame * 10f), p.rotation, new Vector2(128, 16), director.ScrollManager.cannedDepth[0] * (.15f - p.frame) * 5f, SpriteEffects.None, 1f);
+            sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(28 * 16, 0 * 16, 16 * 16, 16 * 2), (p.wallFree) ? new Color(0.2f, 1f, p.r, p.frame * 10f) : new Color(1f, 0.2f, p.r, p.frame * 10f), p.rotation, new Vector2(128, 16), global::director.ScrollManager.cannedDepth[0] * (.15f - p.frame) * 5f, SpriteEffects.None, 1f);
             if(p.frame < 0.06f && p.frame > 0.04f)
-                gameRender.PostGlowMgr.AddGlow(director.ScrollManager.GetScreenLoc(p.loc), (p.wallFree) ? .1f : 1, (p.wallFree) ? 1 : .1f, 0.2f, 1, 1, 1);
+                gameRender.PostGlowMgr.AddGlow(global::director.ScrollManager.GetScreenLoc(p.loc), (p.wallFree) ? .1f : 1, (p.wallFree) ? 1 : .1f, 0.2f, 1, 1, 1);
             base.Draw(p, sprite, spritesTex);
         }
     }

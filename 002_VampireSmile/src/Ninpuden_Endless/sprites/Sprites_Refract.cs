@@ -27,7 +27,7 @@ namespace IxdaRo.sprites.refract
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
 
-            sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(48 * 16, 128, 64, 64), new Color(0, 0, 1f, p.frame * p.size * .05f), 0f, new Vector2(32f, 32f), (.11f - p.frame) * p.size * director.ScrollManager.cannedDepth[0] * new Vector2(1, 0.7f), SpriteEffects.None, 1f);
+            sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(48 * 16, 128, 64, 64), new Color(0, 0, 1f, p.frame * p.size * .05f), 0f, new Vector2(32f, 32f), (.11f - p.frame) * p.size * global::director.ScrollManager.cannedDepth[0] * new Vector2(1, 0.7f), SpriteEffects.None, 1f);
 
         }
     }
@@ -56,7 +56,7 @@ namespace IxdaRo.sprites.refract
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
 
-            sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(16 * 16 + p.flags * 64, 128, 64, 64), new Color(0, 0, 1f, p.frame * .3f), p.rotation, new Vector2(32f, 32f), p.size * director.ScrollManager.cannedDepth[0], SpriteEffects.None, 1f);
+            sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(16 * 16 + p.flags * 64, 128, 64, 64), new Color(0, 0, 1f, p.frame * .3f), p.rotation, new Vector2(32f, 32f), p.size * global::director.ScrollManager.cannedDepth[0], SpriteEffects.None, 1f);
 
         }
     }

@@ -136,7 +136,7 @@ namespace IxdaRo.sprites.rockets
 
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
-            sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(0 + 16*40, 0 + 8*16, 16*8, 4*16), new Color(new Vector4(1f, 1f, 1f, 1f)), p.rotation, new Vector2(64, 32), director.ScrollManager.cannedDepth[0]*.35f, SpriteEffects.None, 1f);
+            sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(0 + 16*40, 0 + 8*16, 16*8, 4*16), new Color(new Vector4(1f, 1f, 1f, 1f)), p.rotation, new Vector2(64, 32), global::director.ScrollManager.cannedDepth[0]*.35f, SpriteEffects.None, 1f);
         }
 
 

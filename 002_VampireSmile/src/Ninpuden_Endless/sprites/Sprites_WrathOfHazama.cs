@@ -76,7 +76,7 @@ namespace IxdaRo.sprites.guns
 
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
-            sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(36 * 16, 28 * 16, 16, 16), new Color(1f, 1f, 1f, p.frame * 9f), p.rotation, new Vector2(8, 8), director.ScrollManager.cannedDepth[0] * .4f, SpriteEffects.None, 1f);
+            sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(36 * 16, 28 * 16, 16, 16), new Color(1f, 1f, 1f, p.frame * 9f), p.rotation, new Vector2(8, 8), global::director.ScrollManager.cannedDepth[0] * .4f, SpriteEffects.None, 1f);
         }
 
 

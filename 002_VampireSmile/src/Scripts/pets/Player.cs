@@ -64,8 +64,8 @@ namespace IxdaRo.pet
                     me.charUpdate.state = CharUpdate.State.Airborne;
                     me.charUpdate.traj = new Vector2((me.charUpdate.face - 0.5f) * 100f,
                                                      -100f) + new Vector2(0,-100);
-                    if (director.ScrollManager.GetScreenLoc(me.charUpdate.loc).Y >
-                        director.ScrollManager.screenSize.Y * 0.69f &&
+                    if (global::director.ScrollManager.GetScreenLoc(me.charUpdate.loc).Y >
+                        global::director.ScrollManager.screenSize.Y * 0.69f &&
                         me.charUpdate.traj.Y < 0)
                     {
                         me.charUpdate.traj.Y *= 5;

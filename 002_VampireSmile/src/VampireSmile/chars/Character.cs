@@ -8,7 +8,6 @@ using IxdaRo.debug;
 using IxdaRo.achievements.cheevos;
 using IxdaRo.sprites;
 using IxdaRo.levels;
-using IxdaRo.player.item;
 using IxdaRo.arcade;
 
 

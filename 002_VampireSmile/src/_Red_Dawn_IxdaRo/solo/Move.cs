@@ -2,9 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
 using IxdaRo.sprites;
-using IxdaRo.sprites.sparks;
 using IxdaRo.storage;
-using IxdaRo.xnakeys;
 
 namespace IxdaRo.solo
 {

@@ -1,25 +1,13 @@
 using System.Linq;
-using chipmunk_engine.shapes;
-using chipmunk_engine;
 using Microsoft.Xna.Framework;
 using IxdaRo;
 using Microsoft.Xna.Framework.Graphics;
-using chipmunk_engine.chipmunk;
 using Microsoft.Xna.Framework.Input;
-using IxdaRo.Sounds;
 using director;
-using WindowsInput;
 using xCharEdit;
 
 using IxdaRo.maps;
 using IxdaRo.eightbit;
-using IxdaRo.music;
-using IxdaRo.characters;
-using IxdaRo.badguys;
-using IxdaRo.bullets;
-using IxdaRo.BossStuff;
-using MonoMain;
-using Steamworks;
 
 namespace IxdaRo.chars.update
 {

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
 using WorldEdit;
-using IxdaRo.encheats;
 using IxdaRo.maps;
 
 namespace IxdaRo.world {
@@ -34,8 +33,8 @@ namespace IxdaRo.world {
 					if (!(worldMap[name].GetPath(j, i) == "") && worldMap[name].GetOrigX(j, i) == j && worldMap[name].GetOrigY(j, i) == i) {
 						if (Game1.gameMap.mapMap.ContainsKey(worldMap[name].GetPath(j, i))) {
 							Map map = Game1.gameMap.mapMap[worldMap[name].GetPath(j, i)];
-							director.ScrollManager.scroll = new Vector2(j * 64 * -1, i * 64 * -1 * 1) * 10f + new Vector2(1f, 1f) * 7500f;
-							director.ScrollManager.zoom = 1f;
+							global::director.ScrollManager.scroll = new Vector2(j * 64 * -1, i * 64 * -1 * 1) * 10f + new Vector2(1f, 1f) * 7500f;
+							global::director.ScrollManager.zoom = 1f;
 							map.UpdateLayerZoom();
 							map.Draw(sprite, 2, 4, false, Game1.gameMap, Game1.nullTex, Game1.vGradTex, Game1.hGradTex, Game1.mapsTex, 0.1f);
 						} else {

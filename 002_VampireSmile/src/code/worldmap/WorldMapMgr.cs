@@ -1,6 +1,5 @@
 using System;
 using IxdaRo.audio;
-using IxdaRo.utility;
 
 namespace IxdaRo.worldmap
 {
@@ -246,13 +245,13 @@ namespace IxdaRo.worldmap
 
             dev.Clear(Color.Black);
 
-            Vector2 origScroll = director.ScrollManager.scroll;
-            float origZoom = director.ScrollManager.zoom;
+            Vector2 origScroll = global::director.ScrollManager.scroll;
+            float origZoom = global::director.ScrollManager.zoom;
 
-            director.ScrollManager.scroll = scroll;
-            director.ScrollManager.zoom = zoom;
+            global::director.ScrollManager.scroll = scroll;
+            global::director.ScrollManager.zoom = zoom;
 
-            director.ScrollManager.UpdateCannedValues();
+            global::director.ScrollManager.UpdateCannedValues();
             
             if (curLevel != pCurLevel)
             {
@@ -263,29 +262,29 @@ namespace IxdaRo.worldmap
             
             sprite.Draw(
                 Game1.bgTex[1],
-                director.ScrollManager.GetScreenLoc(
+                global::director.ScrollManager.GetScreenLoc(
                     new Vector2(1000, 600),
                     0.5f), //size multiplier
                 new Rectangle(
                     0,
                     0,
-                    (int)director.ScrollManager.screenSize.X / 2,
-                    (int)director.ScrollManager.screenSize.Y),
+                    (int)global::director.ScrollManager.screenSize.X / 2,
+                    (int)global::director.ScrollManager.screenSize.Y),
                 new Color(alpha, alpha, alpha, alpha),
                 0,
-                director.ScrollManager.screenSize / 4,
-                director.ScrollManager.zoom * 4,
+                global::director.ScrollManager.screenSize / 4,
+                global::director.ScrollManager.zoom * 4,
                 SpriteEffects.FlipHorizontally,
                 1);
 
             sprite.Draw(
                 Game1.worldMapTex,
-                director.ScrollManager.GetScreenLoc(new Vector2(), 1),
+                global::director.ScrollManager.GetScreenLoc(new Vector2(), 1),
                 new Rectangle(0, 0, 2000, 1200),
                 new Color(alpha, alpha, alpha, alpha),
                 0,
                 new Vector2(0, 0),
-                director.ScrollManager.GetSize(1f),
+                global::director.ScrollManager.GetSize(1f),
                 SpriteEffects.None,
                 1);
 
@@ -302,12 +301,12 @@ namespace IxdaRo.worldmap
 
                 sprite.Draw(
                     Game1.spritesTex,
-                    director.ScrollManager.GetScreenLoc(new Vector2(n * 500 + 250, 1000), 1.4f),
+                    global::director.ScrollManager.GetScreenLoc(new Vector2(n * 500 + 250, 1000), 1.4f),
                     rect,
                     new Color(alpha, alpha, alpha, alpha),
                     -1.57f + (float)Math.Cos(frame + n) * 0.2f + (0.15f - (n*0.1f)),
                     new Vector2(64, 96),
-                    director.ScrollManager.GetSize(1f) * new Vector2(4.0f, 1.5f), 
+                    global::director.ScrollManager.GetSize(1f) * new Vector2(4.0f, 1.5f), 
                     SpriteEffects.None, 
                     1);
             }
@@ -334,8 +333,8 @@ namespace IxdaRo.worldmap
                 new Rectangle(
                     0,
                     0,
-                    (int)director.ScrollManager.screenSize.X,
-                    (int)director.ScrollManager.screenSize.Y),
+                    (int)global::director.ScrollManager.screenSize.X,
+                    (int)global::director.ScrollManager.screenSize.Y),
                 Color.White);
             SpriteTools.End();
 
@@ -380,16 +379,16 @@ namespace IxdaRo.worldmap
 
                             sprite.Draw(
                                 Game1.spritesTex,
-                                director.ScrollManager.GetScreenLoc((n1.loc + n2.loc) / 2 + moveAdd, dotScale),
+                                global::director.ScrollManager.GetScreenLoc((n1.loc + n2.loc) / 2 + moveAdd, dotScale),
                                 new Rectangle((k + n) % 4 * 128, 960, 128, 64),
                                 new Color(1, 0, 0, diff * alpha),
                                 Trig.GetAngle(n1.loc, n2.loc),
                                 new Vector2(64, 32),
                                 new Vector2(
                                     Trig.GetDist(
-                                        director.ScrollManager.GetScreenLoc(n1.loc, dotScale),
-                                        director.ScrollManager.GetScreenLoc(n2.loc, 1)) / 128f,
-                                    director.ScrollManager.GetSize(dotScale) * 0.2f),
+                                        global::director.ScrollManager.GetScreenLoc(n1.loc, dotScale),
+                                        global::director.ScrollManager.GetScreenLoc(n2.loc, 1)) / 128f,
+                                    global::director.ScrollManager.GetSize(dotScale) * 0.2f),
                                 SpriteEffects.None,
                                 1);
                         }
@@ -451,12 +450,12 @@ namespace IxdaRo.worldmap
                     float amt = 1;
                     sprite.Draw(
                         Game1.worldSpritesTex,
-                        director.ScrollManager.GetScreenLoc(n1.loc + moveAdd, dotScale),
+                        global::director.ScrollManager.GetScreenLoc(n1.loc + moveAdd, dotScale),
                         rect,
                         new Color(0, 0, 0, alpha * 0.2f),
                         subAngle,
                         new Vector2(32, 32),
-                        director.ScrollManager.GetSize(dotScale) * 0.5f,
+                        global::director.ScrollManager.GetSize(dotScale) * 0.5f,
                         SpriteEffects.None,
                         1);
 
@@ -484,20 +483,20 @@ namespace IxdaRo.worldmap
                         col = new Color(1.0f, 1.0f, 1.0f, alpha * amt * alpha);
                         sprite.Draw(
                             Game1.worldSpritesTex,
-                            director.ScrollManager.GetScreenLoc(n1.loc + moveAdd, dotScale),
+                            global::director.ScrollManager.GetScreenLoc(n1.loc + moveAdd, dotScale),
                             rect,
                             col,
                             subAngle,
                             new Vector2(32, 32),
-                            director.ScrollManager.GetSize(dotScale) * size,
+                            global::director.ScrollManager.GetSize(dotScale) * size,
                             SpriteEffects.None,
                             1);
                     }
                 }
             }
             
-            director.ScrollManager.scroll = origScroll;
-            director.ScrollManager.zoom = origZoom;
+            global::director.ScrollManager.scroll = origScroll;
+            global::director.ScrollManager.zoom = origZoom;
         }
         
         public enum WorldDrawMode

@@ -1,12 +1,9 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
-using IxdaRo.eff;
 
 using IxdaRo.chars;
 using xCharEdit;
-using IxdaRo.screen;
-using IxdaRo.misl;
 
 
 
@@ -44,8 +41,8 @@ namespace IxdaRo.maps.environ
 
         void GetRandomGoal()
         {
-            Vector2 min = director.ScrollManager.GetRealLoc(new Vector2(0, 0), layer);
-            Vector2 max = director.ScrollManager.GetRealLoc(director.ScrollManager.screenSize, layer);
+            Vector2 min = global::director.ScrollManager.GetRealLoc(new Vector2(0, 0), layer);
+            Vector2 max = global::director.ScrollManager.GetRealLoc(global::director.ScrollManager.screenSize, layer);
             goalVec = Rand.GetRandomVec2(min.X - 500, max.X + 500, min.Y - 100, max.Y + 100);
         }
 
@@ -120,8 +117,8 @@ namespace IxdaRo.maps.environ
             
             float fade = 0.25f;
 
-            Vector2 screenLoc = director.ScrollManager.GetScreenLoc(loc, layer) * fade;
-            float fillScale = director.ScrollManager.zoom * size * layer * fade;
+            Vector2 screenLoc = global::director.ScrollManager.GetScreenLoc(loc, layer) * fade;
+            float fillScale = global::director.ScrollManager.zoom * size * layer * fade;
 
             Animation animation = def.GetAnimation(anim);
 

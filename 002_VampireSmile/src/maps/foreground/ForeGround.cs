@@ -51,8 +51,8 @@ namespace IxdaRo.maps.foreground {
         public void Draw(SpriteBatch sprite) {
             CharDef cd = Game1.charDef[charDef];
             float depth = 1.25f;
-            Vector2 loc = director.ScrollManager.GetScreenLoc(this.loc, depth);
-            depth *= director.ScrollManager.GetSize(depth) * 0.35f;
+            Vector2 loc = global::director.ScrollManager.GetScreenLoc(this.loc, depth);
+            depth *= global::director.ScrollManager.GetSize(depth) * 0.35f;
             if (cd.GetAnimation(charAnim.anim).GetKeyFrame(charAnim.GetKey()).lerp) {
                 int nextKey = charAnim.GetKey() + 1;
                 if (nextKey >= cd.GetAnimation(charAnim.anim).getKeyFrameArray().Length) {

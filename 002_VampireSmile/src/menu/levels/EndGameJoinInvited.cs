@@ -2,9 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 using System.Text;
-using IxdaRo.eff;
 
-using IxdaRo.misl;
 using IxdaRo.levels;
 
 

@@ -10,7 +10,6 @@ namespace IxdaRo.menu.levels
  using Microsoft.Xna.Framework.Input;
  using Microsoft.Xna.Framework.Media;
 
- using text;
 
  public class HelpAndOptions : MenuLevel
  {

@@ -3,25 +3,15 @@ using System;
 using IxdaRo.audio;
 using IxdaRo.maps;
 using IxdaRo.sprites;
-using IxdaRo.player.InvCatalog;
+using static IxdaRo.player.InvCatalog;
 using IxdaRo.chars.update;
-using IxdaRo.team;
-using IxdaRo.spriteHit;
 using director;
-using IxdaRo.input;
-using IxdaRo.spriteEffect;
-using IxdaRo.comboElement;
-using IxdaRo.trigger;
 using IxdaRo.world;
-using IxdaRo.script;
 using IxdaRo.director;
-using IxdaRo.uhud;
 using IxdaRo.debug;
 using IxdaRo.arcade;
 using IxdaRo.levels;
-using IxdaRo.log;
 using IxdaRo.player;
-using IxdaRo.shaky;
 
 namespace IxdaRo.chars
 {

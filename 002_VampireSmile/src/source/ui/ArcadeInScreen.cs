@@ -5,7 +5,6 @@ using IxdaRo.hud;
 using IxdaRo.player;
 using IxdaRo.levels;
 using IxdaRo.chars;
-using IxdaRo.net;
 using director;
 
 namespace IxdaRo.arcade {

@@ -9,8 +9,6 @@ using Microsoft.Xna.Framework.Net;
 using director;
 using IxdaRo.hud;
 using IxdaRo.storage;
-using melvelinLib.ed;
-using melvelinLib.ed.blowy;
 #endregion
 
 namespace IxdaRo.menu.msgs

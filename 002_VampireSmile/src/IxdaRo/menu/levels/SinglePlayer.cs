@@ -2,14 +2,9 @@ using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.arcade;
-using IxdaRo.screen;
-using IxdaRo.instances;
 using IxdaRo.guidestuff;
 using IxdaRo.debug;
-using IxdaRo.scene;
 using IxdaRo.player;
-using IxdaRo.level.immortal;
-using IxdaRo.level.battle;
 
 namespace IxdaRo.menu.levels
 {

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 
 using IxdaRo.player;
-using melvelinDisk.MelvelinTypes;
 
 namespace IxdaRo.levels
 {

@@ -1,12 +1,9 @@
-using directbitmap;
 using director;
-using Game;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using IxdaRo;
 using IxdaRo.debug;
-using IxdaRo.int_def;
 using IxdaRo.sprites.goreInstance;
 
 namespace IxdaRo.sprites.wallblood

@@ -69,10 +69,10 @@ namespace IxdaRo.gameRender
             if (tL.Y < 0)
                 tL.Y = 0;
 
-            if (bR.X > director.ScrollManager.screenSize.X)
-                bR.X = director.ScrollManager.screenSize.X;
-            if (bR.Y > director.ScrollManager.screenSize.Y)
-                bR.Y = director.ScrollManager.screenSize.Y;
+            if (bR.X > global::director.ScrollManager.screenSize.X)
+                bR.X = global::director.ScrollManager.screenSize.X;
+            if (bR.Y > global::director.ScrollManager.screenSize.Y)
+                bR.Y = global::director.ScrollManager.screenSize.Y;
 
             if (IxdaRo.player.GameSettings.difficulty == 0)
             {

@@ -31,12 +31,12 @@ namespace IxdaRo.sprites.explosions
             }
 
             sprite.Draw(spritesTex,
-                     director.ScrollManager.GetScreenLoc(p.loc, 1f),
+                     global::director.ScrollManager.GetScreenLoc(p.loc, 1f),
                      rec,
                      new Color(new Vector4(1, gore, gore, 2 * p.frame)),
                     p.frame * -4 + p.rotation,
                     new Vector2(32, 32),
-                    (director.ScrollManager.cannedDepth[0] * 0.5f) * p.size - (1 - p.frame),
+                    (global::director.ScrollManager.cannedDepth[0] * 0.5f) * p.size - (1 - p.frame),
                     SpriteEffects.None,
                     1f);
         }

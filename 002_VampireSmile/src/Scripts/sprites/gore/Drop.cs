@@ -36,7 +36,7 @@ namespace IxdaRo.sprites.gore
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
             p.rotation = Trig.GetAngle(new Vector2(), p.traj);
-            Vector2 reLoc = director.ScrollManager.GetScreenLoc(p.loc, 1f);
+            Vector2 reLoc = global::director.ScrollManager.GetScreenLoc(p.loc, 1f);
 
             sprite.Draw(spritesTex,
                         reLoc,
@@ -45,7 +45,7 @@ namespace IxdaRo.sprites.gore
                             new Color(p.thresh ? 0.8f : GameRender.bloodR, (p.thresh ? 0 : GameRender.bloodG), (p.thresh ? 0 : GameRender.bloodB), p.frame * 4),
                         p.rotation,
                         new Vector2(16, 16),
-                        p.size * director.ScrollManager.cannedDepth[0] * 0.55f,
+                        p.size * global::director.ScrollManager.cannedDepth[0] * 0.55f,
                         SpriteEffects.None,
                         1f);
         }

@@ -112,22 +112,22 @@ namespace IxdaRo.sprites.items
             for (int i = 0; i < 2; i++)
             {
                 sprite.Draw(Game1.spritesTex,
-                    director.ScrollManager.GetScreenLoc(p.loc, 1f),
+                    global::director.ScrollManager.GetScreenLoc(p.loc, 1f),
                     new Rectangle(896 + rInt * 32, 832 + i * 32, 32, 32),
                     i == 0 ? new Color(1, 0.5f, 0.2f, drawFrame * 0.5f) : new Color(0.5f, 1, 0.3f, drawFrame * 0.5f),
                     0,
                     new Vector2(16, 16),
-                    director.ScrollManager.cannedDepth[0] * 1.2f * new Vector2(xsc, ysc) * p.size,
+                    global::director.ScrollManager.cannedDepth[0] * 1.2f * new Vector2(xsc, ysc) * p.size,
                     SpriteEffects.None,
                     1f);
             }
             sprite.Draw(Game1.spritesTex,
-    director.ScrollManager.GetScreenLoc(p.loc, 1f),
+    global::director.ScrollManager.GetScreenLoc(p.loc, 1f),
     new Rectangle(896 + rInt * 32, 864, 32, 32),
     new Color(1.0f, 0.5f, 0.5f, 1),
     0,
     new Vector2(16, 16),
-    director.ScrollManager.cannedDepth[0] * 1.5f * new Vector2(xsc, ysc) * p.size,
+    global::director.ScrollManager.cannedDepth[0] * 1.5f * new Vector2(xsc, ysc) * p.size,
     SpriteEffects.None,
     1f);
         }

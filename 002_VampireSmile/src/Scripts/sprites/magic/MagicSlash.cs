@@ -4,8 +4,6 @@ using IxdaRo.sprites.explosions;
 using IxdaRo.audio;
 using IxdaRo.sprites.items;
 using IxdaRo.sprites.gore;
-using IxdaRo.sprites.lighting;
-using IxdaRo.sprites.devour;
 using IxdaRo.player.inventory;
 using IxdaRo.player;
 

@@ -1,9 +1,7 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.sprites;
-using IxdaRo.sprites.misc;
 using IxdaRo.sprites.explosions;
-using IxdaRo.sprites.barrel;
 
 namespace IxdaRo.sprites.rockets
 {
@@ -48,12 +46,12 @@ namespace IxdaRo.sprites.rockets
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
             sprite.Draw(spritesTex,
-                director.ScrollManager.GetScreenLoc(p.loc, 1),
+                global::director.ScrollManager.GetScreenLoc(p.loc, 1),
                 new Rectangle(640, 128, 128, 64),
                 new Color(new Vector4(1, 1, 1, 1)),
                 3.14f + p.rotation,
                 new Vector2(64, 32),
-                director.ScrollManager.cannedDepth[0] * 0.6f,
+                global::director.ScrollManager.cannedDepth[0] * 0.6f,
                 SpriteEffects.None,
                 1f);
         }

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.audio;
-using IxdaRo.inventory;
 using IxdaRo.maps;
 using IxdaRo.sprites.explosions;
 using IxdaRo.sprites.magic;

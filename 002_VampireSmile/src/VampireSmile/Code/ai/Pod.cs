@@ -1,4 +1,3 @@
-using IxdaRo.ai.Jobs;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.chars;

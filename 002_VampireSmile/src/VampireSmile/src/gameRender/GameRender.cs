@@ -1,5 +1,4 @@
 using System;
-using theori_Win;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -13,13 +12,11 @@ using IxdaRo.chars;
 using IxdaRo.debug;
 using IxdaRo.director;
 using IxdaRo.sprites;
-using IxdaRo.stages;
 using IxdaRo.maps;
 using IxdaRo.player;
 using IxdaRo.eightbit;
 using IxdaRo.gameRender.bloom;
 using Microsoft.Xna.Framework.Media;
-using IxdaRo.hypers;
 
 namespace IxdaRo.gameRender
 {

@@ -43,7 +43,7 @@ namespace IxdaRo.sprites.explosions
 				num2 /= 5f;
 				rotation = 0f;
 			}
-			sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc, 1f), (Rectangle?)rectangle, new Color(num, 0f, 0f, p.frame * 0.4f), rotation, new Vector2(32f, 32f), director.ScrollManager.cannedDepth[0] * num2 + (1.2f - p.frame) * 0.3f, SpriteEffects.None, 1f);
+			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc, 1f), (Rectangle?)rectangle, new Color(num, 0f, 0f, p.frame * 0.4f), rotation, new Vector2(32f, 32f), global::director.ScrollManager.cannedDepth[0] * num2 + (1.2f - p.frame) * 0.3f, SpriteEffects.None, 1f);
 		}
 	}
 }

@@ -2,31 +2,25 @@ using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-using IxdaRo.drawing;
 using director;
 using IxdaRo.menu.msgs;
 
 
-using IxdaRo.player.InvCatalog;
+using static IxdaRo.player.InvCatalog;
 using IxdaRo.sprites;
 
 using IxdaRo.storage;
 
 using IxdaRo.player;
-using IxdaRo.bg;
 
 using IxdaRo.levels;
 using IxdaRo.solo;
 
 
-using IxdaRo.xnakeys;
-using IxdaRo.music;
 
-using IxdaRo.io;
 
 using IxdaRo.guidestuff;
 
-using IxdaRo.menu.levels.levelselect;
 
 namespace IxdaRo.menu.levels
 {

@@ -1,7 +1,6 @@
 using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using IxdaRo.encheats;
 using IxdaRo.guidestuff;
 using IxdaRo.player;
 

@@ -2,7 +2,6 @@ using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Net;
-using IxdaRo.encheats;
 using IxdaRo.menu.msgs;
 
 namespace IxdaRo.menu.levels {

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using IxdaRo.encheats;
 
 namespace IxdaRo.sprites.debris {
 	internal class DirtWalkSmoke : SpriteDef {
@@ -32,7 +31,7 @@ namespace IxdaRo.sprites.debris {
 			if (value > 0.3f) {
 				value = 0.3f;
 			}
-			sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), rectangle, new Color(p.r, p.r, p.r, value), p.rotation, new Vector2(32f, 32f), director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
+			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), rectangle, new Color(p.r, p.r, p.r, value), p.rotation, new Vector2(32f, 32f), global::director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
 		}
 	}
 }

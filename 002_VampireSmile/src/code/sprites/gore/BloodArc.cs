@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Xna.Framework;
 using IxdaRo.audio;
-using IxdaRo.encheats;
 
 namespace IxdaRo.sprites.gore {
 	public class BloodArc : SpriteDef {

@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Xna.Framework;
-using IxdaRo.encheats;
 
 namespace IxdaRo.sprites.hit {
 	internal class Hit : SpriteDef {

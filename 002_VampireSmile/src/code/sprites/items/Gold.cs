@@ -1,9 +1,8 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.audio;
-using IxdaRo.encheats;
 using IxdaRo.gameRender;
-using IxdaRo.player.InvCatalog;
+using static IxdaRo.player.InvCatalog;
 
 namespace IxdaRo.sprites.items {
 	internal class Gold : SpriteDef {
@@ -90,9 +89,9 @@ namespace IxdaRo.sprites.items {
 				alpha = p.frame * 2f;
 			}
 			if (p.b > 0f) {
-				sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(640 + p.flags * 32, 576, 32, 32), new Color(1f, 1f, 1f, alpha), 0f, new Vector2(16f, 16f), director.ScrollManager.cannedDepth[0] * p.size * new Vector2(1f, 1f + 50f * (0.5f - p.frame)), SpriteEffects.None, 1f);
+				sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(640 + p.flags * 32, 576, 32, 32), new Color(1f, 1f, 1f, alpha), 0f, new Vector2(16f, 16f), global::director.ScrollManager.cannedDepth[0] * p.size * new Vector2(1f, 1f + 50f * (0.5f - p.frame)), SpriteEffects.None, 1f);
 			} else {
-				sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(640 + p.flags * 32, 576, 32, 32), new Color(1f, 1f, 1f, alpha), p.rotation, new Vector2(16f, 16f), director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
+				sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(640 + p.flags * 32, 576, 32, 32), new Color(1f, 1f, 1f, alpha), p.rotation, new Vector2(16f, 16f), global::director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
 			}
 			float num = p.frame + p.g;
 			num -= (int)num;
@@ -107,7 +106,7 @@ namespace IxdaRo.sprites.items {
 			if (p.size < 1f) {
 				num2 = p.size * 0.50f + 0.50f;
 			}
-			PostGlowMgr.AddGlow(director.ScrollManager.GetScreenLoc(p.loc), 1f, 1f, 0.1f, alpha * Rand.GetRandomFloat(1.7f, 1.8f) * num2, alpha * 0.02f, 0f);
+			PostGlowMgr.AddGlow(global::director.ScrollManager.GetScreenLoc(p.loc), 1f, 1f, 0.1f, alpha * Rand.GetRandomFloat(1.7f, 1.8f) * num2, alpha * 0.02f, 0f);
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using IxdaRo.encheats;
 
 namespace IxdaRo.sprites.rocks {
 	public class CryptRockBit : SpriteDef {
@@ -24,7 +23,7 @@ namespace IxdaRo.sprites.rocks {
 		}
 
 		public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex) {
-			sprite.Draw(spritesTex, director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(640, 32, 64, 64), new Color(0.2f, 0.2f, 0.2f, p.frame * 3f), p.r, new Vector2(32f, 32f), director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
+			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(640, 32, 64, 64), new Color(0.2f, 0.2f, 0.2f, p.frame * 3f), p.r, new Vector2(32f, 32f), global::director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
 		}
 	}
 }

@@ -8,7 +8,7 @@ namespace IxdaRo.director
     using IxdaRo.gameRender;
     using IxdaRo.levels;
     using IxdaRo.maps;
-    using IxdaRo.maps.Themes;
+    using static IxdaRo.maps.Themes;
 
     public class CamManager
     {
@@ -57,15 +57,15 @@ namespace IxdaRo.director
             }
             if (DebugManager.hideChars)
             {
-                ScrollManager.scroll += flibitPort.GetInputStick(0, flibitPort.InputAction.Move) * num * new Vector2(1f, -1f) * 200f;
-                float num2 = flibitPort.GetInputStick(0, flibitPort.InputAction.WarpRoll).Y * 0.3f;
+                ScrollManager.scroll += melvelinPort.GetInputStick(0, melvelinPort.InputAction.Move) * num * new Vector2(1f, -1f) * 200f;
+                float num2 = melvelinPort.GetInputStick(0, melvelinPort.InputAction.WarpRoll).Y * 0.3f;
                 num2 = num2 * num + 1f;
                 ScrollManager.zoom *= num2;
                 if (ScrollManager.zoom < 0.2f)
                 {
                     ScrollManager.zoom = 0.2f;
                 }
-                if (flibitPort.GetInputDigital(0, flibitPort.InputAction.Inventory))
+                if (melvelinPort.GetInputDigital(0, melvelinPort.InputAction.Inventory))
                 {
                     DebugManager.hideChars = false;
                 }

@@ -6,21 +6,12 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Content;
 
-using Vampire.level;
-using Vampire.net;
-using Vampire.session;
-using Vampire.data;
 
 using GuitarEdit.guitar;
 
 using director;
 
-using IxdaRo.essay;
-using IxdaRo.graphics;
-using IxdaRo.level;
 using IxdaRo.sprites;
-using IxdaRo.sound;
-using IxdaRo.barkup;
 
 namespace IxdaRo.solo
 {

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
-using melvelin;
 
 namespace IxdaRo.menu.levels {
     public class Credits : MenuLevel {

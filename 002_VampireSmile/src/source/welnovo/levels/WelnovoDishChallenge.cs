@@ -2,7 +2,6 @@ using System.Text;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
-using melvelin;
 
 namespace IxdaRo.menu.levels {
     public class WelnovoDishChallenge : MenuLevel {

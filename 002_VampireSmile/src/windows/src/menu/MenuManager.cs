@@ -15,11 +15,8 @@ using IxdaRo.menu.levels;
 using IxdaRo.menu.levels.controls;
 using IxdaRo.menu.msgs;
 using IxdaRo.guidestuff;
-using IxdaRo.particles;
 using IxdaRo.sprites;
-using IxdaRo.tools;
 using IxdaRo.gameRender;
-using IxdaRo.achievements.achievables;
 using IxdaRo.audio;
 using IxdaRo.arcade;
 

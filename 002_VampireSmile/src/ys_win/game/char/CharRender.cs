@@ -4,21 +4,12 @@ using Microsoft.Xna.Framework.Graphics;
 using xCharEdit.Character;
 using director;
 using IxdaRo.gameRender;
-using IxdaRo.staffRoll;
-using IxdaRo.maps.Themes;
+using static IxdaRo.maps.Themes;
 using IxdaRo.maps;
 using IxdaRo;
 using IxdaRo.debug;
 using IxdaRo.player;
-using IxdaRo.paths;
-using IxdaRo.upgrades;
 using IxdaRo.hud;
-using IxdaRo.hud.Ultimate;
-using IxdaRo.beads;
-using IxdaRo.beads.BeadLists;
-using IxdaRo.enemyhurter;
-using IxdaRo.weapons;
-using IxdaRo.player.HeadRoom;
 
 
 namespace IxdaRo.chars

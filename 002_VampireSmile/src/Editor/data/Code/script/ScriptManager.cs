@@ -7,16 +7,11 @@ using System.IO;
 
 using director;
 using IxdaRo.chars;
-using IxdaRo.map;
-using IxdaRo.gamePlayer;
 using IxdaRo.director;
 using IxdaRo.audio;
 using IxdaRo.hud;
 using IxdaRo.arcade;
-using IxdaRo.gameCam;
-using IxdaRo.middle;
 using IxdaRo.world;
-using IxdaRo.sprite;
 using IxdaRo.player;
 using IxdaRo.gameRender;
 

@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo.director;
 using IxdaRo.guidestuff;
-using IxdaRo.input;
 
 namespace IxdaRo.menu.levels
 {

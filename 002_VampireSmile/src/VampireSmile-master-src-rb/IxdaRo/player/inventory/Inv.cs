@@ -10,17 +10,10 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Net;
 
 using director;
-using system;
-using map;
 using IxdaRo.audio;
 using IxdaRo.chars;
-using IxdaRo.collision;
-using IxdaRo.events;
 using IxdaRo.hud;
 using IxdaRo.netplay;
-using IxdaRo.player.gameplayer;
-using IxdaRo.player.loadout;
-using IxdaRo.util;
 
 
 namespace IxdaRo.player.inventory {

@@ -220,21 +220,21 @@ namespace IxdaRo
 	
             if (text.ToString().Contains("["))
             {
-                text.Replace("[A]", flibitPort.GetButtonIcon(flibitPort.InputAction.JumpAccept, "[A]"));
-                text.Replace("[B]", flibitPort.GetButtonIcon(flibitPort.InputAction.GrabCancel, "[B]"));
-                text.Replace("[b]", flibitPort.GetButtonIcon(flibitPort.InputAction.GrabCancel, "[b]"));
-                text.Replace("[X]", flibitPort.GetButtonIcon(flibitPort.InputAction.Attack, "[X]"));
-                text.Replace("[x]", flibitPort.GetButtonIcon(flibitPort.InputAction.Attack, "[x]"));
-                text.Replace("[Y]", flibitPort.GetButtonIcon(flibitPort.InputAction.StrongSaw, "[Y]"));
-                text.Replace("[y]", flibitPort.GetButtonIcon(flibitPort.InputAction.StrongSaw, "[y]"));
-                text.Replace("[r]", flibitPort.GetButtonIcon(flibitPort.InputAction.SwitchWeapons, "[r]"));
-                text.Replace("[l]", flibitPort.GetButtonIcon(flibitPort.InputAction.SwitchLoadouts, "[l]"));
+                text.Replace("[A]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.JumpAccept, "[A]"));
+                text.Replace("[B]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.GrabCancel, "[B]"));
+                text.Replace("[b]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.GrabCancel, "[b]"));
+                text.Replace("[X]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Attack, "[X]"));
+                text.Replace("[x]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Attack, "[x]"));
+                text.Replace("[Y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.StrongSaw, "[Y]"));
+                text.Replace("[y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.StrongSaw, "[y]"));
+                text.Replace("[r]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.SwitchWeapons, "[r]"));
+                text.Replace("[l]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.SwitchLoadouts, "[l]"));
 
-                text.Replace("[R]", flibitPort.GetButtonIcon(flibitPort.InputAction.Gun, "[R]"));
-                text.Replace("[L]", flibitPort.GetButtonIcon(flibitPort.InputAction.Magic, "[L]"));
-                text.Replace("[f]", flibitPort.GetButtonIcon(flibitPort.InputAction.Inventory, "[f]"));
-                text.Replace("[g]", flibitPort.GetButtonIcon(flibitPort.InputAction.PauseConfirm, "[g]"));
-                text.Replace("[s]", flibitPort.GetButtonIcon(flibitPort.InputAction.WarpRoll, "[s]"));
+                text.Replace("[R]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Gun, "[R]"));
+                text.Replace("[L]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Magic, "[L]"));
+                text.Replace("[f]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Inventory, "[f]"));
+                text.Replace("[g]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.PauseConfirm, "[g]"));
+                text.Replace("[s]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.WarpRoll, "[s]"));
             }
             float GlobalScaleAdjust = 1;
             if (maxWidth > -1)//scale the font down to fit a width... only supports one line
@@ -263,7 +263,7 @@ namespace IxdaRo
 	            if (bufferChar == '[')
 	            {
 	                bufferChar = text[i + 1];
-	                flibitPort.DrawButtonAttrib(bufferChar, new Vector2(xpos, location.Y), color, 0.0f, Vector2.Zero, scale * .55f, SpriteEffects.None, 1);
+	                melvelinPort.DrawButtonAttrib(bufferChar, new Vector2(xpos, location.Y), color, 0.0f, Vector2.Zero, scale * .55f, SpriteEffects.None, 1);
 	                i += 2;
                     xpos += 32 * scale*GlobalScaleAdjust;
 	            }
@@ -494,7 +494,7 @@ namespace IxdaRo
 	                try {
 	                    bufferChar = text[i + 1];
 	                } catch (Exception) { }
-	                flibitPort.DrawButtonAttrib(bufferChar, xpos, color, angle, Vector2.Zero, scale * .55f, SpriteEffects.None, 1);
+	                melvelinPort.DrawButtonAttrib(bufferChar, xpos, color, angle, Vector2.Zero, scale * .55f, SpriteEffects.None, 1);
 	                i += 2;
 	                xpos += 32*scale*shift;
 	            }

@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using IxdaRo.player.InvCatalog;
+using static IxdaRo.player.InvCatalog;
 
 namespace IxdaRo.menu.levels.moveslist
 {

@@ -1,4 +1,4 @@
-using IxdaRo.player.InvCatalog;
+using static IxdaRo.player.InvCatalog;
 
 namespace IxdaRo.menu.levels.moveslist
 {

@@ -6,9 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using director;
 
 using IxdaRo.sprites;
-using IxdaRo.graphics;
-using IxdaRo.user;
-using IxdaRo.level;
 
 namespace IxdaRo.sprites.explosions
 {

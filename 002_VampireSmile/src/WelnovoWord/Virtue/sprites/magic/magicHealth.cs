@@ -4,10 +4,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Graphics;
 
 using IxdaRo.sprites;
-using IxdaRo.level;
-using IxdaRo.graphics;
-using IxdaRo.user;
-using IxdaRo.net;
 
 namespace IxdaRo.sprites.magic
 {

@@ -5,22 +5,17 @@ using director;
 using IxdaRo.menu.msgs;
 
 
-using IxdaRo.player.InvCatalog;
+using static IxdaRo.player.InvCatalog;
 using IxdaRo.sprites;
 
 using IxdaRo.storage;
 
 using IxdaRo.player;
-using IxdaRo.bg;
 
 using IxdaRo.levels;
 using IxdaRo.solo;
 
-using IxdaRo.drawing;
-using IxdaRo.xnakeys;
-using IxdaRo.music;
 
-using IxdaRo.io;
 
 using IxdaRo.guidestuff;
 

@@ -9,21 +9,9 @@ using Microsoft.Xna.Framework.Media;
 using xCharEdit.Character;
 using xCharEdit.FuncReader;
 using System.Runtime.CompilerServices;
-using IxdaRo.spars;
 using IxdaRo.hud;
-using IxdaRo.states.psystate.types;
-using IxdaRo.states.game.mode1;
 using director;
-using IxdaRo.stage;
-using IxdaRo.stage.main;
-using IxdaRo.input;
 using IxdaRo.maps;
-using IxdaRo.basemenus;
-using IxdaRo.titles;
-using IxdaRo.staffroll;
-using IxdaRo.sound;
-using IxdaRo.preview;
-using IxdaRo.skullring;
 using IxdaRo.storage;
 
 

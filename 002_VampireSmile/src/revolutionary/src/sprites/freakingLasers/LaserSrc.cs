@@ -2,10 +2,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using director;
 using IxdaRo;
-using IxdaRo.lvl;
-using IxdaRo.system;
 using IxdaRo.menu;
-using IxdaRo.actor;
 
 namespace IxdaRo.sprites.freakingLasers
 {

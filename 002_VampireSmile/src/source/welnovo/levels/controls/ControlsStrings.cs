@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 
-using IxdaRo.Input;
-using melvelin;
 
 namespace IxdaRo.menu.levels.controls
 {

@@ -5,13 +5,10 @@ using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Design;
 using Microsoft.Xna.Framework.GamerServices;
 using System.Text;
-using flibitFNA;
 using IxdaRo;
 using IxdaRo.gameRender;
 using IxdaRo.player;
-using IxdaRo.level;
 using IxdaRo.hud;
-using IxdaRo.achievement;
 
 namespace IxdaRo.debug
 {
@@ -287,7 +284,7 @@ namespace IxdaRo.debug
 			
 			if(stepMode)
 			{
-				if(flibitPort.GetInputClicked(0, flibitPort.InputAction.Inventory))
+				if(melvelinPort.GetInputClicked(0, melvelinPort.InputAction.Inventory))
 				{
 					if(playMode == PlayMode.Playing)
 					{
@@ -301,7 +298,7 @@ namespace IxdaRo.debug
 				
 				if(playMode == PlayMode.Step)
 				{
-					if(flibitPort.GetInputClicked(0, flibitPort.InputAction.PauseConfirm))
+					if(melvelinPort.GetInputClicked(0, melvelinPort.InputAction.PauseConfirm))
 					{
 						canStep = true;
 					}
@@ -312,7 +309,7 @@ namespace IxdaRo.debug
 				playMode = PlayMode.Playing;
 			}
 			
-			if(flibitPort.GetInputAnalog(0, flibitPort.InputAction.Magic) > 0.1f)
+			if(melvelinPort.GetInputAnalog(0, melvelinPort.InputAction.Magic) > 0.1f)
 			{
 				switch(leftTrigAction)
 				{

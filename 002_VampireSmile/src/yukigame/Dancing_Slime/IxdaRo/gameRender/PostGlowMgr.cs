@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using flibitFNA;
-using IxdaRo.level;
 using IxdaRo.player;
 using IxdaRo.gameRender;
 namespace IxdaRo.gameRender

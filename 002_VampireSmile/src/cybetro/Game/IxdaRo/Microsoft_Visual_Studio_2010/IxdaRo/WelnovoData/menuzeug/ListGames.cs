@@ -2,7 +2,7 @@ using System.Text;
 
 using IxdaRo;
 using IxdaRo.levels;
-using IxdaRo.player.InvCatalog;
+using static IxdaRo.player.InvCatalog;
 
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Net;
