@@ -99,20 +99,20 @@ namespace DALTELIN
             string s = text.ToString();
             if (s.Contains('['))
             {
-                text.Replace("[A]", flibitPort.GetButtonIcon(flibitPort.InputAction.A, "[A]"));
-                text.Replace("[B]", flibitPort.GetButtonIcon(flibitPort.InputAction.B, "[B]"));
-                text.Replace("[b]", flibitPort.GetButtonIcon(flibitPort.InputAction.B, "[b]"));
-                text.Replace("[X]", flibitPort.GetButtonIcon(flibitPort.InputAction.X, "[X]"));
-                text.Replace("[x]", flibitPort.GetButtonIcon(flibitPort.InputAction.X, "[x]"));
-                text.Replace("[Y]", flibitPort.GetButtonIcon(flibitPort.InputAction.Y, "[Y]"));
-                text.Replace("[y]", flibitPort.GetButtonIcon(flibitPort.InputAction.Y, "[y]"));
-                text.Replace("[r]", flibitPort.GetButtonIcon(flibitPort.InputAction.RightStick, "[r]"));
-                text.Replace("[l]", flibitPort.GetButtonIcon(flibitPort.InputAction.LeftStick, "[l]"));
-                text.Replace("[R]", flibitPort.GetButtonIcon(flibitPort.InputAction.RightShoulder, "[R]"));
-                text.Replace("[L]", flibitPort.GetButtonIcon(flibitPort.InputAction.LeftShoulder, "[L]"));
-                text.Replace("[f]", flibitPort.GetButtonIcon(flibitPort.InputAction.MenuLeft, "[f]"));
-                text.Replace("[g]", flibitPort.GetButtonIcon(flibitPort.InputAction.MenuRight, "[g]"));
-                text.Replace("[s]", flibitPort.GetButtonIcon(flibitPort.InputAction.Start, "[s]"));
+                text.Replace("[A]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.A, "[A]"));
+                text.Replace("[B]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.B, "[B]"));
+                text.Replace("[b]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.B, "[b]"));
+                text.Replace("[X]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.X, "[X]"));
+                text.Replace("[x]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.X, "[x]"));
+                text.Replace("[Y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Y, "[Y]"));
+                text.Replace("[y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Y, "[y]"));
+                text.Replace("[r]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.RightStick, "[r]"));
+                text.Replace("[l]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.LeftStick, "[l]"));
+                text.Replace("[R]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.RightShoulder, "[R]"));
+                text.Replace("[L]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.LeftShoulder, "[L]"));
+                text.Replace("[f]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.MenuLeft, "[f]"));
+                text.Replace("[g]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.MenuRight, "[g]"));
+                text.Replace("[s]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Start, "[s]"));
             }
 
 
@@ -142,7 +142,7 @@ namespace DALTELIN
                 if (thisChar == '[')
                 {
                     thisChar = text[i + 1];
-                    flibitPort.DrawButtonAttrib(thisChar, new Vector2(executionCaretX, location.Y), color, 0, Vector2.Zero, scale * 0.55f, SpriteEffects.None, 1);
+                    melvelinPort.DrawButtonAttrib(thisChar, new Vector2(executionCaretX, location.Y), color, 0, Vector2.Zero, scale * 0.55f, SpriteEffects.None, 1);
                     i += 2;
                     executionCaretX += 32 * scale * stringScaleFactor;
                     continue;
@@ -251,7 +251,7 @@ namespace DALTELIN
                     catch (Exception)
                     {
                     }
-                    flibitPort.DrawButtonAttrib(character, position, color, angle, Vector2.Zero, scale * 0.55f, SpriteEffects.None, 1);
+                    melvelinPort.DrawButtonAttrib(character, position, color, angle, Vector2.Zero, scale * 0.55f, SpriteEffects.None, 1);
                     i += 2;
                     position += 32 * scale * a;
                 }
