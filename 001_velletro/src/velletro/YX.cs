@@ -99,20 +99,20 @@ namespace DALTELIN
             string s = text.ToString();
             if (s.Contains('['))
             {
-                text.Replace("[A]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.A, "[A]"));
-                text.Replace("[B]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.B, "[B]"));
-                text.Replace("[b]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.B, "[b]"));
-                text.Replace("[X]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.X, "[X]"));
-                text.Replace("[x]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.X, "[x]"));
-                text.Replace("[Y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Y, "[Y]"));
-                text.Replace("[y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Y, "[y]"));
-                text.Replace("[r]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.RightStick, "[r]"));
-                text.Replace("[l]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.LeftStick, "[l]"));
-                text.Replace("[R]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.RightShoulder, "[R]"));
-                text.Replace("[L]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.LeftShoulder, "[L]"));
-                text.Replace("[f]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.MenuLeft, "[f]"));
-                text.Replace("[g]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.MenuRight, "[g]"));
-                text.Replace("[s]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Start, "[s]"));
+                text.Replace("[A]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.JumpAccept, "[A]"));
+                text.Replace("[B]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.GrabCancel, "[B]"));
+                text.Replace("[b]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.GrabCancel, "[b]"));
+                text.Replace("[X]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Attack, "[X]"));
+                text.Replace("[x]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Attack, "[x]"));
+                text.Replace("[Y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.StrongSaw, "[Y]"));
+                text.Replace("[y]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.StrongSaw, "[y]"));
+                text.Replace("[r]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.SwitchWeapons, "[r]"));
+                text.Replace("[l]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.SwitchLoadouts, "[l]"));
+                text.Replace("[R]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Gun, "[R]"));
+                text.Replace("[L]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Magic, "[L]"));
+                text.Replace("[f]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.Inventory, "[f]"));
+                text.Replace("[g]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.PauseConfirm, "[g]"));
+                text.Replace("[s]", melvelinPort.GetButtonIcon(melvelinPort.InputAction.WarpRoll, "[s]"));
             }
 
 

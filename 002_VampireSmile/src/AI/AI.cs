@@ -32,6 +32,19 @@ namespace IxdaRo.ai
 		public const int JOB_BE_A_WELNOVO		= 11;
 		public const int JOB_BE_A_LACKEY	= 12;
 
+		// Names that the callers give to AI types (AICatalog indices: new AI(type, ID), ai.type)
+		// and to jobs (SetJob). Empty is both the type that does nothing and JOB_IDLE.
+		public static class Job
+		{
+			public const int Empty				= 0;
+			public const int WelnovoPlayer		= AICatalog.WELNOVO_PLAYER;
+			public const int Lackey				= AICatalog.LACKEY;
+
+			// A puppet's own moves: it stands idle and the puppeteer's strings move it
+			public const int Boss_Welnovo_Idle1	= JOB_IDLE;
+			public const int Boss_Welnovo_Idle2	= JOB_IDLE;
+		}
+
 		public AI(int type, int ID)
 		{
 			this.type = type;
@@ -115,7 +128,7 @@ namespace IxdaRo.ai
 					}
 					break;
 				case JOB_KILL_CENTER:
-					if (c[ID].charUpdate.state == CharUpdate.State.Standing)
+					if (c[ID].charUpdate.state == CharUpdate.State.Grounded)
 					{
 						if (targ > -1)
 						{
@@ -169,7 +182,7 @@ namespace IxdaRo.ai
 					}
 					break;
 				case JOB_AIR_KILL_CENTER:
-					if (c[ID].charUpdate.state == CharUpdate.State.Standing)
+					if (c[ID].charUpdate.state == CharUpdate.State.Grounded)
 						c[ID].charKeys.keyJump = true;
 
 					if (c[ID].charUpdate.state == CharUpdate.State.Airborne)
@@ -261,7 +274,7 @@ namespace IxdaRo.ai
 					if (c[other].charKeys.keyLeft)
 						c[ID].charKeys.keyLeft = true;
 
-					if (c[other].charUpdate.state != CharUpdate.State.Standing)
+					if (c[other].charUpdate.state != CharUpdate.State.Grounded)
 					{
 						c[ID].charKeys.rVec = c[other].charUpdate.loc - c[ID].charUpdate.loc;
 						c[ID].charKeys.rVec.Y = -c[ID].charKeys.rVec.Y;

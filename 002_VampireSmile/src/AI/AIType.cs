@@ -31,7 +31,7 @@ namespace IxdaRo.ai
             
             if (me.charAnim.animName == meta.hover_anim || me.charAnim.animName == meta.fturn_anim || me.charAnim.animName == meta.flight_anim)
             {
-                if (c[ai.owner].charUpdate.loc.Y - c[ai.ID].charUpdate.loc.Y > 0.0f && c[ai.owner].charUpdate.state == CharUpdate.State.Normal && IxdaRo.Game1.spriteMan.CheckVis(me.charUpdate.loc, c[ai.owner].charUpdate.loc, IxdaRo.Game1.gameMap.CurMap()))
+                if (c[ai.owner].charUpdate.loc.Y - c[ai.ID].charUpdate.loc.Y > 0.0f && c[ai.owner].charUpdate.state == CharUpdate.State.Grounded && IxdaRo.Game1.spriteMan.CheckVis(me.charUpdate.loc, c[ai.owner].charUpdate.loc, IxdaRo.Game1.gameMap.CurMap()))
                 {
                     float dX = Math.Abs(c[ai.owner].charUpdate.loc.X - c[ai.ID].charUpdate.loc.X);
                     float dY = Math.Abs(c[ai.owner].charUpdate.loc.Y - c[ai.ID].charUpdate.loc.Y);
@@ -128,7 +128,7 @@ namespace IxdaRo.ai
                 {
                     if (!IxdaRo.Game1.spriteMan.CheckVis(c[ai.ID].charUpdate.loc, c[ai.owner].charUpdate.loc, IxdaRo.Game1.gameMap.CurMap()) || me.charUpdate.loc.Y > c[ai.owner].charUpdate.loc.Y + 200.0f || dX > 250.0f)
                     {
-                        if (c[ai.owner].charUpdate.state == CharUpdate.State.Normal)
+                        if (c[ai.owner].charUpdate.state == CharUpdate.State.Grounded)
                         {
                             me.charAnim.SetAnim(meta.takeoff_anim, me.charUpdate);
                             me.charUpdate.state = CharUpdate.State.Airborne;

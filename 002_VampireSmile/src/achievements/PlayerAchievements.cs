@@ -121,7 +121,7 @@ namespace IxdaRo.achievements
                         AchievementCollection achievement = gamer.EndGetAchievements(prettyPrincessResult);
                         foreach (Achievement a in achievement)
                         {
-                            if (a.Key == "Achievement11" && a.IsEarned)
+                            if (a.Key == "ACHIEVEMENT_11" && a.IsEarned)
                             {
                                 IxdaRo.Game1.gamePlayerMgr.gamePlayer[ID].prettyPrincessUnlock = true;
                             }
@@ -201,7 +201,7 @@ namespace IxdaRo.achievements
                 }
                 for (int i = 0; i < Gamer.SignedInGamers.Count; i++)
                 {
-                    if (Gamer.SignedInGamers[i].PlayerIndex == IxdaRo.Game1.mainPlayer[PlayerIndex()])
+                    if ((int)Gamer.SignedInGamers[i].PlayerIndex == IxdaRo.Game1.mainPlayer[PlayerIndex()])
                     {
                         awardResult = Gamer.SignedInGamers[i].BeginAwardAchievement(achievementStr[ID], null, null);
                         pendingAward = true;
@@ -244,7 +244,7 @@ namespace IxdaRo.achievements
                 pendingPic = false;
                 for (int i = 0; i < Gamer.SignedInGamers.Count; i++)
                 {
-                    if (Gamer.SignedInGamers[i].PlayerIndex == IxdaRo.Game1.mainPlayer[PlayerIndex()])
+                    if ((int)Gamer.SignedInGamers[i].PlayerIndex == IxdaRo.Game1.mainPlayer[PlayerIndex()])
                     {
                     }
                 }
@@ -260,7 +260,7 @@ namespace IxdaRo.achievements
                     purchaseGoFrame = 0;
                     for (int i = 0; i < Gamer.SignedInGamers.Count; i++)
                     {
-                        if (Gamer.SignedInGamers[i].PlayerIndex == IxdaRo.Game1.mainPlayer[PlayerIndex()])
+                        if ((int)Gamer.SignedInGamers[i].PlayerIndex == IxdaRo.Game1.mainPlayer[PlayerIndex()])
                         {
                             Gamer.SignedInGamers[i].AwardAchievement(achievementStr[ID]);
                         }

@@ -754,7 +754,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                 }
                 charMeta = me.GetMeta();
                 me.charUpdate.weaponStain = 0;
-                if (me.charUpdate.state == CharUpdate.UpdateState.Stand)
+                if (me.charUpdate.state == CharUpdate.State.Grounded)
                 {
                     me.charAnim.SetAnim(charMeta.switch_anim, me.charUpdate);
                 }

@@ -4,6 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using director;
 using xCharEdit;
+using xCharEdit.Character;
 using IxdaRo.eightbit;
 using IxdaRo.chars.update;
 using Microsoft.Xna.Framework.GamerServices;

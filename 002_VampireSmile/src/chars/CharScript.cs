@@ -501,8 +501,8 @@ namespace IxdaRo.chars
                                 charAnim.GotoFrame(s.iParam);
                                 break;
                         }
-                        if ((map2.GetCol(charUpdate.loc + new Vector2(16f, 16f)) == Map.Collision.Nowhere) ||
-                            (map2.GetCol(charUpdate.loc + new Vector2(-16f, 16f)) == Map.Collision.Nowhere))
+                        if ((map2.GetCol(charUpdate.loc + new Vector2(16f, 16f)) == Map.Collision.None) ||
+                            (map2.GetCol(charUpdate.loc + new Vector2(-16f, 16f)) == Map.Collision.None))
                         {
                             charAnim.GotoFrame(s.iParam);
                         }

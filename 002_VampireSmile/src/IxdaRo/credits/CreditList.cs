@@ -309,6 +309,11 @@ namespace IxdaRo.credits
             }
         }
 
+        public int GetLines()
+        {
+            return addLine;
+        }
+
         void AddCredit(Credit.CreditType type, string text)
         {
             credit.Add(new Credit(new StringBuilder(text), type, addLine));

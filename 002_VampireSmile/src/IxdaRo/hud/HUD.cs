@@ -740,7 +740,7 @@ namespace IxdaRo.hud
             {
                 sprite.Draw(Game1.spritesTex, new Vector2(80f, 240f) + (ar1 * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(640, 384, 256, 64)), new Color(0f, 0f, 0f, 0.6f), 0f, new Vector2(), new Vector2(0.43f, 0.77f), SpriteEffects.None, 1f);
                 Text.DrawCText(sprite, new Vector2(90f, 250f) + (ar1 * HUD.THREEDEE_OFFSET), DebugManager.fpsString, Color.Lime, 0.7f, 0);
-                Text.DrawScore(160 + (int)(ar1.X * HUD.THREEDEE_OFFSET), 250, DebugManager.fps, new Color(1f, 1f, 1f, 1f), sprite, false, 0f, 0.7f);
+                Text.DrawScore(160 + (int)(ar1.X * HUD.THREEDEE_OFFSET), 250, (long)DebugManager.fps, new Color(1f, 1f, 1f, 1f), sprite, false, 0f, 0.7f);
             }
             if (DebugManager.showSprites != 0)
             {
@@ -930,7 +930,7 @@ namespace IxdaRo.hud
                 Character c = Game1.character[i];
                 if (c.exists)
                 {
-                    if (((c.team == Character.Team.Yukkuri) && (Game1.levelMgr.currentTrack == 2) && (i < 2)))
+                    if (((c.team == Character.Team.GoodGuys) && (Game1.levelMgr.currentTrack == 2) && (i < 2)))
                     {
                         Vector2 a = c.charUpdate.loc;
                         Vector2 b = c.charUpdate.traj;

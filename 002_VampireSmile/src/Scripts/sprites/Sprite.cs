@@ -5,6 +5,13 @@ namespace IxdaRo.sprites
 {
     public class Sprite
     {
+        // What flags means for a spark (SpriteManager.Index.Spark): its colour
+        public enum Color
+        {
+            White = 0,
+            Blue = 1
+        }
+
         public bool exists;
         public int type;
         public int owner = -1;

@@ -215,7 +215,7 @@ namespace IxdaRo.levels
                         Game1.character[i].charUpdate.loc = Game1.transMgr.enterVec;
                         Game1.character[i].charUpdate.face = Game1.transMgr.enterFace;
                         Game1.character[i].charUpdate.state = Game1.transMgr.enterState;
-                        if (Game1.character[i].charUpdate.state == Character.State.Idle)
+                        if (Game1.character[i].charUpdate.state == CharUpdate.State.Grounded)
                             Game1.character[i].charAnim.SetAnim(Game1.character[i].GetMeta().idle_anim, Game1.character[i].charUpdate);
                         else
                             Game1.character[i].charAnim.SetAnim(Game1.character[i].GetMeta().fly_anim, Game1.character[i].charUpdate);

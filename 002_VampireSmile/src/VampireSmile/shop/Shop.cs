@@ -310,7 +310,7 @@ namespace IxdaRo.shop
                 Vector2 gPos = loc + new Vector2(-250, 170);
                 sprite.Draw(Game1.spritesTex, gPos,
                     new Rectangle(640, 576, 32, 32), new Color(1f, 1f, 1f, 1f), 0, default(Vector2), 1.0f, SpriteEffects.None, 1.0f);
-                Text.DrawScore((int)(gPos.X + 30), (int)gPos.Y, Game1.gamePlayerMgr.gamePlayer[ID].gold, new Color(1f, 1f, 1f, 1f), sprite, true, 0, 0.8f);
+                Text.DrawScore((int)(gPos.X + 30), (int)gPos.Y, (long)Game1.gamePlayerMgr.gamePlayer[ID].gold, new Color(1f, 1f, 1f, 1f), sprite, true, 0, 0.8f);
 
                 for (int i = 0; i < 2; i++)
                 {

@@ -23,6 +23,12 @@ namespace IxdaRo.sprites
 
       public const bool THREADED = false;
 
+      // Sprite types (indices of the sprite catalog) that callers name
+      public enum Index
+      {
+          Spark = 0
+      }
+
     Sprite[] sprite;
     HitManager hitManager;
     public WallBlood[] wallBlood;
@@ -511,7 +517,7 @@ namespace IxdaRo.sprites
         lock (Game1.character) {
             for (int k = 0; k < Game1.character.Length; k++)
                 if (Game1.character[k].exists && Game1.character[k].charAnim.charTrigs.hasGibSpray) {
-                    if (Game1.character[k].charAnim.charTrigs.sprayType == CharTrigs.SprayType.VampireBlood ||
+                    if (Game1.character[k].charAnim.charTrigs.sprayType == CharTrigs.SprayType.Blood ||
                        Game1.character[k].charAnim.charTrigs.sprayType == CharTrigs.SprayType.Giantblood ||
                        Game1.character[k].charAnim.charTrigs.sprayType == CharTrigs.SprayType.WeaponSpray) {
                         if (!Game1.character[k].charUpdate.charGrab.grabbing)
@@ -579,6 +585,10 @@ namespace IxdaRo.sprites
     }
     public void AddSprite(int idx, Vector2 loc, Vector2 traj, float size, int flags, int owner) {
         AddSprite(idx, loc, traj, size, flags, owner, false);
+    }
+
+    public void AddSprite(int idx, Vector2 loc, Vector2 traj, float size = 1, int flags = 0) {
+        AddSprite(idx, loc, traj, size, flags, 0, false);
     }
 
     public void AddSprite(int idx, Vector2 loc, Vector2 traj, float size, int flags, int owner, bool netInduced) {

@@ -72,14 +72,14 @@ namespace IxdaRo.leaderboards
                 Color col = (i == 0) ? new Color(0, 0, 0, alpha * 0.4f) : new Color(1,1,1,alpha);
                 if (i == 1) if (selected) col = new Color(1,0,0,alpha);
                 Text.DrawScore((int)(offset.X + off.X), (int)(offset.Y + off.Y), rank, col, sprite, false, 0, true, scale, true);
-                Text.DrawLCText(sprite, offset + off + new Vector2(40, 0), name, col, scale, Text.Align.Left, true);
+                Text.DrawLCText(sprite, offset + off + new Vector2(40, 0), name, col, scale, Text.JUSTIFY_LEFT, true);
                 if (score > -1)
                 {
                     Text.DrawScore((int)(offset.X + off.X + 560), (int)(offset.Y + off.Y), score, col, sprite, false, 0, true, scale, true);
                 }
                 else if (time != null)
                 {
-                    Text.DrawLCText(sprite, offset + off + new Vector2(560, 0), time, col, scale, Text.Align.Right, true);
+                    Text.DrawLCText(sprite, offset + off + new Vector2(560, 0), time, col, scale, Text.JUSTIFY_RIGHT, true);
                 }
             }
             if (character > -1)

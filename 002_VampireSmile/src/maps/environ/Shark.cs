@@ -4,6 +4,8 @@ using Microsoft.Xna.Framework.Graphics;
 
 using IxdaRo.chars;
 using xCharEdit;
+using xCharEdit.Character;
+using Character = xCharEdit.Character;
 
 
 

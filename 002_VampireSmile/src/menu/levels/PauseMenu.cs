@@ -54,8 +54,8 @@ namespace IxdaRo.menu.levels
 		
         public override void DrawHeading(SpriteBatch sprite)
         {
-            Text.DrawJText(sprite, new Vector2(450, 50) + (1 - alpha) * new Vector2(1, -20), heading, new Color(0, 0, 0, alpha * 0.85f), 8, Text.Align.Left);
-            Text.DrawJText(sprite, new Vector2(1200, 500) + (1 - alpha) * new Vector2(1, 20), heading, new Color(1, 1, 1, alpha * 0.55f), 5, Text.Align.Right);
+            Text.DrawJText(sprite, new Vector2(450, 50) + (1 - alpha) * new Vector2(1, -20), heading, new Color(0, 0, 0, alpha * 0.85f), 8, Text.JUSTIFY_LEFT);
+            Text.DrawJText(sprite, new Vector2(1200, 500) + (1 - alpha) * new Vector2(1, 20), heading, new Color(1, 1, 1, alpha * 0.55f), 5, Text.JUSTIFY_RIGHT);
             base.DrawHeading(sprite);
         }
 		
@@ -81,7 +81,7 @@ namespace IxdaRo.menu.levels
                         // Show Achievements via GUIDE
                         for (int p = 0; p < Gamer.SignedInGamers.Count; p++)
                         {
-                            if (Gamer.SignedInGamers[p].PlayerIndex == Game1.mainPlayer[Game1.menuMgr.owner])
+                            if ((int)Gamer.SignedInGamers[p].PlayerIndex == Game1.mainPlayer[Game1.menuMgr.owner])
                             {
                                 Guide.ShowAchievementsEXT(Gamer.SignedInGamers[p].PlayerIndex);
                             }

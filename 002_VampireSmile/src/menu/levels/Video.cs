@@ -25,8 +25,8 @@ namespace IxdaRo.menu.levels
 
         public override void DrawHeading(SpriteBatch sprite)
         {
-            Text.DrawJText(sprite, new Vector2(0, 50) + (1 - alpha) * new Vector2(1, -20), heading, new Color(1f, 1f, 1f, alpha * 0.25f), 5, Text.Align.Left);
-            Text.DrawJText(sprite, new Vector2(1000, 600) + (1 - alpha) * new Vector2(1, 20), heading, new Color(0f, 0f, 0f, alpha * 0.85f), 5, Text.Align.Right);
+            Text.DrawJText(sprite, new Vector2(0, 50) + (1 - alpha) * new Vector2(1, -20), heading, new Color(1f, 1f, 1f, alpha * 0.25f), 5, Text.JUSTIFY_LEFT);
+            Text.DrawJText(sprite, new Vector2(1000, 600) + (1 - alpha) * new Vector2(1, 20), heading, new Color(0f, 0f, 0f, alpha * 0.85f), 5, Text.JUSTIFY_RIGHT);
             base.DrawHeading(sprite);
         }
 

@@ -8,6 +8,7 @@ using IxdaRo.gameRender;
 using IxdaRo.audio;
 using IxdaRo.director;
 using global::director;
+using xCharEdit.Character;
 
 namespace IxdaRo.sprites.gibs
 {
@@ -891,7 +892,7 @@ namespace IxdaRo.sprites.gibs
 
         public void Draw(SpriteBatch sprite, Texture2D spritesTex)
         {
-            if (key < 0)
+            if (this.key < 0)
             {
                 return;
             }
@@ -904,9 +905,9 @@ namespace IxdaRo.sprites.gibs
             if (gibType == Gib.GIBTYPE_SMOKE)
             {
                 float a = 1;
-                if (frame < 1)
+                if (this.frame < 1)
                 {
-                    a = frame;
+                    a = this.frame;
                 }
                 PostGlowMgr.AddGlow(global::director.ScrollManager.GetScreenLoc(loc, 1), 1, 0.4f, 1, Rand.GetRandomFloat(0.5f, 2) * a, Rand.GetRandomFloat(0.05f, 0.25f) * a, 1);
                 this.DrawSmokeTrail(sprite, spritesTex);

@@ -27,7 +27,7 @@ namespace IxdaRo.chars
             }
             for (int i = 0; i < cArray.Length; i++)
             {
-                if (cArray[i].exists && cArray[i].charUpdate.state == CharUpdate.State.alive && cArray[i].GetSawable())
+                if (cArray[i].exists && cArray[i].charUpdate.state == CharUpdate.State.Grounded && cArray[i].GetSawable())
                 {
                     float killHp = cArray[i].charUpdate.mhp / 4f;
                     if (cArray[i].GetMeta().isSawer)

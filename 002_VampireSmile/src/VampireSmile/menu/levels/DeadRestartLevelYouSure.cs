@@ -34,7 +34,7 @@ namespace IxdaRo.menu.levels
         public override void DrawHeading(SpriteBatch sprite)
         {
             Text.DrawJText(sprite, new Vector2(50, 300) + (1 - alpha) * new Vector2(20, 1), heading, new Color(1, 1, 1, alpha * 0.35f), 5, 0);
-            Text.DrawJText(sprite, new Vector2(1200, 400) + (1 - alpha) * new Vector2(-20, -1), heading, new Color(0, 0, 0, alpha * 0.95f), 5, Text.Align.BottomRight);
+            Text.DrawJText(sprite, new Vector2(1200, 400) + (1 - alpha) * new Vector2(-20, -1), heading, new Color(0, 0, 0, alpha * 0.95f), 5, Text.JUSTIFY_RIGHT);
             base.DrawHeading(sprite);
         }
 

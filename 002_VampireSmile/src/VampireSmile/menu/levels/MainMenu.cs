@@ -42,7 +42,7 @@ namespace IxdaRo.menu.levels
         public override void DrawHeading(SpriteBatch sprite)
         {
             Text.DrawJText(sprite, new Vector2(450, 50) + (1 - alpha) * new Vector2(1, -20), heading, new Color(0, 0, 0, alpha * 0.85f), 8, 0);
-            Text.DrawJText(sprite, new Vector2(1200, 500) + (1 - alpha) * new Vector2(1, 20), heading, new Color(1, 1, 1, alpha * 0.55f), 5, Text.Align.BottomRight);
+            Text.DrawJText(sprite, new Vector2(1200, 500) + (1 - alpha) * new Vector2(1, 20), heading, new Color(1, 1, 1, alpha * 0.55f), 5, Text.JUSTIFY_RIGHT);
             base.DrawHeading(sprite);
         }
 

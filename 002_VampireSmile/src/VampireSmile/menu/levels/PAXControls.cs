@@ -32,7 +32,7 @@ namespace IxdaRo.menu.levels
         public override void DrawHeading(SpriteBatch sprite)
         {
             Text.DrawJText(sprite, new Vector2(0, 50) + (1 - alpha) * new Vector2(1, -20), heading, new Color(1, 1, 1, alpha * 0.25f), 5, 0);
-            Text.DrawJText(sprite, new Vector2(1000, 600) + (1 - alpha) * new Vector2(1, 20), heading, new Color(0, 0, 0, alpha * 0.85f), 5, Text.Align.BottomRight);
+            Text.DrawJText(sprite, new Vector2(1000, 600) + (1 - alpha) * new Vector2(1, 20), heading, new Color(0, 0, 0, alpha * 0.85f), 5, Text.JUSTIFY_RIGHT);
             base.DrawHeading(sprite);
         }
 

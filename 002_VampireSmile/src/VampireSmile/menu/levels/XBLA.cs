@@ -38,7 +38,7 @@ namespace IxdaRo.menu.levels
             glowGoal = new Vector2(0.9f, 0.6f);
 
             Text.DrawJText(sprite, new Vector2(450, 50) + (1 - alpha) * new Vector2(1, -20), heading, new Color(0, 0, 0, alpha * 0.85f), 8, 0);
-            Text.DrawJText(sprite, new Vector2(1000, 400) + (1 - alpha) * new Vector2(1, 20), heading, new Color(1, 1, 1, alpha * 0.35f), 5, Text.Align.BottomRight);
+            Text.DrawJText(sprite, new Vector2(1000, 400) + (1 - alpha) * new Vector2(1, 20), heading, new Color(1, 1, 1, alpha * 0.35f), 5, Text.JUSTIFY_RIGHT);
             base.DrawHeading(sprite);
         }
 

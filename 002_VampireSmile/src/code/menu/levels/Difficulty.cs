@@ -45,7 +45,7 @@ namespace IxdaRo.menu.levels {
 
 		public override void DrawHeading(SpriteBatch sprite) {
 			Text.DrawJText(sprite, new Vector2(0f, 50f) + (1f - alpha) * new Vector2(1f, -20f), heading, new Color(1f, 1f, 1f, alpha * 0.25f), 5f);
-			Text.DrawJText(sprite, new Vector2(1000f, 600f) + (1f - alpha) * new Vector2(1f, 20f), heading, new Color(0f, 0f, 0f, alpha * 0.85f), 5f, Text.JTextAlignment.Center);
+			Text.DrawJText(sprite, new Vector2(1000f, 600f) + (1f - alpha) * new Vector2(1f, 20f), heading, new Color(0f, 0f, 0f, alpha * 0.85f), 5f, Text.JUSTIFY_MIDDLE);
 			base.DrawHeading(sprite);
 		}
 

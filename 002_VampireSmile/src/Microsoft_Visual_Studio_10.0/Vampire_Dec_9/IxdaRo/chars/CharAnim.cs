@@ -449,7 +449,7 @@ namespace IxdaRo.chars
                 Game1.gameMap.SetMap(Game1.gameMap.scriptDestMap);
                 for (int i = 0; i < Game1.character.Length; i++)
                 {
-                    if (Game1.character[i].exists && Game1.character[i].team != CharUpdate.Team.Player)
+                    if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
                 charMeta = Game1.character[charUpdate.ID].charMeta = 8;
@@ -472,7 +472,7 @@ namespace IxdaRo.chars
                 Game1.gameMap.SetMap(Game1.gameMap.scriptDestMap);
                 for (int i = 0; i < Game1.character.Length; i++)
                 {
-                    if (Game1.character[i].exists && Game1.character[i].team != CharUpdate.Team.Player)
+                    if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
                 charMeta = Game1.character[charUpdate.ID].charMeta = 0;
@@ -491,7 +491,7 @@ namespace IxdaRo.chars
                 Game1.spriteMan.Reset();
                 for (int i = 0; i < Game1.character.Length; i++)
                 {
-                    if (Game1.character[i].exists && Game1.character[i].team != CharUpdate.Team.Player)
+                    if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
                 charMeta = Game1.character[charUpdate.ID].charMeta = 22;

@@ -28,8 +28,8 @@ namespace IxdaRo.menu.levels
 
         public override void DrawHeading(SpriteBatch sprite)
         {
-			IxdaRo.hud.Text.DrawJText(sprite, new Vector2(50f, 300f) + (1f - this.alpha) * new Vector2(20f, 1f), this.heading, new Color(1f, 1f, 1f, this.alpha * 0.35f), 5f, 0);
-			IxdaRo.hud.Text.DrawJText(sprite, new Vector2(1200f, 400f) + (1f - this.alpha) * new Vector2(-20f, -1f), this.heading, new Color(0f, 0f, 0f, this.alpha * 0.95f), 5f, HAlign.Right);
+			IxdaRo.Text.DrawJText(sprite, new Vector2(50f, 300f) + (1f - this.alpha) * new Vector2(20f, 1f), this.heading, new Color(1f, 1f, 1f, this.alpha * 0.35f), 5f, 0);
+			IxdaRo.Text.DrawJText(sprite, new Vector2(1200f, 400f) + (1f - this.alpha) * new Vector2(-20f, -1f), this.heading, new Color(0f, 0f, 0f, this.alpha * 0.95f), 5f, IxdaRo.Text.JUSTIFY_RIGHT);
             base.DrawHeading(sprite);
         }
 

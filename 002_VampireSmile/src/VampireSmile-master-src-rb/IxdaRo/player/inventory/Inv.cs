@@ -147,7 +147,7 @@ namespace IxdaRo.player.inventory {
         if (!tab[(int)InvTabSection.Beads].HasItem(InvCatalog.InvItemName.ThreeDeeBead)) return;
         if (!tab[(int)InvTabSection.Beads].HasItem(InvCatalog.InvItemName.WineBead)) return;
 
-        Game1.achievementMgr.playerAchievements[ID].achievementList[(int)Achievement.AchievementName.AllBeads].Unlock(false);
+        Game1.achievementMgr.playerAchievements[ID].achievementList[(int)achievements.PlayerAchievements.AchievementName.CollectAllBeads].Unlock(false);
     }
 
     public bool UseItem(InvCatalog.InvItemName name, InvTabSection section) {
@@ -468,7 +468,7 @@ namespace IxdaRo.player.inventory {
 
           sprite.Draw(Game1.spritesTex, iconLoc,  new Rectangle(640, 576, 32, 32), new Color(1f, 1f, 1f, alpha0));
 
-          Text.DrawScore((int)iconLoc.X + 28, (int)iconLoc.Y, Game1.gamePlayerMgr.gamePlayer[ID].gold, new Color(1f, 1f, 1f, alpha0), sprite, true, 0f, 0.8f);
+          Text.DrawScore((int)iconLoc.X + 28, (int)iconLoc.Y, (long)Game1.gamePlayerMgr.gamePlayer[ID].gold, new Color(1f, 1f, 1f, alpha0), sprite, true, 0f, 0.8f);
 
           for (int i = 0; i < 2; i++) {
               sprite.Draw(Game1.spritesTex, loc + new Vector2(0f, 157) + new Vector2(80 - i * 160, 0),

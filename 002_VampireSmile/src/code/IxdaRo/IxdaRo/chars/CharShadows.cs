@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using xCharEdit.Character;
-using xCharEdit.FuncReader;
 using System.Runtime.CompilerServices;
 using IxdaRo.hud;
 using director;

@@ -34,7 +34,7 @@ namespace IxdaRo.chars.update
                 c.charAnim.animName == charMeta.run_anim || c.charAnim.animName == charMeta.runstart_anim ||
                 c.charAnim.animName == charMeta.runend_anim || c.charAnim.animName == charMeta.altRunStart_anim ||
                  c.charAnim.animName == charMeta.jog_anim || c.charAnim.animName == charMeta.walk_anim ||
-                 c.charAnim.animName == charMeta.turn_anim || c.charAnim.animName == charMeta.altturn_anim || (cUp.state == CharUpdate.State.Static && charAnim.canCancel))
+                 c.charAnim.animName == charMeta.turn_anim || c.charAnim.animName == charMeta.altturn_anim || (cUp.state == CharUpdate.State.Grounded && charAnim.canCancel))
             {
                 cUp.ClearGrabs();
 
@@ -607,7 +607,7 @@ namespace IxdaRo.chars.update
             }
             #region Flipping ouuutttt
             else if (c.charAnim.animName == charMeta.fly_anim || c.charAnim.animName == charMeta.flip_anim || c.charAnim.animName == charMeta.wall_jump_anim ||
-                c.charAnim.animName == charMeta.fturn_anim || (c.charAnim.animName == charMeta.jump_anim && cUp.state == CharUpdate.State.Airborne && c.team == Character.Team.Player) ||
+                c.charAnim.animName == charMeta.fturn_anim || (c.charAnim.animName == charMeta.jump_anim && cUp.state == CharUpdate.State.Airborne && c.team == Character.Team.GoodGuys) ||
                 (cUp.state == CharUpdate.State.Airborne && charAnim.canCancel))
             {
                 if (c.charAnim.animName != charMeta.wall_jump_anim)
@@ -912,7 +912,7 @@ namespace IxdaRo.chars.update
 
         private void EnemyFace(Character c, Character[] cArray)
         {
-            if (c.team == Character.Team.Player)
+            if (c.team == Character.Team.GoodGuys)
             {
                 bool PlayerInFront = false;
                 bool PlayerNear = false;
@@ -960,7 +960,7 @@ namespace IxdaRo.chars.update
         #region Gun Shit
         public void Reload(CharAnim charAnim, CharUpdate cUp)
         {
-            if (cUp.state == CharUpdate.State.Static)
+            if (cUp.state == CharUpdate.State.Grounded)
             {
                 charAnim.SetAnim("reload", cUp);
             }

@@ -27,8 +27,8 @@ namespace IxdaRo.menu.levels
 
     public override void DrawHeading(Microsoft.Xna.Framework.Graphics.SpriteBatch sprite)
     {
-      Text.DrawJText(sprite, new Vector2(0.0f, 50f) + ((1f - this.alpha) * new Vector2(1f, -20f)), this.heading, new Color(1f, 1f, 1f, this.alpha * 0.25f), 5f, Text.Align.Left);
-      Text.DrawJText(sprite, new Vector2(1000f, 600f) + ((1f - this.alpha) * new Vector2(1f, 20f)), this.heading, new Color(0.0f, 0.0f, 0.0f, this.alpha * 0.85f), 5f, Text.Align.Right);
+      Text.DrawJText(sprite, new Vector2(0.0f, 50f) + ((1f - this.alpha) * new Vector2(1f, -20f)), this.heading, new Color(1f, 1f, 1f, this.alpha * 0.25f), 5f, Text.JUSTIFY_LEFT);
+      Text.DrawJText(sprite, new Vector2(1000f, 600f) + ((1f - this.alpha) * new Vector2(1f, 20f)), this.heading, new Color(0.0f, 0.0f, 0.0f, this.alpha * 0.85f), 5f, Text.JUSTIFY_RIGHT);
       base.DrawHeading(sprite);
     }
 

@@ -13,13 +13,13 @@ namespace IxdaRo.menu.levels
       /// </summary>
       public PracticePlayer()
          {
-         heading = new System.Text.StringBuilder(Text.WelnovoText.selectPlayer);
+         heading = new System.Text.StringBuilder(WelnovoText.selectPlayer);
 
          item = new MenuItem[]
             {
-            new MenuItem(PLAYER, new string[]{Text.WelnovoText.theprisoner, Text.WelnovoText.theDishwasher}, MenuItem.ItemFlag.CampaignPortrait),
+            new MenuItem(PLAYER, new string[]{WelnovoText.theprisoner, WelnovoText.theDishwasher}, MenuItem.ItemFlag.CampaignPortrait),
             new MenuItem(""   , ""),
-            new MenuItem(BACK,   Text.WelnovoText.back)
+            new MenuItem(BACK,   WelnovoText.back)
             };
 
          sceneLoc = SceneLoc.Smile;
@@ -113,17 +113,17 @@ namespace IxdaRo.menu.levels
       /// </summary>
       public ClientQuitYouSure()
          {
-         heading = new System.Text.StringBuilder(Text.WelnovoText.exitGameSession);
+         heading = new System.Text.StringBuilder(WelnovoText.exitGameSession);
          message = new System.Text.StringBuilder[] 
             {
-            new System.Text.StringBuilder(Text.WelnovoText.youWillLose1),
-            new System.Text.StringBuilder(Text.WelnovoText.youWillLose2)
+            new System.Text.StringBuilder(WelnovoText.youWillLose1),
+            new System.Text.StringBuilder(WelnovoText.youWillLose2)
             };
 
          item = new MenuItem[]
             {
-            new MenuItem(QUIT,   Text.WelnovoText.ok),
-            new MenuItem(CANCEL, Text.WelnovoText.cancel)
+            new MenuItem(QUIT,   WelnovoText.ok),
+            new MenuItem(CANCEL, WelnovoText.cancel)
             };
 
          mapScrollGoal = new Microsoft.Xna.Framework.Vector2(900, 374);
