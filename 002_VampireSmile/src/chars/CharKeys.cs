@@ -232,7 +232,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                             !Game1.hud.PickupsActive() && !Game1.hud.GetIsTutActive() &&
                             !Game1.soloMgr.active && !(MainPlayer.uberDyingFrame >= 1) &&
                             !Game1.hud.IsEndLevel() && !Game1.sceneMgr.playing &&
-                            me.ID < 2 && Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.None
+                            me.ID < 2 && Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Off
                             && Game1.gameMap.theme.theme != IxdaRo.maps.Themes.ThemeType.Church
                             && Game1.gameMap.theme.theme != IxdaRo.maps.Themes.ThemeType.Asylum
                             && !Game1.hud.shopMgr.shop[me.ID].active)
@@ -546,7 +546,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
             bool locked2 = false;
             int player_welnovoPhase = Game1.player.welnovoPhase;
             int player_dishPhase = Game1.player.dishPhase;
-            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.None)
+            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Off)
             {
                 //adv
                 if (Game1.levelMgr.currentTrack == LevelMgr.Track.Castle)
@@ -602,7 +602,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                 }
             }
             if(!force)
-            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.None)
+            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Off)
             {
 
                 if (!locked1 && melvelinPort.GetInputClicked(tIdx,

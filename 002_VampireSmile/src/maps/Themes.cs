@@ -147,7 +147,7 @@ namespace IxdaRo.maps
                 enemyExists = false;
 
 
-            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.None)
+            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off)
             {
                 if (Game1.gameMap.redLightval > 0 || Game1.gameMap.redlights)
                     enemyExists = false;
@@ -158,7 +158,7 @@ namespace IxdaRo.maps
                 enemyExists = false;
 
 
-            if (GameState.state == GameState.State.StartMenu)
+            if (GameState.state == GameState.State.Menu)
             {
                 if (Game1.menuMgr.pauseMode == false)
                     Music.track = 4;

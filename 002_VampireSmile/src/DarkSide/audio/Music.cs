@@ -5,6 +5,7 @@ using IxdaRo;
 using IxdaRo.eightbit;
 using IxdaRo.maps;
 using IxdaRo.debug;
+using IxdaRo.hud;
 
 namespace IxdaRo.audio
 {
@@ -158,7 +159,7 @@ namespace IxdaRo.audio
 			{
 				Music.vol -= FMan.frameTime * 3f;
 				
-				if(Game1.gameMap.theme.theme == maps.Themes.ThemeType.Final && GameState.state == GameState.State.Playing && Game1.arcade.arcadeMode == ArcadeType.WelnovoMode)
+				if(Game1.gameMap.theme.theme == maps.Themes.ThemeType.Final && GameState.state == GameState.State.Playing && Game1.arcade.arcadeMode == arcade.Arcade.ArcadeMode.Off)
 				{
 					Music.vol = -0.1f;
 				}

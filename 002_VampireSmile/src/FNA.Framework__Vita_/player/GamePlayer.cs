@@ -129,7 +129,7 @@ namespace IxdaRo.player
 		}
 
 		/// <summary>
-		/// Clears the level stats; a new game also drops the gamertag so it is looked up again.
+		/// Clears the level stats; a new game also clears the deaths, which count over a whole game.
 		/// </summary>
 		public void Reset( bool newGame )
 		{
@@ -139,7 +139,6 @@ namespace IxdaRo.player
 			maxCombos				=	0;
 			damage					=	0f;
 			time					=	0f;
-			deaths					=	0;
 
 			comboCount				=	0;
 			comboScore				=	0;
@@ -155,12 +154,13 @@ namespace IxdaRo.player
 
 			if( newGame )
 			{
-				gamerTag			=	null;
+				deaths				=	0;
 			}
 		}
 
 		public void Update()
 		{
+			// looked up again after each GamePlayerManager.ResetGamertags (every new level)
 			if( gamerTag == null && ID < 2 )
 			{
 				if( Game1.netSession.IsHost() || Game1.netSession.IsClient() )

@@ -75,7 +75,7 @@ namespace IxdaRo.player
 
 		internal int GetUpgrade( int ID, GamePlayer.UpName upName )
 		{
-			if( Game1.arcade.arcadeMode == Arcade.ARCADE_MODE.NORMAL && ID > -1 && ID < 2 )
+			if( Game1.arcade.arcadeMode == arcade.Arcade.ArcadeMode.Off && ID > -1 && ID < 2 )
 				return		gamePlayer[ ID ].upgrades[ ( int ) upName ].lev - 2;
 
 			return	-1;
@@ -83,7 +83,7 @@ namespace IxdaRo.player
 
 		internal float GetUpgradeDamage( sprites.Sprite sprite )
 		{
-			if( Game1.arcade.arcadeMode != Arcade.ARCADE_MODE.NORMAL )
+			if( Game1.arcade.arcadeMode != arcade.Arcade.ArcadeMode.Off )
 				return	1.0f;
 			
 			float		upgradeDmg		=	1.0f;

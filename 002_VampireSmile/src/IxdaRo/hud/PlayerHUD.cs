@@ -166,7 +166,7 @@ namespace IxdaRo.hud
             bool skipMagicInfo = false;
             bool skipComboInfo = false;
 
-            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Custom)
+            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off)
             {
                 switch (Game1.character[charIdx].charMeta)
                 {

@@ -5,7 +5,7 @@ namespace IxdaRo.menu.levels
     using Microsoft.Xna.Framework.GamerServices;
     using System;
     using System.Text;
-    using director;
+    using global::director;
     using IxdaRo;
 
     public class MenuLevel

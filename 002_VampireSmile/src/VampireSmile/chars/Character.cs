@@ -773,7 +773,7 @@ namespace IxdaRo.chars
                 // Surprise hp restore on killing cyborg / zombie
                 if (meta.isCyborg || meta.isZombie || meta.isJuicyRobot)
                 {
-                    if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Normal && Game1.gameMap.theme.theme != Themes.ThemeType.Dish)
+                    if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off && Game1.gameMap.theme.theme != Themes.ThemeType.Dish)
                     {
                         spriteMan.AddSprite(68, charUpdate.loc + new Vector2(0, -40), new Vector2(0, 0), charUpdate.mhp * 0.1f, 0, charUpdate.lastHitBy);
                     }

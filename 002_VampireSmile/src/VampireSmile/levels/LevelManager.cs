@@ -46,7 +46,7 @@ namespace IxdaRo.levels
             if (!Game1.hud.IsEndLevel())
             {
                 if (Game1.hud.IsArcadeIn()) return;
-                if (GameState.state == GameState.State.Hub) return;
+                if (GameState.state == GameState.State.Menu) return;
 
                 if (!Game1.sceneMgr.playing)
                 {

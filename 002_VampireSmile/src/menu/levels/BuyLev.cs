@@ -10,7 +10,7 @@ namespace IxdaRo.menu.levels
 
   public BuyLev()
   {
-   heading = new System.Text.StringBuilder(text.WelnovoText.buy);
+   heading = new System.Text.StringBuilder(WelnovoText.buy);
 
    item = new MenuItem[] { new MenuItem(" ", " ") };
    buy = true;

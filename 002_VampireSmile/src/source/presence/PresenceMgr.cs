@@ -51,7 +51,7 @@ namespace Welnovo_XBLA.presence
 					{
 						if ((int)Gamer.SignedInGamers[i].PlayerIndex == Game1.mainPlayer[p]) {
 							foundPlayer = true;
-							if (GameState.state == GameState.State.InGame && !Game1.menuMgr.pauseMode) {
+							if (GameState.state == GameState.State.Playing && !Game1.menuMgr.pauseMode) {
 								/* In main menu */
 								if (Game1.menuMgr.levels[(int)MenuMgr.LevelType.Welcome].active ||
 									Game1.menuMgr.levels[(int)MenuMgr.LevelType.MainMenu].active) {

@@ -25,7 +25,7 @@ namespace IxdaRo.sprites.goreInstance
         }
         public void RestoreInstances()
         {
-            if (Game1.arcade.arcadeMode != ArcadeMode.None)
+            if (Game1.arcade.arcadeMode != arcade.Arcade.ArcadeMode.Off)
             {
                 return;
             }

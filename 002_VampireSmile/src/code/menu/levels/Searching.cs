@@ -24,7 +24,7 @@ namespace IxdaRo.menu.levels {
 
 		public override void Update() {
 			if (active) {
-				if (Game1.netSession.state == NetworkSessionState.Lobby) {
+				if (Game1.netSession.state == netplay.NetSession.State.None) {
 					active = false;
 					MenuLevel menuLevel = Game1.menuMgr.levels[37];
 					menuLevel.active = true;

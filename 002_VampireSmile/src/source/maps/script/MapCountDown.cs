@@ -33,7 +33,7 @@ namespace IxdaRo.maps.script
             if (state == STATE_INACTIVE) { return; }
             if (Game1.hud.IsEndLevel()) { return; }
             if (Game1.hud.IsArcadeIn()) { return; }
-            if (GameState.state == GameState.STATE_MAIN_MENU) { return; }
+            if (GameState.state == GameState.State.Menu) { return; }
 
             if (!Game1.sceneMgr.playing && !Game1.hud.invMgr.IsActive() && !Game1.hud.shopMgr.IsActive())
             {

@@ -10,7 +10,7 @@ namespace IxdaRo.player.beads
 			for (int i = 0; i < bead.Length; i++) bead[i] = InvCatalog.InvItemName.None;
 		}
 		public bool HasBead(InvCatalog.InvItemName bead) {
-			if (Game1.arcade.arcadeMode != Arcade.ArcadeMode.None) return false;
+			if (Game1.arcade.arcadeMode != Arcade.ArcadeMode.Off) return false;
 			for (int i = 0; i < this.bead.Length; i++) {
 				if (this.bead[i] == bead) {
 					return true;

@@ -626,7 +626,7 @@ namespace IxdaRo.maps.script
                             else
                                 Game1.character[mon].charUpdate.face = 1;
 
-                            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.None && Game1.character[mon].GetMeta().toast1 != null)
+                            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off && Game1.character[mon].GetMeta().toast1 != null)
                                 Game1.camMgr.bossToast.Init(Game1.character[mon].GetMeta().toast1, Game1.character[mon].GetMeta().toast2, mon);
 
                         }

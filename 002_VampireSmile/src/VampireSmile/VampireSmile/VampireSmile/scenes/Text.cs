@@ -194,7 +194,7 @@ namespace IxdaRo
 	
 	    //Draw text in comicsans
 	    public static void DrawCText(SpriteBatch sprite, Vector2 location, StringBuilder text, Color color, float scale,
-	        int justification)
+	        int justification = JUSTIFY_LEFT)
 	    {
 	        DrawCText(sprite, location, text, color, scale, justification, false, -1);
 	    }
@@ -540,7 +540,7 @@ namespace IxdaRo
 	    }
 	
 	    public static void DrawJText(SpriteBatch sprite, Vector2 location, StringBuilder text, Color color, float scale,
-	        int justification)
+	        int justification = JUSTIFY_LEFT)
 	    {
 	        float xpos = location.X;
 	

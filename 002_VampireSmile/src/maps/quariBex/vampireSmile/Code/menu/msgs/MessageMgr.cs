@@ -22,7 +22,7 @@ namespace IxdaRo.menu.msgs
             messageList = new List<Msg>();
         }
 
-        public void AddMsg(string title, string[] msg)
+        public void AddMsg(string title, params string[] msg)
         {
             AddMsg(title, msg, false, false, 0, 0, -1);
         }

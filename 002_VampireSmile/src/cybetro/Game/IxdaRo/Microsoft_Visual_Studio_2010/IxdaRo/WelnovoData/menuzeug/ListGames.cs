@@ -106,13 +106,13 @@ namespace IxdaRo
                                 {
                                     if( item[0].xSel == 0 )
                                     {
-                                        Game1.levelMgr.levels[((int)GameState.MainLevels.DishChallenge)][0].arcadePlayer[0] = 0;
+                                        Game1.levelMgr.levels[(LevelManager.DISH_CHALLENGE)][0].arcadePlayer[0] = 0;
                                         active = false;
                                         Game1.menuMgr.levels[(int)LevelName.SelectHeroCleaverDish].active = true;
                                     }
                                     else
                                     {
-                                        Game1.levelMgr.levels[((int)GameState.MainLevels.DishChallenge)][0].arcadePlayer[0] = 1;
+                                        Game1.levelMgr.levels[(LevelManager.DISH_CHALLENGE)][0].arcadePlayer[0] = 1;
                                         active = false;
                                         Game1.menuMgr.levels[(int)LevelName.SelectHeroNot1v1Dish].active = true;
                                     }

@@ -38,7 +38,7 @@ namespace IxdaRo.menu
             public void RefreshMovesList(int owner)
             {
                 MovesListCatalog catalog = (MovesListCatalog)Game1.movesListCatalog;
-                if( Game1.arcade.arcadeMode == GameState.ArcadeMode.None )
+                if( Game1.arcade.arcadeMode == arcade.Arcade.ArcadeMode.Off )
                 {
                     switch( Game1.player.levelType )
                     {
