@@ -303,7 +303,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                             {
                                 if (this.keyAttack || this.keyJump || this.keyGrab || this.keyStrong)
                                 {
-                                    switch (Game1.levelMgr.levels[(int)LevelMgr.Track.Arcade][Game1.levelMgr.currentLevel].magic)
+                                    switch (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].magic)
                                     {
                                         case IxdaRo.levels.Level.ArcadeMagic.Electric:
                                             this.keyAttackMagic = true;
@@ -387,7 +387,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     }
                     if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade)
                     {
-                        if (Game1.levelMgr.levels[(int)LevelMgr.Track.Arcade][Game1.levelMgr.currentLevel].gunMode == IxdaRo.levels.Level.ArcadeGunMode.None)
+                        if (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].gunMode == IxdaRo.levels.Level.ArcadeGunMode.None)
                         {
                             keySec = false;
                         }
@@ -493,7 +493,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                 }
                 else
                 {
-                    if (Game1.levelMgr.currentTrack != IxdaRo.maps.LevelMgr.Track.Boss_Brain && Game1.levelMgr.currentTrack != IxdaRo.maps.LevelMgr.Track.InZone)
+                    if (Game1.levelMgr.currentTrack != IxdaRo.levels.LevelManager.WELNOVO_PRACTICE && Game1.levelMgr.currentTrack != IxdaRo.levels.LevelManager.DISH_PRACTICE)
                     {
                         if (ai.type >= AI.Job.Empty)
                             ai.Update(c);
@@ -549,7 +549,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
             if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Off)
             {
                 //adv
-                if (Game1.levelMgr.currentTrack == LevelMgr.Track.Castle)
+                if (Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN)
                 {
                     switch (Game1.player.welnovoPhase)
                     {
@@ -617,7 +617,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
             IxdaRo.player.InvCatalog.InvItemName switchWeap = Game1.gamePlayerMgr.GamePlayer(me.ID).loadOut[me.loadOut].weapon[me.weapIdx];
 
             if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade &&
-                    Game1.levelMgr.levels[(int)LevelMgr.Track.Arcade][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.HotPotato)
+                    Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.HotPotato)
             {
                 if (Game1.arcade.hotPotatoFrame[me.ID, 0] > 10)
                 {

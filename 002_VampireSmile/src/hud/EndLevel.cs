@@ -251,12 +251,12 @@ namespace IxdaRo.hud
 				case Arcade.ArcadeMode.Arcade:
 					if(Game1.arcade.players == 1)
 					{
-			      		Game1.leaderBoard.Write(LeaderBoard.LeaderType.ArcadeTimeAttackSinglePlayer, Game1.levelMgr.currentLevel, lscore[0], 
+			      		Game1.leaderBoard.Write(LeaderBoard.LEADER_SOLO_ARCADE_SCORE, Game1.levelMgr.currentLevel, lscore[0], 
 							(long)(Game1.levelMgr.elapsedTime * 100.0f));
 					}
 					else if(Game1.netSession.IsHost())
 					{
-			      		Game1.leaderBoard.Write(LeaderBoard.LeaderType.ArcadeTimeAttackCoOp, Game1.levelMgr.currentLevel, lscore[0], 
+			      		Game1.leaderBoard.Write(LeaderBoard.LEADER_COOP_ARCADE_SCORE, Game1.levelMgr.currentLevel, lscore[0], 
 							(long)(Game1.levelMgr.elapsedTime * 100.0f));
 					}
 					else if(Game1.netSession.IsClient())
@@ -264,13 +264,13 @@ namespace IxdaRo.hud
 						Game1.gamePlayerMgr.gamePlayer[1].CashInCombo();
 						lscore[1] = Game1.gamePlayerMgr.gamePlayer[1].score;
 						
-			      		Game1.leaderBoard.Write(LeaderBoard.LeaderType.ArcadeTimeAttackCoOp, Game1.levelMgr.currentLevel, 
+			      		Game1.leaderBoard.Write(LeaderBoard.LEADER_COOP_ARCADE_SCORE, Game1.levelMgr.currentLevel, 
 							lscore[1], 
 							(long)(Game1.levelMgr.elapsedTime * 100.0f));
 					}
 					else
 					{
-			      		Game1.leaderBoard.Write(LeaderBoard.LeaderType.ArcadeTimeAttackCoOp, 
+			      		Game1.leaderBoard.Write(LeaderBoard.LEADER_COOP_ARCADE_SCORE, 
 								                Game1.levelMgr.currentLevel, 
 			                  	  				lscore[0], 
 							  					(long)(Game1.levelMgr.elapsedTime * 100.0f),
@@ -285,18 +285,18 @@ namespace IxdaRo.hud
 					break;
 				case Arcade.ArcadeMode.Off:
 					
-		      		if(GameSettings.difficulty == WelnovoConstants.DIFF_CHALLENGE)
+		      		if(GameSettings.difficulty == GameSettings.DIFFICULTY_SPEEDRUN)
 					{
 						switch(Game1.levelMgr.currentTrack)
 						{
-							case PlayerLevelData.s_samuraiLevel:
-				      			Game1.leaderBoard.Write(LeaderBoard.LeaderType.StoryTimeAttackSamurai, 
+							case levels.LevelManager.WELNOVO_CAMPAIGN:
+				      			Game1.leaderBoard.Write(LeaderBoard.LEADER_TOURNEY_WELNOVO, 
 			                  		  					Game1.levelMgr.currentLevel, 
 			                  	  						lscore[0], 
 							  							(long)(Game1.levelMgr.elapsedTime * 100.0f));
 							break;
-							case PlayerLevelData.s_normalLevel:
-				      			Game1.leaderBoard.Write(LeaderBoard.LeaderType.StoryTimeAttackNormal, 
+							case levels.LevelManager.DISH_CAMPAIGN:
+				      			Game1.leaderBoard.Write(LeaderBoard.LEADER_TOURNEY_DISH, 
 			                  		  					Game1.levelMgr.currentLevel, 
 			                  	  						lscore[0], 
 							  							(long)(Game1.levelMgr.elapsedTime * 100.0f));
@@ -420,7 +420,7 @@ namespace IxdaRo.hud
 					Game1.sceneMgr.playing = false;
 					Game1.levelMgr.NextLevel();
 					
-					if(GameSettings.difficulty == WelnovoConstants.DIFF_CHALLENGE)
+					if(GameSettings.difficulty == GameSettings.DIFFICULTY_SPEEDRUN)
 					{
 						GuideStuff.CheckLiveStart(true);
 					}
@@ -487,7 +487,7 @@ namespace IxdaRo.hud
 							this.active = false;
 						}
 						
-						if(Game1.levelMgr.currentLevel == 0 && Game1.levelMgr.currentTrack == PlayerLevelData.s_samuraiLevel)
+						if(Game1.levelMgr.currentLevel == 0 && Game1.levelMgr.currentTrack == levels.LevelManager.WELNOVO_CAMPAIGN)
 						{
 							Game1.achievementMgr.playerAchievements[0].achievementList[0].Unlock(false);
 							if(!GuideStuff.GetTrial())
@@ -498,7 +498,7 @@ namespace IxdaRo.hud
 						}
 						
 						
-						if(Game1.levelMgr.currentLevel == 7 && Game1.levelMgr.currentTrack == PlayerLevelData.s_samuraiLevel)
+						if(Game1.levelMgr.currentLevel == 7 && Game1.levelMgr.currentTrack == levels.LevelManager.WELNOVO_CAMPAIGN)
 						{
 							Game1.achievementMgr.playerAchievements[0].achievementList[9].Unlock(false);
 						}
@@ -512,7 +512,7 @@ namespace IxdaRo.hud
 							
 							switch(Game1.levelMgr.currentTrack)
 							{
-								case PlayerLevelData.s_samuraiLevel:
+								case levels.LevelManager.WELNOVO_CAMPAIGN:
 									Game1.achievementMgr.playerAchievements[0].achievementList[1].Unlock(false);
 								
 									if(!Game1.storageMgr.playerData[0].wonGame)
@@ -522,7 +522,7 @@ namespace IxdaRo.hud
 										
 									}
 									break;
-								case PlayerLevelData.s_normalLevel:
+								case levels.LevelManager.DISH_CAMPAIGN:
 									Game1.achievementMgr.playerAchievements[0].achievementList[2].Unlock(false);
 								
 									if(!Game1.storageMgr.playerData[0].wonGame)
@@ -532,7 +532,7 @@ namespace IxdaRo.hud
 									}
 									break;
 								
-								case PlayerLevelData.s_wildCardLevel:
+								case levels.LevelManager.COOP_CAMPAIGN:
 									if(Game1.netSession.IsHost())
 									{
 										Game1.achievementMgr.playerAchievements[0].achievementList[1].Unlock(false);
@@ -553,7 +553,7 @@ namespace IxdaRo.hud
 							{
 								Game1.achievementMgr.playerAchievements[0].achievementList[3].Unlock(false);
 								
-								if(Game1.levelMgr.currentTrack == PlayerLevelData.s_wildCardLevel && 
+								if(Game1.levelMgr.currentTrack == levels.LevelManager.COOP_CAMPAIGN && 
 								  !Game1.netSession.IsHost() && 
 								  !Game1.netSession.IsClient())
 								{
@@ -698,7 +698,7 @@ namespace IxdaRo.hud
 						}
 						
 						if(Game1.arcade.arcadeMode != Arcade.ArcadeMode.Off || 
-						   (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off && GameSettings.difficulty == WelnovoConstants.DIFF_CHALLENGE))
+						   (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off && GameSettings.difficulty == GameSettings.DIFFICULTY_SPEEDRUN))
 						{
 							if(Game1.leaderBoard.state == LeaderBoard.LeaderState.WriteFailed)
 							{
@@ -755,19 +755,19 @@ namespace IxdaRo.hud
 								int index = 0;
 								switch(Game1.arcade.player[i])
 					            {
-					            	case WelnovoConstants.GENERIC_COP:
+					            	case Arcade.ARCADE_PLAYER_HARGREAVES:
 										index = 0;
 										break;
-					            	case WelnovoConstants.WELNOVO:
+					            	case Arcade.ARCADE_PLAYER_WELNOVO:
 										index = 1;
 										break;
-									case WelnovoConstants.AKEMI:
+									case Arcade.ARCADE_PLAYER_LOїC:
 										index = 2;
 										break;
-					            	case WelnovoConstants.TOMOKO:
+					            	case Arcade.ARCADE_PLAYER_DISHWASHER:
 										index = 4;
 					              		break;
-									case WelnovoConstants.HAZARD:
+									case Arcade.ARCADE_PLAYER_MARA:
 										index = 3;
 					              		break;
 					            }
@@ -830,13 +830,13 @@ namespace IxdaRo.hud
 							
 							BottomRightMessage.DrawButton(sprite, 
 							 (Game1.netSession.IsClient() ? 
-								 (BottomRightMessage.Button.Back) : 
+								 (BottomRightMessage.Button.X) : 
 								 (BottomRightMessage.Button.Y)), 
 								 BottomRightMessage.Msg.Gamercard2, 2, 1.0f, true);
 							BottomRightMessage.DrawButton(sprite, 
 							(Game1.netSession.IsClient() ? 
 								(BottomRightMessage.Button.Y) : 
-								(BottomRightMessage.Button.Back)), 
+								(BottomRightMessage.Button.X)), 
 							BottomRightMessage.Msg.Gamercard1, 3, 1.0f, true);
 							
 							
@@ -844,7 +844,7 @@ namespace IxdaRo.hud
 					}
 						
 					if(Game1.arcade.arcadeMode != Arcade.ArcadeMode.Off || 
-					   (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off && GameSettings.difficulty == WelnovoConstants.DIFF_CHALLENGE))
+					   (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Off && GameSettings.difficulty == GameSettings.DIFFICULTY_SPEEDRUN))
 					{
 						bool signedIn = false;
 						

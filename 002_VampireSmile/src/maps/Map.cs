@@ -516,7 +516,7 @@ namespace IxdaRo.maps
     int e,
     bool green,
     GameMap gameMap,
-    Texture2D nullTex, Texture2D vGradTex, Texture2D hGradTex, Texture2D[] mapTex, float scale)
+    Texture2D nullTex, Texture2D vGradTex, Texture2D hGradTex, Texture2D[] mapTex, float scale = 1f)
         {
             isBlood = false;
             if (gameMap.goryoAlpha >= 1f)

@@ -64,7 +64,7 @@ namespace IxdaRo.credits
 
             if (frame > 1f)
             {
-                for (int i = 0; i < Game1.GetPlayers(true); i++)
+                for (int i = 0; i < Game1.GetPlayers(true) && i < Game1.mainPlayer.Length; i++)
                 {
                     if (melvelinPort.GetInputClicked(Game1.mainPlayer[i], melvelinPort.InputAction.PauseConfirm) ||
                         melvelinPort.GetInputClicked(Game1.mainPlayer[i], melvelinPort.InputAction.JumpAccept))

@@ -62,7 +62,7 @@ namespace IxdaRo.menu.levels
 
                     if (guidestuff.GuideStuff.GetTrial())
                     {
-                        Game1.menuMgr.levels[(int)MenuManager.MenuLevelIndex.Main].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].active = true;
                     }
                     else
                     {
@@ -72,11 +72,11 @@ namespace IxdaRo.menu.levels
                             Game1.storageMgr.playerData[0].levelData[3].levelData[BATTLE_BOWL_LEVEL].score > 0||
                             Game1.storageMgr.playerData[0].levelData[4].levelData[BATTLE_BOWL_LEVEL].score > 0)
                         {
-                            Game1.menuMgr.levels[(int)MenuManager.MenuLevelIndex.WelcomeBack].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CampaignPlayer].active = true;
                         }
                         else
                         {
-                            Game1.menuMgr.levels[(int)MenuManager.MenuLevelIndex.Main].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].active = true;
                         }
                     }
                     
@@ -99,7 +99,7 @@ namespace IxdaRo.menu.levels
 
             if (guidestuff.GuideStuff.GetTrial())
             {
-                Game1.menuMgr.levels[(int)MenuManager.MenuLevelIndex.Main].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].active = true;
             }
             else
             {
@@ -109,11 +109,11 @@ namespace IxdaRo.menu.levels
                     Game1.storageMgr.playerData[0].levelData[3].levelData[BATTLE_BOWL_LEVEL].score > 0 ||
                     Game1.storageMgr.playerData[0].levelData[4].levelData[BATTLE_BOWL_LEVEL].score > 0)
                 {
-                    Game1.menuMgr.levels[(int)MenuManager.MenuLevelIndex.WelcomeBack].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CampaignPlayer].active = true;
                 }
                 else
                 {
-                    Game1.menuMgr.levels[(int)MenuManager.MenuLevelIndex.Main].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].active = true;
                 }
             }
 

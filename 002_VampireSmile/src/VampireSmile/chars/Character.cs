@@ -166,7 +166,7 @@ namespace IxdaRo.chars
         /// <param name="inputIdx"></param>
         /// <param name="team"></param>
         /// <param name="ai">AI type</param>
-        public void Init(int cDef, Vector2 loc, int charMeta, int inputIdx, Team team, int ai)
+        public void Init(int cDef, Vector2 loc, int charMeta, int inputIdx, Team team, int ai = -1)
         {
             Init(cDef, loc, charMeta, inputIdx, team, ai, null);
         }

@@ -541,7 +541,7 @@ namespace IxdaRo.sprites
         }
     }
 
-    public int AddGib(Vector2 loc, Vector2 traj, int face, int headTex, int torsoTex, int legsTex, int weaponTex, int charDef, string flyAnim, string landAnim, float size, Map map, int gibType, int sparks, int owner, int hitOwner) {
+    public int AddGib(Vector2 loc, Vector2 traj, int face, int headTex, int torsoTex, int legsTex, int weaponTex, int charDef, string flyAnim, string landAnim, float size, Map map, int gibType, int sparks, int owner, int hitOwner = -1) {
         if (sparks == 2) {
             for (int k = 0; k < 3; k++)
                 Game1.spriteMan.AddCamsplat(CamSplat.CamSplatType.Dust);

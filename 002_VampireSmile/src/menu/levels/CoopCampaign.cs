@@ -81,10 +81,10 @@ namespace IxdaRo.menu.levels
                         break;
 
                     default:
-                        Game1.menuMgr.transGoal = director.MenuManager.TransitionGoal.CoopCampaign;
+                        Game1.menuMgr.transGoal = MenuManager.TransitionGoal.CoopCampaign;
                         Game1.menuMgr.transGoalLevel = selected;
                         Game1.menuMgr.transFrame = 1.0f;
-                        Game1.menuMgr.transMode = director.MenuManager.TransitionMode.Out;
+                        Game1.menuMgr.transMode = MenuManager.TransitionMode.Out;
 
                         if (Game1.netSession.IsHost())
                             Game1.netSession.netGame.StartCampaignGame(Game1.netSession.session, selected);

@@ -45,8 +45,8 @@ namespace IxdaRo.menu.levels
                     if (Game1.netSession.IsClient() || Game1.netSession.IsHost())
                         Game1.netSession.Dispose();
                     Game1.menuMgr.transFrame = 1.0f;
-                    Game1.menuMgr.transMode = director.MenuManager.TransitionMode.Out;
-                    Game1.menuMgr.transGoal = director.MenuManager.TransitionGoal.ResetMenu;
+                    Game1.menuMgr.transMode = MenuManager.TransitionMode.Out;
+                    Game1.menuMgr.transGoal = MenuManager.TransitionGoal.ResetMenu;
                     break;
                 case CANCEL:
                     active = false;

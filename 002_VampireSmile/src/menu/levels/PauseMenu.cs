@@ -104,33 +104,33 @@ namespace IxdaRo.menu.levels
                         if (!failedtoAccess)
                         {
                             active = false;
-                            Game1.menuMgr.levels[(int)MenuLevel.Level.leaderboard].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardType].active = true;
                         }
                     }
                     break;
 				
 				case HELPANDOPTIONS: // help and options submenu
 					active = false;
-					Game1.menuMgr.levels[(int)Level.helpandoptions].active = true;
-					((HelpAndOptions)Game1.menuMgr.levels[(int)Level.helpandoptions]).Init();
-		            Game1.menuMgr.levels[(int)Level.helpandoptions].item[4].enabled = false;
+					Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
+					((HelpAndOptions)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions]).Init();
+		            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].item[4].enabled = false;
 					break;
 
 				case CONTROLS:
 					active = false;
-					Game1.menuMgr.levels[(int)Level.controls].active = true;
+					Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Controls].active = true;
 					break;
 				
 				case DEBUG:
 					{
 	                    active = false;
-	                    Game1.menuMgr.levels[(int)MenuLevel.Level.debug].active = true;
+	                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Debug].active = true;
 					}
 					break;
 								
 				case QUIT:
                     active = false;
-                    Game1.menuMgr.levels[(int)MenuLevel.Level.confirm].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.EndGameYouSure].active = true;
 					break;
             }
 			base.Click();

@@ -36,7 +36,7 @@ namespace IxdaRo.menu.levels
             {
                 case BACK:
                     active = false;
-                    ((MenuLevel)Game1.menuMgr.levels[(int)MenuLevel.Level.credits]).active = true;
+                    ((MenuLevel)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Credits]).active = true;
                     break;
             }
             base.Click();
@@ -45,7 +45,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            ((MenuLevel)Game1.menuMgr.levels[(int)MenuLevel.Level.credits]).active = true;
+            ((MenuLevel)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Credits]).active = true;
             base.Cancel();
         }
     }

@@ -51,10 +51,10 @@ namespace Welnovo_XBLA.presence
 					{
 						if ((int)Gamer.SignedInGamers[i].PlayerIndex == Game1.mainPlayer[p]) {
 							foundPlayer = true;
-							if (GameState.state == GameState.State.Playing && !Game1.menuMgr.pauseMode) {
+							if (GameState.state == GameState.State.Menu && !Game1.menuMgr.pauseMode) {
 								/* In main menu */
-								if (Game1.menuMgr.levels[(int)MenuMgr.LevelType.Welcome].active ||
-									Game1.menuMgr.levels[(int)MenuMgr.LevelType.MainMenu].active) {
+								if (Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.PressStart].active ||
+									Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MainMenu].active) {
 									Gamer.SignedInGamers[i].Presence.SetPresenceModeStringEXT(PREGAME_LOBBY);
 								} else {
 									Gamer.SignedInGamers[i].Presence.SetPresenceModeStringEXT(MAIN_MENU);
@@ -69,11 +69,11 @@ namespace Welnovo_XBLA.presence
 								}
 							} else if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.DishChallenge) {
 								Gamer.SignedInGamers[i].Presence.SetPresenceModeStringEXT(DISH_CHALLENGE);
-							} else if (Game1.levelMgr.currentTrack == LevelMgr.Track.Campaign) {
+							} else if (Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN) {
 								Gamer.SignedInGamers[i].Presence.SetPresenceModeStringEXT(WELNOVO_CAMPAIGN + gameLevels[Game1.levelMgr.currentLevel]);
-							} else if (Game1.levelMgr.currentTrack == LevelMgr.Track.Dish) {
+							} else if (Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.DISH_CAMPAIGN) {
 								Gamer.SignedInGamers[i].Presence.SetPresenceModeStringEXT(DISH_CAMPAIGN + gameLevels[Game1.levelMgr.currentLevel+1]);
-							} else if (Game1.levelMgr.currentTrack == LevelMgr.Track.Practice || Game1.levelMgr.currentTrack == LevelMgr.Track.DishChallenge) {
+							} else if (Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.WELNOVO_PRACTICE || Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.DISH_CHALLENGE) {
 								Gamer.SignedInGamers[i].Presence.SetPresenceModeStringEXT(PRACTICE);
 							} else if (Game1.netSession.IsHost() || Game1.netSession.IsClient()) {
 								Gamer.SignedInGamers[i].Presence.SetPresenceModeStringEXT(COOP_CAMPAIGN_LIVE + gameLevels[Game1.levelMgr.currentLevel + 1]);

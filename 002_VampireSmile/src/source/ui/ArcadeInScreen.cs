@@ -93,11 +93,11 @@ namespace IxdaRo.arcade {
 				portraitX = ScrollManager.screenSize.X/2 - 280 + 560*a;
 				int portraitFrame = 0;
 				switch (Game1.arcade.player[a]) {
-					case (byte)Players.Hero: portraitFrame = 0; break;
-					case (byte)Players.Yoko: portraitFrame = 1; break;
-					case (byte)Players.Helpy: portraitFrame = 2; break;
-					case (byte)Players.Statue: portraitFrame = 3; break;
-					case (byte)Players.Dish: portraitFrame = 4; break;
+					case Arcade.ARCADE_PLAYER_HARGREAVES: portraitFrame = 0; break;
+					case Arcade.ARCADE_PLAYER_WELNOVO: portraitFrame = 1; break;
+					case Arcade.ARCADE_PLAYER_LOїC: portraitFrame = 2; break;
+					case Arcade.ARCADE_PLAYER_MARA: portraitFrame = 3; break;
+					case Arcade.ARCADE_PLAYER_DISHWASHER: portraitFrame = 4; break;
 				}
 
 				float portraitY = 470;
@@ -162,14 +162,14 @@ namespace IxdaRo.arcade {
 
 							switch (Game1.levelMgr.levels[level]
 								[Game1.levelMgr.currentLevel].arcadePlayer[a]) {
-									case (byte)Players.Hero:
-									case (byte)Players.Helpy:
-									case (byte)Players.Dish: this.DrawWeapon(sprite,
+									case Arcade.ARCADE_PLAYER_HARGREAVES:
+									case Arcade.ARCADE_PLAYER_LOїC:
+									case Arcade.ARCADE_PLAYER_DISHWASHER: this.DrawWeapon(sprite,
 										InvCatalog.InvItemName.Uzi, center +pos + parallax*0.9f,
 										alpha, this.frame);
 										break;
-									case (byte)Players.Yoko:
-									case (byte)Players.Statue: this.DrawWeapon(sprite,
+									case Arcade.ARCADE_PLAYER_WELNOVO:
+									case Arcade.ARCADE_PLAYER_MARA: this.DrawWeapon(sprite,
 										InvCatalog.InvItemName.GunArm, center +pos + parallax*0.9f,
 										alpha, this.frame);
 										break;
@@ -184,14 +184,14 @@ namespace IxdaRo.arcade {
 
 							switch (Game1.levelMgr.levels[level]
 								[Game1.levelMgr.currentLevel].arcadePlayer[a]) {
-									case (byte)Players.Hero:
-									case (byte)Players.Helpy:
-									case (byte)Players.Dish: this.DrawWeapon(sprite,
+									case Arcade.ARCADE_PLAYER_HARGREAVES:
+									case Arcade.ARCADE_PLAYER_LOїC:
+									case Arcade.ARCADE_PLAYER_DISHWASHER: this.DrawWeapon(sprite,
 										InvCatalog.InvItemName.Shotty, center +pos + parallax*0.9f,
 										alpha, this.frame);
 										break;
-									case (byte)Players.Yoko:
-									case (byte)Players.Statue: this.DrawWeapon(sprite,
+									case Arcade.ARCADE_PLAYER_WELNOVO:
+									case Arcade.ARCADE_PLAYER_MARA: this.DrawWeapon(sprite,
 										InvCatalog.InvItemName.ShottyArm, center +pos + parallax*0.9f,
 										alpha, this.frame);
 										break;
@@ -206,8 +206,8 @@ namespace IxdaRo.arcade {
 
 							switch (Game1.levelMgr.levels[level]
 								[Game1.levelMgr.currentLevel].arcadePlayer[a]) {
-									case (byte)Players.Yoko:
-									case (byte)Players.Statue:
+									case Arcade.ARCADE_PLAYER_WELNOVO:
+									case Arcade.ARCADE_PLAYER_MARA:
 									switch (Game1.levelMgr.levels[level]
 										[Game1.levelMgr.currentLevel].magic) {
 											case Level.ArcadeMagic.Electric:
@@ -237,9 +237,9 @@ namespace IxdaRo.arcade {
 									}
 									break;
 
-									case (byte)Players.Hero:
-									case (byte)Players.Helpy:
-									case (byte)Players.Dish:
+									case Arcade.ARCADE_PLAYER_HARGREAVES:
+									case Arcade.ARCADE_PLAYER_LOїC:
+									case Arcade.ARCADE_PLAYER_DISHWASHER:
 									switch (Game1.levelMgr.levels[level]
 										[Game1.levelMgr.currentLevel].magic) {
 											case Level.ArcadeMagic.Electric:

@@ -40,7 +40,7 @@ namespace IxdaRo.menu.levels
 
 		public override void Update()
 		{
-			if( this.active == true && Game1.netSession.state == NetSession.State.None )
+			if( this.active == true && Game1.netSession.state == IxdaRo.netplay.NetSession.State.None )
 			{
 				this.active								=	false;
 				Game1.menuMgr.levels[ 35 ].active	=	true;

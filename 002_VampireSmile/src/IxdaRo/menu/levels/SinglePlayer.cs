@@ -62,22 +62,22 @@ namespace IxdaRo.menu.levels
                 case STORY:
                     Game1.arcade.arcadeMode = Arcade.ArcadeMode.Off;
                     active = false;
-                    Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].active = true;
                     if (GuideStuff.GetTrial()) {
-                        Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[0].enabled = false;
-                        Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[4].enabled = false;
-                        Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[5].enabled = false;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[0].enabled = false;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[4].enabled = false;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[5].enabled = false;
                     }
                     else {
                         if (DebugManager.unlockAll) {
-                            Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[0].enabled = true;
-                            Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[4].enabled = true;
-                            Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[5].enabled = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[0].enabled = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[4].enabled = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[5].enabled = true;
                         }
                         else {
-                            Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[0].enabled = false;
-                            Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[4].enabled = false;
-                            Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[5].enabled = false;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[0].enabled = false;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[4].enabled = false;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[5].enabled = false;
                             if (Game1.storageMgr.playerData[0].levelData[0].levelData[immIdx].score > 0 ||
                                 Game1.storageMgr.playerData[0].levelData[1].levelData[immIdx].score > 0 ||
                                 Game1.storageMgr.playerData[0].levelData[2].levelData[immIdx].score > 0 ||
@@ -87,11 +87,11 @@ namespace IxdaRo.menu.levels
                                 Game1.storageMgr.playerData[0].levelData[7].levelData[dimIdx].score > 0 ||
                                 Game1.storageMgr.playerData[0].levelData[8].levelData[dimIdx].score > 0 ||
                                 Game1.storageMgr.playerData[0].levelData[9].levelData[dimIdx].score > 0) {
-                                Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[4].enabled = true;
-                                Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[5].enabled = true;
+                                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[4].enabled = true;
+                                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[5].enabled = true;
                             }
                             if (Game1.gamePlayerMgr.gamePlayer[0].prettyPrincessUnlock) {
-                                Game1.menuMgr.levels[(int)MenuLevel.LevelName.ModeSelect].item[0].enabled = true;
+                                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].item[0].enabled = true;
                             }
                         }
                     }
@@ -101,7 +101,7 @@ namespace IxdaRo.menu.levels
                         Game1.storageMgr.playerData[0].levelData[2].levelData[immIdx].score > 0 ||
                         Game1.storageMgr.playerData[0].levelData[3].levelData[immIdx].score > 0) {
                         active = false;
-                        Game1.menuMgr.levels[(int)MenuLevel.LevelName.StageSelect].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PracticePlayer].active = true;
                     }
                     else {
                         Game1.arcade.arcadeMode = Arcade.ArcadeMode.Off;
@@ -116,17 +116,17 @@ namespace IxdaRo.menu.levels
                     Game1.arcade.arcadeMode = Arcade.ArcadeMode.Arcade;
                     active = false;
                     Game1.arcade.players = 1;
-                    Game1.menuMgr.levels[(int)LevelName.Arcade].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ArcadeLevels].active = true;
                     break;
                 case CHALLENGE:
                     Game1.arcade.arcadeMode = Arcade.ArcadeMode.DishChallenge;
                     active = false;
                     Game1.arcade.players = 1;
-                    Game1.menuMgr.levels[(int)LevelName.DishChallengeWedge].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DishChallenge].active = true;
                     break;
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[(int)LevelName.Title].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
                     break;
             }
             base.Click();
@@ -135,7 +135,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[(int)LevelName.Title].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
             base.Cancel();
         }
     }

@@ -113,7 +113,7 @@ namespace IxdaRo.levels
 
         // Welnovo campaign levels.
         public Level(System.Text.StringBuilder name, string world, string map, int phase,
-            Vector2 startLoc, SpecialIntro intro, string[] startFlags)
+            Vector2 startLoc, SpecialIntro intro, string[] startFlags = null)
         {
             this.name = name.ToString();
             this.nameStr = name;

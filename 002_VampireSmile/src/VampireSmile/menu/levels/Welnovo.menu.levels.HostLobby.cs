@@ -46,10 +46,10 @@ namespace IxdaRo.menu.levels
         {
             if (active)
             {
-                if (Game1.netSession.state == NetSession.State.None)
+                if (Game1.netSession.state == IxdaRo.netplay.NetSession.State.None)
                 {
                     active = false;
-                    Game1.menuMgr.levels[(int)MenuMgr.Levels.JoinWait].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
                 }
 
                 item[5].enabled = false;
@@ -87,7 +87,7 @@ namespace IxdaRo.menu.levels
                     {
                         Game1.netSession.Dispose();
                         active = false;
-                        Game1.menuMgr.levels[(int)MenuMgr.Levels.Main].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
                         Game1.menuMgr.messageMgr.AddMsg(WelnovoText.cantHost, new string[] {WelnovoText.checkXboxLiveTry1, WelnovoText.checkXboxLiveTry2, "",
                             WelnovoText.returningToMultiplayer1, WelnovoText.returningToMultiplayer2}, true, true);
                     }
@@ -105,7 +105,7 @@ namespace IxdaRo.menu.levels
             {
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[(int)MenuMgr.Levels.HostSessionPre].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CustomMatch].active = true;
                     break;
 
                 case LAUNCH:
@@ -113,7 +113,7 @@ namespace IxdaRo.menu.levels
                         break;
 
                     active = false;
-                    Game1.menuMgr.levels[(int)MenuMgr.Levels.Confirmation].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
                     break;
 
                 case INVITE_FRIENDS:
@@ -161,7 +161,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[(int)MenuMgr.Levels.HostSessionPre].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CustomMatch].active = true;
 
             base.Cancel();
         }

@@ -37,13 +37,13 @@ namespace IxdaRo.menu.levels
             {
                 case PLAYER:
                     GameState.paxLevel = item[selected].xSel;
-                    Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.SelStage].active = true;
+                    Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.PAXDifficulty].active = true;
                     active = false;
                     break;
 
                 case PAXMain.BACK:
                     active = false;
-                    Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.SelChar].active = true;
+                    Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.PAX2Main].active = true;
                     break;
             }
 
@@ -52,7 +52,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.SelChar].active = true;
+            Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.PAX2Main].active = true;
 
             base.Cancel();
         }

@@ -69,7 +69,7 @@ namespace IxdaRo.menu.levels
                     if (!Game1.netSession.IsClient())
                     {
                         active = false;
-                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopWorld].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopCampaign].active = true;
                         IxdaRo.player.GameSettings.difficulty = selected;
                         Game1.worldMapMgr.Read("coop");
                     }
@@ -78,7 +78,7 @@ namespace IxdaRo.menu.levels
                     if (!Game1.netSession.IsClient())
                     {
                         active = false;
-                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopList].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
                     }
                     else
                         Game1.menuMgr.NetGameQuitYouSure(MenuManager.LevelTitle.CoopDifficulty);
@@ -92,7 +92,7 @@ namespace IxdaRo.menu.levels
             if (!Game1.netSession.IsClient())
             {
                 active = false;
-                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopList].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
             }
             else
                 Game1.menuMgr.NetGameQuitYouSure(MenuManager.LevelTitle.CoopDifficulty);

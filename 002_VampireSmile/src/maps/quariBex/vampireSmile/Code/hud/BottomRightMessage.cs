@@ -108,7 +108,7 @@ namespace IxdaRo.hud
             strings.Add((int)Msg.ShopBuy, new StringBuilder(WelnovoText.shopBuy));
         }
 
-        public static void DrawButton(Microsoft.Xna.Framework.Graphics.SpriteBatch sprite, Button button, Msg msg, int position, float a)
+        public static void DrawButton(Microsoft.Xna.Framework.Graphics.SpriteBatch sprite, Button button, Msg msg, int position = 0, float a = 1f)
         {
             DrawButton(sprite, button, msg, position, a, false);
         }

@@ -40,11 +40,11 @@ namespace IxdaRo
                     {
                         case BACK:
                             active = false;
-                            Game1.menuMgr.levels[(int)LevelName.NetworkPlayerTypes].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
                             break;
                         default:
                             active = false;
-                            Game1.menuMgr.levels[(int)LevelName.PlayingDemo].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Lobby].active = true;
                             Game1.netSession.Join( Game1.netSession.availableSessions[selected] );
                             break;
                     }
@@ -53,7 +53,7 @@ namespace IxdaRo
                 public override void Cancel()
                 {
                     active = false;
-                    Game1.menuMgr.levels[(int)LevelName.NetworkPlayerTypes].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
                     base.Cancel();
                 }
             }
@@ -108,13 +108,13 @@ namespace IxdaRo
                                     {
                                         Game1.levelMgr.levels[(LevelManager.DISH_CHALLENGE)][0].arcadePlayer[0] = 0;
                                         active = false;
-                                        Game1.menuMgr.levels[(int)LevelName.SelectHeroCleaverDish].active = true;
+                                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.WelnovoDishChallenge].active = true;
                                     }
                                     else
                                     {
                                         Game1.levelMgr.levels[(LevelManager.DISH_CHALLENGE)][0].arcadePlayer[0] = 1;
                                         active = false;
-                                        Game1.menuMgr.levels[(int)LevelName.SelectHeroNot1v1Dish].active = true;
+                                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DishDishChallenge].active = true;
                                     }
                                 }
                                 break;
@@ -205,15 +205,15 @@ namespace IxdaRo
                     {
                         case BACK:
                             active = false;
-                            Game1.menuMgr.levels[(int)LevelName.ListLeaderboards].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardType].active = true;
                             break;
                         default:
                             active = false;
-                            MenuLeaderboard ml = (MenuLeaderboard)Game1.menuMgr.levels[(int)LevelName.Leaderboard];
-                            ml.returnLev = (int)LevelName.LeaderboardSpeedrunWelnovo;
-                            Game1.menuMgr.levels[(int)LevelName.Leaderboard].active = true;
+                            MenuLeaderboard ml = (MenuLeaderboard)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard];
+                            ml.returnLev = (int)MenuManager.LevelTitle.LeaderboardSpeedrunWelnovo;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].active = true;
                             Game1.leaderBoard.Read( selected, 0 );
-                            Game1.menuMgr.levels[(int)LevelName.Leaderboard].heading = new StringBuilder( Game1.levelMgr.levels[0][selected].name );
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder( Game1.levelMgr.levels[0][selected].name );
                             break;
                     }
                     base.Click();
@@ -221,7 +221,7 @@ namespace IxdaRo
                 public override void Cancel()
                 {
                     active = false;
-                    Game1.menuMgr.levels[(int)LevelName.ListLeaderboards].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardType].active = true;
                     base.Cancel();
                 }
             }

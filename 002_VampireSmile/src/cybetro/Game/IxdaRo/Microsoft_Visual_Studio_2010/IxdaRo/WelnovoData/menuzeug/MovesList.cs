@@ -285,11 +285,11 @@ namespace IxdaRo.menu
                 active = false;
                 if( Game1.menuMgr.remotePause )
                 {
-                    Game1.menuMgr.levels[(int)LevelName.RemotePause].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
                 }
                 else
                 {
-                    Game1.menuMgr.levels[(int)LevelName.Pause].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
                 }
                 base.Cancel();
             }
@@ -324,7 +324,7 @@ namespace IxdaRo.menu
                     active = false;
                     if( GameState.paxDemoMode || GameState.longDemoMode )
                     {
-                        Game1.menuMgr.levels[(int)LevelName.SelectLevelChallenge].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXControls].active = true;
                     }
                     else
                     {
@@ -346,11 +346,11 @@ namespace IxdaRo.menu
                 active = false;
                 if( GameState.paxDemoMode || GameState.longDemoMode )
                 {
-                    Game1.menuMgr.levels[(int)LevelName.LeaderboardSpeedrunDemo].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXArcade].active = true;
                 }
                 else
                 {
-                    Game1.menuMgr.levels[(int)LevelName.Titles].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
                 }
                 base.Cancel();
             }
@@ -413,9 +413,9 @@ namespace IxdaRo.menu
                 {
                     case MOVES_LIST:
                         active = false;
-                        MovesList ml = (MovesList)Game1.menuMgr.levels[(int)LevelName.MovesList];
+                        MovesList ml = (MovesList)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MovesList];
                         ml.RefreshMovesList( (int)Game1.menuMgr.owner );
-                        Game1.menuMgr.levels[(int)LevelName.MovesList].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MovesList].active = true;
                         break;
                     case ACHIEVEMENTS:
 
@@ -429,7 +429,7 @@ namespace IxdaRo.menu
                         break;
                     case LEADERBOARDS:
                         active = false;
-                        Game1.menuMgr.levels[(int)LevelName.ListLeaderboards].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardType].active = true;
                         break;
                     case HOWTOPLAY:
                         active = false;
@@ -445,11 +445,11 @@ namespace IxdaRo.menu
                         break;
                     case DEBUG:
                         active = false;
-                        Game1.menuMgr.levels[(int)LevelName.Debug].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Debug].active = true;
                         break;
                     case QUIT:
                         active = false;
-                        Game1.menuMgr.levels[(int)LevelName.PauseQuit].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.EndGameYouSure].active = true;
                         break;
                     default:
                         break;

@@ -60,7 +60,7 @@ namespace IxdaRo
                     {
                         case LOCAL:
                             active = false;
-                            Game1.menuMgr.levels[(int)LevelName.LocalPlayerTypes].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
                             Game1.mainPlayer[1] = -1;
                             Game1.gamePlayerMgr.gamePlayer[1].nameStr = null;
                             Game1.gamePlayerMgr.gamePlayer[0].nameStr = null;
@@ -88,20 +88,20 @@ namespace IxdaRo
                             else
                             {
                                 active = false;
-                                Game1.menuMgr.levels[(int)LevelName.NetworkPlayerTypes].active = true;
-                                Game1.menuMgr.levels[(int)LevelName.NetworkPlayerTypes].item[2].enabled = false;
+                                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
+                                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].item[2].enabled = false;
                                 if( IxdaRo.guidestuff.GuideStuff.GetSignedInGamerAtIndex( Game1.mainPlayer[0] ) != null )
                                 {
                                     if( IxdaRo.guidestuff.GuideStuff.GetSignedInGamerAtIndex( Game1.mainPlayer[0] ).PartySize > 0 )
                                     {
-                                        Game1.menuMgr.levels[(int)LevelName.NetworkPlayerTypes].item[2].enabled = true;
+                                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].item[2].enabled = true;
                                     }
                                 }
                             }
                             break;
                         case BACK:
                             active = false;
-                            Game1.menuMgr.levels[(int)LevelName.Titles].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
                             break;
                     }
                     base.Click();
@@ -109,7 +109,7 @@ namespace IxdaRo
                 public override void Cancel()
                 {
                     active = false;
-                    Game1.menuMgr.levels[(int)LevelName.Titles].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
                     base.Cancel();
                 }
             }
