@@ -1154,7 +1154,7 @@ public static class melvelinPort
                 sprOffset + (attrib2 / 16) * 64,
                 64, 64
             ),
-            new Microsoft.Xna.Framework.Color(255, 255, 255, color.A),
+            new Microsoft.Xna.Framework.Color(255, 255, 255, (int)color.A),
             rotation,
             origin,
             scale,

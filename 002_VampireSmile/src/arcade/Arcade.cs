@@ -47,7 +47,7 @@ namespace IxdaRo.arcade
 			player = new int[2];
 			arcadeStrings = new Dictionary<Level.ArcadeSpecial, StringBuilder[]>();
 			Dictionary<Level.ArcadeSpecial, StringBuilder[]> dictionary = arcadeStrings;
-			Level.ArcadeSpecial key = Level.ArcadeSpecial.OohAerials;
+			Level.ArcadeSpecial key = Level.ArcadeSpecial.Aerials;
 			StringBuilder[] array = new StringBuilder[3];
 			array[0] = new StringBuilder(WelnovoText.aerials);
 			array[1] = new StringBuilder(WelnovoText.aerials_desc1);
@@ -96,7 +96,7 @@ namespace IxdaRo.arcade
 			obj5[3] = new StringBuilder(WelnovoText.instakill_desc3);
 			dictionary6.Add(key6, obj5);
 			Dictionary<Level.ArcadeSpecial, StringBuilder[]> dictionary7 = arcadeStrings;
-			Level.ArcadeSpecial key7 = Level.ArcadeSpecial.LongSlide;
+			Level.ArcadeSpecial key7 = Level.ArcadeSpecial.PowerPlayer;
 			StringBuilder[] obj6 = new StringBuilder[6];
 			obj6[0] = new StringBuilder(WelnovoText.powerPlayer);
 			obj6[1] = new StringBuilder(WelnovoText.powerPlayer_desc1);

@@ -387,7 +387,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     }
                     if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade)
                     {
-                        if (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].gunMode == IxdaRo.levels.Level.ArcadeGunMode.None)
+                        if (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].gunMode == IxdaRo.levels.Level.GunMode.None)
                         {
                             keySec = false;
                         }

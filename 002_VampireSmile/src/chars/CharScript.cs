@@ -1104,22 +1104,22 @@ namespace IxdaRo.chars
                         {
                             switch (GameSettings.difficulty)
                             {
-                                case GameSettings.Difficulty.Easy:
+                                case GameSettings.DIFFICULTY_PRETTYPRINCESS:
                                     damage *= 0.1f;
                                     break;
-                                case GameSettings.Difficulty.Medium:
+                                case GameSettings.DIFFICULTY_EASY:
                                     damage *= 0.35f;
                                     break;
-                                case GameSettings.Difficulty.Hard:
+                                case GameSettings.DIFFICULTY_NORMAL:
                                     damage *= 0.7f;
                                     break;
-                                case GameSettings.Difficulty.GreatAsHell:
+                                case GameSettings.DIFFICULTY_NINJA:
                                     damage *= 1f;
                                     break;
-                                case GameSettings.Difficulty.HellLite:
+                                case GameSettings.DIFFICULTY_SAMURAI:
                                     damage *= 1.5f;
                                     break;
-                                case GameSettings.Difficulty.Hell:
+                                case GameSettings.DIFFICULTY_SPEEDRUN:
                                     damage *= 1f;
                                     break;
                             }

@@ -826,8 +826,8 @@ namespace IxdaRo.maps
                                     case 63: //gas can 
                                         if (Game1.gameMap.updating)
                                         {
-                                            Game1.spriteMan.AddSprite(Spr.base_smoke, seg.loc, new Vector2(), Rand.GetRandomFloat(0.1f, 1f));
-                                            Game1.spriteMan.AddSprite(Spr.fire, seg.loc, Rand.GetRandomVec2(-500, 500, -500, 500));
+                                            Game1.spriteMan.AddSprite(16, seg.loc, new Vector2(), Rand.GetRandomFloat(0.1f, 1f));
+                                            Game1.spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, seg.loc, Rand.GetRandomVec2(-500, 500, -500, 500));
                                         }
                                         break;
                                     case 10: //normal tv

@@ -112,7 +112,7 @@ namespace IxdaRo.hud
         private void DrawWeapon(IxdaRo.player.InvCatalog.InvItemName idx, SpriteBatch sprite,
                 Vector2 loc, float alpha, float scale, int loadout)
         {
-            if (idx == IxdaRo.player.InvCatalog.InvItemName.Empty)
+            if (idx == IxdaRo.player.InvCatalog.InvItemName.None)
             {
                 return;
             }

@@ -18,10 +18,10 @@ namespace IxdaRo.menu.levels
         {
             heading = new StringBuilder(WelnovoText.selectLevel);
 
-            item = new MenuItem[Game1.levelMgr.levels[Level.LevelType.WelnovoStoryMode].Count];
+            item = new MenuItem[Game1.levelMgr.levels[LevelManager.WELNOVO_CAMPAIGN].Count];
            
             int i = 0;
-            foreach (Level level in Game1.levelMgr.levels[Level.LevelType.WelnovoStoryMode])
+            foreach (Level level in Game1.levelMgr.levels[LevelManager.WELNOVO_CAMPAIGN])
             {
                 item[i] = new MenuItem("", level.name);
                 i++;

@@ -812,7 +812,7 @@ namespace IxdaRo.chars
 
                     if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
                     {
-                        if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].magic == Level.MagicContent.None)
+                        if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].magic == Level.ArcadeMagic.None)
                         {
                             beadIsAvailable = false;
                         }

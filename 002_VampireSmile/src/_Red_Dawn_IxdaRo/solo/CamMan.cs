@@ -55,7 +55,7 @@ namespace SceneEdit.scene
                         Vector2 scale = k.scale;
                         float r = k.r, g = k.g, b = k.b, a = k.a;
                         float angle = k.angle;
-                        int tween = k.tween;
+                        bool tween = k.tween;
 
                         if( minKeyframe < l.keyframe.Count - 1 )
                         {

@@ -52,7 +52,7 @@ namespace IxdaRo.maps.environ
             }
             
             //Draw is relatively simple
-            float fadingBackGround = (GameRender.fadingBackgroundMode == GameRender.FadingBackgroundMode.Off) ? 1.0f : 0.25f;
+            float fadingBackGround = (GameRender.fadingBackgroundMode == GameRender.FadingBackgroundMode.None) ? 1.0f : 0.25f;
 
             if (Game1.gameMap.redLightval > 0)
             {

@@ -117,7 +117,7 @@ namespace IxdaRo.hud.tut
 
             for (int q = 0; q < t.msg.Length; q++)
             {
-                Text.DrawCText(sprite, new Vector2(ScrollManager.screenSize.X / 2, yy) + l, t.msg[q], new Color(1, 1, 1, alpha), 0.82f);
+                Text.DrawCText(sprite, new Vector2(ScrollManager.screenSize.X / 2, yy) + l, t.msg[q], new Color(1, 1, 1, alpha), 0.82f, 1);
                 yy += dist;
             }
 

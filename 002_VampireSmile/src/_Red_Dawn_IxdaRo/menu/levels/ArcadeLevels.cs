@@ -32,10 +32,10 @@ namespace IxdaRo.menu.levels
             heading = new StringBuilder( WelnovoText.selectLevel );
             arcadeScores = true;
 
-            item = new MenuItem[Game1.levelMgr.levels[(int)Level.Category.Arcade].Count + 2];
+            item = new MenuItem[Game1.levelMgr.levels[LevelManager.ARCADE].Count + 2];
 
             int i = 0;
-            foreach( Level level in Game1.levelMgr.levels[(int)Level.Category.Arcade] )
+            foreach( Level level in Game1.levelMgr.levels[LevelManager.ARCADE] )
             {
                 item[i] = new MenuItem( level.name, level.name );
                 i++;
@@ -70,8 +70,8 @@ namespace IxdaRo.menu.levels
         
         public override void DrawHeading( SpriteBatch sprite )
         {
-            Text.DrawJText( sprite, new Vector2( 50, 500 ) + ( 1 - alpha ) * new Vector2( 20, 1 ), heading, new Color( 1f, 1f, 1f, alpha * 0.55f ), 5.0f, JTextFlags.AutoWrap );
-            Text.DrawJText( sprite, new Vector2( 1200, 600 ) + ( 1 - alpha ) * new Vector2( -20, -1 ), heading, new Color( 0f, 0f, 0f, alpha * 0.95f ), 5.0f, JTextFlags.AlignFar );
+            Text.DrawJText( sprite, new Vector2( 50, 500 ) + ( 1 - alpha ) * new Vector2( 20, 1 ), heading, new Color( 1f, 1f, 1f, alpha * 0.55f ), 5.0f, Text.JUSTIFY_LEFT );
+            Text.DrawJText( sprite, new Vector2( 1200, 600 ) + ( 1 - alpha ) * new Vector2( -20, -1 ), heading, new Color( 0f, 0f, 0f, alpha * 0.95f ), 5.0f, Text.JUSTIFY_RIGHT );
             base.DrawHeading( sprite );
         }
 

@@ -47,8 +47,8 @@ namespace IxdaRo.menu.levels
 
         public override void DrawHeading( SpriteBatch sprite )
         {
-            Text.DrawJText( sprite, new Vector2( 0, 50 ) + ( 1 - alpha ) * new Vector2( 1, -20 ), heading, new Color( 1f, 1f, 1f, alpha * 0.25f ), 5.0f, JTextFlags.AutoWrap );
-            Text.DrawJText( sprite, new Vector2( 1000, 600 ) + ( 1 - alpha ) * new Vector2( 1, 20 ), heading, new Color( 0f, 0f, 0f, alpha * 0.85f ), 5.0f, JTextFlags.AlignFar );
+            Text.DrawJText( sprite, new Vector2( 0, 50 ) + ( 1 - alpha ) * new Vector2( 1, -20 ), heading, new Color( 1f, 1f, 1f, alpha * 0.25f ), 5.0f, Text.JUSTIFY_LEFT );
+            Text.DrawJText( sprite, new Vector2( 1000, 600 ) + ( 1 - alpha ) * new Vector2( 1, 20 ), heading, new Color( 0f, 0f, 0f, alpha * 0.85f ), 5.0f, Text.JUSTIFY_RIGHT );
             base.DrawHeading( sprite );
         }
         
