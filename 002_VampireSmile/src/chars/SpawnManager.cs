@@ -62,7 +62,7 @@ namespace IxdaRo.chars
             new Monster("goon",         1, 53, AICatalog.SWAT),
             new Monster("freak",       10, 54, AICatalog.SWAT),
             new Monster("hockey",      19, 55, AICatalog.SWAT),           // 25
-            new Monster("ghost",        6, 56, AICatalog.SWAT),
+            new Monster("corpse",       1, 66, -1),
             new Monster("mook",         1, 57, AICatalog.SWAT),
             new Monster("shark",       24, 58, AICatalog.SWAT),
             new Monster("dragonclaw",  20, 60, AICatalog.SWAT),
@@ -72,7 +72,7 @@ namespace IxdaRo.chars
             new Monster("shop",        22, 63, -1),
             new Monster("samurai",     23, 64, AICatalog.SWAT),
             new Monster("squid",       25, 65, AICatalog.SWAT),           // 35
-            new Monster("corpse",       1, 66, -1),
+            new Monster("ghost",        6, 56, AICatalog.SWAT),
             new Monster("judge",        1, 67, AICatalog.SWAT),
             new Monster("engineer",    26, 68, AICatalog.SWAT),
             new Monster("goonpuppet",  27, 69, AICatalog.PUPPET),
@@ -93,8 +93,8 @@ namespace IxdaRo.chars
             new Monster("hypno",       35, 90, AICatalog.SWAT),
             new Monster("yukinpc",      0, 91, -1),                       // 55
             new Monster("assassin",    36, 94, AICatalog.SWAT),
-            new Monster("violin",      17, 96, -1),
             new Monster("guitar",      17, 95, -1),
+            new Monster("violin",      17, 96, -1),
             new Monster("predator",    20, 97, AICatalog.SWAT),
             new Monster("raptor",      20, 98, AICatalog.SWAT),           // 60
             new Monster("inmate",       7, 99, AICatalog.SWAT)

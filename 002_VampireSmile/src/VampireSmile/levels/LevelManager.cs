@@ -162,7 +162,7 @@ namespace IxdaRo.levels
             this.levels[DISH_CHALLENGE].Add(new Level(Game1.locs.dishChallenge, Game1.locs.dishChallengeDesc, new StringBuilder(""), "dishchallenge", Level.ArcadeSpecial.None, 1, InvItemName.ShiftBlade, InvItemName.MeatCleavers, 0, InvItemName.Conviction, InvItemName.CloudSword, Level.ArcadeMagic.Holy, Level.GunMode.Shotty, 7));
 
             this.levels[DISH_PRACTICE] = new List<Level>();
-            this.levels[DISH_PRACTICE].Add(new Level(Game1.locs.practiceRoom, "main", "practice", 0, new Vector2(300, 300), 0));
+            this.levels[DISH_PRACTICE].Add(new Level(Game1.locs.practiceRoom, "main", "practice", 0, new Vector2(300, 300), 0, null, true));
 
 
             this.levels[WELNOVO_PRACTICE] = new List<Level>();

@@ -105,7 +105,7 @@ namespace IxdaRo.menu.levels
             {
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CustomMatch].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostQuitYouSure].active = true;
                     break;
 
                 case LAUNCH:
@@ -161,7 +161,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CustomMatch].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostQuitYouSure].active = true;
 
             base.Cancel();
         }

@@ -60,7 +60,7 @@ namespace IxdaRo
                     {
                         case LOCAL:
                             active = false;
-                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SelectPlayers].active = true;
                             Game1.mainPlayer[1] = -1;
                             Game1.gamePlayerMgr.gamePlayer[1].nameStr = null;
                             Game1.gamePlayerMgr.gamePlayer[0].nameStr = null;
