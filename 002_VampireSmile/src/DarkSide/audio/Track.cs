@@ -4,8 +4,8 @@ namespace IxdaRo.audio
 {
 	/// <summary>
 	/// One music track of Music.library: an XACT cue of the music sound bank, played from
-	/// the music wave bank, which streams (both are opened with the first track, on the
-	/// engine that Sound.Init opened). Its cues play in the "Music" category, whose volume
+	/// the music wave bank, which is held in memory (both are opened with the first track, on
+	/// the engine that Sound.Init opened). Its cues play in the "Music" category, whose volume
 	/// is the track volume. A cue that has stopped cannot play again, so starting over
 	/// takes a new cue.
 	/// </summary>
@@ -14,7 +14,6 @@ namespace IxdaRo.audio
 		private const string MUSIC_CATEGORY = "Music";
 		private const string MUSIC_WAVEBANK = "Content/sfx/music.xwb";
 		private const string MUSIC_SOUNDBANK = "Content/sfx/music.xsb";
-		private const short STREAM_PACKET_SIZE = 16;
 
 		private static WaveBank musicWave;
 		private static SoundBank musicSound;
@@ -28,7 +27,7 @@ namespace IxdaRo.audio
 			this.name = name;
 			if (musicSound == null)
 			{
-				musicWave = new WaveBank(Sound.GetEngine(), MUSIC_WAVEBANK, 0, STREAM_PACKET_SIZE);
+				musicWave = new WaveBank(Sound.GetEngine(), MUSIC_WAVEBANK);
 				musicSound = new SoundBank(Sound.GetEngine(), MUSIC_SOUNDBANK);
 			}
 			openTracks++;
