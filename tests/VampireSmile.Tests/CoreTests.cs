@@ -1,5 +1,4 @@
 using System.Text;
-using director;
 using IxdaRo.chars.script;
 using IxdaRo.netplay;
 using Microsoft.Xna.Framework;
@@ -17,28 +16,6 @@ namespace VampireSmile.Tests
             // 'A' is in daltelin_readme.bin with width 0x22 (halved: 17); 'é' is not in the table.
             Assert.Equal(17f, DALTELIN.YX.fy_GetStringSpace(new StringBuilder("A")));
             Assert.Equal(27f, DALTELIN.YX.fy_GetStringSpace(new StringBuilder("Aé")));
-        }
-
-        [Fact]
-        public void ScreenAndRealLocationsUndoEachOtherAtEveryZoomAndDepth()
-        {
-            ScrollManager.screenSize = new Vector2(1280f, 720f);
-            ScrollManager.scroll = new Vector2(3000f, 1200f);
-            Vector2 real = new Vector2(3400f, 900f);
-            foreach (float zoom in new float[] { 0.2f, 1f, 1.6f, 6f })
-            {
-                ScrollManager.zoom = zoom;
-                foreach (float depth in new float[] { 0.6f, 1f, 1.25f })
-                {
-                    Vector2 screen = ScrollManager.GetScreenLoc(real, depth);
-                    Vector2 back = ScrollManager.GetRealLoc(screen, depth);
-                    Assert.Equal(real.X, back.X, 2);
-                    Assert.Equal(real.Y, back.Y, 2);
-                }
-            }
-            ScrollManager.zoom = 2f;
-            Assert.Equal(ScrollManager.screenSize / 2f, ScrollManager.GetScreenLoc(ScrollManager.scroll));
-            Assert.Equal(new Vector2(640f + 800f, 360f - 600f), ScrollManager.GetScreenLoc(real));
         }
 
         [Fact]

@@ -3,14 +3,20 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace director
 {
-    // The camera. scroll is the world point at the center of the screen, zoom the scale of the
-    // play layer (depth 1). A depth multiplies both the parallax and the size: a layer at depth
-    // 0.6 moves and draws at 0.6 of the play layer, one at 1.25 in front of it.
+    // The camera. scroll is the world point at the center of the screen. zoom is where the camera
+    // stands and a depth is where a layer stands, on one axis, larger being farther: the map's
+    // layers are at 4, 2, 1 (play), 1 and -1 (Map.UpdateLayerZoom). A layer moves and draws at the
+    // size PLAY_DIST / (depth - zoom): the play layer is at size 1 with the camera at PLAY_ZOOM
+    // (CamManager's framing of scale 1, -6 + 0.2), a farther layer smaller, a nearer one larger, and
+    // raising zoom (the punches' zoom += 0.1) brings the camera closer.
     public class ScrollManager
     {
+        private const float PLAY_ZOOM = -5.8f;
+        private const float PLAY_DIST = 1f - PLAY_ZOOM;
+
         public static Vector2 screenSize = new Vector2(1280f, 720f);
         public static Vector2 scroll;
-        public static float zoom = 1f;
+        public static float zoom = PLAY_ZOOM;
 
         // horizontal screen offset of everything placed through GetScreenLoc
         public static float xoff3;
@@ -21,7 +27,9 @@ namespace director
         public static float camZoom;
         public static float camZoomFrame;
 
-        // GetSize of the depths that are drawn most, worked out once a frame
+        // GetSize of the depths that are drawn most, worked out once a frame: index 0 for the sprites
+        // placed with GetScreenLoc(loc, 1), index 2 for WaterRender's glowlets at depth -1; index 1
+        // (ForeGround's depth 1.25) is read by no caller
         private static readonly float[] cannedDepths = new float[] { 1f, 1.25f, -1f };
         public static float[] cannedDepth = new float[cannedDepths.Length];
 
@@ -29,7 +37,7 @@ namespace director
         {
             screenSize = size;
             scroll = Vector2.Zero;
-            zoom = 1f;
+            zoom = PLAY_ZOOM;
             xoff3 = 0f;
             UpdateCannedValues();
         }
@@ -44,7 +52,7 @@ namespace director
 
         public static float GetSize(float depth)
         {
-            return zoom * depth;
+            return PLAY_DIST / (depth - zoom);
         }
 
         public static Vector2 GetScreenLoc(Vector2 loc)

@@ -34,14 +34,15 @@ namespace IxdaRo.maps
 
         /// <summary>
         /// Scatters the ships over the upper part of the screen as it is now, each at its own depth,
-        /// heading left or right.
+        /// heading left or right. The ships are drawn before the map's farthest layer (depth 4), so
+        /// they stand behind it, up to twice as far.
         /// </summary>
         public void ResetShips()
         {
             for (int i = 0; i < ship.Length; i++)
             {
                 Ship s = ship[i];
-                s.depth = Rand.GetRandomFloat(0.2f, 0.35f);
+                s.depth = Rand.GetRandomFloat(4f, 8f);
                 s.loc = ScrollManager.GetRealLoc(Rand.GetRandomVec2(0, ScrollManager.screenSize.X, 0, ScrollManager.screenSize.Y * 0.6f), s.depth);
                 s.traj = new Vector2(Rand.GetRandomFloat(50f, 200f) * (Rand.CointToss(0.5f) ? -1 : 1), 0);
             }
