@@ -1,6 +1,7 @@
 // Stand-in for XNA's Microsoft.Xna.Framework.GamerServices.Guide (the LIVE Guide overlay), which MonoGame does not have.
 using System;
 using System.Text;
+using Microsoft.Xna.Framework.Net;
 
 namespace Microsoft.Xna.Framework.GamerServices
 {
@@ -56,6 +57,10 @@ namespace Microsoft.Xna.Framework.GamerServices
             {
                 card.Append(" of ").Append(gamer.Gamertag);
                 SignedInGamer profile = Gamer.FindSignedIn(gamer.Gamertag);
+                if (gamer is LocalNetworkGamer)
+                {
+                    profile = ((LocalNetworkGamer)gamer).SignedInGamer;
+                }
                 if (profile != null && profile.Presence.Mode.Length > 0)
                 {
                     card.Append(" (").Append(profile.Presence.Mode).Append(')');

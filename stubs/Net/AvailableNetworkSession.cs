@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Net;
 using Microsoft.Xna.Framework.GamerServices;
 
 namespace Microsoft.Xna.Framework.Net
@@ -14,17 +15,18 @@ namespace Microsoft.Xna.Framework.Net
     {
     }
 
-    /// <summary>A session found by NetworkSession.BeginFind, joinable by the gamers that searched.</summary>
+    /// <summary>A session found by NetworkSession.BeginFind (a host listening on this machine), joinable by the gamers that searched.</summary>
     public sealed class AvailableNetworkSession
     {
-        internal AvailableNetworkSession(SessionHub hub, List<SignedInGamer> localGamers)
+        internal AvailableNetworkSession(IPEndPoint host, string hostGamertag, List<SignedInGamer> localGamers)
         {
-            Hub = hub;
+            Host = host;
             LocalGamers = localGamers;
-            HostGamertag = hub.HostGamertag;
+            HostGamertag = hostGamertag;
         }
 
-        internal SessionHub Hub { get; }
+        /// <summary>Where the host of the session listens.</summary>
+        internal IPEndPoint Host { get; }
 
         internal List<SignedInGamer> LocalGamers { get; }
 

@@ -16,16 +16,25 @@ namespace Microsoft.Xna.Framework.Net
 
         internal NetworkSession Session { get; }
 
-        /// <summary>The same gamer has the same id in every session object of the session.</summary>
+        /// <summary>The same gamer has the same id in every process of the session (the host hands them out).</summary>
         internal int Id { get; }
+
+        /// <summary>
+        /// The name a signed-in profile has in sessions: its gamertag and the id of this process, so that
+        /// two copies of the game run by the same user show as two gamers.
+        /// </summary>
+        internal static string NameOf(SignedInGamer signedInGamer)
+        {
+            return signedInGamer.Gamertag + " (" + Environment.ProcessId + ")";
+        }
     }
 
     /// <summary>A gamer of this machine in a network session: sends and receives the session's packets.</summary>
     public sealed class LocalNetworkGamer : NetworkGamer
     {
-        private readonly Queue<KeyValuePair<byte[], NetworkGamer>> inbox = new Queue<KeyValuePair<byte[], NetworkGamer>>();
+        private readonly Queue<KeyValuePair<byte[], int>> inbox = new Queue<KeyValuePair<byte[], int>>();
 
-        internal LocalNetworkGamer(NetworkSession session, int id, SignedInGamer signedInGamer) : base(session, id, signedInGamer.Gamertag)
+        internal LocalNetworkGamer(NetworkSession session, int id, SignedInGamer signedInGamer) : base(session, id, NameOf(signedInGamer))
         {
             SignedInGamer = signedInGamer;
             LeaderboardWriter = new LeaderboardWriter(signedInGamer);
@@ -48,7 +57,7 @@ namespace Microsoft.Xna.Framework.Net
 
         /// <summary>
         /// Sends the packet in the writer to the recipient (to the sender itself too) and empties the writer.
-        /// Within this machine every packet arrives, in order, whatever the options.
+        /// Packets go over the session's TCP connections, so every packet arrives, in order, whatever the options.
         /// </summary>
         public void SendData(PacketWriter data, SendDataOptions options, NetworkGamer recipient)
         {
@@ -61,7 +70,7 @@ namespace Microsoft.Xna.Framework.Net
                 throw new ArgumentNullException(nameof(recipient));
             }
             byte[] packet = data.TakePacket();
-            Session.Deliver(this, recipient, packet);
+            Session.Deliver(Id, recipient.Id, packet);
         }
 
         /// <summary>Takes the oldest packet received into the reader; answers its size in bytes and who sent it.</summary>
@@ -71,7 +80,7 @@ namespace Microsoft.Xna.Framework.Net
             {
                 throw new ArgumentNullException(nameof(data));
             }
-            KeyValuePair<byte[], NetworkGamer> packet;
+            KeyValuePair<byte[], int> packet;
             lock (NetworkSession.Sync)
             {
                 if (inbox.Count == 0)
@@ -81,14 +90,14 @@ namespace Microsoft.Xna.Framework.Net
                 packet = inbox.Dequeue();
             }
             data.Fill(packet.Key);
-            sender = packet.Value;
+            sender = Session.FindGamer(packet.Value);
             return packet.Key.Length;
         }
 
-        /// <summary>Called under NetworkSession.Sync.</summary>
-        internal void Receive(byte[] packet, NetworkGamer sender)
+        /// <summary>Called under NetworkSession.Sync, with the id of the gamer that sent the packet.</summary>
+        internal void Receive(byte[] packet, int senderId)
         {
-            inbox.Enqueue(new KeyValuePair<byte[], NetworkGamer>(packet, sender));
+            inbox.Enqueue(new KeyValuePair<byte[], int>(packet, senderId));
         }
     }
 }

@@ -1,6 +1,10 @@
 // Stand-in for XNA's Microsoft.Xna.Framework.Net.NetworkSession (LIVE network sessions), which MonoGame does not have.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using Microsoft.Xna.Framework.GamerServices;
 
 namespace Microsoft.Xna.Framework.Net
@@ -18,47 +22,96 @@ namespace Microsoft.Xna.Framework.Net
     }
 
     /// <summary>
-    /// One session shared by the session objects that created or joined it in this process (each object
-    /// is one machine's view: its own gamers are local, the others remote). Guarded by NetworkSession.Sync.
+    /// Where sessions are hosted and looked for: the address XNA_NET_ADDRESS (default 127.0.0.1) and the
+    /// ports XNA_NET_PORT (default 28600) to XNA_NET_PORT + 7. A host listens on the first free one of
+    /// these ports; a search asks each of them. Read at each Create and Find.
     /// </summary>
-    internal sealed class SessionHub
+    internal static class SessionPorts
     {
-        /// <summary>The sessions that BeginFind can find: created in this process and not ended.</summary>
-        internal static readonly List<SessionHub> Open = new List<SessionHub>();
+        internal const int Count = 8;
 
-        internal NetworkSessionType Type;
-        internal int MaxGamers;
-        internal int PrivateGamerSlots;
-        internal NetworkSessionState State = NetworkSessionState.Lobby;
-        internal readonly List<NetworkSession> Views = new List<NetworkSession>();
-        internal NetworkSession HostView;
-        internal string HostGamertag;
-        internal int NextGamerId;
-
-        internal int GamerCount
+        internal static IPAddress Address
         {
-            get
-            {
-                int count = 0;
-                foreach (NetworkSession view in Views)
-                {
-                    count += view.LocalGamers.Count;
-                }
-                return count;
-            }
+            get { return IPAddress.Parse(Environment.GetEnvironmentVariable("XNA_NET_ADDRESS") ?? "127.0.0.1"); }
         }
 
-        /// <summary>Slots that gamers may join by search (private slots are kept for invited gamers).</summary>
-        internal int OpenPublicGamerSlots
+        internal static int First
         {
-            get { return MaxGamers - PrivateGamerSlots - GamerCount; }
+            get { return int.Parse(Environment.GetEnvironmentVariable("XNA_NET_PORT") ?? "28600"); }
         }
     }
 
     /// <summary>
-    /// A network session on this machine: Create makes one hosted by the local gamers, BeginFind lists
-    /// the sessions created in this process that have room, BeginJoin adds the searching gamers to one.
-    /// Packets sent by a LocalNetworkGamer reach the recipient's session object; events are raised by Update.
+    /// One TCP connection of a session between the host and another process. Each message is a kind byte
+    /// and its fields (BinaryWriter encoding). Writes are made under NetworkSession.Sync.
+    /// </summary>
+    internal sealed class Link
+    {
+        /// <summary>Searcher to host; the host answers type, state, open public slots, host gamertag, and closes.</summary>
+        internal const byte Find = 1;
+        /// <summary>Joiner to host: its gamertags; the host answers accepted, then state and every gamer (id, gamertag), the joiner's last.</summary>
+        internal const byte Join = 2;
+        /// <summary>Host to the others: a gamer joined (id, gamertag).</summary>
+        internal const byte Joined = 3;
+        /// <summary>Host to the others: a gamer left (id).</summary>
+        internal const byte Left = 4;
+        /// <summary>Host to the others: the session state.</summary>
+        internal const byte State = 5;
+        /// <summary>Either way: sender id, recipient id, packet length and bytes. The host passes on what is not for its own gamers.</summary>
+        internal const byte Data = 6;
+
+        private readonly TcpClient client;
+        internal readonly BinaryReader Reader;
+        private readonly BinaryWriter writer;
+        private bool closed;
+
+        /// <summary>On the host: the ids of the gamers that joined through this connection.</summary>
+        internal readonly List<int> GamerIds = new List<int>();
+
+        internal Link(TcpClient client)
+        {
+            this.client = client;
+            NetworkStream stream = client.GetStream();
+            Reader = new BinaryReader(stream);
+            writer = new BinaryWriter(new BufferedStream(stream));
+        }
+
+        /// <summary>Sends one message. A connection that fails is closed; its reader then sees the other side gone.</summary>
+        internal void Send(Action<BinaryWriter> message)
+        {
+            lock (NetworkSession.Sync)
+            {
+                if (closed)
+                {
+                    return;
+                }
+                try
+                {
+                    message(writer);
+                    writer.Flush();
+                }
+                catch (IOException)
+                {
+                    Close();
+                }
+            }
+        }
+
+        internal void Close()
+        {
+            lock (NetworkSession.Sync)
+            {
+                closed = true;
+                client.Close();
+            }
+        }
+    }
+
+    /// <summary>
+    /// A network session between processes of this machine. Create makes one hosted by the local gamers and
+    /// listening on a TCP port; BeginFind asks the session ports for hosts still in their lobby with room;
+    /// BeginJoin connects to one. The host tells the others of gamers, state and packets; what arrives is
+    /// taken in by threads and becomes part of the session at Update, which raises the events.
     /// </summary>
     public sealed class NetworkSession : IDisposable
     {
@@ -66,15 +119,26 @@ namespace Microsoft.Xna.Framework.Net
 
         private static EventHandler<InviteAcceptedEventArgs> inviteAccepted;
 
-        private readonly SessionHub hub;
+        private readonly bool isHost;
+        private NetworkSessionType type;
+        private int maxGamers;
+        private int privateGamerSlots;
+        private NetworkSessionState state;
+        private TcpListener listener;
+        /// <summary>On the host: one per joined process; elsewhere: the one to the host.</summary>
+        private readonly List<Link> links = new List<Link>();
+        /// <summary>On the host: every gamer in the session as they join and leave, ahead of Update.</summary>
+        private readonly List<NetworkGamer> members = new List<NetworkGamer>();
+        private int nextGamerId;
         private readonly List<NetworkGamer> allGamers = new List<NetworkGamer>();
         private readonly List<NetworkGamer> remoteGamers = new List<NetworkGamer>();
         private readonly List<LocalNetworkGamer> localGamers = new List<LocalNetworkGamer>();
-        private readonly Queue<Action> pendingEvents = new Queue<Action>();
+        private readonly Queue<Action> pending = new Queue<Action>();
 
-        private NetworkSession(SessionHub hub)
+        private NetworkSession(bool isHost, NetworkSessionState state)
         {
-            this.hub = hub;
+            this.isHost = isHost;
+            this.state = state;
             AllGamers = new GamerCollection<NetworkGamer>(allGamers);
             RemoteGamers = new GamerCollection<NetworkGamer>(remoteGamers);
             LocalGamers = new GamerCollection<LocalNetworkGamer>(localGamers);
@@ -90,13 +154,7 @@ namespace Microsoft.Xna.Framework.Net
 
         public bool IsHost
         {
-            get
-            {
-                lock (Sync)
-                {
-                    return hub.HostView == this;
-                }
-            }
+            get { return isHost; }
         }
 
         public NetworkSessionState SessionState
@@ -105,7 +163,7 @@ namespace Microsoft.Xna.Framework.Net
             {
                 lock (Sync)
                 {
-                    return hub.State;
+                    return state;
                 }
             }
         }
@@ -137,6 +195,7 @@ namespace Microsoft.Xna.Framework.Net
             }
         }
 
+        /// <summary>Opens a session hosted by the local gamers: it listens on the first free session port.</summary>
         public static NetworkSession Create(NetworkSessionType sessionType, IEnumerable<SignedInGamer> localGamers, int maxGamers, int privateGamerSlots, NetworkSessionProperties sessionProperties)
         {
             List<SignedInGamer> gamers = CheckGamers(localGamers);
@@ -148,18 +207,20 @@ namespace Microsoft.Xna.Framework.Net
             {
                 throw new ArgumentOutOfRangeException(nameof(privateGamerSlots));
             }
-            SessionHub hub = new SessionHub();
-            hub.Type = sessionType;
-            hub.MaxGamers = maxGamers;
-            hub.PrivateGamerSlots = privateGamerSlots;
-            hub.HostGamertag = gamers[0].Gamertag;
-            lock (Sync)
+            NetworkSession session = new NetworkSession(true, NetworkSessionState.Lobby);
+            session.type = sessionType;
+            session.maxGamers = maxGamers;
+            session.privateGamerSlots = privateGamerSlots;
+            foreach (SignedInGamer signedIn in gamers)
             {
-                NetworkSession session = Attach(hub, gamers);
-                hub.HostView = session;
-                SessionHub.Open.Add(hub);
-                return session;
+                LocalNetworkGamer gamer = new LocalNetworkGamer(session, session.nextGamerId++, signedIn);
+                session.members.Add(gamer);
+                session.Add(gamer);
+                session.pending.Enqueue(delegate { session.Joined(gamer); });
             }
+            session.listener = Listen();
+            Start(session.Accept);
+            return session;
         }
 
         public static IAsyncResult BeginCreate(NetworkSessionType sessionType, IEnumerable<SignedInGamer> localGamers, int maxGamers, int privateGamerSlots, NetworkSessionProperties sessionProperties, AsyncCallback callback, object asyncState)
@@ -175,21 +236,41 @@ namespace Microsoft.Xna.Framework.Net
             return CompletedOperation.End<NetworkSession>(result);
         }
 
-        /// <summary>Finds the sessions of this type, still in their lobby, with room for the searching gamers.</summary>
+        /// <summary>Asks every session port for its session; keeps those of this type, still in their lobby, with room for the searching gamers.</summary>
         public static IAsyncResult BeginFind(NetworkSessionType sessionType, IEnumerable<SignedInGamer> localGamers, NetworkSessionProperties searchProperties, AsyncCallback callback, object asyncState)
         {
             return CompletedOperation.Run(delegate
             {
                 List<SignedInGamer> gamers = CheckGamers(localGamers);
                 List<AvailableNetworkSession> found = new List<AvailableNetworkSession>();
-                lock (Sync)
+                IPAddress address = SessionPorts.Address;
+                int first = SessionPorts.First;
+                for (int port = first; port < first + SessionPorts.Count; port++)
                 {
-                    foreach (SessionHub hub in SessionHub.Open)
+                    try
                     {
-                        if (hub.Type == sessionType && hub.State == NetworkSessionState.Lobby && hub.OpenPublicGamerSlots >= gamers.Count)
+                        using (TcpClient client = new TcpClient())
                         {
-                            found.Add(new AvailableNetworkSession(hub, gamers));
+                            client.Connect(address, port);
+                            Link link = new Link(client);
+                            link.Send(delegate (BinaryWriter w) { w.Write(Link.Find); });
+                            NetworkSessionType foundType = (NetworkSessionType)link.Reader.ReadByte();
+                            NetworkSessionState foundState = (NetworkSessionState)link.Reader.ReadByte();
+                            int openPublicGamerSlots = link.Reader.ReadInt32();
+                            string hostGamertag = link.Reader.ReadString();
+                            if (foundType == sessionType && foundState == NetworkSessionState.Lobby && openPublicGamerSlots >= gamers.Count)
+                            {
+                                found.Add(new AvailableNetworkSession(new IPEndPoint(address, port), hostGamertag, gamers));
+                            }
                         }
+                    }
+                    catch (SocketException)
+                    {
+                        // No session on this port.
+                    }
+                    catch (IOException)
+                    {
+                        // The session closed while answering.
                     }
                 }
                 return new AvailableNetworkSessionCollection(found);
@@ -201,7 +282,7 @@ namespace Microsoft.Xna.Framework.Net
             return CompletedOperation.End<AvailableNetworkSessionCollection>(result);
         }
 
-        /// <summary>Adds the gamers that found the session to it.</summary>
+        /// <summary>Connects the gamers that found the session to its host, which adds them if the session still has room in its lobby.</summary>
         public static IAsyncResult BeginJoin(AvailableNetworkSession availableSession, AsyncCallback callback, object asyncState)
         {
             return CompletedOperation.Run(delegate
@@ -210,19 +291,41 @@ namespace Microsoft.Xna.Framework.Net
                 {
                     throw new ArgumentNullException(nameof(availableSession));
                 }
+                List<SignedInGamer> gamers = availableSession.LocalGamers;
+                TcpClient client = new TcpClient();
+                client.Connect(availableSession.Host);
+                Link link = new Link(client);
+                link.Send(delegate (BinaryWriter w)
+                {
+                    w.Write(Link.Join);
+                    w.Write(gamers.Count);
+                    foreach (SignedInGamer gamer in gamers)
+                    {
+                        w.Write(NetworkGamer.NameOf(gamer));
+                    }
+                });
+                if (!link.Reader.ReadBoolean())
+                {
+                    link.Close();
+                    throw new InvalidOperationException("The session is full or no longer available.");
+                }
+                NetworkSession session = new NetworkSession(false, (NetworkSessionState)link.Reader.ReadByte());
+                int count = link.Reader.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    int id = link.Reader.ReadInt32();
+                    string gamertag = link.Reader.ReadString();
+                    int local = i - (count - gamers.Count);
+                    NetworkGamer gamer = local >= 0 ? new LocalNetworkGamer(session, id, gamers[local]) : new NetworkGamer(session, id, gamertag);
+                    session.Add(gamer);
+                    session.pending.Enqueue(delegate { session.Joined(gamer); });
+                }
                 lock (Sync)
                 {
-                    SessionHub hub = availableSession.Hub;
-                    if (hub.State == NetworkSessionState.Ended || !SessionHub.Open.Contains(hub))
-                    {
-                        throw new InvalidOperationException("The session is no longer available.");
-                    }
-                    if (hub.OpenPublicGamerSlots < availableSession.LocalGamers.Count)
-                    {
-                        throw new InvalidOperationException("The session is full.");
-                    }
-                    return Attach(hub, availableSession.LocalGamers);
+                    session.links.Add(link);
                 }
+                Start(delegate { session.Receive(link); });
+                return session;
             }, callback, asyncState);
         }
 
@@ -246,75 +349,58 @@ namespace Microsoft.Xna.Framework.Net
             return CompletedOperation.End<NetworkSession>(result);
         }
 
-        /// <summary>The host starts the game: every session object goes to Playing and raises GameStarted.</summary>
+        /// <summary>The host starts the game: the session is Playing; every process raises GameStarted at its next Update.</summary>
         public void StartGame()
         {
             lock (Sync)
             {
                 CheckHost("start the game");
-                if (hub.State != NetworkSessionState.Lobby)
+                if (state != NetworkSessionState.Lobby)
                 {
                     throw new InvalidOperationException("The game can only start from the lobby.");
                 }
-                hub.State = NetworkSessionState.Playing;
-                foreach (NetworkSession view in hub.Views)
-                {
-                    NetworkSession target = view;
-                    target.pendingEvents.Enqueue(delegate
-                    {
-                        EventHandler<GameStartedEventArgs> handler = target.GameStarted;
-                        if (handler != null)
-                        {
-                            handler(target, new GameStartedEventArgs());
-                        }
-                    });
-                }
+                ChangeState(NetworkSessionState.Playing);
+                pending.Enqueue(RaiseGameStarted);
             }
         }
 
-        /// <summary>The host ends the game: back to the lobby; the gamers' leaderboard writes are kept.</summary>
+        /// <summary>The host ends the game: back to the lobby; every process keeps its gamers' leaderboard writes.</summary>
         public void EndGame()
         {
             lock (Sync)
             {
                 CheckHost("end the game");
-                if (hub.State != NetworkSessionState.Playing)
+                if (state != NetworkSessionState.Playing)
                 {
                     throw new InvalidOperationException("No game is being played.");
                 }
-                hub.State = NetworkSessionState.Lobby;
-                foreach (NetworkSession view in hub.Views)
-                {
-                    foreach (LocalNetworkGamer gamer in view.localGamers)
-                    {
-                        gamer.LeaderboardWriter.Commit();
-                    }
-                }
+                ChangeState(NetworkSessionState.Lobby);
+                CommitLeaderboards();
             }
         }
 
-        /// <summary>Raises the events of what happened to the session since the last Update.</summary>
+        /// <summary>Takes in what happened to the session since the last Update (gamers, state) and raises its events.</summary>
         public void Update()
         {
-            List<Action> raise;
+            List<Action> run;
             lock (Sync)
             {
                 if (IsDisposed)
                 {
                     throw new ObjectDisposedException(nameof(NetworkSession));
                 }
-                raise = new List<Action>(pendingEvents);
-                pendingEvents.Clear();
+                run = new List<Action>(pending);
+                pending.Clear();
             }
-            foreach (Action action in raise)
+            foreach (Action action in run)
             {
                 action();
             }
         }
 
         /// <summary>
-        /// Leaves the session: the gamers' leaderboard writes are kept, the others see them leave; when the
-        /// host leaves, the session ends for everyone.
+        /// Leaves the session: the gamers' leaderboard writes are kept and the connections close, so the others
+        /// see these gamers leave; when the host leaves, the session ends for everyone.
         /// </summary>
         public void Dispose()
         {
@@ -325,41 +411,22 @@ namespace Microsoft.Xna.Framework.Net
                     return;
                 }
                 IsDisposed = true;
-                foreach (LocalNetworkGamer gamer in localGamers)
+                CommitLeaderboards();
+                if (listener != null)
                 {
-                    gamer.LeaderboardWriter.Commit();
+                    listener.Stop();
+                    state = NetworkSessionState.Ended;
                 }
-                hub.Views.Remove(this);
-                bool hostLeft = hub.HostView == this;
-                if (hostLeft)
+                foreach (Link link in links)
                 {
-                    hub.State = NetworkSessionState.Ended;
-                    SessionHub.Open.Remove(hub);
+                    link.Close();
                 }
-                foreach (NetworkSession view in hub.Views)
-                {
-                    foreach (LocalNetworkGamer gamer in localGamers)
-                    {
-                        view.RemoveGamer(gamer.Id);
-                    }
-                    if (hostLeft)
-                    {
-                        NetworkSession target = view;
-                        target.pendingEvents.Enqueue(delegate
-                        {
-                            EventHandler<NetworkSessionEndedEventArgs> handler = target.SessionEnded;
-                            if (handler != null)
-                            {
-                                handler(target, new NetworkSessionEndedEventArgs(NetworkSessionEndReason.HostEndedSession));
-                            }
-                        });
-                    }
-                }
+                links.Clear();
             }
         }
 
-        /// <summary>Puts the packet in the inbox of the recipient's own session object, from the sender as that object sees it.</summary>
-        internal void Deliver(LocalNetworkGamer from, NetworkGamer recipient, byte[] packet)
+        /// <summary>Puts the packet in the inbox of the recipient if it is a gamer of this process, or sends it on towards it.</summary>
+        internal void Deliver(int senderId, int recipientId, byte[] packet)
         {
             lock (Sync)
             {
@@ -367,86 +434,33 @@ namespace Microsoft.Xna.Framework.Net
                 {
                     throw new ObjectDisposedException(nameof(NetworkSession));
                 }
-                foreach (NetworkSession view in hub.Views)
+                foreach (LocalNetworkGamer gamer in localGamers)
                 {
-                    foreach (LocalNetworkGamer gamer in view.localGamers)
+                    if (gamer.Id == recipientId)
                     {
-                        if (gamer.Id == recipient.Id)
+                        gamer.Receive(packet, senderId);
+                        return;
+                    }
+                }
+                foreach (Link link in links)
+                {
+                    if (!isHost || link.GamerIds.Contains(recipientId))
+                    {
+                        link.Send(delegate (BinaryWriter w)
                         {
-                            gamer.Receive(packet, view.FindGamer(from.Id));
-                            return;
-                        }
+                            w.Write(Link.Data);
+                            w.Write(senderId);
+                            w.Write(recipientId);
+                            w.Write(packet.Length);
+                            w.Write(packet);
+                        });
+                        return;
                     }
                 }
             }
         }
 
-        /// <summary>Makes the session object of these gamers in the hub; the others learn of them by GamerJoined. Under Sync.</summary>
-        private static NetworkSession Attach(SessionHub hub, List<SignedInGamer> gamers)
-        {
-            NetworkSession session = new NetworkSession(hub);
-            foreach (NetworkSession view in hub.Views)
-            {
-                foreach (LocalNetworkGamer gamer in view.localGamers)
-                {
-                    session.AddGamer(new NetworkGamer(session, gamer.Id, gamer.Gamertag));
-                }
-            }
-            foreach (SignedInGamer signedIn in gamers)
-            {
-                int id = hub.NextGamerId++;
-                session.AddGamer(new LocalNetworkGamer(session, id, signedIn));
-                foreach (NetworkSession view in hub.Views)
-                {
-                    view.AddGamer(new NetworkGamer(view, id, signedIn.Gamertag));
-                }
-            }
-            hub.Views.Add(session);
-            return session;
-        }
-
-        private void AddGamer(NetworkGamer gamer)
-        {
-            allGamers.Add(gamer);
-            LocalNetworkGamer local = gamer as LocalNetworkGamer;
-            if (local != null)
-            {
-                localGamers.Add(local);
-            }
-            else
-            {
-                remoteGamers.Add(gamer);
-            }
-            pendingEvents.Enqueue(delegate
-            {
-                EventHandler<GamerJoinedEventArgs> handler = GamerJoined;
-                if (handler != null)
-                {
-                    handler(this, new GamerJoinedEventArgs(gamer));
-                }
-            });
-        }
-
-        private void RemoveGamer(int id)
-        {
-            NetworkGamer gamer = FindGamer(id);
-            if (gamer == null)
-            {
-                return;
-            }
-            allGamers.Remove(gamer);
-            remoteGamers.Remove(gamer);
-            pendingEvents.Enqueue(delegate
-            {
-                EventHandler<GamerLeftEventArgs> handler = GamerLeft;
-                if (handler != null)
-                {
-                    handler(this, new GamerLeftEventArgs(gamer));
-                }
-            });
-        }
-
-        private NetworkGamer FindGamer(int id)
+        internal NetworkGamer FindGamer(int id)
         {
             foreach (NetworkGamer gamer in allGamers)
             {
@@ -458,13 +472,324 @@ namespace Microsoft.Xna.Framework.Net
             return null;
         }
 
+        private static TcpListener Listen()
+        {
+            IPAddress address = SessionPorts.Address;
+            int first = SessionPorts.First;
+            for (int port = first; ; port++)
+            {
+                TcpListener candidate = new TcpListener(address, port);
+                try
+                {
+                    candidate.Start();
+                    return candidate;
+                }
+                catch (SocketException)
+                {
+                    if (port == first + SessionPorts.Count - 1)
+                    {
+                        throw;
+                    }
+                }
+            }
+        }
+
+        private static void Start(ThreadStart work)
+        {
+            Thread thread = new Thread(work);
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        /// <summary>The host's listening thread: each connection is served on its own thread.</summary>
+        private void Accept()
+        {
+            try
+            {
+                while (true)
+                {
+                    Link link = new Link(listener.AcceptTcpClient());
+                    Start(delegate { Serve(link); });
+                }
+            }
+            catch (SocketException)
+            {
+                // Disposed: the listener stopped.
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+        }
+
+        /// <summary>On the host: answers a search, or takes in the gamers that join and then reads what they send.</summary>
+        private void Serve(Link link)
+        {
+            List<string> gamertags = new List<string>();
+            try
+            {
+                if (link.Reader.ReadByte() == Link.Find)
+                {
+                    lock (Sync)
+                    {
+                        link.Send(delegate (BinaryWriter w)
+                        {
+                            w.Write((byte)type);
+                            w.Write((byte)state);
+                            w.Write(maxGamers - privateGamerSlots - members.Count);
+                            w.Write(members[0].Gamertag);
+                        });
+                        link.Close();
+                    }
+                    return;
+                }
+                int count = link.Reader.ReadInt32();
+                for (int i = 0; i < count; i++)
+                {
+                    gamertags.Add(link.Reader.ReadString());
+                }
+            }
+            catch (IOException)
+            {
+                link.Close();
+                return;
+            }
+            lock (Sync)
+            {
+                if (IsDisposed || state != NetworkSessionState.Lobby || maxGamers - privateGamerSlots - members.Count < gamertags.Count)
+                {
+                    link.Send(delegate (BinaryWriter w) { w.Write(false); });
+                    link.Close();
+                    return;
+                }
+                foreach (string gamertag in gamertags)
+                {
+                    NetworkGamer gamer = new NetworkGamer(this, nextGamerId++, gamertag);
+                    foreach (Link other in links)
+                    {
+                        other.Send(delegate (BinaryWriter w)
+                        {
+                            w.Write(Link.Joined);
+                            w.Write(gamer.Id);
+                            w.Write(gamer.Gamertag);
+                        });
+                    }
+                    members.Add(gamer);
+                    link.GamerIds.Add(gamer.Id);
+                    pending.Enqueue(delegate { Joined(gamer); });
+                }
+                link.Send(delegate (BinaryWriter w)
+                {
+                    w.Write(true);
+                    w.Write((byte)state);
+                    w.Write(members.Count);
+                    foreach (NetworkGamer member in members)
+                    {
+                        w.Write(member.Id);
+                        w.Write(member.Gamertag);
+                    }
+                });
+                links.Add(link);
+            }
+            Receive(link);
+        }
+
+        /// <summary>Reads what comes over the connection until it closes; then its gamers have left.</summary>
+        private void Receive(Link link)
+        {
+            try
+            {
+                while (true)
+                {
+                    byte kind = link.Reader.ReadByte();
+                    if (kind == Link.Data)
+                    {
+                        int senderId = link.Reader.ReadInt32();
+                        int recipientId = link.Reader.ReadInt32();
+                        byte[] packet = link.Reader.ReadBytes(link.Reader.ReadInt32());
+                        Deliver(senderId, recipientId, packet);
+                    }
+                    else if (kind == Link.Joined)
+                    {
+                        NetworkGamer gamer = new NetworkGamer(this, link.Reader.ReadInt32(), link.Reader.ReadString());
+                        lock (Sync)
+                        {
+                            pending.Enqueue(delegate { Joined(gamer); });
+                        }
+                    }
+                    else if (kind == Link.Left)
+                    {
+                        int id = link.Reader.ReadInt32();
+                        lock (Sync)
+                        {
+                            pending.Enqueue(delegate { Remove(id); });
+                        }
+                    }
+                    else if (kind == Link.State)
+                    {
+                        NetworkSessionState newState = (NetworkSessionState)link.Reader.ReadByte();
+                        lock (Sync)
+                        {
+                            pending.Enqueue(delegate { HostChangedState(newState); });
+                        }
+                    }
+                }
+            }
+            catch (IOException)
+            {
+            }
+            catch (ObjectDisposedException)
+            {
+            }
+            lock (Sync)
+            {
+                link.Close();
+                if (IsDisposed)
+                {
+                    return;
+                }
+                links.Remove(link);
+                if (isHost)
+                {
+                    foreach (int id in link.GamerIds)
+                    {
+                        members.RemoveAll(delegate (NetworkGamer m) { return m.Id == id; });
+                        foreach (Link other in links)
+                        {
+                            other.Send(delegate (BinaryWriter w)
+                            {
+                                w.Write(Link.Left);
+                                w.Write(id);
+                            });
+                        }
+                        pending.Enqueue(delegate { Remove(id); });
+                    }
+                }
+                else
+                {
+                    pending.Enqueue(HostLeft);
+                }
+            }
+        }
+
+        /// <summary>On the host, under Sync: the new state, told to the other processes.</summary>
+        private void ChangeState(NetworkSessionState newState)
+        {
+            state = newState;
+            foreach (Link link in links)
+            {
+                link.Send(delegate (BinaryWriter w)
+                {
+                    w.Write(Link.State);
+                    w.Write((byte)newState);
+                });
+            }
+        }
+
+        /// <summary>At Update, on a joined process: the host started or ended the game.</summary>
+        private void HostChangedState(NetworkSessionState newState)
+        {
+            lock (Sync)
+            {
+                state = newState;
+                if (newState == NetworkSessionState.Lobby)
+                {
+                    CommitLeaderboards();
+                }
+            }
+            if (newState == NetworkSessionState.Playing)
+            {
+                RaiseGameStarted();
+            }
+        }
+
+        /// <summary>At Update, on a joined process: the host's connection closed, so its gamers left and the session ended.</summary>
+        private void HostLeft()
+        {
+            foreach (NetworkGamer gamer in new List<NetworkGamer>(remoteGamers))
+            {
+                Remove(gamer.Id);
+            }
+            lock (Sync)
+            {
+                state = NetworkSessionState.Ended;
+            }
+            EventHandler<NetworkSessionEndedEventArgs> handler = SessionEnded;
+            if (handler != null)
+            {
+                handler(this, new NetworkSessionEndedEventArgs(NetworkSessionEndReason.HostEndedSession));
+            }
+        }
+
+        private void RaiseGameStarted()
+        {
+            EventHandler<GameStartedEventArgs> handler = GameStarted;
+            if (handler != null)
+            {
+                handler(this, new GameStartedEventArgs());
+            }
+        }
+
+        /// <summary>The gamer is in the session from now.</summary>
+        private void Add(NetworkGamer gamer)
+        {
+            allGamers.Add(gamer);
+            LocalNetworkGamer local = gamer as LocalNetworkGamer;
+            if (local != null)
+            {
+                localGamers.Add(local);
+            }
+            else
+            {
+                remoteGamers.Add(gamer);
+            }
+        }
+
+        /// <summary>At Update: the gamer is in the session; raises GamerJoined.</summary>
+        private void Joined(NetworkGamer gamer)
+        {
+            if (!allGamers.Contains(gamer))
+            {
+                Add(gamer);
+            }
+            EventHandler<GamerJoinedEventArgs> handler = GamerJoined;
+            if (handler != null)
+            {
+                handler(this, new GamerJoinedEventArgs(gamer));
+            }
+        }
+
+        /// <summary>At Update: the gamer has left; raises GamerLeft.</summary>
+        private void Remove(int id)
+        {
+            NetworkGamer gamer = FindGamer(id);
+            if (gamer == null)
+            {
+                return;
+            }
+            allGamers.Remove(gamer);
+            remoteGamers.Remove(gamer);
+            EventHandler<GamerLeftEventArgs> handler = GamerLeft;
+            if (handler != null)
+            {
+                handler(this, new GamerLeftEventArgs(gamer));
+            }
+        }
+
+        private void CommitLeaderboards()
+        {
+            foreach (LocalNetworkGamer gamer in localGamers)
+            {
+                gamer.LeaderboardWriter.Commit();
+            }
+        }
+
         private void CheckHost(string what)
         {
             if (IsDisposed)
             {
                 throw new ObjectDisposedException(nameof(NetworkSession));
             }
-            if (hub.HostView != this)
+            if (!isHost)
             {
                 throw new InvalidOperationException("Only the host can " + what + ".");
             }

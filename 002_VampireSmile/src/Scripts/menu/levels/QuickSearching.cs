@@ -33,7 +33,7 @@ namespace IxdaRo.menu.levels
                     active = false;
                     Game1.menuMgr.levels[39].active = true;
                 }
-                else if (Game1.netSession.state == netplay.NetSession.State.Finding)
+                else if (Game1.netSession.state == netplay.NetSession.State.None && Game1.netSession.GetSessionsAvailable())
                 {
                     active = false;
                     Game1.menuMgr.levels[36].active = true;
