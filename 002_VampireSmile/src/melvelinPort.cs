@@ -987,7 +987,7 @@ public static class melvelinPort
             {
                 return "(" + kbMenuBindings[(int) action].ToString() + ")";
             }
-            if (mBindings[(int) action] > -1 && !InControlsMenu)
+            if (mBindings[(int) action] > -1)
             {
                 return "(" + GetMouseString(action) + ")";
             }
