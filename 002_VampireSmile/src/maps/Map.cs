@@ -827,7 +827,7 @@ namespace IxdaRo.maps
                                         if (Game1.gameMap.updating)
                                         {
                                             Game1.spriteMan.AddSprite(16, seg.loc, new Vector2(), Rand.GetRandomFloat(0.1f, 1f));
-                                            Game1.spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, seg.loc, Rand.GetRandomVec2(-500, 500, -500, 500));
+                                            Game1.spriteMan.AddSprite((int)sprites.SpriteManager.Index.Fire, seg.loc, Rand.GetRandomVec2(-500, 500, -500, 500));
                                         }
                                         break;
                                     case 10: //normal tv

@@ -26,7 +26,8 @@ namespace IxdaRo.sprites
       // Sprite types (indices of the sprite catalog) that callers name
       public enum Index
       {
-          Spark = 0
+          Spark = 0,
+          Fire = 10
       }
 
     Sprite[] sprite;
