@@ -21,7 +21,7 @@ namespace IxdaRo.sprites
     /// The sprite types by number: SpriteManager.AddSprite(type, ...) and AddRefractSprite(type, ...)
     /// set Sprite.type, and SpriteManager and HitManager call spriteDef[type] to init, update and draw it.
     /// Every number that a caller adds has a class; the numbers that no caller adds hold a plain
-    /// SpriteDef. Gold, ShockWave, Cloud and BlastGoo are at no number: nothing adds them.
+    /// SpriteDef. ShockWave, Cloud and BlastGoo are at no number: nothing adds them.
     /// </summary>
     public class SpriteCatalog
     {
@@ -95,7 +95,8 @@ namespace IxdaRo.sprites
             spriteDef[63] = new MagicSlashFarm();       // strong magic
             spriteDef[65] = new MagicHealthGlow();      // trail of 57
             spriteDef[66] = new DragonSpark();          // dragon flame spray
-            spriteDef[68] = new HeartFarm();            // hp restore; adds size hearts (71)
+            spriteDef[67] = new Gold();                // a coin of 68; a player who touches it gets 2 gold a size
+            spriteDef[68] = new GoldFarm();            // kill gold, MakeGoldFarm: adds size coins (67)
             spriteDef[69] = new Zap();                  // refract, from Skull and ZapBall
             spriteDef[70] = new DishWarpRefract();      // refract, the warp's streaks
             spriteDef[71] = new Heart();                // flies to its owner, +5 hp; trail 72
