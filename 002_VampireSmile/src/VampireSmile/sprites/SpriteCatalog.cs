@@ -58,6 +58,7 @@ namespace IxdaRo.sprites
             spriteDef[38] = new Brass();                // ejected on "click3"
             spriteDef[40] = new Feather();              // crow feathers while airborne
             spriteDef[42] = new ZapWave();              // cloud discharge bolts
+            spriteDef[47] = new PickupItem();           // a pickup monster's item: flags the item, owner the coop item
             spriteDef[49] = new Confetti();             // 500 at once, thrown up
             spriteDef[51] = new BladeFarm();            // exslashy; adds 52 along the ground
             spriteDef[53] = new CircularSaw();          // slashy, thrown at the target
