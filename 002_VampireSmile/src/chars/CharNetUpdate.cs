@@ -92,10 +92,11 @@ namespace IxdaRo.chars
                 return;
             }
 
-            // A character new to this side, or changed into another, starts here as it is there
+            // A character new to this side, or changed into another, starts here as it is there;
+            // only the two players take input (a monster or familiar has no input index, as SpawnManager makes them)
             if (!c.exists || c.cDef != cDef || c.charMeta != charMeta)
             {
-                c.Init(cDef, loc, charMeta, c.charKeys.idx, team, c.ai.type);
+                c.Init(cDef, loc, charMeta, ID < 2 ? c.charKeys.idx : -1, team, c.ai.type);
             }
 
             if (Game1.netSession.IsHost() && ID >= 4)
