@@ -1100,7 +1100,13 @@ public static class melvelinPort
         int owner = Math.Max(RenderingPlayer, 0);
         if (isKeyboard[owner] || OwnerIsKeyboard())
         {
-            if (MenuMouseMode() && !ForceNoMenuString)
+            if (action == InputAction.Move)
+            {
+                // No one key moves: the four move keys, as GetInputStick reads them
+                Keys[] keys = (MenuMouseMode() && !ForceNoMenuString) ? kbMenuBindings : kbBindings;
+                buttonString = "(" + keys[(int) InputAction.Move_UP] + keys[(int) InputAction.Move_LEFT] + keys[(int) InputAction.Move_DOWN] + keys[(int) InputAction.Move_RIGHT] + ")";
+            }
+            else if (MenuMouseMode() && !ForceNoMenuString)
             {
                 buttonString = "(" + kbMenuBindings[(int) action].ToString() + ")";
             }
@@ -1143,7 +1149,7 @@ public static class melvelinPort
             );
             return;
         }
-        int attrib2 = buttonAttribs[(int) gpBindings[(int) action]];
+        int attrib2 = buttonAttribs[(int) (action == InputAction.Move ? Buttons.LeftStick : gpBindings[(int) action])];
         int sprOffset = (gamepadTypes[owner]
             == GamePadType.DualShock4) ? 1216 : 640;
         SpriteTools.sprite.Draw(
@@ -1245,7 +1251,7 @@ public static class melvelinPort
             Keyboard.GetKeyFromScancodeEXT(Keys.U),
             Keyboard.GetKeyFromScancodeEXT(Keys.O),
             Keyboard.GetKeyFromScancodeEXT(Keys.Q),
-            Keyboard.GetKeyFromScancodeEXT(Keys.Z),
+            Keyboard.GetKeyFromScancodeEXT(Keys.Tab),
             Keyboard.GetKeyFromScancodeEXT(Keys.LeftControl),
             Keyboard.GetKeyFromScancodeEXT(Keys.F),
             Keyboard.GetKeyFromScancodeEXT(Keys.Escape),

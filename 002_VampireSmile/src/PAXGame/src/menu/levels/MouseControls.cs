@@ -160,7 +160,7 @@ namespace IxdaRo.menu.levels
             {
                 case RESET:
                     if (melvelinPort.OwnerIsKeyboard())
-                        melvelinPort.ResetKeyboardControls();
+                        melvelinPort.ResetMouseControls();
                     else
                         melvelinPort.ResetGamePadControls();
 
