@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using IxdaRo;
+using IxdaRo.achievements;
 using IxdaRo.arcade;
 using IxdaRo.audio;
 using IxdaRo.leaderboards;
@@ -117,6 +118,33 @@ namespace VampireSmile.Tests
             Game1.leaderBoard.Read(LeaderBoard.LEADER_SOLO_ARCADE_TIME, 3, 0);
             Game1.leaderBoard.Update();
             Assert.Equal("2:03.50", entries[0].time.ToString());
+        }
+
+
+        [Fact]
+        public void AnAchievementAwardedAtALevelsEndIsKeptAndListedByTheMainMenusItem()
+        {
+            Sound.silenceFrame = 1;
+            Game1.netSession = new NetSession();
+            Game1.mainPlayer = new int[] { 0, 1 };
+
+            // As EndLevel after the prisoner's first level; the main menu lists it from what the gamer has earned.
+            new AchievementMgr().playerAchievements[0].achievementList[0].Unlock(false);
+
+            MainMenu mainMenu = new MainMenu();
+            mainMenu.selected = Array.FindIndex(mainMenu.item, i => i.str == "achievements");
+            StringWriter shown = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(shown);
+            try
+            {
+                mainMenu.Click();
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Contains("ACHIEVEMENT_01", shown.ToString());
         }
     }
 }
