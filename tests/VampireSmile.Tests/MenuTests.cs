@@ -146,5 +146,22 @@ namespace VampireSmile.Tests
             }
             Assert.Contains("ACHIEVEMENT_01", shown.ToString());
         }
+
+        [Fact]
+        public void HelpAndOptionsOpenedFromThePauseMenuHasItsCreditsTurnedOff()
+        {
+            Sound.silenceFrame = 1;
+            melvelinPort.UpdateInput(false); // no pad: the keyboard owns the menus, help & options lists "mouse" too
+            Game1.menuMgr = (MenuManager)RuntimeHelpers.GetUninitializedObject(typeof(MenuManager));
+            Game1.menuMgr.levels = new System.Collections.Generic.Dictionary<int, MenuLevel> { { 34, new HelpAndOptions() } };
+
+            PauseMenu pauseMenu = new PauseMenu();
+            pauseMenu.selected = Array.FindIndex(pauseMenu.item, i => i.str == "help & options");
+            pauseMenu.Click();
+
+            MenuItem[] items = Game1.menuMgr.levels[34].item;
+            Assert.Contains(items, i => i.str == "mouse");
+            Assert.False(Array.Find(items, i => i.str == "credits").enabled);
+        }
     }
 }

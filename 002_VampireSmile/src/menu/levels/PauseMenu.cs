@@ -113,7 +113,7 @@ namespace IxdaRo.menu.levels
 					active = false;
 					Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
 					((HelpAndOptions)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions]).Init();
-		            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].item[4].enabled = false;
+		            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].item[Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].item.Length - 3].enabled = false;
 					break;
 
 				case CONTROLS:

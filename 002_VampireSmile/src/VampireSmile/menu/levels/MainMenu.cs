@@ -110,7 +110,7 @@ namespace IxdaRo.menu.levels
                     active = false;
                     Game1.menuMgr.levels[34].active = true;
                     ((HelpAndOptions)Game1.menuMgr.levels[34]).Init();
-                    Game1.menuMgr.levels[34].item[4].enabled = true;
+                    Game1.menuMgr.levels[34].item[Game1.menuMgr.levels[34].item.Length - 3].enabled = true;
                     break;
                 case DEBUG:
                     active = false;
