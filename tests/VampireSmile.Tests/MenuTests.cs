@@ -34,6 +34,7 @@ namespace VampireSmile.Tests
                 name == "SDL2" ? NativeLibrary.Load("libSDL2-2.0.so.0") : IntPtr.Zero);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", home);
+            AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(home, true); };
             Rand.rand = new Random(19);
             startKeys = (Keys[])Field<Keys[]>("kbBindings").Clone();
             startButtons = (int[])Field<int[]>("mBindings").Clone();
@@ -119,7 +120,6 @@ namespace VampireSmile.Tests
             Game1.leaderBoard.Update();
             Assert.Equal("2:03.50", entries[0].time.ToString());
         }
-
 
         [Fact]
         public void AnAchievementAwardedAtALevelsEndIsKeptAndListedByTheMainMenusItem()
