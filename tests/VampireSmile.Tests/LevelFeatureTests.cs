@@ -31,9 +31,9 @@ namespace VampireSmile.Tests
     {
         static readonly System.Type FMan = typeof(Game1).Assembly.GetType("IxdaRo.FMan");
 
-        // Characters with empty bodies and behaviours with their defaults (as MenuPathTests builds them), a quiet
-        // sound, a level manager on the given track and no net game.
-        static void NewLevel(int track)
+        // Characters with empty bodies and behaviours with their defaults, a quiet sound, a level manager on the given
+        // track and no net game.
+        internal static void NewLevel(int track)
         {
             MemoryStream emptyDef = new MemoryStream();
             BinaryWriter def = new BinaryWriter(emptyDef);

@@ -1,10 +1,7 @@
-using System.IO;
 using IxdaRo;
-using IxdaRo.arcade;
 using IxdaRo.chars;
 using IxdaRo.levels;
 using IxdaRo.localization;
-using IxdaRo.netplay;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -25,36 +22,7 @@ namespace VampireSmile.Tests
         [Fact]
         public void ScriptNumbersSpawnACorpseHoldingTheRavenAndEachPlayersInstrument()
         {
-            // An empty character (no animations) and behaviours with their defaults: enough to spawn.
-            MemoryStream emptyDef = new MemoryStream();
-            BinaryWriter def = new BinaryWriter(emptyDef);
-            def.Write(0); def.Write(0); def.Write(0);
-            MemoryStream emptyMeta = new MemoryStream();
-            BinaryWriter meta = new BinaryWriter(emptyMeta);
-            meta.Write(false); meta.Write(-1);
-
-            Game1.charDef = new CharDef[37];
-            for (int i = 0; i < Game1.charDef.Length; i++)
-            {
-                emptyDef.Position = 0;
-                Game1.charDef[i] = new CharDef(new BinaryReader(emptyDef));
-            }
-            Game1.charMeta = new CharMeta[100];
-            for (int i = 0; i < Game1.charMeta.Length; i++)
-            {
-                emptyMeta.Position = 0;
-                Game1.charMeta[i] = new CharMeta(new BinaryReader(emptyMeta));
-            }
-            Game1.character = new Character[32];
-            for (int i = 0; i < Game1.character.Length; i++)
-            {
-                Game1.character[i] = new Character(i);
-            }
-            Game1.netSession = new NetSession();
-            Game1.locs = new LocString();
-            Game1.levelMgr = new LevelManager();
-            Game1.arcade = new Arcade();
-            GameState.state = GameState.State.Playing;
+            LevelFeatureTests.NewLevel(0); // empty characters and behaviours with their defaults: enough to spawn
             Game1.spawnMgr = new SpawnManager();
 
             // As ScriptManager's "raven": 26 is the grabber (rvn), 52 spawns at it and is held (liv).
