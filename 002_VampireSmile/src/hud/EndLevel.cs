@@ -479,7 +479,7 @@ namespace IxdaRo.hud
 						{
 							Game1.menuMgr.DemoReset();
 							this.active = false;
-							return;
+							if(GameState.paxDemoMode) return;
 						}
 						
 						if(GameState.longDemoMode && Game1.levelMgr.currentLevel > 2)

@@ -1,5 +1,4 @@
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Graphics;
 
 namespace IxdaRo.sprites.items {
 	/// <summary>
@@ -23,9 +22,6 @@ namespace IxdaRo.sprites.items {
 			if (p.size <= 0f) {
 				p.frame = -1f;
 			}
-		}
-
-		public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex) {
 		}
 	}
 }
