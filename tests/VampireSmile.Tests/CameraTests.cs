@@ -32,15 +32,10 @@ namespace VampireSmile.Tests
             Vector2 topLeft = ScrollManager.GetRealLoc(Vector2.Zero);
             Vector2 bottomRight = ScrollManager.GetRealLoc(ScrollManager.screenSize);
             Assert.True(topLeft.X < bottomRight.X && topLeft.Y < bottomRight.Y);
-        }
 
-        [Fact]
-        public void ZoomPunchDrawsThePlayLayerLarger()
-        {
-            ScrollManager.zoom = PLAY_ZOOM;
-            float before = ScrollManager.GetSize(1f);
+            // a zoom punch draws the play layer larger
             ScrollManager.zoom += 0.1f;
-            Assert.True(before > 0f && ScrollManager.GetSize(1f) > before);
+            Assert.True(ScrollManager.GetSize(1f) > 1.01f);
         }
 
         [Fact]

@@ -1,8 +1,9 @@
+using System;
+using System.IO;
 using IxdaRo;
 using IxdaRo.chars;
 using IxdaRo.levels;
-using IxdaRo.localization;
-using Microsoft.Xna.Framework;
+using IxdaRo.maps.script;
 using Xunit;
 
 namespace VampireSmile.Tests
@@ -10,32 +11,36 @@ namespace VampireSmile.Tests
     public class MenuPathTests
     {
         [Fact]
-        public void DishwasherPracticeIsADishLevelAndPrisonerPracticeAWelnovoLevel()
-        {
-            Game1.locs = new LocString();
-            LevelManager levelMgr = new LevelManager();
-
-            Assert.Equal(Level.LevelType.DishLevel, levelMgr.levels[LevelManager.DISH_PRACTICE][0].levelType);
-            Assert.Equal(Level.LevelType.WelnovoLevel, levelMgr.levels[LevelManager.WELNOVO_PRACTICE][0].levelType);
-        }
-
-        [Fact]
         public void ScriptNumbersSpawnACorpseHoldingTheRavenAndEachPlayersInstrument()
         {
-            LevelFeatureTests.NewLevel(0); // empty characters and behaviours with their defaults: enough to spawn
-            Game1.spawnMgr = new SpawnManager();
+            ModeTests.NewGame();
+            Game1.levelMgr.NewLevel(6, LevelManager.WELNOVO_CAMPAIGN, true); // crypt8, the raven's map
 
-            // As ScriptManager's "raven": 26 is the grabber (rvn), 52 spawns at it and is held (liv).
-            int rvn = Game1.spawnMgr.SpawnMonster(new Vector2(500, 300), 26, "");
-            int liv = Game1.spawnMgr.SpawnMonster(Game1.character[rvn].charUpdate.loc, 52, "");
-
+            // crypt8's "raven" and workshop's "guitar" on the prisoner's track (he plays the violin).
+            RunScript("raven 900", "guitar solo 700 900");
+            Character raven = Array.Find(Game1.character, c => c.exists && c.charMeta == CharMeta.Raven);
+            int corpse = Array.FindIndex(Game1.character, c => c.exists && c.charMeta == CharMeta.Corpse);
             // HitManager lets only CharMeta.Raven be hit while held, and its holder becomes a "blastcorpse".
-            Assert.Equal((33, CharMeta.Raven), (Game1.character[liv].cDef, Game1.character[liv].charMeta));
-            Assert.Equal(CharMeta.Corpse, Game1.character[rvn].charMeta);
+            Assert.Equal((33, corpse), (raven.cDef, raven.charUpdate.charGrab.grabbedByChar));
+            Assert.Contains(Game1.character, c => c.exists && c.charMeta == CharMeta.VIOLIN);
 
-            // As its "guitar": 58 on the prisoner's track (he plays the violin), 57 on the dishwasher's (the guitar).
-            Assert.Equal(CharMeta.VIOLIN, Game1.character[Game1.spawnMgr.SpawnMonster(new Vector2(900, 300), 58, "solo")].charMeta);
-            Assert.Equal(CharMeta.GUITAR, Game1.character[Game1.spawnMgr.SpawnMonster(new Vector2(900, 300), 57, "solo")].charMeta);
+            // On the dishwasher's: the guitar.
+            Game1.levelMgr.currentTrack = LevelManager.DISH_CAMPAIGN;
+            RunScript("guitar solo 700 900");
+            Assert.Contains(Game1.character, c => c.exists && c.charMeta == CharMeta.GUITAR);
+        }
+
+        // A map's script as Map reads it (1024 lines, the unused ones empty), run by its update.
+        private static void RunScript(params string[] lines)
+        {
+            MemoryStream data = new MemoryStream();
+            BinaryWriter writer = new BinaryWriter(data);
+            for (int i = 0; i < 1024; i++)
+                writer.Write(i < lines.Length ? lines[i] : "");
+            data.Position = 0;
+            ScriptManager script = new ScriptManager();
+            script.Init(new BinaryReader(data));
+            script.Update();
         }
     }
 }

@@ -5,13 +5,14 @@ using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using IxdaRo;
-using IxdaRo.achievements;
 using IxdaRo.arcade;
 using IxdaRo.audio;
+using IxdaRo.hud;
 using IxdaRo.leaderboards;
+using IxdaRo.levels;
 using IxdaRo.menu;
 using IxdaRo.menu.levels;
-using IxdaRo.netplay;
+using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -87,16 +88,17 @@ namespace VampireSmile.Tests
         [Fact]
         public void AnArcadeScoreWrittenAtALevelsEndShowsOnItsBoard()
         {
+            ModeTests.NewGame();
             Environment.SetEnvironmentVariable("XNA_NET_PORT", (21000 + Environment.ProcessId % 1000 * 8).ToString());
-            Game1.netSession = new NetSession();
-            Game1.arcade = new Arcade();
+            Game1.leaderBoard = new LeaderBoard();
             Game1.arcade.arcadeMode = Arcade.ArcadeMode.Arcade;
             Game1.arcade.players = 1;
-            GameState.state = GameState.State.Playing;
-            Game1.leaderBoard = new LeaderBoard();
+            Game1.levelMgr.NewLevel(3, LevelManager.ARCADE, true);
+            Game1.gamePlayerMgr.gamePlayer[0].score = 4200;
+            Game1.levelMgr.elapsedTime = 123.5f;
 
-            // As EndLevel for one player in arcade mode: score and time (hundredths) of level 4.
-            Game1.leaderBoard.Write(LeaderBoard.LEADER_SOLO_ARCADE_SCORE, 3, 4200, 12350);
+            // The script's "endlevel" on arcade level 4 for one player: its score and time (hundredths) go to the board.
+            Game1.hud.EndLevel();
             Stopwatch wait = Stopwatch.StartNew();
             while (Game1.leaderBoard.state == LeaderBoard.LeaderState.Writing && wait.ElapsedMilliseconds < 10000)
             {
@@ -122,29 +124,29 @@ namespace VampireSmile.Tests
         }
 
         [Fact]
-        public void AnAchievementAwardedAtALevelsEndIsKeptAndListedByTheMainMenusItem()
+        public void AnAchievementAwardedAtThePrisonersFirstLevelsEndIsKeptAmongTheGamersAchievements()
         {
-            Sound.silenceFrame = 1;
-            Game1.netSession = new NetSession();
-            Game1.mainPlayer = new int[] { 0, 1 };
+            ModeTests.NewGame();
+            Game1.menuMgr = (MenuManager)RuntimeHelpers.GetUninitializedObject(typeof(MenuManager));
+            Game1.menuMgr.levels = new System.Collections.Generic.Dictionary<int, MenuLevel> { { (int)MenuManager.LevelTitle.LevelOnePlayer, new LevelOnePlayer() } };
+            // The menus' scene pictures, loaded since the game's start; level one's end puts the menus back over them.
+            System.Collections.IDictionary pictures = (System.Collections.IDictionary)typeof(SceneEdit.scene.SceneMgr)
+                .GetField("textures", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game1.sceneMgr);
+            pictures["title"] = pictures["menu"] = null;
+            Game1.levelMgr.NewLevel(0, LevelManager.WELNOVO_CAMPAIGN, true);
 
-            // As EndLevel after the prisoner's first level; the main menu lists it from what the gamer has earned.
-            new AchievementMgr().playerAchievements[0].achievementList[0].Unlock(false);
+            // The script's "endlevel", then the stats until the player presses jump: level one's end opens LevelOnePlayer.
+            Game1.hud.EndLevel();
+            EndLevel endLevel = (EndLevel)typeof(HUD).GetField("endLevel", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game1.hud);
+            typeof(Game1).Assembly.GetType("IxdaRo.FMan").GetField("realTime").SetValue(null, 6f);
+            Game1.character[0].charKeys.keyJump = true;
+            endLevel.Update();
+            endLevel.Update();
+            typeof(Game1).Assembly.GetType("IxdaRo.FMan").GetField("realTime").SetValue(null, 0f);
 
-            MainMenu mainMenu = new MainMenu();
-            mainMenu.selected = Array.FindIndex(mainMenu.item, i => i.str == "achievements");
-            StringWriter shown = new StringWriter();
-            TextWriter console = Console.Out;
-            Console.SetOut(shown);
-            try
-            {
-                mainMenu.Click();
-            }
-            finally
-            {
-                Console.SetOut(console);
-            }
-            Assert.Contains("ACHIEVEMENT_01", shown.ToString());
+            // As PlayerAchievements reads back what the gamer has earned.
+            SignedInGamer gamer = Gamer.SignedInGamers[0];
+            Assert.Contains(gamer.EndGetAchievements(gamer.BeginGetAchievements(null, null)), a => a.Key == "ACHIEVEMENT_01" && a.IsEarned);
         }
 
         [Fact]

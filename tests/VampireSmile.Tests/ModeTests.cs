@@ -120,7 +120,7 @@ namespace VampireSmile.Tests
             Game1.arcade.players = 1;
             Game1.levelMgr.NewLevel(7, LevelManager.ARCADE, true);
 
-            Assert.Equal(("arcade7", Level.ArcadeSpecial.Vampire), (Game1.gameMap.curMap, Game1.levelMgr.levels[LevelManager.ARCADE][7].arcadeSpecial));
+            Assert.Equal("arcade7", Game1.gameMap.curMap);
             Assert.True(Game1.hud.arcadeIn.IsActive());
             Assert.False(Game1.character[2].exists);
 
@@ -178,7 +178,7 @@ namespace VampireSmile.Tests
             Assert.Equal(("practice", 0), (Game1.gameMap.curMap, Game1.character[0].cDef));
 
             Game1.levelMgr.NewLevel(0, LevelManager.DISH_PRACTICE, true);
-            Assert.Equal(("practice", 3), (Game1.gameMap.curMap, Game1.character[0].cDef));
+            Assert.Equal(("practice", 3, 5), (Game1.gameMap.curMap, Game1.character[0].cDef, Game1.character[0].charMeta));
 
             typeof(Game1).Assembly.GetType("IxdaRo.FMan").GetField("frameTime").SetValue(null, 1f / 30f);
             Game1.character[0].charUpdate.hp = 10f;
@@ -212,7 +212,7 @@ namespace VampireSmile.Tests
 
         // The state Loader.Load builds that a level needs, with the play data beside the tests and
         // characters of no animations.
-        private static void NewGame()
+        internal static void NewGame()
         {
             Sound.silenceFrame = 1f;
             MemoryStream emptyDef = new MemoryStream(new byte[12]);

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using System.Threading;
+using IxdaRo;
+using IxdaRo.menu;
+using IxdaRo.menu.levels;
 using IxdaRo.netplay;
-using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.GamerServices;
-using Microsoft.Xna.Framework.Net;
 using Xunit;
 
 // Every session open on this machine answers a search, so the tests of this assembly run one at a time.
@@ -16,61 +17,62 @@ namespace VampireSmile.Tests
     public class NetTests
     {
         [Fact]
-        public void AHostedSessionIsFoundJoinedSentToAndLeft()
+        public void QuickMatchFindsAndJoinsACustomMatchWhoseCoopCampaignStartReachesIt()
         {
             // Ports of this test run, away from games and other test runs on this machine.
             Environment.SetEnvironmentVariable("XNA_NET_PORT", (20000 + Environment.ProcessId % 1000 * 8).ToString());
-            List<SignedInGamer> gamers = new List<SignedInGamer> { Gamer.SignedInGamers[0] };
-            NetworkSessionProperties properties = new NetworkSessionProperties();
-            NetworkSession host = NetworkSession.EndCreate(NetworkSession.BeginCreate(NetworkSessionType.PlayerMatch, gamers, 2, 0, properties, null, null));
-            List<string> joined = new List<string>();
-            List<string> left = new List<string>();
-            host.GamerJoined += delegate (object sender, GamerJoinedEventArgs e) { joined.Add(e.Gamer.Gamertag); };
-            host.GamerLeft += delegate (object sender, GamerLeftEventArgs e) { left.Add(e.Gamer.Gamertag); };
+            LevelFeatureTests.NewLevel(0);
+            GameState.state = GameState.State.Menu;
+            Game1.menuMgr = NewMenus();
 
-            AvailableNetworkSessionCollection found = NetworkSession.EndFind(NetworkSession.BeginFind(NetworkSessionType.PlayerMatch, gamers, properties, null, null));
-            Assert.Single(found);
-            Assert.Equal(host.LocalGamers[0].Gamertag, found[0].HostGamertag);
-            NetworkSession client = NetworkSession.EndJoin(NetworkSession.BeginJoin(found[0], null, null));
-            bool started = false;
-            client.GameStarted += delegate { started = true; };
+            // Two games, each with its own NetSession: one hosts as CustomMatch's "create public match" does, the other
+            // finds as XBLA's "quick match" does and joins the first it found as QuickSearching does.
+            NetSession host = new NetSession();
+            NetSession client = new NetSession();
+            Game1.netSession = host;
+            host.Host();
+            Frames(delegate { return host.IsHost(); }, host);
+            Game1.netSession = client;
+            client.QuickFind();
+            Frames(delegate { return client.state == NetSession.State.None && client.GetSessionsAvailable(); }, client);
+            client.Join(client.availableSessions[0]);
+            Frames(delegate { return client.IsClient() && host.gamerTag[1] != null; }, host, client);
 
-            Pump(host, client, delegate { return host.RemoteGamers.Count == 1; });
-            Assert.Equal(new[] { host.LocalGamers[0].Gamertag, client.LocalGamers[0].Gamertag }, joined);
-            Assert.Equal(2, client.AllGamers.Count);
-
-            PacketWriter writer = new PacketWriter();
-            PacketReader reader = new PacketReader();
-            NetPacker.WriteByte(writer, NetGame.DATA_PAUSE);
-            NetPacker.WriteVec2(writer, new Vector2(12.5f, -3f));
-            NetPacker.WriteByte(writer, NetGame.DATA_END);
-            client.LocalGamers[0].SendData(writer, SendDataOptions.Reliable, client.RemoteGamers[0]);
-            host.StartGame();
-            Pump(host, client, delegate { return host.LocalGamers[0].IsDataAvailable && started; });
-            NetworkGamer from;
-            host.LocalGamers[0].ReceiveData(reader, out from);
-            Assert.Equal(client.LocalGamers[0].Gamertag, from.Gamertag);
-            Assert.Equal((int)NetGame.DATA_PAUSE, NetPacker.ReadByte(reader));
-            Assert.Equal(new Vector2(12.5f, -3f), NetPacker.ReadVec2(reader));
-            Assert.Equal((int)NetGame.DATA_END, NetPacker.ReadByte(reader));
-            Assert.Equal(NetworkSessionState.Playing, client.SessionState);
+            // The host clicks co-op campaign level 3; the client's menus, its own, go there.
+            Game1.netSession = host;
+            CoopCampaign coopCampaign = new CoopCampaign();
+            coopCampaign.selected = 2;
+            coopCampaign.Click();
+            MenuManager clientMenus = NewMenus();
+            Game1.menuMgr = clientMenus;
+            Frames(delegate { return clientMenus.transGoal == MenuManager.TransitionGoal.CoopCampaign; }, client);
+            Assert.Equal(2, clientMenus.transGoalLevel);
 
             client.Dispose();
-            Pump(host, host, delegate { return left.Count == 1; });
-            Assert.Equal(client.LocalGamers[0].Gamertag, left[0]);
-            Assert.Empty(host.RemoteGamers);
             host.Dispose();
+            Game1.netSession = new NetSession();
         }
 
-        // Updates both sessions, as each game does every frame, until the condition holds (at most 5 s).
-        private static void Pump(NetworkSession a, NetworkSession b, Func<bool> done)
+        // A game's menus with no level open.
+        private static MenuManager NewMenus()
+        {
+            MenuManager menus = (MenuManager)RuntimeHelpers.GetUninitializedObject(typeof(MenuManager));
+            menus.levels = new Dictionary<int, MenuLevel>();
+            return menus;
+        }
+
+        // Each game's frame, as Game1.Update runs it with that game's Game1.netSession, until the condition holds (at most 5 s).
+        private static void Frames(Func<bool> done, params NetSession[] games)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!done() && watch.ElapsedMilliseconds < 5000)
             {
                 Thread.Sleep(10);
-                a.Update();
-                b.Update();
+                foreach (NetSession game in games)
+                {
+                    Game1.netSession = game;
+                    game.Update();
+                }
             }
             Assert.True(done());
         }
