@@ -634,7 +634,7 @@ namespace IxdaRo.chars
                     charUpdate.FixNetLoc();
                 }
 
-                charAnim.SetKey(Game1.charDef[cDef].GetAnimation(charAnim.anim).FixKeyFrame(charAnim.GetKey()));     //Keyframe fix
+                if (Game1.charDef[cDef].GetAnimation(charAnim.anim) != null) charAnim.SetKey(Game1.charDef[cDef].GetAnimation(charAnim.anim).FixKeyFrame(charAnim.GetKey()));     //Keyframe fix
                 Animation a2 = Game1.charDef[charAnim.charDef].GetAnimation(charAnim.anim);
                 if (a2 != null)
                 {
@@ -730,7 +730,7 @@ namespace IxdaRo.chars
             CharMeta meta = GetMeta();
 
             SpriteManager spriteMan = Game1.spriteMan;
-            if (this.charMeta == 65 && charUpdate.lastHitBy < 2)
+            if (this.charMeta == 65 && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
@@ -742,7 +742,7 @@ namespace IxdaRo.chars
                 }
             }
 
-            if (this.charMeta == 48 && charUpdate.lastHitBy < 2)
+            if (this.charMeta == 48 && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
