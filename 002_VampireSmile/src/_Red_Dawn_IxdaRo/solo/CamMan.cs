@@ -26,8 +26,10 @@ namespace SceneEdit.scene
         internal static void Update( Video video, Scene scene, bool smooth, float frameTime, float rotSpeed, Vector4 delta )
         {
             if( !smooth )
+            {
                 location = new Vector3( 0, 0, 1 );
-            rotation = 0;
+                rotation = 0;
+            }
 
             if( frameTime > 1 / 30.0f )
                 frameTime = 1 / 30.0f;
