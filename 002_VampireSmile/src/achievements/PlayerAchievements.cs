@@ -90,10 +90,11 @@ namespace IxdaRo.achievements
 
             achievementRetryMgr.Reset();
 
-            if (!checkingPrettyPrincess)
+            SignedInGamer gamer = GuideStuff.GetSignedInGamerAtIndex(ID);
+            if (!checkingPrettyPrincess && gamer != null)
             {
                 checkingPrettyPrincess = true;
-                prettyPrincessResult = GuideStuff.GetSignedInGamerAtIndex(ID).BeginGetAchievements(null, null);
+                prettyPrincessResult = gamer.BeginGetAchievements(null, null);
             }
         }
 
