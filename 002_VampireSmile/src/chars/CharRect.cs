@@ -227,7 +227,7 @@ namespace IxdaRo.chars
                             }
                         case 4:
                             {
-                                fRect = Game1.auxTexMeta[meta.weapTex].GetRect(part.idx - 192);
+                                fRect = Game1.auxTexMeta[meta.weapTex].GetRect(part.idx - 256);
                                 break;
                             }
                     }
@@ -319,7 +319,7 @@ namespace IxdaRo.chars
                             }
                         case 4:
                             {
-                                fRect = Game1.auxTexMeta[meta.weapTex].GetRect(part.idx - 192);
+                                fRect = Game1.auxTexMeta[meta.weapTex].GetRect(part.idx - 256);
                                 break;
                             }
                     }
