@@ -45,7 +45,7 @@ namespace IxdaRo.sprites.gore {
 					} else {
 						spriteMan.AddSprite(9, vector, new Vector2((float)Math.Cos(angle + 1.57) * part.traj.X * randomFloat * 3f, (float)Math.Sin(angle + 1.57) * part.traj.Y * randomFloat * 3f), (0.2f - part.frame) * 5f + 0.2f, 0, part.owner);
 					}
-					if (frame > 0.1f && part.face <= 0.1f && j == 0 && Rand.CointToss(0.2f)) {
+					if (frame > 0.1f && part.frame <= 0.1f && j == 0 && Rand.CointToss(0.2f)) {
 						spriteMan.AddGib(vector, new Vector2((float)Math.Cos(angle + 1.57) * part.traj.X * randomFloat * 5f, (float)Math.Sin(angle + 1.57) * part.traj.Y * randomFloat * 5f), 0, 0, 0, 0, 0, 1, null, null, 1f, Game1.gameMap.CurMap(), 4, 0, part.owner);
 					}
 					if (j != 0 || !(part.frame < 0.1f)) {
