@@ -308,7 +308,10 @@ namespace IxdaRo.leaderboards
 					else
 					{
 						UpdateEntries();
-						state = LeaderState.Idle;
+						if (state == LeaderState.Reading)
+						{
+							state = LeaderState.Idle;
+						}
 					}
 				}
 				catch
