@@ -519,7 +519,7 @@ namespace IxdaRo.maps
     Texture2D nullTex, Texture2D vGradTex, Texture2D hGradTex, Texture2D[] mapTex, float scale = 1f)
         {
             isBlood = false;
-            if (gameMap.goryoAlpha >= 1f)
+            if (gameMap != null && gameMap.goryoAlpha >= 1f)
                 return;
 
             for (int lay = s; lay < e; lay++)
