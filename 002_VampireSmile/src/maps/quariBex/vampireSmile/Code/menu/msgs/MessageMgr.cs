@@ -243,7 +243,8 @@ namespace IxdaRo.menu.msgs
                                     }
                                     else if(melvelinPort.IsUserConnected(i) && melvelinPort.GetInputDigital(i, melvelinPort.InputAction.JumpAccept))
                                     {
-                                        messageList[0].active = true;
+                                        messageList[0].active = false;
+                                        Sound.PlaySnd(Sound.Category.FX, "block");
                                     }
                                 }
                             }
