@@ -312,6 +312,10 @@ public static class melvelinPort
 
         // Find the display mode matching the configured size
         CurrentDisplayMode = 0;
+        if (CurrentMonitor >= DisplayModes.Count)
+        {
+            CurrentMonitor = 0;
+        }
         for (int i = 0; i < DisplayModes[CurrentMonitor].Count; i += 1)
         {
             DisplayMode dm = DisplayModes[CurrentMonitor][i];
@@ -1489,6 +1493,13 @@ public static class melvelinPort
                             setting[1]
                         );
                     }
+                    else if (setting[0] == "gp_WarpRoll")
+                    {
+                        gpBindings[10] = (Buttons) Enum.Parse(
+                            typeof(Buttons),
+                            setting[1]
+                        );
+                    }
                     else if (setting[0] == "gp_PauseConfirm")
                     {
                         gpBindings[9] = (Buttons) Enum.Parse(
@@ -1668,6 +1679,7 @@ public static class melvelinPort
                 "gp_Magic={8}{0}" +
                 "gp_Inventory={9}{0}" +
                 "gp_PauseConfirm={10}{0}" +
+                "gp_WarpRoll={37}{0}" +
 
                 "kb_JumpAccept={11}{0}" +
                 "kb_GrabCancel={12}{0}" +
@@ -1735,7 +1747,8 @@ public static class melvelinPort
                 mBindings[7],
                 mBindings[8],
                 mBindings[9],
-                mBindings[10]
+                mBindings[10],
+                gpBindings[10]
             )
         );
     }
