@@ -766,7 +766,7 @@ namespace IxdaRo.chars
 
                 if (this.hp < 0f)
                 {
-                    if (Game1.GetPlayers() == 2)
+                    if (Game1.GetPlayers() == 2 && c.ID < 2)
                     {
                         int s = 1 - c.ID;
                         if (Game1.character[s].charUpdate.hp >= 0f)
@@ -1319,7 +1319,7 @@ namespace IxdaRo.chars
                     xMove(cnt, map, charAnim, charMeta, charKeys);
 
                     float fDelta = this.traj.Y * FMan.frameTime;
-                    int dividend = (int)(fDelta / 30f) + 1;
+                    int dividend = (int)(Math.Abs(fDelta) / 30f) + 1;
                     fDelta /= dividend;
                     for (int n = 0; n < dividend; n++)
                     {
