@@ -37,6 +37,7 @@ namespace SceneEdit.scene {
 
 		internal  void Read(BinaryReader reader) {
 			this.texture = reader.ReadString();
+			if (this.texture == "master") this.texture = null;
 			this.loc = new Vector3(reader.ReadSingle(),
 				reader.ReadSingle(), reader.ReadSingle());
 			this.r = reader.ReadSingle();
