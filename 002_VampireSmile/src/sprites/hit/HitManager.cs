@@ -2685,7 +2685,7 @@ namespace IxdaRo.sprites.hit
 
 		private void HitPuppet(CharUpdate.State pState, Vector2 pCharTraj, Character[] c, float hVal, int n, Sprite[] sprite, int i, SpriteManager spriteMan)
 		{
-			if (c[n].charUpdate.hp < c[n].charUpdate.hp / 2f)
+			if (c[n].charUpdate.hp < c[n].charUpdate.mhp / 2f)
 			{
 				if (sprite[i].type == 12)
 				{
