@@ -212,7 +212,7 @@ namespace IxdaRo.chars
                 case ScriptCommandParser.Command.SmashKilled:
                 case ScriptCommandParser.Command.SlasherKilled:
                 case ScriptCommandParser.Command.BlastKilled:
-                    if (charUpdate.lastHitBy < Game1.gamePlayerMgr.gamePlayer.Length)
+                    if (charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < Game1.gamePlayerMgr.gamePlayer.Length)
                     {
                         if (charUpdate.lastHitBy < 2 && !Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[
                             11].unlocked)
