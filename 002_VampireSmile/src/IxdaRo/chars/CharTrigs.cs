@@ -89,7 +89,7 @@ namespace IxdaRo.chars {
                                 frameRect = Game1.weaponTexMeta[charMeta.weapTex].GetRect(part.idx - 192);
                                 break;
                             case 4:
-                                frameRect = Game1.auxTexMeta[charMeta.weapTex].GetRect(part.idx - 192);
+                                frameRect = Game1.auxTexMeta[charMeta.weapTex].GetRect(part.idx - 256);
                                 break;
                         }
                         if (frameRect.Width > 0) {
@@ -145,7 +145,7 @@ namespace IxdaRo.chars {
                                 frameRect = Game1.weaponTexMeta[charMeta.weapTex].GetRect(part.idx - 192);
                                 break;
                             case 4:
-                                frameRect = Game1.auxTexMeta[charMeta.weapTex].GetRect(part.idx - 192);
+                                frameRect = Game1.auxTexMeta[charMeta.weapTex].GetRect(part.idx - 256);
                                 break;
                         }
                         if (frameRect.Width > 0) {
@@ -201,7 +201,7 @@ namespace IxdaRo.chars {
                                 frameRect = Game1.weaponTexMeta[charMeta.weapTex].GetRect(part.idx - 192);
                                 break;
                             case 4:
-                                frameRect = Game1.auxTexMeta[charMeta.weapTex].GetRect(part.idx - 192);
+                                frameRect = Game1.auxTexMeta[charMeta.weapTex].GetRect(part.idx - 256);
                                 break;
                         }
                         if (frameRect.Width > 0) {
