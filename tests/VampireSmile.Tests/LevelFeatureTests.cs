@@ -170,6 +170,14 @@ namespace VampireSmile.Tests
             guard.KillMe();
             Assert.DoesNotContain(added, a => a.idx == 68);
             Assert.Equal((6, 11), (player.charUpdate.killsToHealth, player.charUpdate.killsToMagic));
+
+            // A monster whose last hit came from no player (a sprite of owner -1) dies with no killer.
+            Character squid = Game1.character[6];
+            squid.exists = true;
+            squid.charMeta = 65;
+            squid.charUpdate.lastHitBy = -1;
+            squid.KillMe();
+            Assert.Equal((6, 11), (player.charUpdate.killsToHealth, player.charUpdate.killsToMagic));
         }
 
         [Fact]

@@ -66,6 +66,14 @@ namespace VampireSmile.Tests
             // Controls' "Reset to Defaults".
             melvelinPort.ResetKeyboardControls();
             Assert.Equal(startKeys, Field<Keys[]>("kbBindings"));
+
+            // The pad's warp and roll, the last of its actions, is kept too: X goes there and attack takes its right stick.
+            melvelinPort.BindButton(melvelinPort.InputAction.WarpRoll, Buttons.X);
+            typeof(melvelinPort).GetField("gpBindings", Private).SetValue(null, new Buttons[11]);
+            typeof(melvelinPort).GetMethod("LoadControlConfig", Private).Invoke(null, null);
+            Buttons[] pad = Field<Buttons[]>("gpBindings");
+            Assert.Equal((Buttons.X, Buttons.RightStick), (pad[(int)melvelinPort.InputAction.WarpRoll], pad[(int)melvelinPort.InputAction.Attack]));
+            melvelinPort.ResetGamePadControls();
         }
 
         [Fact]

@@ -103,6 +103,9 @@ namespace VampireSmile.Tests
             Assert.Equal((2, "workshop"), (Game1.GetPlayers(), Game1.gameMap.curMap));
             Assert.Equal((0, 3), (Game1.character[0].cDef, Game1.character[1].cDef));
             Assert.Equal((5, 9), (Game1.character[2].cDef, Game1.character[3].cDef));
+            // A pet below zero health is no player for its partner to revive.
+            Game1.character[2].charUpdate.hp = -1f;
+            Game1.character[2].charUpdate.Update(Game1.gameMap.CurMap(), Game1.character[2], Game1.character, Game1.spriteMan);
 
             Game1.arcade.arcadeMode = Arcade.ArcadeMode.Arcade;
             Game1.arcade.players = 2;
@@ -184,6 +187,13 @@ namespace VampireSmile.Tests
             Game1.character[0].charUpdate.hp = 10f;
             Game1.character[0].charUpdate.Update(Game1.gameMap.CurMap(), Game1.character[0], Game1.character, Game1.spriteMan);
             Assert.Equal(Game1.character[0].charUpdate.mhp, Game1.character[0].charUpdate.hp);
+
+            // Launched upward faster than 30 pixels a frame, he still rises.
+            float y = Game1.character[0].charUpdate.loc.Y;
+            Game1.character[0].charUpdate.state = CharUpdate.State.Airborne;
+            Game1.character[0].charUpdate.traj.Y = -2400f;
+            Game1.character[0].charUpdate.Update(Game1.gameMap.CurMap(), Game1.character[0], Game1.character, Game1.spriteMan);
+            Assert.True(Game1.character[0].charUpdate.loc.Y < y - 30f);
         }
 
         [Fact]
