@@ -8,6 +8,7 @@ namespace IxdaRo.director
     using IxdaRo.gameRender;
     using IxdaRo.levels;
     using IxdaRo.maps;
+    using IxdaRo.sprites.gibs;
     using static IxdaRo.maps.Themes;
 
     public class CamManager
@@ -96,7 +97,7 @@ namespace IxdaRo.director
                 {
                     maxZoom = 1.7f;
                 }
-                if ((Game1.levelMgr.currentTrack == 5) || (Game1.levelMgr.currentTrack == 6))
+                if ((Game1.levelMgr.currentTrack == LevelManager.WELNOVO_PRACTICE) || (Game1.levelMgr.currentTrack == LevelManager.DISH_PRACTICE))
                 {
                     maxZoom = 1.8f;
                 }
@@ -302,7 +303,7 @@ namespace IxdaRo.director
                     for (int k = 0; k < Game1.spriteMan.gib.Length; k++)
                     {
                         var gib = Game1.spriteMan.gib[k];
-                        if (((gib.exists && !gib.grounded) && (((gib.gibType != 4) && (gib.gibType != 5)) && (gib.gibType != 6))) && (gib.gibType != 3))
+                        if (((gib.exists && !gib.grounded) && (((gib.gibType != Gib.GIBTYPE_NULL) && (gib.gibType != Gib.GIBTYPE_SMOKE)) && (gib.gibType != Gib.GIBTYPE_DARKSMOKE))) && (gib.gibType != Gib.GIBTYPE_BODY))
                         {
                             monsterCount += 1f;
                             monsterCenter += gib.loc;
@@ -425,7 +426,7 @@ namespace IxdaRo.director
                             {
                                 for (int c = 0; c < character.Length; c++)
                                 {
-                                    if (((int)character[c].team) == 0)
+                                    if (character[c].team == Character.Team.GoodGuys)
                                     {
                                         character[c].charUpdate.etherealFrame = 1f;
                                     }
@@ -454,7 +455,7 @@ namespace IxdaRo.director
                             }
                         }
                         maxZoom = Rand.GetRandomFloat(3f, 3.8f);
-                        if (((int)gameMap.invalidPhase != 0) && ((gameMap.psychoTVFrame > 0f) && (gameMap.psychoTVFrame < 3f)))
+                        if ((gameMap.invalidPhase != GameMap.InvalidPhase.None) && ((gameMap.psychoTVFrame > 0f) && (gameMap.psychoTVFrame < 3f)))
                         {
                             maxZoom = Rand.GetRandomFloat(4.6f, 5.5f);
                             scrollGoal.Y += 30f;
@@ -618,14 +619,14 @@ namespace IxdaRo.director
                 if (!this.twoPlayers)
                 {
                     mapTopLeft = ScrollManager.GetScreenLoc(new Vector2(), 1f);
-                    mapBottomRight = ScrollManager.GetScreenLoc(new Vector2(gameMap.CurMap().xSize * 64f, gameMap.CurMap().ySize * 64f), 1f);
+                    mapBottomRight = ScrollManager.GetScreenLoc(new Vector2(gameMap.CurMap().xSize * Map.FCELL, gameMap.CurMap().ySize * Map.FCELL), 1f);
                     if (mapTopLeft.X > 0f)
                     {
                         scrollGoal.X += mapTopLeft.X;
                     }
                     if (mapBottomRight.X < ScrollManager.screenSize.X)
                     {
-                        scrollGoal.X += mapBottomRight.X - ((float)ScrollManager.screenSize.X);
+                        scrollGoal.X += mapBottomRight.X - (ScrollManager.screenSize.X);
                     }
                     if (mapTopLeft.Y > 0f)
                     {
@@ -662,7 +663,7 @@ namespace IxdaRo.director
                 if (this.twoPlayers)
                 {
                     mapTopLeft = ScrollManager.GetScreenLoc(new Vector2(), 1f);
-                    mapBottomRight = ScrollManager.GetScreenLoc(new Vector2(gameMap.CurMap().xSize * 64f, gameMap.CurMap().ySize * 64f), 1f);
+                    mapBottomRight = ScrollManager.GetScreenLoc(new Vector2(gameMap.CurMap().xSize * Map.FCELL, gameMap.CurMap().ySize * Map.FCELL), 1f);
                     float margin = 100f;
                     if (mapTopLeft.X > margin)
                     {
