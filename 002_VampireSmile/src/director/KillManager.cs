@@ -116,7 +116,7 @@ namespace IxdaRo.director
                     if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade)
                     {
                         Game1.menuMgr.SetLevel(MenuManager.LevelTitle.ArcadeYouAreDead);
-                        Game1.menuMgr.levels[0x10].alpha = 0f;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ArcadeYouAreDead].alpha = 0f;
                     }
                     else
                     {
@@ -125,7 +125,7 @@ namespace IxdaRo.director
                             Game1.gamePlayerMgr.gamePlayer[0].AddDeath(0);
                         }
                         Game1.menuMgr.SetLevel(MenuManager.LevelTitle.YouAreDead);
-                        Game1.menuMgr.levels[7].alpha = 0f;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.YouAreDead].alpha = 0f;
                     }
                     if (Game1.netSession.IsHost())
                     {
