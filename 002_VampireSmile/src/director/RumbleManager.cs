@@ -13,7 +13,7 @@ namespace IxdaRo.director
 
         public void Update()
         {
-            if (GameState.state == 0 ||
+            if (GameState.state == GameState.State.Menu ||
                 GameState.state == GameState.State.Playing
                 && MainPlayer.uberDyingFrame > 1.1f)
             {
