@@ -18,16 +18,16 @@ namespace IxdaRo.director
 
 		}
 
-		public void Init(string s1, string s2, int m)
+		public void Init(string s1, string s2, int boss)
 		{
-			Init(s1, s2, m, false);
+			Init(s1, s2, boss, false);
 		}
 
-		public void Init(string s1, string s2, int m, bool netInduced)
+		public void Init(string s1, string s2, int boss, bool netInduced)
 		{
 			if (Game1.netSession.IsHost())
 			{
-				Game1.netSession.netGame.SendActivate(Game1.netSession.session, m, Game1.character[m].charMeta);
+				Game1.netSession.netGame.SendActivate(Game1.netSession.session, boss, Game1.character[boss].charMeta);
 			}
 
 			if (Game1.netSession.IsClient() && !netInduced)
