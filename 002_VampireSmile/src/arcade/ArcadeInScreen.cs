@@ -82,9 +82,9 @@ namespace IxdaRo.arcade {
 				(int)ScrollManager.screenSize.Y),
 				new Color(0.1f, 0.1f, 0.1f, alpha));
 
-			int level = 3;
+			int track = LevelManager.ARCADE;
 			if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.DishChallenge)
-				level = 4;
+				track = LevelManager.DISH_CHALLENGE;
 
 			// Character portraits
 			for (int a=0; a<Game1.arcade.players; a++) {
@@ -146,10 +146,10 @@ namespace IxdaRo.arcade {
 					if (a == 1) pos.X = -pos.X;
 
 					if (b < 2) {
-						if (Game1.levelMgr.levels[level]
+						if (Game1.levelMgr.levels[track]
 							[Game1.levelMgr.currentLevel].arcadeWeapon[a, b] != InvCatalog.InvItemName.None) {
 
-							this.DrawWeapon(sprite, Game1.levelMgr.levels[level]
+							this.DrawWeapon(sprite, Game1.levelMgr.levels[track]
 								[Game1.levelMgr.currentLevel].arcadeWeapon[a, b],
 								center +pos + parallax*0.9f, alpha, this.frame);
 							weaponIndex++;
@@ -157,10 +157,10 @@ namespace IxdaRo.arcade {
 					}
 					else switch (b) {
 						case 2: 
-							if (Game1.levelMgr.levels[level]
+							if (Game1.levelMgr.levels[track]
 								[Game1.levelMgr.currentLevel].gunMode == Level.GunMode.None) break;
 
-							switch (Game1.levelMgr.levels[level]
+							switch (Game1.levelMgr.levels[track]
 								[Game1.levelMgr.currentLevel].arcadePlayer[a]) {
 									case Arcade.ARCADE_PLAYER_HARGREAVES:
 									case Arcade.ARCADE_PLAYER_LOїC:
@@ -178,11 +178,11 @@ namespace IxdaRo.arcade {
 							break;
 
 						case 3: 
-							if (Game1.levelMgr.levels[level]
+							if (Game1.levelMgr.levels[track]
 								[Game1.levelMgr.currentLevel].gunMode != Level.GunMode.Shotty)
 								break;
 
-							switch (Game1.levelMgr.levels[level]
+							switch (Game1.levelMgr.levels[track]
 								[Game1.levelMgr.currentLevel].arcadePlayer[a]) {
 									case Arcade.ARCADE_PLAYER_HARGREAVES:
 									case Arcade.ARCADE_PLAYER_LOїC:
@@ -200,15 +200,15 @@ namespace IxdaRo.arcade {
 							break;
 
 						case 4: 
-							if (Game1.levelMgr.levels[level]
+							if (Game1.levelMgr.levels[track]
 								[Game1.levelMgr.currentLevel].magic
 								== Level.ArcadeMagic.None) break;
 
-							switch (Game1.levelMgr.levels[level]
+							switch (Game1.levelMgr.levels[track]
 								[Game1.levelMgr.currentLevel].arcadePlayer[a]) {
 									case Arcade.ARCADE_PLAYER_WELNOVO:
 									case Arcade.ARCADE_PLAYER_MARA:
-									switch (Game1.levelMgr.levels[level]
+									switch (Game1.levelMgr.levels[track]
 										[Game1.levelMgr.currentLevel].magic) {
 											case Level.ArcadeMagic.Electric:
 												this.DrawWeapon(sprite,
@@ -240,7 +240,7 @@ namespace IxdaRo.arcade {
 									case Arcade.ARCADE_PLAYER_HARGREAVES:
 									case Arcade.ARCADE_PLAYER_LOїC:
 									case Arcade.ARCADE_PLAYER_DISHWASHER:
-									switch (Game1.levelMgr.levels[level]
+									switch (Game1.levelMgr.levels[track]
 										[Game1.levelMgr.currentLevel].magic) {
 											case Level.ArcadeMagic.Electric:
 												this.DrawWeapon(sprite,
@@ -277,7 +277,7 @@ namespace IxdaRo.arcade {
 
 			// Text
 			Text.DrawJText(sprite, new Vector2(ScrollManager.screenSize.X/2,
-				100) + parallax, Game1.levelMgr.levels[level][
+				100) + parallax, Game1.levelMgr.levels[track][
 				Game1.levelMgr.currentLevel].nameStr, new Color(1, 1, 1, alpha),
 				1.5f, 1);
 
@@ -285,10 +285,10 @@ namespace IxdaRo.arcade {
 
 			for (int a=0;  a<2; a++) Text.DrawCText(sprite, new Vector2(
 				ScrollManager.screenSize.X/2, 180 + a*40) + parallax,
-				Game1.levelMgr.levels[level][Game1.levelMgr.currentLevel].desc[a],
+				Game1.levelMgr.levels[track][Game1.levelMgr.currentLevel].desc[a],
 				new Color(1, 1, 1, alpha), descScale, 1);
 
-			Level.ArcadeSpecial special = Game1.levelMgr.levels[level]
+			Level.ArcadeSpecial special = Game1.levelMgr.levels[track]
 				[Game1.levelMgr.currentLevel].arcadeSpecial;
 			if (special != Level.ArcadeSpecial.None) {
 
