@@ -5,6 +5,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using IxdaRo;
 using IxdaRo.audio;
+using IxdaRo.levels;
 
 namespace IxdaRo.solo
 {
@@ -133,26 +134,26 @@ namespace IxdaRo.solo
           solo[0].Play();
           switch (Game1.levelMgr.currentTrack)
           {
-          case 1:
+          case LevelManager.DISH_CAMPAIGN:
           {
             solo[1].Play();
-            AudioCategory category3 = Sound.GetEngine().GetCategory(PlayerSolo.SOLO_FG);
-            category3.SetVolume(1f);
+            AudioCategory guitarCategory = Sound.GetEngine().GetCategory(PlayerSolo.SOLO_FG);
+            guitarCategory.SetVolume(1f);
             break;
           }
-          case 0:
+          case LevelManager.WELNOVO_CAMPAIGN:
           {
             solo[2].Play();
-            AudioCategory category2 = Sound.GetEngine().GetCategory(PlayerSolo.SOLO_VG);
-            category2.SetVolume(1f);
+            AudioCategory violinCategory = Sound.GetEngine().GetCategory(PlayerSolo.SOLO_VG);
+            violinCategory.SetVolume(1f);
             break;
           }
-          case 2:
+          case LevelManager.COOP_CAMPAIGN:
           {
             solo[1].Play();
             solo[2].Play();
-            AudioCategory category = Sound.GetEngine().GetCategory(PlayerSolo.SOLO_FG);
-            category.SetVolume(0.5f);
+            AudioCategory guitarCategory = Sound.GetEngine().GetCategory(PlayerSolo.SOLO_FG);
+            guitarCategory.SetVolume(0.5f);
             Sound.GetEngine().GetCategory(PlayerSolo.SOLO_VG).SetVolume(0.5f);
             break;
           }
@@ -174,13 +175,13 @@ namespace IxdaRo.solo
       solo[0].Pause();
       switch (Game1.levelMgr.currentTrack)
       {
-      case 1:
+      case LevelManager.DISH_CAMPAIGN:
         solo[1].Pause();
         break;
-      case 0:
+      case LevelManager.WELNOVO_CAMPAIGN:
         solo[2].Pause();
         break;
-      case 2:
+      case LevelManager.COOP_CAMPAIGN:
         solo[1].Pause();
         solo[2].Pause();
         break;
@@ -195,13 +196,13 @@ namespace IxdaRo.solo
         solo[0].Resume();
         switch (Game1.levelMgr.currentTrack)
         {
-        case 1:
+        case LevelManager.DISH_CAMPAIGN:
           solo[1].Resume();
           break;
-        case 0:
+        case LevelManager.WELNOVO_CAMPAIGN:
           solo[2].Resume();
           break;
-        case 2:
+        case LevelManager.COOP_CAMPAIGN:
           solo[1].Resume();
           solo[2].Resume();
           break;
@@ -217,13 +218,13 @@ namespace IxdaRo.solo
         solo[0].Stop(AudioStopOptions.Immediate);
         switch (Game1.levelMgr.currentTrack)
         {
-        case 1:
+        case LevelManager.DISH_CAMPAIGN:
           solo[1].Stop(AudioStopOptions.Immediate);
           break;
-        case 0:
+        case LevelManager.WELNOVO_CAMPAIGN:
           solo[2].Stop(AudioStopOptions.Immediate);
           break;
-        case 2:
+        case LevelManager.COOP_CAMPAIGN:
           solo[1].Stop(AudioStopOptions.Immediate);
           solo[2].Stop(AudioStopOptions.Immediate);
           break;
@@ -244,8 +245,8 @@ namespace IxdaRo.solo
         long ticks = DateTime.UtcNow.Ticks;
         if (paused)
         {
-          long num = ticks - pTime;
-          startTime += num;
+          long pausedTicks = ticks - pTime;
+          startTime += pausedTicks;
         }
         else
         {
@@ -257,8 +258,8 @@ namespace IxdaRo.solo
 
     public bool GetDone()
     {
-      float num = (float)(beats * 30) / (float)bpm;
-      if (currentTime > num)
+      float soloLength = (float)(beats * 30) / (float)bpm;
+      if (currentTime > soloLength)
       {
         return true;
       }
@@ -283,28 +284,28 @@ namespace IxdaRo.solo
       nodeRow[2].Reset();
       nodeRow[4].Reset();
       nodeRow[3].Reset();
-      int num = binaryReader.ReadInt32();
-      for (int i = 0; i < num; i++)
+      int nodeCount = binaryReader.ReadInt32();
+      for (int i = 0; i < nodeCount; i++)
       {
         nodeRow[0].AddNode(binaryReader);
       }
-      num = binaryReader.ReadInt32();
-      for (int i = 0; i < num; i++)
+      nodeCount = binaryReader.ReadInt32();
+      for (int i = 0; i < nodeCount; i++)
       {
         nodeRow[1].AddNode(binaryReader);
       }
-      num = binaryReader.ReadInt32();
-      for (int i = 0; i < num; i++)
+      nodeCount = binaryReader.ReadInt32();
+      for (int i = 0; i < nodeCount; i++)
       {
         nodeRow[2].AddNode(binaryReader);
       }
-      num = binaryReader.ReadInt32();
-      for (int i = 0; i < num; i++)
+      nodeCount = binaryReader.ReadInt32();
+      for (int i = 0; i < nodeCount; i++)
       {
         nodeRow[3].AddNode(binaryReader);
       }
-      num = binaryReader.ReadInt32();
-      for (int i = 0; i < num; i++)
+      nodeCount = binaryReader.ReadInt32();
+      for (int i = 0; i < nodeCount; i++)
       {
         nodeRow[4].AddNode(binaryReader);
       }
