@@ -7,6 +7,7 @@ using Microsoft.Xna.Framework.Audio;
 using IxdaRo.audio;
 using IxdaRo.chars;
 using IxdaRo.player;
+using IxdaRo.levels;
 using IxdaRo;
 namespace IxdaRo.solo
 {
@@ -224,17 +225,16 @@ namespace IxdaRo.solo
 							this.guitarSprite[j].Update();
 						}
 					}
-					float num4 = gMgr.currentTime / 30f * (float)gMgr.bpm;
-					num4 -= 1.2f;
-					int num5 = this.RowFromDifficulty();
-					for (int k = 0; k < gMgr.nodeRow[num5].nodeCount; k++)
+					float beat = gMgr.currentTime / 30f * (float)gMgr.bpm;
+					beat -= 1.2f;
+					int row = this.RowFromDifficulty();
+					for (int k = 0; k < gMgr.nodeRow[row].nodeCount; k++)
 					{
-						Node node = gMgr.nodeRow[num5].node[k];
+						Node node = gMgr.nodeRow[row].node[k];
 						PlayerSolo.NodeStatus nodeStatus = this.nodeStatus[k];
-						PlayerSolo.NodeStatus nodeStatus2 = nodeStatus;
-						if (nodeStatus2 == PlayerSolo.NodeStatus.New)
+						if (nodeStatus == PlayerSolo.NodeStatus.New)
 						{
-							if (node.beats < (int)num4)
+							if (node.beats < (int)beat)
 							{
 								this.nodeStatus[k] = PlayerSolo.NodeStatus.Missed;
 								this.missedCount++;
@@ -254,13 +254,13 @@ namespace IxdaRo.solo
 			}
 			switch (Game1.levelMgr.currentTrack)
 			{
-			case 0:
+			case LevelManager.WELNOVO_CAMPAIGN:
 				this.SetWelnovo(this.successAudio, 1f);
 				break;
-			case 1:
+			case LevelManager.DISH_CAMPAIGN:
 				this.SetDish(this.successAudio, 1f);
 				break;
-			case 2:
+			case LevelManager.COOP_CAMPAIGN:
 				if (this.ID == 0)
 				{
 					this.SetWelnovo(this.successAudio, 0.5f);
@@ -301,16 +301,16 @@ namespace IxdaRo.solo
 			this.active = true;
 			switch (GameSettings.difficulty)
 			{
-			case 0:
-			case 1:
+			case GameSettings.DIFFICULTY_PRETTYPRINCESS:
+			case GameSettings.DIFFICULTY_EASY:
 				this.difficulty = 0;
 				return;
-			case 2:
+			case GameSettings.DIFFICULTY_NORMAL:
 				this.difficulty = 1;
 				return;
-			case 3:
-			case 4:
-			case 5:
+			case GameSettings.DIFFICULTY_NINJA:
+			case GameSettings.DIFFICULTY_SAMURAI:
+			case GameSettings.DIFFICULTY_SPEEDRUN:
 				this.difficulty = 2;
 				return;
 			default:
@@ -427,26 +427,25 @@ namespace IxdaRo.solo
 			switch (this.difficulty)
 			{
 			case 0:
-				return 0;
+				return GuitarMgr.ROW_GEMS_EASY;
 			case 1:
-				return 1;
+				return GuitarMgr.ROW_GEMS_NORMAL;
 			case 2:
-				return 2;
+				return GuitarMgr.ROW_GEMS_HARD;
 			default:
-				return 0;
+				return GuitarMgr.ROW_GEMS_EASY;
 			}
 		}
 		private bool TryPick(GuitarEdit.guitar.Node.Event note, GuitarMgr gMgr, float beatTime, int ID)
 		{
-			int num = this.RowFromDifficulty();
-			for (int i = 0; i < gMgr.nodeRow[num].nodeCount; i++)
+			int row = this.RowFromDifficulty();
+			for (int i = 0; i < gMgr.nodeRow[row].nodeCount; i++)
 			{
-				Node node = gMgr.nodeRow[num].node[i];
+				Node node = gMgr.nodeRow[row].node[i];
 				if (node.eventType == note)
 				{
 					PlayerSolo.NodeStatus nodeStatus = this.nodeStatus[i];
-					PlayerSolo.NodeStatus nodeStatus2 = nodeStatus;
-					if (nodeStatus2 == PlayerSolo.NodeStatus.New)
+					if (nodeStatus == PlayerSolo.NodeStatus.New)
 					{
 						if (node.beats == (int)beatTime)
 						{
@@ -485,20 +484,20 @@ namespace IxdaRo.solo
 						}
 						if (this.guitarControllerIdx > -1)
 						{
-							float num = -96f;
+							float laneX = -96f;
 							switch (eventType)
 							{
 							case GuitarEdit.guitar.Node.Event.B:
-								num += 64f;
+								laneX += 64f;
 								break;
 							case GuitarEdit.guitar.Node.Event.X:
-								num += 192f;
+								laneX += 192f;
 								break;
 							case GuitarEdit.guitar.Node.Event.Y:
-								num += 128f;
+								laneX += 128f;
 								break;
 							}
-							this.guitarSprite[j].Init(this.GetOrig(ID) + new Vector2(num, 0f), Rand.GetRandomVec2(-100f, 100f, 0f, 200f), type);
+							this.guitarSprite[j].Init(this.GetOrig(ID) + new Vector2(laneX, 0f), Rand.GetRandomVec2(-100f, 100f, 0f, 200f), type);
 						}
 						else
 						{
@@ -511,10 +510,10 @@ namespace IxdaRo.solo
 		}
 		private Vector2 GetOrig(int ID)
 		{
-			Vector2 vector = ScrollManager.screenSize / 2f + new Vector2(0f, 200f);
+			Vector2 orig = ScrollManager.screenSize / 2f + new Vector2(0f, 200f);
 			if (this.guitarControllerIdx > -1)
 			{
-				vector = ScrollManager.screenSize / 2f + new Vector2(-300f, 100f);
+				orig = ScrollManager.screenSize / 2f + new Vector2(-300f, 100f);
 			}
 			if (!Game1.netSession.IsClient() && !Game1.netSession.IsHost())
 			{
@@ -524,29 +523,29 @@ namespace IxdaRo.solo
 					{
 						if (ID == 1)
 						{
-							return vector + new Vector2(600f, 0f);
+							return orig + new Vector2(600f, 0f);
 						}
-						return vector;
+						return orig;
 					}
 				}
 				else
 				{
-					Vector2 vector2 = new Vector2(300f, 0f);
+					Vector2 playerOffset = new Vector2(300f, 0f);
 					if (Game1.GetPlayers() == 2)
 					{
 						if (ID == 0)
 						{
-							vector -= vector2;
+							orig -= playerOffset;
 						}
 						else
 						{
-							vector += vector2;
+							orig += playerOffset;
 						}
 					}
-					return vector;
+					return orig;
 				}
 			}
-			return vector;
+			return orig;
 		}
 		internal void Draw(SpriteBatch sprite, GuitarMgr gMgr, int ID, int threedee)
 		{
@@ -573,15 +572,14 @@ namespace IxdaRo.solo
 					{
 						sprite.Draw(Game1.spritesTex, orig, new Rectangle?(new Rectangle(832, 192, 64, 64)), new Color(0f, 0f, 0f, 0.25f), gMgr.currentTime, new Vector2(32f, 32f), 1f, SpriteEffects.None, 1f);
 					}
-					int num = this.RowFromDifficulty();
-					for (int i = 0; i < gMgr.nodeRow[num].nodeCount; i++)
+					int row = this.RowFromDifficulty();
+					for (int i = 0; i < gMgr.nodeRow[row].nodeCount; i++)
 					{
-						Node node = gMgr.nodeRow[num].node[i];
-						float num2 = (float)node.beats * 30f / (float)gMgr.bpm;
-						num2 -= gMgr.currentTime;
+						Node node = gMgr.nodeRow[row].node[i];
+						float timeToNote = (float)node.beats * 30f / (float)gMgr.bpm;
+						timeToNote -= gMgr.currentTime;
 						PlayerSolo.NodeStatus nodeStatus = this.nodeStatus[i];
-						PlayerSolo.NodeStatus nodeStatus2 = nodeStatus;
-						if (nodeStatus2 == PlayerSolo.NodeStatus.New || nodeStatus2 == PlayerSolo.NodeStatus.Missed)
+						if (nodeStatus == PlayerSolo.NodeStatus.New || nodeStatus == PlayerSolo.NodeStatus.Missed)
 						{
 							char noteChar = 'X';
 							switch (node.eventType)
@@ -599,51 +597,51 @@ namespace IxdaRo.solo
 								noteChar = 'Y';
 								break;
 							}
-							float num3 = num2 * 200f;
-							float num4 = 1f;
-							if (num3 > 250f)
+							float noteDist = timeToNote * 200f;
+							float noteAlpha = 1f;
+							if (noteDist > 250f)
 							{
-								num4 = (300f - num3) / 50f;
+								noteAlpha = (300f - noteDist) / 50f;
 							}
-							if (num3 < -50f)
+							if (noteDist < -50f)
 							{
-								num4 = (100f + num3) / 50f;
+								noteAlpha = (100f + noteDist) / 50f;
 							}
-							if (num4 > 0f)
+							if (noteAlpha > 0f)
 							{
 								if (this.guitarControllerIdx > -1)
 								{
-									float num5 = -96f;
-									Color color = new Color(0.1f, 1f, 0.1f, num4);
+									float laneX = -96f;
+									Color color = new Color(0.1f, 1f, 0.1f, noteAlpha);
 									switch (node.eventType)
 									{
 									case GuitarEdit.guitar.Node.Event.B:
-										color = new Color(1f, 0.1f, 0.1f, num4);
-										num5 += 64f;
+										color = new Color(1f, 0.1f, 0.1f, noteAlpha);
+										laneX += 64f;
 										break;
 									case GuitarEdit.guitar.Node.Event.X:
-										color = new Color(0.1f, 0.1f, 1f, num4);
-										num5 += 192f;
+										color = new Color(0.1f, 0.1f, 1f, noteAlpha);
+										laneX += 192f;
 										break;
 									case GuitarEdit.guitar.Node.Event.Y:
-										color = new Color(1f, 1f, 0.1f, num4);
-										num5 += 128f;
+										color = new Color(1f, 1f, 0.1f, noteAlpha);
+										laneX += 128f;
 										break;
 									}
-									sprite.Draw(Game1.spritesTex, orig + new Vector2(num5, -num3), new Rectangle?(new Rectangle(256, 768, 64, 64)), color, 0f, new Vector2(32f, 32f), 0.8f, SpriteEffects.None, 1f);
-									if (num2 <= 0f && num2 > -0.1f)
+									sprite.Draw(Game1.spritesTex, orig + new Vector2(laneX, -noteDist), new Rectangle?(new Rectangle(256, 768, 64, 64)), color, 0f, new Vector2(32f, 32f), 0.8f, SpriteEffects.None, 1f);
+									if (timeToNote <= 0f && timeToNote > -0.1f)
 									{
-										color.A = (byte)((num2 * 10f + 1f) / 256f);
-										sprite.Draw(Game1.spritesTex, orig + new Vector2(num5, -num3) + new Vector2(0f, num2) * 200f, new Rectangle?(new Rectangle(256, 768, 64, 64)), color, 0f, new Vector2(32f, 32f), 1f - num2 * 5f, SpriteEffects.None, 1f);
+										color.A = (byte)((timeToNote * 10f + 1f) / 256f);
+										sprite.Draw(Game1.spritesTex, orig + new Vector2(laneX, -noteDist) + new Vector2(0f, timeToNote) * 200f, new Rectangle?(new Rectangle(256, 768, 64, 64)), color, 0f, new Vector2(32f, 32f), 1f - timeToNote * 5f, SpriteEffects.None, 1f);
 									}
 								}
 								else
 								{
-									float num6 = (melvelinPort.OwnerIsKeyboard() ? 2f : 1f);
-									melvelinPort.DrawButtonAttrib(noteChar, orig + new Vector2(num3, 0f) * num6, new Color(1f, 1f, 1f, num4), 0f, new Vector2(32f, 32f), 0.8f, SpriteEffects.None, 1f);
-									if (num2 <= 0f && num2 > -0.1f)
+									float spread = (melvelinPort.OwnerIsKeyboard() ? 2f : 1f);
+									melvelinPort.DrawButtonAttrib(noteChar, orig + new Vector2(noteDist, 0f) * spread, new Color(1f, 1f, 1f, noteAlpha), 0f, new Vector2(32f, 32f), 0.8f, SpriteEffects.None, 1f);
+									if (timeToNote <= 0f && timeToNote > -0.1f)
 									{
-										melvelinPort.DrawButtonAttrib(noteChar, orig + new Vector2(num2, 0f) * 200f, new Color(1f, 1f, 1f, num2 * 10f + 1f), 0f, new Vector2(32f, 32f), 1f - num2 * 5f, SpriteEffects.None, 1f);
+										melvelinPort.DrawButtonAttrib(noteChar, orig + new Vector2(timeToNote, 0f) * 200f, new Color(1f, 1f, 1f, timeToNote * 10f + 1f), 0f, new Vector2(32f, 32f), 1f - timeToNote * 5f, SpriteEffects.None, 1f);
 									}
 								}
 							}
