@@ -12,6 +12,7 @@ using GuitarEdit.guitar;
 using director;
 
 using IxdaRo.sprites;
+using IxdaRo.levels;
 
 namespace IxdaRo.solo
 {
@@ -221,19 +222,19 @@ namespace IxdaRo.solo
 
                     float beatTime = (guitarMgr.currentTime / 30) * guitarMgr.bpm;
 
-                    for (int i = 0; i < guitarMgr.nodeRow[3].nodeCount; i++)
+                    for (int i = 0; i < guitarMgr.nodeRow[GuitarMgr.ROW_EVENTS].nodeCount; i++)
                     {
-                        if (beatTime > guitarMgr.nodeRow[3].node[i].beats)
+                        if (beatTime > guitarMgr.nodeRow[GuitarMgr.ROW_EVENTS].node[i].beats)
                         {
-                            currentLights = guitarMgr.nodeRow[3].node[i].eventType;
+                            currentLights = guitarMgr.nodeRow[GuitarMgr.ROW_EVENTS].node[i].eventType;
                         }
                     }
 
-                    for (int i = 0; i < guitarMgr.nodeRow[4].nodeCount; i++)
+                    for (int i = 0; i < guitarMgr.nodeRow[GuitarMgr.ROW_POSES].nodeCount; i++)
                     {
-                        if (beatTime > guitarMgr.nodeRow[4].node[i].beats)
+                        if (beatTime > guitarMgr.nodeRow[GuitarMgr.ROW_POSES].node[i].beats)
                         {
-                            currentPose = guitarMgr.nodeRow[4].node[i].eventType;
+                            currentPose = guitarMgr.nodeRow[GuitarMgr.ROW_POSES].node[i].eventType;
                         }
                     }
 
@@ -286,7 +287,7 @@ namespace IxdaRo.solo
             if (active)
             {
                 Game1.soloMgr.active = false;
-                if(Game1.levelMgr.currentTrack == 2)
+                if(Game1.levelMgr.currentTrack == LevelManager.COOP_CAMPAIGN)
                 {
                     if (Game1.netSession.IsHost())
                     {
