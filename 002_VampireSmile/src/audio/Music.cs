@@ -41,7 +41,7 @@ namespace IxdaRo.audio
 
 		private const string MOANER = "Moaner";
 
-		public static int track = 4;
+		public static int track = MUSIC_DARK;
 
 		public static Dictionary<int, Track> library;
 
@@ -62,19 +62,19 @@ namespace IxdaRo.audio
 		public static void Init()
 		{
 			library = new Dictionary<int, Track>();
-			library.Add(0, new Track("pulse"));
-			library.Add(1, new Track("jungle"));
-			library.Add(2, new Track("asylum"));
-			library.Add(3, new Track("boss"));
-			library.Add(4, new Track("dark"));
-			library.Add(5, new Track("steady"));
-			library.Add(6, new Track("monster"));
-			library.Add(7, new Track("rock"));
-			library.Add(8, new Track("doom"));
-			library.Add(9, new Track("credits"));
-			library.Add(10, new Track("disturby"));
-			library.Add(11, new Track("final"));
-			library.Add(12, new Track("neuro"));
+			library.Add(MUSIC_PULSE, new Track("pulse"));
+			library.Add(MUSIC_JUNGLE, new Track("jungle"));
+			library.Add(MUSIC_ASYLUM, new Track("asylum"));
+			library.Add(MUSIC_BOSS, new Track("boss"));
+			library.Add(MUSIC_DARK, new Track("dark"));
+			library.Add(MUSIC_STEADY, new Track("steady"));
+			library.Add(MUSIC_MONSTER, new Track("monster"));
+			library.Add(MUSIC_ROCK, new Track("rock"));
+			library.Add(MUSIC_DOOM, new Track("doom"));
+			library.Add(MUSIC_CREDITS, new Track("credits"));
+			library.Add(MUSIC_DISTURBY, new Track("disturby"));
+			library.Add(MUSIC_FINAL, new Track("final"));
+			library.Add(MUSIC_NEURO, new Track("neuro"));
 			settingsVol = 1;
 			Sound.GetEngine().Update();
 		}
@@ -96,10 +96,10 @@ namespace IxdaRo.audio
 		public static void Update()
 		{
 			if(Game1.hud.IsEndLevel())
-				track = 0;
+				track = MUSIC_PULSE;
 		
 			if(GameState.state == GameState.State.Credits)
-				track = 9;
+				track = MUSIC_CREDITS;
 		
 			if (GameState.state == GameState.State.Upsell)
 			{
@@ -137,12 +137,12 @@ namespace IxdaRo.audio
 				return;
 			}
 		
-			bool flag = false;
+			bool otherTrackPlaying = false;
 			for (int i = 0; i < Music.library.Count; i++)
 			{
 				if (i != Music.track && Music.library[i].IsPlayingNotPaused())
 				{
-					flag = true;
+					otherTrackPlaying = true;
 				}
 			}
 			if (Game1.gameMap.moaner)
@@ -155,7 +155,7 @@ namespace IxdaRo.audio
 				AudioCategory category = Sound.GetEngine().GetCategory(MOANER);
 				category.SetVolume(0f);
 			}
-			if (flag)
+			if (otherTrackPlaying)
 			{
 				Music.vol -= FMan.frameTime * 3f;
 				
@@ -167,7 +167,7 @@ namespace IxdaRo.audio
 				if (Music.vol < 0f)
 				{
 					Music.vol = 0f;
-					flag = false;
+					otherTrackPlaying = false;
 					for (int i = 0; i < Music.library.Count; i++)
 					{
 						Music.library[i].Pause();
@@ -176,15 +176,15 @@ namespace IxdaRo.audio
 					{
 						switch (track)
 						{
-							case 3:
-							case 5:
-							case 7:
-							case 8:
-							case 9:
-							case 11:
+							case MUSIC_BOSS:
+							case MUSIC_STEADY:
+							case MUSIC_ROCK:
+							case MUSIC_DOOM:
+							case MUSIC_CREDITS:
+							case MUSIC_FINAL:
 								try
 								{
-									if(track==8 && (Game1.levelMgr.currentTrack != 3))
+									if(track==MUSIC_DOOM && (Game1.levelMgr.currentTrack != levels.LevelManager.ARCADE))
 									{
 										Music.library[track].Resume();
 									}
@@ -242,16 +242,16 @@ namespace IxdaRo.audio
 				}
 				if (Game1.gameMap.musicRamp && !quiet)
 				{
-					float num = (global::director.ScrollManager.scroll.X - Game1.gameMap.musicRampMin) / (Game1.gameMap.musicRampMax - Game1.gameMap.musicRampMin);
-					if (num < 0f)
+					float rampVol = (global::director.ScrollManager.scroll.X - Game1.gameMap.musicRampMin) / (Game1.gameMap.musicRampMax - Game1.gameMap.musicRampMin);
+					if (rampVol < 0f)
 					{
-						num = 0f;
+						rampVol = 0f;
 					}
-					if (num > 1f)
+					if (rampVol > 1f)
 					{
-						num = 1f;
+						rampVol = 1f;
 					}
-					Music.vol = num;
+					Music.vol = rampVol;
 					AudioCategory category = Sound.GetEngine().GetCategory(MUSIC);
 					category.SetVolume(Music.vol * Music.settingsVol);
 					
@@ -262,7 +262,7 @@ namespace IxdaRo.audio
 				}
 				else if (!quiet)
 				{
-					float num = 1f;
+					float targetVol = 1f;
 					if(Sound.larryFrame > 0)
 					{
 						float ramp = Sound.larryFrame/2;
@@ -278,13 +278,13 @@ namespace IxdaRo.audio
 						{
 							ramp = 0f;
 						}
-						num = 1 - ramp * 0.8f;
+						targetVol = 1 - ramp * 0.8f;
 					}
-					if(Music.vol < num)
+					if(Music.vol < targetVol)
 					{
 						Music.vol += FMan.frameTime*3f;
-						if(Music.vol > num)
-							Music.vol = num;
+						if(Music.vol > targetVol)
+							Music.vol = targetVol;
 						
 						if(track == MUSIC_BOSS)
 							Music.vol = 1;
