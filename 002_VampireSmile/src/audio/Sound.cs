@@ -297,9 +297,9 @@ namespace IxdaRo.audio
 			}
 		}
 
-		internal static Cue GetSoloCue(string p)
+		internal static Cue GetSoloCue(string cueName)
 		{
-			return Sound.solosnd.GetCue(p);
+			return Sound.solosnd.GetCue(cueName);
 		}
 
 		internal static void PlayLarry()
