@@ -4,6 +4,8 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using IxdaRo;
 using IxdaRo.hud;
+using IxdaRo.levels;
+using IxdaRo.player;
 
 namespace IxdaRo.storage
 {
@@ -51,26 +53,26 @@ namespace IxdaRo.storage
 		{
 			this.levelData = new Dictionary<int, LevelTrackData>();
 			this.uberFlags = new List<string>();
-			this.levelData.Add(0, new LevelTrackData(13));
-			this.levelData.Add(1, new LevelTrackData(13));
-			this.levelData.Add(2, new LevelTrackData(13));
-			this.levelData.Add(3, new LevelTrackData(13));
-			this.levelData.Add(4, new LevelTrackData(13));
-			this.levelData.Add(5, new LevelTrackData(13));
-			this.levelData.Add(6, new LevelTrackData(12));
-			this.levelData.Add(7, new LevelTrackData(12));
-			this.levelData.Add(8, new LevelTrackData(12));
-			this.levelData.Add(9, new LevelTrackData(12));
-			this.levelData.Add(10, new LevelTrackData(12));
-			this.levelData.Add(11, new LevelTrackData(12));
-			this.levelData.Add(12, new LevelTrackData(12));
-			this.levelData.Add(13, new LevelTrackData(12));
-			this.levelData.Add(14, new LevelTrackData(12));
-			this.levelData.Add(15, new LevelTrackData(12));
-			this.levelData.Add(16, new LevelTrackData(12));
-			this.levelData.Add(17, new LevelTrackData(12));
-			this.levelData.Add(18, new LevelTrackData(50));
-			this.levelData.Add(19, new LevelTrackData(50));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.PrettyPrincessWelnovo, new LevelTrackData(WELNOVO_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.EasyWelnovo, new LevelTrackData(WELNOVO_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.NormalWelnovo, new LevelTrackData(WELNOVO_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.NinjaWelnovo, new LevelTrackData(WELNOVO_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.SamuraiWelnovo, new LevelTrackData(WELNOVO_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.TourneyWelnovo, new LevelTrackData(WELNOVO_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.PrettyPrincessDish, new LevelTrackData(DISH_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.EasyDish, new LevelTrackData(DISH_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.NormalDish, new LevelTrackData(DISH_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.NinjaDish, new LevelTrackData(DISH_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.SamuraiDish, new LevelTrackData(DISH_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.TourneyDish, new LevelTrackData(DISH_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.PrettyPrincessCoop, new LevelTrackData(COOP_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.EasyCoop, new LevelTrackData(COOP_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.NormalCoop, new LevelTrackData(COOP_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.NinjaCoop, new LevelTrackData(COOP_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.SamuraiCoop, new LevelTrackData(COOP_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.TourneyCoop, new LevelTrackData(COOP_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.Arcade, new LevelTrackData(ARCADE_LEVEL_COUNT));
+			this.levelData.Add((int)PlayerLevelData.LevelTrack.ArcadeCoop, new LevelTrackData(ARCADE_LEVEL_COUNT));
 		}
 
 		public void DrawScoreCard(SpriteBatch sprite, int track, int level, Vector2 loc, float alpha, int threedee)
@@ -100,20 +102,20 @@ namespace IxdaRo.storage
 					sprite.Draw(Game1.spritesTex, loc, new Rectangle?(new Rectangle(640, 384, 256, 64)), new Color(0f, 0f, 0f, alpha * 0.5f), 0f, default(Vector2), new Vector2(1.5f, 3.4f), (i == 0) ? SpriteEffects.FlipHorizontally : SpriteEffects.None, 1f);
 				}
 				float scale = 0.7f;
-				float num = 25f;
-				float num2 = 40f;
-				float num3 = 190f;
+				float lineSpace = 25f;
+				float firstLineY = 40f;
+				float valueX = 190f;
 				float maxWidth = 140f;
-				Text.DrawCText(sprite, loc + new Vector2(30f, num2 + 0f * num), EndLevel.timeStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
-				Text.DrawCText(sprite, loc + new Vector2(30f, num2 + 1f * num), EndLevel.scoreStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
-				Text.DrawCText(sprite, loc + new Vector2(30f, num2 + 2f * num), EndLevel.killsStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
-				Text.DrawCText(sprite, loc + new Vector2(30f, num2 + 3f * num), EndLevel.maxComboStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
-				Text.DrawCText(sprite, loc + new Vector2(30f, num2 + 4f * num), EndLevel.damageStr, new Color(1f, 0.3f, 0.3f, alpha), scale, 0, false, maxWidth);
-				Text.DrawCText(sprite, loc + new Vector2(num3, num2 + 0f * num), time, new Color(1f, 1f, 1f, alpha), scale, 0);
-				Text.DrawScore((int)(loc.X + num3), (int)(loc.Y + num2 + 1f * num), score, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, scale);
-				Text.DrawScore((int)(loc.X + num3), (int)(loc.Y + num2 + 2f * num), (long)kills, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, scale);
-				Text.DrawScore((int)(loc.X + num3), (int)(loc.Y + num2 + 3f * num), (long)maxCombo, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, scale);
-				Text.DrawScore((int)(loc.X + num3), (int)(loc.Y + num2 + 4f * num), (long)damage, new Color(1f, 0.3f, 0.3f, alpha), sprite, true, 0f, scale);
+				Text.DrawCText(sprite, loc + new Vector2(30f, firstLineY + 0f * lineSpace), EndLevel.timeStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
+				Text.DrawCText(sprite, loc + new Vector2(30f, firstLineY + 1f * lineSpace), EndLevel.scoreStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
+				Text.DrawCText(sprite, loc + new Vector2(30f, firstLineY + 2f * lineSpace), EndLevel.killsStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
+				Text.DrawCText(sprite, loc + new Vector2(30f, firstLineY + 3f * lineSpace), EndLevel.maxComboStr, new Color(1f, 1f, 1f, alpha), scale, 0, false, maxWidth);
+				Text.DrawCText(sprite, loc + new Vector2(30f, firstLineY + 4f * lineSpace), EndLevel.damageStr, new Color(1f, 0.3f, 0.3f, alpha), scale, 0, false, maxWidth);
+				Text.DrawCText(sprite, loc + new Vector2(valueX, firstLineY + 0f * lineSpace), time, new Color(1f, 1f, 1f, alpha), scale, 0);
+				Text.DrawScore((int)(loc.X + valueX), (int)(loc.Y + firstLineY + 1f * lineSpace), score, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, scale);
+				Text.DrawScore((int)(loc.X + valueX), (int)(loc.Y + firstLineY + 2f * lineSpace), (long)kills, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, scale);
+				Text.DrawScore((int)(loc.X + valueX), (int)(loc.Y + firstLineY + 3f * lineSpace), (long)maxCombo, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, scale);
+				Text.DrawScore((int)(loc.X + valueX), (int)(loc.Y + firstLineY + 4f * lineSpace), (long)damage, new Color(1f, 0.3f, 0.3f, alpha), sprite, true, 0f, scale);
 			}
 		}
 
@@ -122,76 +124,76 @@ namespace IxdaRo.storage
 			PlayerLevelData.LevelTrack result = PlayerLevelData.LevelTrack.Arcade;
 			switch (ltrack)
 			{
-			case 0:
+			case LevelManager.WELNOVO_CAMPAIGN:
 				switch (difficulty)
 				{
-				case 0:
+				case GameSettings.DIFFICULTY_PRETTYPRINCESS:
 					result = PlayerLevelData.LevelTrack.PrettyPrincessWelnovo;
 					break;
-				case 1:
+				case GameSettings.DIFFICULTY_EASY:
 					result = PlayerLevelData.LevelTrack.EasyWelnovo;
 					break;
-				case 2:
+				case GameSettings.DIFFICULTY_NORMAL:
 					result = PlayerLevelData.LevelTrack.NormalWelnovo;
 					break;
-				case 3:
+				case GameSettings.DIFFICULTY_NINJA:
 					result = PlayerLevelData.LevelTrack.NinjaWelnovo;
 					break;
-				case 4:
+				case GameSettings.DIFFICULTY_SAMURAI:
 					result = PlayerLevelData.LevelTrack.SamuraiWelnovo;
 					break;
-				case 5:
+				case GameSettings.DIFFICULTY_SPEEDRUN:
 					result = PlayerLevelData.LevelTrack.TourneyWelnovo;
 					break;
 				}
 				break;
-			case 1:
+			case LevelManager.DISH_CAMPAIGN:
 				switch (difficulty)
 				{
-				case 0:
+				case GameSettings.DIFFICULTY_PRETTYPRINCESS:
 					result = PlayerLevelData.LevelTrack.PrettyPrincessDish;
 					break;
-				case 1:
+				case GameSettings.DIFFICULTY_EASY:
 					result = PlayerLevelData.LevelTrack.EasyDish;
 					break;
-				case 2:
+				case GameSettings.DIFFICULTY_NORMAL:
 					result = PlayerLevelData.LevelTrack.NormalDish;
 					break;
-				case 3:
+				case GameSettings.DIFFICULTY_NINJA:
 					result = PlayerLevelData.LevelTrack.NinjaDish;
 					break;
-				case 4:
+				case GameSettings.DIFFICULTY_SAMURAI:
 					result = PlayerLevelData.LevelTrack.SamuraiDish;
 					break;
-				case 5:
+				case GameSettings.DIFFICULTY_SPEEDRUN:
 					result = PlayerLevelData.LevelTrack.TourneyDish;
 					break;
 				}
 				break;
-			case 2:
+			case LevelManager.COOP_CAMPAIGN:
 				switch (difficulty)
 				{
-				case 0:
+				case GameSettings.DIFFICULTY_PRETTYPRINCESS:
 					result = PlayerLevelData.LevelTrack.PrettyPrincessCoop;
 					break;
-				case 1:
+				case GameSettings.DIFFICULTY_EASY:
 					result = PlayerLevelData.LevelTrack.EasyCoop;
 					break;
-				case 2:
+				case GameSettings.DIFFICULTY_NORMAL:
 					result = PlayerLevelData.LevelTrack.NormalCoop;
 					break;
-				case 3:
+				case GameSettings.DIFFICULTY_NINJA:
 					result = PlayerLevelData.LevelTrack.NinjaCoop;
 					break;
-				case 4:
+				case GameSettings.DIFFICULTY_SAMURAI:
 					result = PlayerLevelData.LevelTrack.SamuraiCoop;
 					break;
-				case 5:
+				case GameSettings.DIFFICULTY_SPEEDRUN:
 					result = PlayerLevelData.LevelTrack.TourneyCoop;
 					break;
 				}
 				break;
-			case 3:
+			case LevelManager.ARCADE:
 				if (Game1.arcade.players == 1)
 				{
 					result = PlayerLevelData.LevelTrack.Arcade;
@@ -220,10 +222,10 @@ namespace IxdaRo.storage
 
 		public void Read(BinaryReader reader, int ID)
 		{
-			int num = reader.ReadInt32();
+			int flagCount = reader.ReadInt32();
 			this.uberFlags.Clear();
 			this.wonGame = false;
-			for (int i = 0; i < num; i++)
+			for (int i = 0; i < flagCount; i++)
 			{
 				this.uberFlags.Add(reader.ReadString());
 			}
@@ -238,9 +240,9 @@ namespace IxdaRo.storage
 					this.levelData[i].levelData[j].kills = reader.ReadInt32();
 				}
 			}
-			if (this.levelData[1].levelData[12].score > 0L || 
-			    this.levelData[2].levelData[12].score > 0L || 
-			    this.levelData[3].levelData[12].score > 0L)
+			if (this.levelData[(int)PlayerLevelData.LevelTrack.EasyWelnovo].levelData[12].score > 0L || 
+			    this.levelData[(int)PlayerLevelData.LevelTrack.NormalWelnovo].levelData[12].score > 0L || 
+			    this.levelData[(int)PlayerLevelData.LevelTrack.NinjaWelnovo].levelData[12].score > 0L)
 			{
 				this.wonGame = true;
 			}
