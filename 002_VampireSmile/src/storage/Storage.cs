@@ -137,8 +137,8 @@ namespace IxdaRo.storage
 
         internal void ReadAll()
         {
-            Read(0);
-            Read(1);
+            Read(DATA_GAMESAVE);
+            Read(DATA_SETTINGS);
         }
 
         private static string GetSaveDir()
