@@ -21,41 +21,41 @@ namespace IxdaRo.menu
 
 		public void Draw(SpriteBatch sprite, int threedee, bool center, float alpha, float _frame)
 		{
-			float num = 1f;
+			float fade = 1f;
 			if (frame > 2.9f)
 			{
-				num = (3f - frame) * 10f;
+				fade = (3f - frame) * 10f;
 			}
 			if (frame < 0.5f)
 			{
-				num = frame * 2f;
+				fade = frame * 2f;
 			}
 			if (alpha >= 0f)
 			{
-				num = alpha;
+				fade = alpha;
 			}
 			if (_frame >= 0f)
 			{
 				frame = _frame;
 			}
-			Vector2 vector = default(Vector2);
+			Vector2 parallax = default(Vector2);
 			switch (threedee)
 			{
 			case 0:
-				vector.X += 1f;
+				parallax.X += 1f;
 				break;
 			case 1:
-				vector.X -= 1f;
+				parallax.X -= 1f;
 				break;
 			}
-			Vector2 vector2 = new Vector2(120f, 120f);
-			Vector2 vector3 = new Vector2(global::director.ScrollManager.screenSize.X, 0f) + new Vector2(0f - vector2.X, vector2.Y);
+			Vector2 margin = new Vector2(120f, 120f);
+			Vector2 pos = new Vector2(global::director.ScrollManager.screenSize.X, 0f) + new Vector2(0f - margin.X, margin.Y);
 			if (center)
 			{
-				vector3 = global::director.ScrollManager.screenSize / 2f;
+				pos = global::director.ScrollManager.screenSize / 2f;
 			}
-			sprite.Draw(Game1.spritesTex, vector3 + vector, new Rectangle?(new Rectangle(832, 192, 64, 64)), new Color(1f, 1f, 1f, num), 0f - frame, new Vector2(32f, 32f), 2f, SpriteEffects.None, 1f);
-			sprite.Draw(Game1.spritesTex, vector3 + vector, new Rectangle?(new Rectangle(1088, 928, 64, 64)), new Color(1f, 1f, 1f, num), 0f, new Vector2(32f, 32f), 1f, SpriteEffects.None, 1f);
+			sprite.Draw(Game1.spritesTex, pos + parallax, new Rectangle?(new Rectangle(832, 192, 64, 64)), new Color(1f, 1f, 1f, fade), 0f - frame, new Vector2(32f, 32f), 2f, SpriteEffects.None, 1f);
+			sprite.Draw(Game1.spritesTex, pos + parallax, new Rectangle?(new Rectangle(1088, 928, 64, 64)), new Color(1f, 1f, 1f, fade), 0f, new Vector2(32f, 32f), 1f, SpriteEffects.None, 1f);
 		}
 
 		internal void Init()
