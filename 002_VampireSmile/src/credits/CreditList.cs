@@ -226,15 +226,15 @@ namespace IxdaRo.credits
 
                         for (int p = 0; p < 2; p++)
                         {
-                            float c2 = (p == 0 ? 0 : 1);
-                            Vector2 y2 = ScrollManager.screenSize / 2
+                            float shade = (p == 0 ? 0 : 1);
+                            Vector2 pos = ScrollManager.screenSize / 2
                                 + new Vector2(0, -30)
                                 + new Vector2(0, c.line * 30);
                             Text.DrawCText(
                                 sprite,
-                                y2,
+                                pos,
                                 c.text,
-                                new Color(1f * c2, 1f * c2, 1f * c2, cAlpha),
+                                new Color(1f * shade, 1f * shade, 1f * shade, cAlpha),
                                 0.9f,
                                 1,
                                 true);
