@@ -98,7 +98,7 @@ namespace IxdaRo.credits
                 {
                     if (Game1.beadMgr.beads[i].HasBead(InvCatalog.InvItemName.AchievablesBead))
                     {
-                        GetAllAchievables getAll = (GetAllAchievables)Game1.achievementMgr.playerAchievements[i].achievementList[5];
+                        GetAllAchievables getAll = (GetAllAchievables)Game1.achievementMgr.playerAchievements[i].achievementList[(int)achievements.PlayerAchievements.AchievementName.GetAllAchievables];
                         if (!getAll.watchCredits)
                         {
                             getAll.watchCredits = true;
