@@ -30,7 +30,7 @@ namespace IxdaRo.eightbit
 
 		public void Update ()
 		{
-			Music . track = 12;
+			Music . track = Music . MUSIC_NEURO;
 			if ( inFrame > 0 ) {
 				inFrame -= FMan . frameTime;
 			}
@@ -188,8 +188,8 @@ namespace IxdaRo.eightbit
 			graphics . Clear ( Color . Black );
 			SpriteTools . BeginAlpha ();
 			for ( int i = 0; i < 31; i ++ ) {
-				float tempFloat = Rand . GetRandomFloat ( 0.0f, 1.0f );
-				sprite . Draw ( Game1 . spritesTex, Rand . GetRandomVec2 ( 0, 256, 0, 144 ), new Rectangle ( 768, 256, 128, 128 ), new Color ( tempFloat, tempFloat, tempFloat, 0.6f ), Rand . GetRandomFloat ( 0f, 6.28f ), new Vector2 ( 64, 64 ), Rand . GetRandomFloat ( 2.0f, 3.0f ), SpriteEffects . None, 1.0f );
+				float brightness = Rand . GetRandomFloat ( 0.0f, 1.0f );
+				sprite . Draw ( Game1 . spritesTex, Rand . GetRandomVec2 ( 0, 256, 0, 144 ), new Rectangle ( 768, 256, 128, 128 ), new Color ( brightness, brightness, brightness, 0.6f ), Rand . GetRandomFloat ( 0f, 6.28f ), new Vector2 ( 64, 64 ), Rand . GetRandomFloat ( 2.0f, 3.0f ), SpriteEffects . None, 1.0f );
 			}
 			sprite . End ();
 		}
