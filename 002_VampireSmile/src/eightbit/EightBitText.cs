@@ -39,8 +39,8 @@ namespace IxdaRo.eightbit
             if (text.Length * 7 > totalWidth)
             {
                 float zoom = totalWidth / (text.Length * 7f);
-                float x2 = x;
-                float y2 = y;
+                float drawX = x;
+                float drawY = y;
                 for (int i = 0; i < len; i++)
                 {
                     int idx = GetIdx(text[i]);
@@ -52,11 +52,11 @@ namespace IxdaRo.eightbit
                     {
 
                         Rectangle rect = new Rectangle(432 + (idx % 10) * 8, 12 + (idx / 10) * 12, 8, 12);
-                        sprite.Draw(eightBitTex, new Vector2(x2, y2), rect, !selected ? new Color(1f, 1f, 1f, 1f) : new Color(0f, 0f, 0f, 1f),
+                        sprite.Draw(eightBitTex, new Vector2(drawX, drawY), rect, !selected ? new Color(1f, 1f, 1f, 1f) : new Color(0f, 0f, 0f, 1f),
                         0f, new Vector2(), new Vector2(zoom, 1), SpriteEffects.None, 1f);
 
                     }
-                    x2 += 7 * zoom;
+                    drawX += 7 * zoom;
 
 
 
