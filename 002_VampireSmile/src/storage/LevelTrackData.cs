@@ -6,9 +6,9 @@ namespace IxdaRo.storage
     {
         public LevelData[] levelData;
 
-        public LevelTrackData(int levels)
+        public LevelTrackData(int levelCount)
         {
-            levelData = new LevelData[levels];
+            levelData = new LevelData[levelCount];
             for (int i = 0; i < levelData.Length; i++)
             {
                 levelData[i] = new LevelData();
