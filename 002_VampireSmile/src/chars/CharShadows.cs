@@ -41,7 +41,7 @@ namespace IxdaRo.chars
                     return;
             }
             face = 1 - face;
-            Rectangle rectangle = default(Rectangle);
+            Rectangle partRect = default(Rectangle);
             if (cDef == null)
             {
                 return;
@@ -52,13 +52,13 @@ namespace IxdaRo.chars
                 Frame next2 = cDef.GetFrame(next);
             }
             float s2pl = 0.35f;
-            int num = 0;
+            int shadowIdx = 0;
             lock (this.charShadow)
             {
-                while (num < this.charShadow.Length)
+                while (shadowIdx < this.charShadow.Length)
                 {
-                    this.charShadow[num].alpha = 0f;
-                    num++;
+                    this.charShadow[shadowIdx].alpha = 0f;
+                    shadowIdx++;
                 }
                 for (int i = 0; i < frame.GetPartArray().Length; i++)
                 {
@@ -67,7 +67,7 @@ namespace IxdaRo.chars
                     {
                         float rotation = part.rotation;
                         Vector2 location = part.location * s2pl + loc;
-                        Vector2 vector = part.scaling * s2pl;
+                        Vector2 partScale = part.scaling * s2pl;
                         if (face == 0)
                         {
                             rotation = -rotation;
@@ -81,7 +81,7 @@ namespace IxdaRo.chars
                                 Frame.Part part2 = next3.GetPart(i);
                                 Animation animation = cDef.GetAnimation(c.charAnim.anim);
                                 KeyFrame keyFrame = animation.GetKeyFrame(c.charAnim.GetKey());
-                                float num2 = c.charAnim.frame / (float)keyFrame.duration;
+                                float lerpAmount = c.charAnim.frame / (float)keyFrame.duration;
                                 Vector2 from = part.location * s2pl + loc;
                                 Vector2 to = part2.location * s2pl + loc;
                                 float from2 = part.rotation;
@@ -93,12 +93,12 @@ namespace IxdaRo.chars
                                     from.X -= part.location.X * 2f * s2pl;
                                     to.X -= part2.location.X * 2f * s2pl;
                                 }
-                                location = Frame.LerpLoc(from, to, num2);
-                                rotation = Frame.LerpRotation(from2, to2, num2);
-                                vector = Frame.LerpScale(part.scaling, part2.scaling, num2) * s2pl;
+                                location = Frame.LerpLoc(from, to, lerpAmount);
+                                rotation = Frame.LerpRotation(from2, to2, lerpAmount);
+                                partScale = Frame.LerpScale(part.scaling, part2.scaling, lerpAmount) * s2pl;
                             }
                         }
-                        bool flag = false;
+                        bool noShadow = false;
                         if (part.idx >= 2000)
                         {
                             if (actorDef != null)
@@ -124,60 +124,58 @@ namespace IxdaRo.chars
                             {
                                 continue;
                             }
-                            int num3 = part.idx / 64;
-                            int num4 = num3;
-                            switch (num4)
+                            switch (part.idx / 64)
                             {
                                 case 0:
-                                    rectangle = Game1.headTexMeta[(int)cMeta.headTex].GetRect(part.idx);
+                                    partRect = Game1.headTexMeta[(int)cMeta.headTex].GetRect(part.idx);
                                     break;
                                 case 1:
-                                    rectangle = Game1.torsoTexMeta[(int)cMeta.torsoTex].GetRect(part.idx - 64);
+                                    partRect = Game1.torsoTexMeta[(int)cMeta.torsoTex].GetRect(part.idx - 64);
                                     break;
                                 case 2:
-                                    rectangle = Game1.legsTexMeta[(int)cMeta.legsTex].GetRect(part.idx - 128);
+                                    partRect = Game1.legsTexMeta[(int)cMeta.legsTex].GetRect(part.idx - 128);
                                     break;
                                 case 3:
-                                    flag = true;
+                                    noShadow = true;
                                     break;
                             }
-                            if (!flag)
+                            if (!noShadow)
                             {
                                 Vector2 start = location;
                                 Vector2 position = location;
                                 position.Y = Game1.gameMap.CurMap().GetMaxY(start);
-                                bool flag2 = false;
-                                flag = false;
+                                bool foundGround = false;
+                                noShadow = false;
                                 for (int j = 0; j < 20; j++)
                                 {
                                     position.Y += 24f;
                                     if (Game1.gameMap.CurMap().TestCol(position, false, true))
                                     {
                                         position.Y = Game1.gameMap.CurMap().GetMinY(position);
-                                        flag2 = true;
+                                        foundGround = true;
                                         if (!Game1.gameMap.CurMap().TestCol(position + new Vector2(0f, -32f)))
                                         {
                                             break;
                                         }
-                                        flag = true;
+                                        noShadow = true;
                                         break;
                                     }
                                 }
-                                if (flag2 && !flag)
+                                if (foundGround && !noShadow)
                                 {
-                                    float num5 = position.Y - start.Y;
-                                    if (num5 < 200f)
+                                    float dropHeight = position.Y - start.Y;
+                                    if (dropHeight < 200f)
                                     {
-                                        float num6 = 1f;
-                                        if (num5 > 150f)
+                                        float shadowAlpha = 1f;
+                                        if (dropHeight > 150f)
                                         {
-                                            num6 = (200f - num5) / 50f;
+                                            shadowAlpha = (200f - dropHeight) / 50f;
                                         }
                                         try
                                         {
                                             this.charShadow[i].loc = position;
-                                            this.charShadow[i].size = ((float)rectangle.Width + (float)rectangle.Height) * (vector.X + vector.Y) * new Vector2(0.2f, 0.05f) * 0.015f;
-                                            this.charShadow[i].alpha = num6;
+                                            this.charShadow[i].size = ((float)partRect.Width + (float)partRect.Height) * (partScale.X + partScale.Y) * new Vector2(0.2f, 0.05f) * 0.015f;
+                                            this.charShadow[i].alpha = shadowAlpha;
                                         }
                                         catch (Exception ex)
                                         {
