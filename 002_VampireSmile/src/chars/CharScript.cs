@@ -130,7 +130,7 @@ namespace IxdaRo.chars
 
         public bool DoNullScript(xCharEdit.Character.KeyFrame k)
         {
-            bool flag = false;
+            bool frameJumped = false;
             bool result = false;
             for (int i = 0; i < k.GetScriptCommandArray().Length; i++)
             {
@@ -148,7 +148,7 @@ namespace IxdaRo.chars
                             break;
                     }
                 }
-                if (flag)
+                if (frameJumped)
                 {
                     break;
                 }
@@ -173,21 +173,21 @@ namespace IxdaRo.chars
         public bool ExecuteCommand(ScriptCommand s, CharAnim charAnim, CharUpdate charUpdate, int charMeta, CharKeys charKeys,
             int ID, bool netInduced)
         {
-            bool flag = false;
+            bool frameJumped = false;
             switch (s.command)
             {
                 case ScriptCommandParser.Command.BossKill:
                     if (!Game1.netSession.IsHost() && !Game1.netSession.IsClient() && Game1.charMeta[charMeta].isBoss)
                     {
-                        bool flag2 = false;
+                        bool otherBossAlive = false;
                         for (int i = 4; i < Game1.character.Length; i++)
                         {
                             if (i != ID && Game1.character[i].exists && Game1.character[i].GetMeta().isBoss)
                             {
-                                flag2 = true;
+                                otherBossAlive = true;
                             }
                         }
-                        if (!flag2)
+                        if (!otherBossAlive)
                         {
                             for (int j = 4; j < Game1.character.Length; j++)
                             {
@@ -264,7 +264,7 @@ namespace IxdaRo.chars
                     break;
                 case ScriptCommandParser.Command.GotoFrame:
                     charAnim.GotoFrame(s.iParam);
-                    flag = true;
+                    frameJumped = true;
                     break;
                 case ScriptCommandParser.Command.JudgeRise:
                     if (CanExecute(s, ID, netInduced))
@@ -338,11 +338,11 @@ namespace IxdaRo.chars
                     break;
                 case ScriptCommandParser.Command.GroundWarp:
                     {
-                        Vector2 vector = new Vector2(Rand.GetRandomFloat(128f, (Game1.gameMap.CurMap().xSize * 64f) - 128f),
+                        Vector2 warpLoc = new Vector2(Rand.GetRandomFloat(128f, (Game1.gameMap.CurMap().xSize * 64f) - 128f),
                             charUpdate.loc.Y - 8f);
-                        if (!Game1.gameMap.CurMap().TestCol(vector))
+                        if (!Game1.gameMap.CurMap().TestCol(warpLoc))
                         {
-                            charUpdate.loc = new Vector2(vector.X, charUpdate.loc.Y);
+                            charUpdate.loc = new Vector2(warpLoc.X, charUpdate.loc.Y);
                             if (Game1.character[ID].ai != null && Game1.character[ID].ai.targ > -1)
                             {
                                 if (charUpdate.loc.X > Game1.character[Game1.character[ID].ai.targ].charUpdate.loc.X)
@@ -407,19 +407,19 @@ namespace IxdaRo.chars
                             {
                                 if (Game1.character[targ].exists)
                                 {
-                                    Vector2 vector2 = Game1.character[targ].charUpdate.loc +
+                                    Vector2 warpLoc = Game1.character[targ].charUpdate.loc +
                                                       Rand.GetRandomVec2(-100f, 100f, -200f, -150f);
                                     Map map = Game1.gameMap.CurMap();
-                                    if (!map.TestCol(vector2) &&
-                                        !map.TestCol(vector2 + new Vector2(-50f, 0f)) &&
-                                        !map.TestCol(vector2 + new Vector2(50f, 0f)) &&
-                                        !map.TestCol(vector2 + new Vector2(-50f, -80f)) &&
-                                        !map.TestCol(vector2 + new Vector2(50f, -80f)) &&
-                                        (vector2.Y > 64f) &&
-                                        (vector2.X > 64f) &&
-                                        (vector2.X < (map.xSize*64f)))
+                                    if (!map.TestCol(warpLoc) &&
+                                        !map.TestCol(warpLoc + new Vector2(-50f, 0f)) &&
+                                        !map.TestCol(warpLoc + new Vector2(50f, 0f)) &&
+                                        !map.TestCol(warpLoc + new Vector2(-50f, -80f)) &&
+                                        !map.TestCol(warpLoc + new Vector2(50f, -80f)) &&
+                                        (warpLoc.Y > 64f) &&
+                                        (warpLoc.X > 64f) &&
+                                        (warpLoc.X < (map.xSize*64f)))
                                     {
-                                        charUpdate.loc = vector2;
+                                        charUpdate.loc = warpLoc;
                                         charUpdate.state = CharUpdate.State.Airborne;
                                         charUpdate.traj.Y = -20f;
                                     }
@@ -436,34 +436,34 @@ namespace IxdaRo.chars
                     if (!charKeys.IsSawDown)
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfDyingGoto:
                     if (charUpdate.hp < 0f)
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfCloseGoto:
                     {
-                        bool flag2 = false;
+                        bool enemyClose = false;
                         for (int m = 0; m < 2; m++)
                         {
                             if (Game1.character[m].exists && (Game1.character[m].team != Game1.character[ID].team))
                             {
-                                Vector2 vector4 = Game1.character[m].charUpdate.loc - charUpdate.loc;
-                                if ((vector4.X > -200f) && (vector4.X < 200f))
+                                Vector2 offset = Game1.character[m].charUpdate.loc - charUpdate.loc;
+                                if ((offset.X > -200f) && (offset.X < 200f))
                                 {
-                                    flag2 = true;
+                                    enemyClose = true;
                                 }
                             }
                         }
-                        if (flag2)
+                        if (enemyClose)
                         {
                             charAnim.GotoFrame(s.iParam);
-                            flag = true;
+                            frameJumped = true;
                         }
                         break;
                     }
@@ -471,7 +471,7 @@ namespace IxdaRo.chars
                     if (charUpdate.hp >= 0f)
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.SetRunStartAnim:
@@ -508,12 +508,12 @@ namespace IxdaRo.chars
                         }
                         if (Game1.camMgr.twoPlayers)
                         {
-                            var vector5 = Game1.character[1 - charUpdate.ID].charUpdate.loc - charUpdate.loc;
+                            var offset = Game1.character[1 - charUpdate.ID].charUpdate.loc - charUpdate.loc;
                             if ((Game1.character[(1 - charUpdate.ID)].charUpdate.face != charUpdate.face) &&
-                                ((vector5.Y > -20f) &&
-                                 (vector5.Y < 20f)) &&
-                                ((vector5.X > -50f) &&
-                                 (vector5.X < 50f)))
+                                ((offset.Y > -20f) &&
+                                 (offset.Y < 20f)) &&
+                                ((offset.X > -50f) &&
+                                 (offset.X < 50f)))
                             {
                                 charAnim.GotoFrame(s.iParam);
                             }
@@ -524,35 +524,35 @@ namespace IxdaRo.chars
                     if (charUpdate.hp >= (charUpdate.mhp/4f))
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfR25Goto:
                     if (Rand.CointToss(0.25f))
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfR50Goto:
                     if (Rand.CointToss(0.5f))
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfR75Goto:
                     if (Rand.CointToss(0.75f))
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfFallGoto:
                     if (charUpdate.traj.Y > -100f)
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.JuggleStick:
@@ -565,7 +565,7 @@ namespace IxdaRo.chars
                     if (charKeys.keyUp)
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                         Game1.practice.SetKey(5, ID);
                     }
                     break;
@@ -573,7 +573,7 @@ namespace IxdaRo.chars
                     if (charKeys.keyDown)
                     {
                         charAnim.GotoFrame(s.iParam);
-                        flag = true;
+                        frameJumped = true;
                         Game1.practice.SetKey(4, ID);
                     }
                     break;
@@ -888,7 +888,7 @@ namespace IxdaRo.chars
                             }
                             break;
                         }
-                        float num = charUpdate.cloudCharge;
+                        float prevCloudCharge = charUpdate.cloudCharge;
                         if (charUpdate.cloudCharge >= 5f)
                         {
                             charUpdate.cloudCharge += 0.01f;
@@ -901,15 +901,15 @@ namespace IxdaRo.chars
                                 charUpdate.cloudCharge = 5f;
                             }
                         }
-                        if ((num <= 0f) && (charUpdate.state == CharUpdate.State.Grounded))
+                        if ((prevCloudCharge <= 0f) && (charUpdate.state == CharUpdate.State.Grounded))
                         {
                             Sound.PlaySnd(Sound.Category.FX, "zcharge1");
                         }
-                        if ((num < 2.25f) && (charUpdate.cloudCharge >= 2.25f))
+                        if ((prevCloudCharge < 2.25f) && (charUpdate.cloudCharge >= 2.25f))
                         {
                             Sound.PlaySnd(Sound.Category.FX, "zcharge2");
                         }
-                        if ((num < 4.5f) && (charUpdate.cloudCharge >= 4.5f))
+                        if ((prevCloudCharge < 4.5f) && (charUpdate.cloudCharge >= 4.5f))
                         {
                             Sound.PlaySnd(Sound.Category.FX, "zcharge3");
                         }
@@ -955,13 +955,13 @@ namespace IxdaRo.chars
                     break;
                 case ScriptCommandParser.Command.KillMonsters:
                     {
-                        for (int num4 = 0; num4 < Game1.character.Length; num4++)
+                        for (int i = 0; i < Game1.character.Length; i++)
                         {
-                            if ((Game1.character[num4].exists &&
-                                 (Game1.character[num4].team == Character.Team.BadGuys)) &&
-                                (Game1.character[num4].charUpdate.hp > -1f))
+                            if ((Game1.character[i].exists &&
+                                 (Game1.character[i].team == Character.Team.BadGuys)) &&
+                                (Game1.character[i].charUpdate.hp > -1f))
                             {
-                                Game1.character[num4].charUpdate.hp = -1f;
+                                Game1.character[i].charUpdate.hp = -1f;
                             }
                         }
                         break;
@@ -1030,14 +1030,14 @@ namespace IxdaRo.chars
                     break;
                 case ScriptCommandParser.Command.WelnovoDies:
                     {
-                        for (int num5 = 0; num5 < 4; num5++)
+                        for (int i = 0; i < 4; i++)
                         {
-                            if (Game1.character[num5].exists && (Game1.character[num5].team == Character.Team.GoodGuys))
+                            if (Game1.character[i].exists && (Game1.character[i].team == Character.Team.GoodGuys))
                             {
-                                Game1.character[num5].charUpdate.hp = -1f;
-                                Game1.character[num5].charAnim.SetAnim("jhit", Game1.character[num5].charUpdate);
-                                Game1.character[num5].charUpdate.traj = new Vector2(0f, -100f);
-                                Game1.character[num5].charUpdate.state = CharUpdate.State.Airborne;
+                                Game1.character[i].charUpdate.hp = -1f;
+                                Game1.character[i].charAnim.SetAnim("jhit", Game1.character[i].charUpdate);
+                                Game1.character[i].charUpdate.traj = new Vector2(0f, -100f);
+                                Game1.character[i].charUpdate.state = CharUpdate.State.Airborne;
                             }
                         }
                         MainPlayer.uberDyingFrame = 1f;
@@ -1054,16 +1054,16 @@ namespace IxdaRo.chars
                     }
                 case ScriptCommandParser.Command.WaitIfNotAlone:
                     {
-                        int num6 = 0;
-                        for (int num7 = 4; num7 < Game1.character.Length; num7++)
+                        int badGuyCount = 0;
+                        for (int i = 4; i < Game1.character.Length; i++)
                         {
-                            if (Game1.character[num7].exists &&
-                                (Game1.character[num7].team == Character.Team.BadGuys))
+                            if (Game1.character[i].exists &&
+                                (Game1.character[i].team == Character.Team.BadGuys))
                             {
-                                num6++;
+                                badGuyCount++;
                             }
                         }
-                        if (num6 > 1)
+                        if (badGuyCount > 1)
                         {
                             charUpdate.wait = 15f;
                         }
@@ -1136,19 +1136,19 @@ namespace IxdaRo.chars
                         }
                         if (((charUpdate.ID < 2) && (charUpdate.hp < 0f)))
                         {
-                            bool flag3 = true;
+                            bool allPlayersDead = true;
                             if (Game1.GetPlayers() == 2)
                             {
-                                for (int num8 = 0; num8 < 2; num8++)
+                                for (int i = 0; i < 2; i++)
                                 {
-                                    if (((Game1.character[num8].team == Character.Team.GoodGuys) &&
-                                         Game1.character[num8].exists) && (Game1.character[num8].charUpdate.hp >= 0f))
+                                    if (((Game1.character[i].team == Character.Team.GoodGuys) &&
+                                         Game1.character[i].exists) && (Game1.character[i].charUpdate.hp >= 0f))
                                     {
-                                        flag3 = false;
+                                        allPlayersDead = false;
                                     }
                                 }
                             }
-                            if (flag3)
+                            if (allPlayersDead)
                             {
                                 Game1.killManager.DoUberDeath();
                             }
@@ -1156,13 +1156,13 @@ namespace IxdaRo.chars
                         break;
                     }
             }
-            return flag;
+            return frameJumped;
         }
 
         public bool DoScript(xCharEdit.Character.KeyFrame k, CharAnim charAnim, CharUpdate charUpdate, int charMeta,
             CharKeys charKeys, int ID)
         {
-            bool flag = false;
+            bool frameJumped = false;
             bool result = false;
             for (int i = 0; i < k.GetScriptCommandArray().Length; i++)
             {
@@ -1170,9 +1170,9 @@ namespace IxdaRo.chars
                 if (scriptCommand != null)
                 {
                     result = true;
-                    flag = ExecuteCommand(scriptCommand, charAnim, charUpdate, charMeta, charKeys, ID, false);
+                    frameJumped = ExecuteCommand(scriptCommand, charAnim, charUpdate, charMeta, charKeys, ID, false);
                 }
-                if (flag)
+                if (frameJumped)
                 {
                     break;
                 }
