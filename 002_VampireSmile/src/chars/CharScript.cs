@@ -1045,11 +1045,11 @@ namespace IxdaRo.chars
                         if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
                         {
                             Game1.menuMgr.SetLevel(MenuManager.LevelTitle.ArcadeYouAreDead);
-                            Game1.menuMgr.levels[0x10].alpha = 0f;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ArcadeYouAreDead].alpha = 0f;
                             break;
                         }
                         Game1.menuMgr.SetLevel(MenuManager.LevelTitle.YouAreDead);
-                        Game1.menuMgr.levels[7].alpha = 0f;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.YouAreDead].alpha = 0f;
                         break;
                     }
                 case ScriptCommandParser.Command.WaitIfNotAlone:
