@@ -21,7 +21,7 @@ namespace IxdaRo.chars
 
         internal bool CheckSawKillable(CharUpdate charUpdate, Character[] cArray)
         {
-            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
+            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
             {
                 return false;
             }
@@ -57,7 +57,7 @@ namespace IxdaRo.chars
 
         internal bool CheckExeKillable(CharUpdate charUpdate, Character[] cArray, float nw)
         {
-            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
+            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
             {
                 return false;
             }

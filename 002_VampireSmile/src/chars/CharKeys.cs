@@ -410,7 +410,7 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                                 player_dishPhase = Game1.gamePlayerMgr.GamePlayer(me.ID).highestDishPhase;
                             }
                         }
-                        if (Game1.levelMgr.currentTrack == 0 && Game1.player.welnovoPhase == 0)
+                        if (Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN && Game1.player.welnovoPhase == 0)
                         {
                             player_dishPhase = 1;
                         }

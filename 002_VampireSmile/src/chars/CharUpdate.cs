@@ -746,7 +746,7 @@ namespace IxdaRo.chars
             if (c.ID < 2)
                 this.charPrompt.Update(cArray, c.ID);
 
-            if (DebugManager.godMode || Game1.levelMgr.currentTrack == 6 || Game1.levelMgr.currentTrack == 5)
+            if (DebugManager.godMode || Game1.levelMgr.currentTrack == LevelManager.DISH_PRACTICE || Game1.levelMgr.currentTrack == LevelManager.WELNOVO_PRACTICE)
             {
                 if (c.team == Character.Team.GoodGuys)
                 {
@@ -800,9 +800,9 @@ namespace IxdaRo.chars
 
             if (c.team == Character.Team.BadGuys && Game1.arcade.arcadeMode == global::IxdaRo.arcade.Arcade.ArcadeMode.Arcade)
             {
-                if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom
+                if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom
                     ||
-                    Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull)
+                    Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull)
                 {
                     if (hp < (mhp/8))
                         hp = mhp / 8;
@@ -2197,9 +2197,9 @@ namespace IxdaRo.chars
             bool arcadeNomNom = false;
             if (Game1.arcade.arcadeMode == global::IxdaRo.arcade.Arcade.ArcadeMode.Arcade)
             {
-                if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom
+                if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom
                     ||
-                    Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull)
+                    Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull)
                 {
                     arcadeNomNom = true;
                 }

@@ -507,7 +507,7 @@ namespace IxdaRo.chars
             {
                 if (team == Team.GoodGuys || charUpdate.charGrab.grabbedByChar > -1)
                 {
-                    if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Slow)
+                    if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Slow)
                     {
                         FMan.frameTime *= Game1.arcade.slowVal;
                     }
@@ -755,8 +755,8 @@ namespace IxdaRo.chars
             }
 
             // KILLS
-            if (!Game1.gameMap.lichFreakoutMode && Game1.levelMgr.currentTrack != 5 &&
-                Game1.levelMgr.currentTrack != 6 && !meta.isNoGold &&
+            if (!Game1.gameMap.lichFreakoutMode && Game1.levelMgr.currentTrack != LevelManager.WELNOVO_PRACTICE &&
+                Game1.levelMgr.currentTrack != LevelManager.DISH_PRACTICE && !meta.isNoGold &&
                 (charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2) && !Game1.gameMap.noprize &&
                 Game1.gameMap.theme.theme != Themes.ThemeType.Asylum)
             {
@@ -782,7 +782,7 @@ namespace IxdaRo.chars
                 // Blitz Out if in Blitz Mode!
                 if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
                 {
-                    if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Blitz)
+                    if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Blitz)
                     {
                         Game1.arcade.blitzFrame += 2;
                         if (Game1.arcade.blitzFrame > 120)
@@ -790,7 +790,7 @@ namespace IxdaRo.chars
                             Game1.arcade.blitzFrame = 120;
                         }
                     }
-                    else if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.TurboBlitz)
+                    else if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.TurboBlitz)
                     {
                         Game1.arcade.blitzFrame += 1;
                         if (Game1.arcade.blitzFrame > 60)
@@ -812,7 +812,7 @@ namespace IxdaRo.chars
 
                     if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
                     {
-                        if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].magic == Level.ArcadeMagic.None)
+                        if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].magic == Level.ArcadeMagic.None)
                         {
                             beadIsAvailable = false;
                         }

@@ -3,6 +3,7 @@ using IxdaRo.chars;
 using director;
 using IxdaRo.ai;
 using IxdaRo.maps;
+using IxdaRo.levels;
 using Microsoft.Xna.Framework.Input;
 
 namespace IxdaRo.pet
@@ -282,9 +283,9 @@ namespace IxdaRo.pet
         {
             switch (Game1.levelMgr.currentTrack)
             {
-                case 0:
+                case LevelManager.WELNOVO_CAMPAIGN:
                     return PET_PAKA;
-                case 1:
+                case LevelManager.DISH_CAMPAIGN:
                     return PET_MORDECAI;
                 default:
                     if (ID == 0)

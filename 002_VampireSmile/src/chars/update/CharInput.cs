@@ -171,7 +171,7 @@ namespace IxdaRo.chars.update
                                                     Game1.soloMgr.Init(SoloMgr.NameFromString(Game1.character[i].tag));
 
                                                     // Flip dish back over
-                                                    if (Game1.levelMgr.currentTrack == 2)
+                                                    if (Game1.levelMgr.currentTrack == LevelManager.COOP_CAMPAIGN)
                                                     {
                                                         Game1.character[1 - c.ID].charUpdate.charInput.StartGuitar(1 - c.ID);
                                                     }
@@ -307,8 +307,8 @@ namespace IxdaRo.chars.update
                     if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
                     {
                         // nom nom, crack crack
-                        if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom ||
-                            Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull)
+                        if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom ||
+                            Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull)
                         {
                             cUp.charGrab.grabChop = false;
                         }
@@ -1016,7 +1016,7 @@ namespace IxdaRo.chars.update
         {
             if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
             {
-                if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].gunMode == Level.GunMode.Shotty)
+                if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].gunMode == Level.GunMode.Shotty)
                     return true;
             }
             else
