@@ -215,11 +215,11 @@ namespace IxdaRo.chars
                     if (charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < Game1.gamePlayerMgr.gamePlayer.Length)
                     {
                         if (charUpdate.lastHitBy < 2 && !Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[
-                            11].unlocked)
+                            (int)achievements.PlayerAchievements.AchievementName.Separate100Dudes].unlocked)
                         {
                             var separate100Dudes =
                                 (Separate100Dudes)
-                                    Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[11];
+                                    Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[(int)achievements.PlayerAchievements.AchievementName.Separate100Dudes];
                             separate100Dudes.dudesChopped++;
                             separate100Dudes.Unlock(false);
                         }
@@ -307,10 +307,10 @@ namespace IxdaRo.chars
                         }
                     }
                     else if (charUpdate.charGrab.grabbedByChar > -1 && charUpdate.charGrab.grabbedByChar < 2 &&
-                             !Game1.achievementMgr.playerAchievements[charUpdate.charGrab.grabbedByChar].achievementList[8].unlocked)
+                             !Game1.achievementMgr.playerAchievements[charUpdate.charGrab.grabbedByChar].achievementList[(int)achievements.PlayerAchievements.AchievementName.ChainsawDuels].unlocked)
                     {
                         var chainsawDuels = (ChainsawDuels) Game1.achievementMgr
-                            .playerAchievements[charUpdate.charGrab.grabbedByChar].achievementList[8];
+                            .playerAchievements[charUpdate.charGrab.grabbedByChar].achievementList[(int)achievements.PlayerAchievements.AchievementName.ChainsawDuels];
                         chainsawDuels.duelsWon++;
                         chainsawDuels.Unlock(false);
                     }

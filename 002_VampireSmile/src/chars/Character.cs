@@ -734,7 +734,7 @@ namespace IxdaRo.chars
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
-                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[5];
+                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[(int)achievements.PlayerAchievements.AchievementName.GetAllAchievables];
                     if (!achieve.killSquid)
                     {
                         achieve.killSquid = true; achieve.Unlock(false);
@@ -746,7 +746,7 @@ namespace IxdaRo.chars
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
-                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[5];
+                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[(int)achievements.PlayerAchievements.AchievementName.GetAllAchievables];
                     if (!achieve.openPresents)
                     {
                         achieve.openPresents = true; achieve.Unlock(false);

@@ -649,7 +649,7 @@ namespace IxdaRo.chars.update
 
                         if (c.ID < 2 && Game1.beadMgr.beads[c.ID].HasBead(IxdaRo.player.InvCatalog.InvItemName.AchievablesBead))
                         {
-                            GetAllAchievables getAll = (GetAllAchievables)(object)Game1.achievementMgr.playerAchievements[c.ID].achievementList[5];
+                            GetAllAchievables getAll = (GetAllAchievables)Game1.achievementMgr.playerAchievements[c.ID].achievementList[(int)achievements.PlayerAchievements.AchievementName.GetAllAchievables];
 
                             if (getAll.doubleJump == false)
                             {
