@@ -70,36 +70,36 @@ namespace IxdaRo.physics
 		{
 			scale = 0.1f;
 			fac = 8f;
-			Vector2 vector = node[0].loc / fac;
-			int num = 640;
-			int num2 = 448;
-			float num3 = 0f;
+			Vector2 drawLoc = node[0].loc / fac;
+			int srcX = 640;
+			int srcY = 448;
+			float shade = 0f;
 			switch (idx)
 			{
 			case 0:
 			case 1:
-				num2 = 448 + idx * 32;
+				srcY = 448 + idx * 32;
 				break;
 			case 2:
-				num3 = 0.5f;
-				num = 768;
-				num2 = 512;
+				shade = 0.5f;
+				srcX = 768;
+				srcY = 512;
 				break;
 			case 3:
 			case 4:
-				num3 = 0.5f;
-				num = 736;
-				num2 = 448 + (4 - idx) * 32;
+				shade = 0.5f;
+				srcX = 736;
+				srcY = 448 + (4 - idx) * 32;
 				break;
 			}
 			for (int j = 0; j < node.Length - 1; j++)
 			{
-				Vector2 vector2 = node[j + 1].loc - node[j].loc;
-				vector2 *= scale;
-				Vector2 vector3 = node[j].loc - node[j + 1].loc;
-				float num4 = vector3.Length();
-				sprite.Draw(Game1.spritesTex, global::director.ScrollManager.GetScreenLoc(vector, 1f), new Rectangle?(new Rectangle(num + j * 16, num2, 16, 32)), new Color(num3, num3, num3, 1f), Trig.GetAngle(default(Vector2), vector3), new Vector2(0f, 16f), new Vector2(num4 / 15f, 2.3f) * global::director.ScrollManager.cannedDepth[0] * scale, SpriteEffects.None, 1f);
-				vector += vector2;
+				Vector2 step = node[j + 1].loc - node[j].loc;
+				step *= scale;
+				Vector2 segment = node[j].loc - node[j + 1].loc;
+				float segLength = segment.Length();
+				sprite.Draw(Game1.spritesTex, global::director.ScrollManager.GetScreenLoc(drawLoc, 1f), new Rectangle?(new Rectangle(srcX + j * 16, srcY, 16, 32)), new Color(shade, shade, shade, 1f), Trig.GetAngle(default(Vector2), segment), new Vector2(0f, 16f), new Vector2(segLength / 15f, 2.3f) * global::director.ScrollManager.cannedDepth[0] * scale, SpriteEffects.None, 1f);
+				drawLoc += step;
 			}
 		}
 
@@ -108,12 +108,12 @@ namespace IxdaRo.physics
 			SpriteTools.BeginAdditive();
 			for (int i = 0; i < node.Length - 1; i++)
 			{
-				float num = 1f - (float)i / (float)node.Length;
-				Vector2 vector = (node[i].loc + node[i + 1].loc) / 2f;
-				Vector2 vector2 = node[i].loc - node[i + 1].loc;
-				float num2 = vector2.Length();
-				spriteBatch.Draw(Game1.spritesTex, vector, new Rectangle?(new Rectangle(144, 64, 96, 32)), new Color(1f, 0f, 0f, 1f), Trig.GetAngle(default(Vector2), vector2), new Vector2(48f, 16f), new Vector2(num2 / 96f, 0.2f + num), SpriteEffects.None, 1f);
-				spriteBatch.Draw(Game1.spritesTex, vector, new Rectangle?(new Rectangle(256, 0, 64, 64)), new Color(1f, 1f, 1f, 0.1f), 0f, new Vector2(32f, 32f), 0.2f, SpriteEffects.None, 1f);
+				float taper = 1f - (float)i / (float)node.Length;
+				Vector2 midpoint = (node[i].loc + node[i + 1].loc) / 2f;
+				Vector2 segment = node[i].loc - node[i + 1].loc;
+				float segLength = segment.Length();
+				spriteBatch.Draw(Game1.spritesTex, midpoint, new Rectangle?(new Rectangle(144, 64, 96, 32)), new Color(1f, 0f, 0f, 1f), Trig.GetAngle(default(Vector2), segment), new Vector2(48f, 16f), new Vector2(segLength / 96f, 0.2f + taper), SpriteEffects.None, 1f);
+				spriteBatch.Draw(Game1.spritesTex, midpoint, new Rectangle?(new Rectangle(256, 0, 64, 64)), new Color(1f, 1f, 1f, 0.1f), 0f, new Vector2(32f, 32f), 0.2f, SpriteEffects.None, 1f);
 				spriteBatch.Draw(Game1.spritesTex, node[i].loc, new Rectangle?(new Rectangle(256, 0, 64, 64)), new Color(1f, 1f, 1f, 0.1f), 0f, new Vector2(32f, 32f), 0.2f, SpriteEffects.None, 1f);
 			}
 			spriteBatch.End();
