@@ -11,13 +11,13 @@ namespace IxdaRo.ai
 			ai.charger = false;
 			if (ai.frame < 0f)
 			{
-				float randomFloat = Rand.GetRandomFloat(0f, 1f);
-				if (randomFloat < 0.2f)
+				float roll = Rand.GetRandomFloat(0f, 1f);
+				if (roll < 0.2f)
 				{
 					ai.SetJob(3, Rand.GetRandomFloat(1f, 2f), c);
 					return;
 				}
-				if (randomFloat < 0.6f)
+				if (roll < 0.6f)
 				{
 					ai.SetJob(1, Rand.GetRandomFloat(1f, 2f), c);
 					return;
