@@ -9,7 +9,7 @@ namespace IxdaRo.physics
 
         public void Update(RopeNode i, RopeNode j, Rope parent, float lim)
         {
-            bool flag = true;
+            bool slack = true;
             if (i != null)
             {
                 Vector2 vDist = (i.loc - this.loc);
@@ -20,7 +20,7 @@ namespace IxdaRo.physics
                 {
                     Vector2 vAdd = (dist - parent.dist) * vSkaedDist * 60f;
                     this.traj += vAdd * FMan.frameTime;
-                    flag = false;
+                    slack = false;
                     if (dist > parent.dist * 3)
                     {
                         Vector2 vNext = this.loc;
@@ -42,7 +42,7 @@ namespace IxdaRo.physics
                     {
                         Vector2 vAdd = (dist - parent.dist) * vSkaedDist * 20f;
                         this.traj += vAdd * FMan.frameTime;
-                        flag = false;
+                        slack = false;
                     }
                 }
                 if (lim < 0 && this.loc.X < i.loc.X)
@@ -67,7 +67,7 @@ namespace IxdaRo.physics
                 this.traj.Y = lmAgNum;
             if (this.traj.Y < -lmAgNum)
                 this.traj.Y = -lmAgNum;
-            if (flag)
+            if (slack)
             {
                 if (this.traj.X > 0)
                 {
