@@ -107,10 +107,10 @@ namespace IxdaRo.chars
                     {
                         for (int j = 0; j < cArray[i].charRect.hitRect.Length; j++)
                         {
-                            Microsoft.Xna.Framework.Rectangle rectangle = cArray[i].charRect.hitRect[j];
-                            if (rectangle.Width > 0)
+                            Microsoft.Xna.Framework.Rectangle hitRect = cArray[i].charRect.hitRect[j];
+                            if (hitRect.Width > 0)
                             {
-                                float height = cArray[i].charUpdate.loc.Y - (float)rectangle.Y;
+                                float height = cArray[i].charUpdate.loc.Y - (float)hitRect.Y;
                                 if (height > (float)((int)reachHeight))
                                 {
                                     reachHeight = height;
