@@ -75,27 +75,27 @@ namespace IxdaRo.chars
                         }
                         if (next > -1)
                         {
-                            Frame next3 = cDef.GetFrame(next);
-                            if (Frame.CanLerp(frame, next3, i))
+                            Frame nextFrame = cDef.GetFrame(next);
+                            if (Frame.CanLerp(frame, nextFrame, i))
                             {
-                                Frame.Part part2 = next3.GetPart(i);
+                                Frame.Part nextPart = nextFrame.GetPart(i);
                                 Animation animation = cDef.GetAnimation(c.charAnim.anim);
                                 KeyFrame keyFrame = animation.GetKeyFrame(c.charAnim.GetKey());
                                 float lerpAmount = c.charAnim.frame / (float)keyFrame.duration;
                                 Vector2 from = part.location * s2pl + loc;
-                                Vector2 to = part2.location * s2pl + loc;
-                                float from2 = part.rotation;
-                                float to2 = part2.rotation;
+                                Vector2 to = nextPart.location * s2pl + loc;
+                                float fromRot = part.rotation;
+                                float toRot = nextPart.rotation;
                                 if (face == 0)
                                 {
-                                    from2 = -from2;
-                                    to2 = -to2;
+                                    fromRot = -fromRot;
+                                    toRot = -toRot;
                                     from.X -= part.location.X * 2f * s2pl;
-                                    to.X -= part2.location.X * 2f * s2pl;
+                                    to.X -= nextPart.location.X * 2f * s2pl;
                                 }
                                 location = Frame.LerpLoc(from, to, lerpAmount);
-                                rotation = Frame.LerpRotation(from2, to2, lerpAmount);
-                                partScale = Frame.LerpScale(part.scaling, part2.scaling, lerpAmount) * s2pl;
+                                rotation = Frame.LerpRotation(fromRot, toRot, lerpAmount);
+                                partScale = Frame.LerpScale(part.scaling, nextPart.scaling, lerpAmount) * s2pl;
                             }
                         }
                         bool noShadow = false;
@@ -103,19 +103,19 @@ namespace IxdaRo.chars
                         {
                             if (actorDef != null)
                             {
-                                int face2 = 1 - face;
-                                if (face2 == 1)
+                                int actorFace = 1 - face;
+                                if (actorFace == 1)
                                 {
                                     if (part.flip == 1)
                                     {
-                                        face2 = 1 - face2;
+                                        actorFace = 1 - actorFace;
                                     }
                                 }
                                 else if (part.flip == 1)
                                 {
-                                    face2 = 1 - face2;
+                                    actorFace = 1 - actorFace;
                                 }
-                                this.CalculateShadows(location, face2, part.idx - 2000, actorDef, actorMeta, null, null, null, Game1.character[(int)c.charUpdate.charGrab.grabbedByChar], -1);
+                                this.CalculateShadows(location, actorFace, part.idx - 2000, actorDef, actorMeta, null, null, null, Game1.character[(int)c.charUpdate.charGrab.grabbedByChar], -1);
                             }
                         }
                         else
