@@ -493,16 +493,16 @@ namespace IxdaRo.chars
                     {
                         if (charUpdate.ID >= 2)
                             break;
-                        Map map2 = Game1.gameMap.CurMap();
-                        switch (map2.GetCol(charUpdate.loc))
+                        Map map = Game1.gameMap.CurMap();
+                        switch (map.GetCol(charUpdate.loc))
                         {
                             case Map.Collision.Rise:
                             case Map.Collision.Fall:
                                 charAnim.GotoFrame(s.iParam);
                                 break;
                         }
-                        if ((map2.GetCol(charUpdate.loc + new Vector2(16f, 16f)) == Map.Collision.None) ||
-                            (map2.GetCol(charUpdate.loc + new Vector2(-16f, 16f)) == Map.Collision.None))
+                        if ((map.GetCol(charUpdate.loc + new Vector2(16f, 16f)) == Map.Collision.None) ||
+                            (map.GetCol(charUpdate.loc + new Vector2(-16f, 16f)) == Map.Collision.None))
                         {
                             charAnim.GotoFrame(s.iParam);
                         }
