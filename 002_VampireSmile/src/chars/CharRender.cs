@@ -214,7 +214,7 @@ namespace IxdaRo.chars
 
 							Animation animation = cDef.GetAnimation(c.charAnim.anim);
 							KeyFrame keyframe = animation.GetKeyFrame(c.charAnim.GetKey());
-							float lerp = (float)c.charAnim.frame / keyframe.duration;
+							float lerp = c.charAnim.frame / keyframe.duration;
 
 							if (MainPlayer.uberDyingFrame >= 1f || Game1.gameMap.lichFreakoutMode)
 							{
@@ -991,7 +991,7 @@ namespace IxdaRo.chars
 
 								Animation animation = cDef.GetAnimation(c.charAnim.anim);
 								KeyFrame keyframe = animation.GetKeyFrame(c.charAnim.GetKey());
-								float lerp = (float)c.charAnim.frame / keyframe.duration;
+								float lerp = c.charAnim.frame / keyframe.duration;
 
 								Vector2 locOrigOut = part.location;
 								Vector2 locOrigIn = nextPart.location;
@@ -1084,7 +1084,7 @@ namespace IxdaRo.chars
 
 							Animation animation = cDef.GetAnimation(charAnim.anim);
 							KeyFrame keyframe = animation.GetKeyFrame(charAnim.GetKey());
-							float lerp = (float)charAnim.frame / keyframe.duration;
+							float lerp = charAnim.frame / keyframe.duration;
 
 							if (MainPlayer.uberDyingFrame >= 1f || Game1.gameMap.lichFreakoutMode)
 							{

@@ -115,7 +115,7 @@ namespace IxdaRo.chars
                                 {
                                     actorFace = 1 - actorFace;
                                 }
-                                this.CalculateShadows(location, actorFace, part.idx - 2000, actorDef, actorMeta, null, null, null, Game1.character[(int)c.charUpdate.charGrab.grabbedByChar], -1);
+                                this.CalculateShadows(location, actorFace, part.idx - 2000, actorDef, actorMeta, null, null, null, Game1.character[c.charUpdate.charGrab.grabbedByChar], -1);
                             }
                         }
                         else

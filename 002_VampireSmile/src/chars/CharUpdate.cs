@@ -1409,7 +1409,7 @@ namespace IxdaRo.chars
                     {
                         if (TestCol(this.loc + new Vector2(0f, 10f), map, true, false))
                         {
-                            this.loc.Y = (float)map.GetMinY(loc + new Vector2(0f, 10f));
+                            this.loc.Y = map.GetMinY(loc + new Vector2(0f, 10f));
                             if (map.GetCol(loc + new Vector2(0f, 10f)) == Map.Collision.Ledge)
                             {
                                 if (c.charKeys.keyDown)
@@ -2157,7 +2157,7 @@ namespace IxdaRo.chars
                 {
                     if (TestCol(loc + new Vector2(0, 10), map))
                     {
-                        this.loc.Y = (float)map.GetMinY(loc + new Vector2(0f, 10f));
+                        this.loc.Y = map.GetMinY(loc + new Vector2(0f, 10f));
                     }
                 }
                 pLoc.X = this.loc.X;
@@ -2398,10 +2398,10 @@ namespace IxdaRo.chars
                     Sound.PlaySnd(Sound.Category.FX, "land");
                 }
             }
-            this.loc.Y = (float)map.GetMinY(loc);
+            this.loc.Y = map.GetMinY(loc);
             if (map.TestCol(this.loc - new Vector2(0f, 10f)))
             {
-                this.loc.Y = (float)map.GetMinY(loc - new Vector2(0f, 10f));
+                this.loc.Y = map.GetMinY(loc - new Vector2(0f, 10f));
             }
             slammedFrame = 0f;
         }
