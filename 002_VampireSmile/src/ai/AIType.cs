@@ -113,7 +113,7 @@ namespace IxdaRo.ai
                     }
                 }
 
-                ai.job = 0;
+                ai.job = AI.JOB_IDLE;
                 ai.frame = 0.1f;
             }
             else
@@ -140,17 +140,17 @@ namespace IxdaRo.ai
                 {
                     if (c[ai.owner].charUpdate.loc.X > c[ai.ID].charUpdate.loc.X + 40.0f)
                     {
-                        ai.SetJob(6, Rand.GetRandomFloat(1.0f, 2.0f), c);
+                        ai.SetJob(AI.JOB_FOLLOW_TARG, Rand.GetRandomFloat(1.0f, 2.0f), c);
                         ai.frame = Rand.GetRandomFloat(0.5f, 1.0f);
                         ai.vTarg.X = c[ai.owner].charUpdate.loc.X + 100.0f;
                     }
                     if (c[ai.owner].charUpdate.loc.X < c[ai.ID].charUpdate.loc.X - 40.0f)
                     {
-                        ai.SetJob(6, Rand.GetRandomFloat(1.0f, 2.0f), c);
+                        ai.SetJob(AI.JOB_FOLLOW_TARG, Rand.GetRandomFloat(1.0f, 2.0f), c);
                         ai.frame = Rand.GetRandomFloat(0.5f, 1.0f);
                         ai.vTarg.X = c[ai.owner].charUpdate.loc.X - 100.0f;
                     }
-                    ai.SetJob(6, Rand.GetRandomFloat(1.0f, 2.0f), c);
+                    ai.SetJob(AI.JOB_FOLLOW_TARG, Rand.GetRandomFloat(1.0f, 2.0f), c);
                     ai.frame = Rand.GetRandomFloat(1.0f, 5.0f);
                 }
             }

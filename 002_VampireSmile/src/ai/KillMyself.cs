@@ -5,7 +5,7 @@ namespace IxdaRo.ai {
 
 		override public void Update(AI ai, Character[] c) {
 			ai.charger = true;
-			ai.job = 9;
+			ai.job = AI.JOB_KILL_MYSELF;
 		}
 	}
 }

@@ -7,7 +7,7 @@ namespace IxdaRo.ai
         public override void Update(AI ai, Character[] c)
         {
             ai.charger = true;
-            ai.job = 10;
+            ai.job = AI.JOB_AIR_KILL_CENTER;
         }
     }
 }

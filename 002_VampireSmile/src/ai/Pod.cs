@@ -14,15 +14,15 @@ namespace IxdaRo.ai
                 float r = Rand.GetRandomFloat(0f, 1f);
                 if (r < 0.2f)
                 {
-                    ai.SetJob(3, Rand.GetRandomFloat(1f, 2f), c);
+                    ai.SetJob(AI.JOB_SHOOT_CHASE, Rand.GetRandomFloat(1f, 2f), c);
                 }
                 else if (r < 0.6f)
                 {
-                    ai.SetJob(1, Rand.GetRandomFloat(1f, 2f), c);
+                    ai.SetJob(AI.JOB_MELEE_CHASE, Rand.GetRandomFloat(1f, 2f), c);
                 }
                 else
                 {
-                    ai.SetJob(0, Rand.GetRandomFloat(0.1f, 0.2f), c);
+                    ai.SetJob(AI.JOB_IDLE, Rand.GetRandomFloat(0.1f, 0.2f), c);
                 }
             }
         }

@@ -14,15 +14,15 @@ namespace IxdaRo.ai
 				float roll = Rand.GetRandomFloat(0f, 1f);
 				if (roll < 0.2f)
 				{
-					ai.SetJob(3, Rand.GetRandomFloat(1f, 2f), c);
+					ai.SetJob(AI.JOB_SHOOT_CHASE, Rand.GetRandomFloat(1f, 2f), c);
 					return;
 				}
 				if (roll < 0.6f)
 				{
-					ai.SetJob(1, Rand.GetRandomFloat(1f, 2f), c);
+					ai.SetJob(AI.JOB_MELEE_CHASE, Rand.GetRandomFloat(1f, 2f), c);
 					return;
 				}
-				ai.SetJob(4, Rand.GetRandomFloat(0.5f, 1f), c);
+				ai.SetJob(AI.JOB_JUMP_CHASE, Rand.GetRandomFloat(0.5f, 1f), c);
 			}
 		}
 	}
