@@ -287,7 +287,7 @@ namespace IxdaRo.chars
                     if ((int)(sp * 40) !=
                         (int)(sparkFrame * 40) && c.charUpdate.dehealthified && !meta.isRobot && !meta.isJuicyRobot && c.charUpdate.state == CharUpdate.State.Airborne)
                         for (int i = 0; i < 5; i++)
-                            Game1.spriteMan.AddSprite((int)((int)SpriteManager.Index.Spark), 
+                            Game1.spriteMan.AddSprite((int)SpriteManager.Index.Spark, 
                                 c.charUpdate.loc + Rand.GetRandomVec2(-50.0f, 50.0f, -80.0f, -40.0f),
                                 Rand.GetRandomVec2(-100.0f, 100.0f, -100.0f, 100.0f),
                                 Rand.GetRandomFloat(2, 3), Rand.CointToss(0.5f) ? (int)(Sprite.Color.Blue) : (int)(Sprite.Color.White));
