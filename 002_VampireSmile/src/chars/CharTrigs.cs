@@ -530,7 +530,7 @@ namespace IxdaRo.chars {
                                         hasGibSpray = true;
                                         if (c.GetMeta().isCyborg) {
                                             if (Rand.CointToss(0.5f)) {
-                                                Game1.spriteMan.AddSprite(0, loc_Location, paramDir2 +
+                                                Game1.spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location, paramDir2 +
                                                     Game1.spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                                     15 * part.scaling.X * (Rand.GetRandomFloat(0.5f, 2)), 1, 0, c.ID);
                                             }
@@ -1053,9 +1053,9 @@ namespace IxdaRo.chars {
                                 break;
                             case 43: //lightburst
                                 for (int a2 = 0; a2 < 10; a2++) {
-                                    spriteMan.AddSprite(0, loc_Location,
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location,
                                         Rand.GetRandomVec2(-200, 200, -200, 200), 1, 0, 0);
-                                    spriteMan.AddSprite(0, loc_Location,
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location,
                                         Rand.GetRandomVec2(-1200, 1200, -1200, 1200), 1, 0, 0);
                                 }
                                 break;
@@ -1210,7 +1210,7 @@ namespace IxdaRo.chars {
                                 for (int a2 = 0; a2 < 10; a2++) {
                                     spriteMan.AddSprite(37, loc_Location - vel * 0.01f,
                                         vel + Rand.GetRandomVec2(-300, 300, -300, 300), 0, 0, ID);
-                                    spriteMan.AddSprite(0, loc_Location - vel * 0.01f,
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location - vel * 0.01f,
                                         vel * 0.5f + Rand.GetRandomVec2(-300, 300, -300, 300), 0, 0, ID);
                                 }
 
@@ -1432,7 +1432,7 @@ namespace IxdaRo.chars {
                                     break;
                                 }
                             case 125: //magic zap
-                                spriteMan.AddSprite(0, loc_Location,
+                                spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location,
                                     Rand.GetRandomVec2(-300, 300, -500, 0), 0, 0, c.ID);
                                 break;
                             case 104:
@@ -1647,7 +1647,7 @@ namespace IxdaRo.chars {
                                         0, 0, 0, 0, 0, 1, null, null, 0, Game1.gameMap.CurMap(), 6, 0, c.ID, -1);
                                 }
                                 for (int a2 = 0; a2 < 32; a2++) {
-                                    spriteMan.AddSprite(0, loc_Location, Rand.GetRandomVec2(-800, 800, -1200, 0), 0, 0, 0);
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location, Rand.GetRandomVec2(-800, 800, -1200, 0), 0, 0, 0);
                                 }
                                 for (int a2 = 0; a2 < 3; a2++) {
                                     spriteMan.AddSprite(18, loc_Location +
