@@ -244,7 +244,7 @@ namespace IxdaRo.chars
                     }
                 }
 
-                if (GameSettings.difficulty == 0)
+                if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
                 {
                     sprite.Draw(Game1.spritesTex, (prev + cur) / (scale * 2),
                         new Rectangle(1025, 961 - (idx % 3) * 32, 62, 30),

@@ -1374,21 +1374,21 @@ namespace IxdaRo.chars {
                                     int rand = Rand.GetRandomInt(1, 4);
                                     for (int a2 = 0; a2 < rand; a2++) {
                                         int dragonMemeToSpawn = 6;
-                                        if (IxdaRo.player.GameSettings.difficulty >= 2) {
+                                        if (IxdaRo.player.GameSettings.difficulty >= IxdaRo.player.GameSettings.DIFFICULTY_NORMAL) {
                                             switch (IxdaRo.player.GameSettings.difficulty) {
-                                                case 2:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_NORMAL:
                                                     if (Rand.CointToss(0.2f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
-                                                case 3:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_NINJA:
                                                     if (Rand.CointToss(0.5f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
-                                                case 4:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI:
                                                     if (Rand.CointToss(0.9f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
-                                                case 5:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN:
                                                     if (Rand.CointToss(0.7f))
                                                         dragonMemeToSpawn = 46;
                                                     break;

@@ -190,12 +190,12 @@ namespace IxdaRo.chars
                 int difficulty = IxdaRo.player.GameSettings.difficulty;
                 switch (difficulty)
                 {
-                    case 0: charUpdate.mhp *= 1.5f; break;
-                    case 1: charUpdate.mhp *= 1.3f; break;
-                    case 2: charUpdate.mhp *= 1.2f; break;
-                    case 3: charUpdate.mhp *= 1.1f; break;
-                    case 4: charUpdate.mhp *= 1.0f; break;
-                    case 5: charUpdate.mhp *= 1.0f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_PRETTYPRINCESS: charUpdate.mhp *= 1.5f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_EASY: charUpdate.mhp *= 1.3f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NORMAL: charUpdate.mhp *= 1.2f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NINJA: charUpdate.mhp *= 1.1f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI: charUpdate.mhp *= 1.0f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN: charUpdate.mhp *= 1.0f; break;
                 }
 
                 charUpdate.hp = charUpdate.mhp;
@@ -208,13 +208,13 @@ namespace IxdaRo.chars
 
                 switch (difficulty)
                 {
-                    case 3:
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NINJA:
                     {
                         charUpdate.mhp *= 1.2f; 
                         charUpdate.hp = charUpdate.mhp;
                         break;
                     }
-                    case 4:
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI:
                     {
                         charUpdate.mhp *= 1.5f;
                         charUpdate.hp = charUpdate.mhp;
@@ -231,12 +231,12 @@ namespace IxdaRo.chars
             {
                 switch (IxdaRo.player.GameSettings.difficulty)
                 {
-                    case 0: charUpdate.mhp *= 0.5f; break;
-                    case 1: charUpdate.mhp *= 0.6f; break;
-                    case 2: charUpdate.mhp *= 0.7f; break;
-                    case 3: charUpdate.mhp *= 0.8f; break;
-                    case 4: charUpdate.mhp *= 0.9f; break;
-                    case 5: charUpdate.mhp *= 0.8f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_PRETTYPRINCESS: charUpdate.mhp *= 0.5f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_EASY: charUpdate.mhp *= 0.6f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NORMAL: charUpdate.mhp *= 0.7f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NINJA: charUpdate.mhp *= 0.8f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI: charUpdate.mhp *= 0.9f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN: charUpdate.mhp *= 0.8f; break;
                 }
                 charUpdate.hp = charUpdate.mhp;
             }
