@@ -452,7 +452,7 @@ namespace IxdaRo.chars
                     if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
-                charMeta = Game1.character[charUpdate.ID].charMeta = 8;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Gown_Crawl;
                 charDef = Game1.character[charUpdate.ID].cDef = 6;
 
                 SetAnim("liefall", charUpdate);
@@ -475,7 +475,7 @@ namespace IxdaRo.chars
                     if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
-                charMeta = Game1.character[charUpdate.ID].charMeta = 0;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Welnovo_Katana;
                 charDef = Game1.character[charUpdate.ID].cDef = 0;
 
                 SetAnim("armsit2", charUpdate, true);
@@ -494,7 +494,7 @@ namespace IxdaRo.chars
                     if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
-                charMeta = Game1.character[charUpdate.ID].charMeta = 22;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Gown_Arm;
                 charDef = Game1.character[charUpdate.ID].cDef = 6;
 
                 SetAnim("armgetup", charUpdate);
@@ -508,7 +508,7 @@ namespace IxdaRo.chars
                 IxdaRo.world.WorldManager.curWorld = Game1.gameMap.scriptDestWorld;
                 Game1.levelMgr.SetGlobalFlag("scream");
                 Game1.gameMap.SetMap(Game1.gameMap.scriptDestMap);
-                charMeta = Game1.character[charUpdate.ID].charMeta = 78;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Welnovo_Claws;
                 charDef = Game1.character[charUpdate.ID].cDef = 0;
 
                 SetAnim("screamup", charUpdate);

@@ -640,10 +640,10 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     switch (switchWeap)
                     {
                         case IxdaRo.player.InvCatalog.InvItemName.ShiftBlade:
-                            me.charMeta = me.charAnim.charMeta = 92;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Dish_Hatless;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.MeatCleavers:
-                            me.charMeta = me.charAnim.charMeta = 93;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Dishc_Hatless;
                             break;
                     }
                 }
@@ -652,19 +652,19 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     switch (switchWeap)
                     {
                         case IxdaRo.player.InvCatalog.InvItemName.Conviction:
-                            me.charMeta = me.charAnim.charMeta = 37;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Mara_Katana;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.CloudSword:
-                            me.charMeta = me.charAnim.charMeta = 39;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Mara_Cloud;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Kamakazi:
-                            me.charMeta = me.charAnim.charMeta = 38;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Mara_Kama;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Painkiller:
-                            me.charMeta = me.charAnim.charMeta = 76;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Mara_Syringe;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Claws:
-                            me.charMeta = me.charAnim.charMeta = 79;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Mara_Claws;
                             break;
                     }
                 }
@@ -673,19 +673,19 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     switch (switchWeap)
                     {
                         case IxdaRo.player.InvCatalog.InvItemName.Conviction:
-                            me.charMeta = me.charAnim.charMeta = 0;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Welnovo_Katana;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.CloudSword:
-                            me.charMeta = me.charAnim.charMeta = 25;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Welnovo_Cloud;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Kamakazi:
-                            me.charMeta = me.charAnim.charMeta = 2;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Welnovo_Kama;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Painkiller:
-                            me.charMeta = me.charAnim.charMeta = 46;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Welnovo_Syringe;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Claws:
-                            me.charMeta = me.charAnim.charMeta = 78;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Welnovo_Claws;
                             break;
                     }
                 }
@@ -694,19 +694,19 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     switch (switchWeap)
                     {
                         case IxdaRo.player.InvCatalog.InvItemName.ShiftBlade:
-                            me.charMeta = me.charAnim.charMeta = 32;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Hargreaves_Katana;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.MeatCleavers:
-                            me.charMeta = me.charAnim.charMeta = 34;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Hargreaves_Cleaver;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.ViolenceHammer:
-                            me.charMeta = me.charAnim.charMeta = 33;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Hargreaves_Hammer;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.TheGuillotine:
-                            me.charMeta = me.charAnim.charMeta = 35;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Hargreaves_Scissors;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Dekkentozter:
-                            me.charMeta = me.charAnim.charMeta = 36;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Hargreaves_Toaster;
                             break;
                     }
                 }
@@ -715,19 +715,19 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     switch (switchWeap)
                     {
                         case IxdaRo.player.InvCatalog.InvItemName.ShiftBlade:
-                            me.charMeta = me.charAnim.charMeta = 27;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Loic_Katana;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.MeatCleavers:
-                            me.charMeta = me.charAnim.charMeta = 29;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Loic_Cleaver;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.ViolenceHammer:
-                            me.charMeta = me.charAnim.charMeta = 28;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Loic_Hammer;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.TheGuillotine:
-                            me.charMeta = me.charAnim.charMeta = 30;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Loic_Scissors;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Dekkentozter:
-                            me.charMeta = me.charAnim.charMeta = 31;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Loic_Toaster;
                             break;
                     }
                 }
@@ -736,19 +736,19 @@ DebugManager.playMode != IxdaRo.debug.DebugManager.PlayMode.Step &&
                     switch (switchWeap)
                     {
                         case IxdaRo.player.InvCatalog.InvItemName.ShiftBlade:
-                            me.charMeta = me.charAnim.charMeta = 5;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Dish;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.MeatCleavers:
-                            me.charMeta = me.charAnim.charMeta = 16;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Dish_Cleaver;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.ViolenceHammer:
-                            me.charMeta = me.charAnim.charMeta = 15;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Dish_Hammer;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.TheGuillotine:
-                            me.charMeta = me.charAnim.charMeta = 24;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Dish_Scissor;
                             break;
                         case IxdaRo.player.InvCatalog.InvItemName.Dekkentozter:
-                            me.charMeta = me.charAnim.charMeta = 26;
+                            me.charMeta = me.charAnim.charMeta = CharMeta.Dish_Toaster;
                             break;
                     }
                 }

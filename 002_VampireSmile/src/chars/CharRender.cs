@@ -105,7 +105,7 @@ namespace IxdaRo.chars
 				}
 			}
 
-			if (c.charMeta == 94 && Game1.gameMap.welnovoDeathFocus && Game1.gameMap.welnovoDeathFrame > 0)
+			if (c.charMeta == CharMeta.Assassin && Game1.gameMap.welnovoDeathFocus && Game1.gameMap.welnovoDeathFrame > 0)
 			{
 				spriteBatch.Draw(Game1.nullTex, new Rectangle(0, 0, (int)ScrollManager.screenSize.X, (int)ScrollManager.screenSize.Y), new Rectangle(0, 0, 1, 1), new Color(1, 1, 1, Game1.gameMap.welnovoDeathFrame));
 			}
@@ -619,11 +619,11 @@ namespace IxdaRo.chars
 									}
 								}
 
-								if (c.charMeta == 91)
+								if (c.charMeta == CharMeta.WelnovoNPC)
 								{
 									machine = 1;
 								}
-								if (c.charMeta == 90)
+								if (c.charMeta == CharMeta.Hypno)
 								{
 									machine = 2;
 								}

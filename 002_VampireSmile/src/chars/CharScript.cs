@@ -785,7 +785,7 @@ namespace IxdaRo.chars
                     {
                         for (int n = 0; n < Game1.character.Length; n++)
                         {
-                            if (Game1.character[n].exists && (Game1.character[n].charMeta == 0x54))
+                            if (Game1.character[n].exists && (Game1.character[n].charMeta == CharMeta.KnifeOnly))
                             {
                                 Game1.character[n].exists = false;
                             }
@@ -1091,7 +1091,7 @@ namespace IxdaRo.chars
                     {
                         Game1.player.SetWelnovoPhase(4);
                         Game1.character[0].charRender.melee = 1;
-                        Game1.character[0].charMeta = charMeta = Game1.character[0].charAnim.charMeta = 0;
+                        Game1.character[0].charMeta = charMeta = Game1.character[0].charAnim.charMeta = CharMeta.Welnovo_Katana;
                         Game1.character[0].weapIdx = 0;
                         Game1.character[0].loadOut = 0;
                         Game1.gamePlayerMgr.gamePlayer[0].loadOut[0].weapon[0] = InvCatalog.InvItemName.Conviction;

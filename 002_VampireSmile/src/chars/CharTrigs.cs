@@ -1340,8 +1340,8 @@ namespace IxdaRo.chars {
                                 spriteMan.AddGib(loc_Location,
                                     spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                     5 * part.scaling.X + new Vector2(c.charUpdate.traj.X, trajY),
-                                    face, Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex,
-                                    Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex,
+                                    face, Game1.charMeta[CharMeta.Zombie].headTex, Game1.charMeta[CharMeta.Zombie].torsoTex,
+                                    Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex,
                                     1, "headfall", "headland", 0.35f, map, 0, 0,
                                     c.charUpdate.lastHitBy, -1);
                                 if (Rand.CointToss(0.5f))
@@ -1355,8 +1355,8 @@ namespace IxdaRo.chars {
                                 spriteMan.AddGib(loc_Location,
                                     spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                     5 * part.scaling.X + new Vector2(c.charUpdate.traj.X, trajY),
-                                    face, Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex,
-                                    Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex,
+                                    face, Game1.charMeta[CharMeta.Zombie].headTex, Game1.charMeta[CharMeta.Zombie].torsoTex,
+                                    Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex,
                                     1, "armfall", "armland", 0.35f, map, 0, 0,
                                     c.charUpdate.lastHitBy, -1);
                                 if (Rand.CointToss(0.5f))
@@ -1414,14 +1414,14 @@ namespace IxdaRo.chars {
                                     int dragonIncubates = 0;
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
                                         if (Game1.character[a2].exists) {
-                                            if (Game1.character[a2].charMeta == 17 || Game1.character[a2].charMeta == 77) {
+                                            if (Game1.character[a2].charMeta == CharMeta.Zombie || Game1.character[a2].charMeta == CharMeta.Ghoul) {
                                                 dragonIncubates++;
                                             }
                                         }
                                     }
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
                                         if (Game1.character[a2].exists && Game1.character[a2].charUpdate.spawnFrame < 0.5f) {
-                                            if (Game1.character[a2].charMeta == 17 || Game1.character[a2].charMeta == 77) {
+                                            if (Game1.character[a2].charMeta == CharMeta.Zombie || Game1.character[a2].charMeta == CharMeta.Ghoul) {
                                                 if (dragonIncubates > 5) {
                                                     dragonIncubates--;
                                                     Game1.character[a2].charUpdate.hp = -10;
@@ -1457,7 +1457,7 @@ namespace IxdaRo.chars {
 
                                     int dragonIncubates = 0;
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
-                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == 40) {
+                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == CharMeta.Apple2) {
                                             dragonIncubates++;
                                             if (dragonIncubates > 1) {
                                                 Game1.character[a2].charUpdate.hp = -10;
@@ -1488,7 +1488,7 @@ namespace IxdaRo.chars {
 
                                     int dragonIncubates = 0;
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
-                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == 82) {
+                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == CharMeta.Hackbot) {
                                             dragonIncubates++;
                                             if (dragonIncubates > 1) {
                                                 Game1.character[a2].charUpdate.hp = -10;

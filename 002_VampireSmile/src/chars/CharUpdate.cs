@@ -679,7 +679,7 @@ namespace IxdaRo.chars
                                                         Game1.character[n].charUpdate.airJuggleFrame = 0.5f;
                                                     }
                                                 }
-                                                if (Game1.character[ID].charMeta == 91)
+                                                if (Game1.character[ID].charMeta == CharMeta.WelnovoNPC)
                                                 {
                                                     if (Game1.character[ID].ai != null)
                                                     {
@@ -972,7 +972,7 @@ namespace IxdaRo.chars
                 FixGoodguyGrabKill(c);
             }
 
-            if (c.charMeta == 88)
+            if (c.charMeta == CharMeta.Raven)
             {
                 c.charUpdate.face = 0;
             }
@@ -1036,17 +1036,17 @@ namespace IxdaRo.chars
                 if (map.GetCol(this.loc) == Map.Collision.Null)
                     this.loc.Y += 128;
 
-            if (c.charMeta == 42)
+            if (c.charMeta == CharMeta.Slava)
             {
                 UpdateSlava(c);
             }
 
-            if (c.charMeta == 83)
+            if (c.charMeta == CharMeta.Chef)
             {
                 this.hp = this.mhp;
             }
 
-            if (c.charMeta == 22)
+            if (c.charMeta == CharMeta.Gown_Arm)
             {
                 if (this.warpFrame > 0f)
                 {
@@ -1096,12 +1096,12 @@ namespace IxdaRo.chars
                     {
                         if (cArray[k].exists)
                         {
-                            if (cArray[k].charMeta == 8)
+                            if (cArray[k].charMeta == CharMeta.Gown_Crawl)
                             {
                                 if (cArray[k].charUpdate.loc.X > loc.X - 50f)
                                 {
                                     cArray[k].charUpdate.loc = loc;
-                                    cArray[k].charMeta = 9;
+                                    cArray[k].charMeta = CharMeta.Gown_Chair;
                                     cArray[k].charAnim.SetAnim("chairboard", this);
                                     cArray[k].charUpdate.face = face;
                                     c.exists = false;
@@ -1119,11 +1119,11 @@ namespace IxdaRo.chars
                     {
                         if (cArray[k].exists)
                         {
-                            if (cArray[k].charMeta == 85)
+                            if (cArray[k].charMeta == CharMeta.Gown_Hobble)
                             {
                                 if (cArray[k].charUpdate.loc.X > loc.X - 10f)
                                 {
-                                    cArray[k].charMeta = 86;
+                                    cArray[k].charMeta = CharMeta.Gown_Knife;
                                     cArray[k].charAnim.SetAnim("knifeget", this);
                                 }
                             }
@@ -1205,7 +1205,7 @@ namespace IxdaRo.chars
             }
             else if (inactive)
             {
-                if (c.charMeta == 91)
+                if (c.charMeta == CharMeta.WelnovoNPC)
                     face = 1;
             }
             else
@@ -1579,22 +1579,22 @@ namespace IxdaRo.chars
                     switch (Game1.gamePlayerMgr.gamePlayer[0].loadOut[character.loadOut].weapon[character.weapIdx])
                     {
                         case InvItemName.Conviction:
-                            character.charMeta = (character.charAnim.charMeta = 0);
+                            character.charMeta = (character.charAnim.charMeta = CharMeta.Welnovo_Katana);
                             break;
                         case InvItemName.Kamakazi:
-                            character.charMeta = (character.charAnim.charMeta = 2);
+                            character.charMeta = (character.charAnim.charMeta = CharMeta.Welnovo_Kama);
                             break;
                         case InvItemName.CloudSword:
-                            character.charMeta = (character.charAnim.charMeta = 25);
+                            character.charMeta = (character.charAnim.charMeta = CharMeta.Welnovo_Cloud);
                             break;
                         case InvItemName.Claws:
-                            character.charMeta = (character.charAnim.charMeta = 78);
+                            character.charMeta = (character.charAnim.charMeta = CharMeta.Welnovo_Claws);
                             break;
                         case InvItemName.Painkiller:
-                            character.charMeta = (character.charAnim.charMeta = 46);
+                            character.charMeta = (character.charAnim.charMeta = CharMeta.Welnovo_Syringe);
                             break;
                         default:
-                            character.charMeta = (character.charAnim.charMeta = 0);
+                            character.charMeta = (character.charAnim.charMeta = CharMeta.Welnovo_Katana);
                             break;
                     }
                     character.cDef = (character.charAnim.charDef = 0);

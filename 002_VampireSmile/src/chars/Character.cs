@@ -412,7 +412,7 @@ namespace IxdaRo.chars
             }
 
             // Ayatollah
-            if (charMeta == 91)
+            if (charMeta == CharMeta.WelnovoNPC)
             {
                 charUpdate.face = 1;
             }
@@ -730,7 +730,7 @@ namespace IxdaRo.chars
             CharMeta meta = GetMeta();
 
             SpriteManager spriteMan = Game1.spriteMan;
-            if (this.charMeta == 65 && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
+            if (this.charMeta == CharMeta.SquidFace && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
@@ -742,7 +742,7 @@ namespace IxdaRo.chars
                 }
             }
 
-            if (this.charMeta == 48 && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
+            if (this.charMeta == CharMeta.Box && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
