@@ -287,7 +287,7 @@ namespace IxdaRo.chars
                     if ((int)(sp * 40) !=
                         (int)(sparkFrame * 40) && c.charUpdate.dehealthified && !meta.isRobot && !meta.isJuicyRobot && c.charUpdate.state == CharUpdate.State.Airborne)
                         for (int i = 0; i < 5; i++)
-                            Game1.spriteMan.AddSprite((int)((int)SpriteManager.Index.Spark), 
+                            Game1.spriteMan.AddSprite((int)SpriteManager.Index.Spark, 
                                 c.charUpdate.loc + Rand.GetRandomVec2(-50.0f, 50.0f, -80.0f, -40.0f),
                                 Rand.GetRandomVec2(-100.0f, 100.0f, -100.0f, 100.0f),
                                 Rand.GetRandomFloat(2, 3), Rand.CointToss(0.5f) ? (int)(Sprite.Color.Blue) : (int)(Sprite.Color.White));
@@ -452,7 +452,7 @@ namespace IxdaRo.chars
                     if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
-                charMeta = Game1.character[charUpdate.ID].charMeta = 8;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Gown_Crawl;
                 charDef = Game1.character[charUpdate.ID].cDef = 6;
 
                 SetAnim("liefall", charUpdate);
@@ -475,7 +475,7 @@ namespace IxdaRo.chars
                     if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
-                charMeta = Game1.character[charUpdate.ID].charMeta = 0;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Welnovo_Katana;
                 charDef = Game1.character[charUpdate.ID].cDef = 0;
 
                 SetAnim("armsit2", charUpdate, true);
@@ -494,7 +494,7 @@ namespace IxdaRo.chars
                     if (Game1.character[i].exists && Game1.character[i].team != Character.Team.GoodGuys)
                         Game1.character[i].exists = false;
                 }
-                charMeta = Game1.character[charUpdate.ID].charMeta = 22;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Gown_Arm;
                 charDef = Game1.character[charUpdate.ID].cDef = 6;
 
                 SetAnim("armgetup", charUpdate);
@@ -508,7 +508,7 @@ namespace IxdaRo.chars
                 IxdaRo.world.WorldManager.curWorld = Game1.gameMap.scriptDestWorld;
                 Game1.levelMgr.SetGlobalFlag("scream");
                 Game1.gameMap.SetMap(Game1.gameMap.scriptDestMap);
-                charMeta = Game1.character[charUpdate.ID].charMeta = 78;
+                charMeta = Game1.character[charUpdate.ID].charMeta = CharMeta.Welnovo_Claws;
                 charDef = Game1.character[charUpdate.ID].cDef = 0;
 
                 SetAnim("screamup", charUpdate);

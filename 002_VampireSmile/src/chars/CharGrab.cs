@@ -21,7 +21,7 @@ namespace IxdaRo.chars
 
         internal bool CheckSawKillable(CharUpdate charUpdate, Character[] cArray)
         {
-            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
+            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
             {
                 return false;
             }
@@ -57,7 +57,7 @@ namespace IxdaRo.chars
 
         internal bool CheckExeKillable(CharUpdate charUpdate, Character[] cArray, float nw)
         {
-            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
+            if (Game1.arcade.arcadeMode == IxdaRo.arcade.Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == IxdaRo.levels.Level.ArcadeSpecial.CrackingSkull))
             {
                 return false;
             }
@@ -107,10 +107,10 @@ namespace IxdaRo.chars
                     {
                         for (int j = 0; j < cArray[i].charRect.hitRect.Length; j++)
                         {
-                            Microsoft.Xna.Framework.Rectangle rectangle = cArray[i].charRect.hitRect[j];
-                            if (rectangle.Width > 0)
+                            Microsoft.Xna.Framework.Rectangle hitRect = cArray[i].charRect.hitRect[j];
+                            if (hitRect.Width > 0)
                             {
-                                float height = cArray[i].charUpdate.loc.Y - (float)rectangle.Y;
+                                float height = cArray[i].charUpdate.loc.Y - (float)hitRect.Y;
                                 if (height > (float)((int)reachHeight))
                                 {
                                     reachHeight = height;

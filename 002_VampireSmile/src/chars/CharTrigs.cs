@@ -530,7 +530,7 @@ namespace IxdaRo.chars {
                                         hasGibSpray = true;
                                         if (c.GetMeta().isCyborg) {
                                             if (Rand.CointToss(0.5f)) {
-                                                Game1.spriteMan.AddSprite(0, loc_Location, paramDir2 +
+                                                Game1.spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location, paramDir2 +
                                                     Game1.spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                                     15 * part.scaling.X * (Rand.GetRandomFloat(0.5f, 2)), 1, 0, c.ID);
                                             }
@@ -1053,9 +1053,9 @@ namespace IxdaRo.chars {
                                 break;
                             case 43: //lightburst
                                 for (int a2 = 0; a2 < 10; a2++) {
-                                    spriteMan.AddSprite(0, loc_Location,
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location,
                                         Rand.GetRandomVec2(-200, 200, -200, 200), 1, 0, 0);
-                                    spriteMan.AddSprite(0, loc_Location,
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location,
                                         Rand.GetRandomVec2(-1200, 1200, -1200, 1200), 1, 0, 0);
                                 }
                                 break;
@@ -1210,7 +1210,7 @@ namespace IxdaRo.chars {
                                 for (int a2 = 0; a2 < 10; a2++) {
                                     spriteMan.AddSprite(37, loc_Location - vel * 0.01f,
                                         vel + Rand.GetRandomVec2(-300, 300, -300, 300), 0, 0, ID);
-                                    spriteMan.AddSprite(0, loc_Location - vel * 0.01f,
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location - vel * 0.01f,
                                         vel * 0.5f + Rand.GetRandomVec2(-300, 300, -300, 300), 0, 0, ID);
                                 }
 
@@ -1340,8 +1340,8 @@ namespace IxdaRo.chars {
                                 spriteMan.AddGib(loc_Location,
                                     spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                     5 * part.scaling.X + new Vector2(c.charUpdate.traj.X, trajY),
-                                    face, Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex,
-                                    Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex,
+                                    face, Game1.charMeta[CharMeta.Zombie].headTex, Game1.charMeta[CharMeta.Zombie].torsoTex,
+                                    Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex,
                                     1, "headfall", "headland", 0.35f, map, 0, 0,
                                     c.charUpdate.lastHitBy, -1);
                                 if (Rand.CointToss(0.5f))
@@ -1355,8 +1355,8 @@ namespace IxdaRo.chars {
                                 spriteMan.AddGib(loc_Location,
                                     spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                     5 * part.scaling.X + new Vector2(c.charUpdate.traj.X, trajY),
-                                    face, Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex,
-                                    Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex,
+                                    face, Game1.charMeta[CharMeta.Zombie].headTex, Game1.charMeta[CharMeta.Zombie].torsoTex,
+                                    Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex,
                                     1, "armfall", "armland", 0.35f, map, 0, 0,
                                     c.charUpdate.lastHitBy, -1);
                                 if (Rand.CointToss(0.5f))
@@ -1374,21 +1374,21 @@ namespace IxdaRo.chars {
                                     int rand = Rand.GetRandomInt(1, 4);
                                     for (int a2 = 0; a2 < rand; a2++) {
                                         int dragonMemeToSpawn = 6;
-                                        if (IxdaRo.player.GameSettings.difficulty >= 2) {
+                                        if (IxdaRo.player.GameSettings.difficulty >= IxdaRo.player.GameSettings.DIFFICULTY_NORMAL) {
                                             switch (IxdaRo.player.GameSettings.difficulty) {
-                                                case 2:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_NORMAL:
                                                     if (Rand.CointToss(0.2f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
-                                                case 3:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_NINJA:
                                                     if (Rand.CointToss(0.5f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
-                                                case 4:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI:
                                                     if (Rand.CointToss(0.9f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
-                                                case 5:
+                                                case IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN:
                                                     if (Rand.CointToss(0.7f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
@@ -1414,14 +1414,14 @@ namespace IxdaRo.chars {
                                     int dragonIncubates = 0;
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
                                         if (Game1.character[a2].exists) {
-                                            if (Game1.character[a2].charMeta == 17 || Game1.character[a2].charMeta == 77) {
+                                            if (Game1.character[a2].charMeta == CharMeta.Zombie || Game1.character[a2].charMeta == CharMeta.Ghoul) {
                                                 dragonIncubates++;
                                             }
                                         }
                                     }
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
                                         if (Game1.character[a2].exists && Game1.character[a2].charUpdate.spawnFrame < 0.5f) {
-                                            if (Game1.character[a2].charMeta == 17 || Game1.character[a2].charMeta == 77) {
+                                            if (Game1.character[a2].charMeta == CharMeta.Zombie || Game1.character[a2].charMeta == CharMeta.Ghoul) {
                                                 if (dragonIncubates > 5) {
                                                     dragonIncubates--;
                                                     Game1.character[a2].charUpdate.hp = -10;
@@ -1432,7 +1432,7 @@ namespace IxdaRo.chars {
                                     break;
                                 }
                             case 125: //magic zap
-                                spriteMan.AddSprite(0, loc_Location,
+                                spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location,
                                     Rand.GetRandomVec2(-300, 300, -500, 0), 0, 0, c.ID);
                                 break;
                             case 104:
@@ -1457,7 +1457,7 @@ namespace IxdaRo.chars {
 
                                     int dragonIncubates = 0;
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
-                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == 40) {
+                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == CharMeta.Apple2) {
                                             dragonIncubates++;
                                             if (dragonIncubates > 1) {
                                                 Game1.character[a2].charUpdate.hp = -10;
@@ -1488,7 +1488,7 @@ namespace IxdaRo.chars {
 
                                     int dragonIncubates = 0;
                                     for (int a2 = 0; a2 < Game1.character.Length; a2++) {
-                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == 82) {
+                                        if (a2 != idx2 && Game1.character[a2].exists && Game1.character[a2].charMeta == CharMeta.Hackbot) {
                                             dragonIncubates++;
                                             if (dragonIncubates > 1) {
                                                 Game1.character[a2].charUpdate.hp = -10;
@@ -1647,7 +1647,7 @@ namespace IxdaRo.chars {
                                         0, 0, 0, 0, 0, 1, null, null, 0, Game1.gameMap.CurMap(), 6, 0, c.ID, -1);
                                 }
                                 for (int a2 = 0; a2 < 32; a2++) {
-                                    spriteMan.AddSprite(0, loc_Location, Rand.GetRandomVec2(-800, 800, -1200, 0), 0, 0, 0);
+                                    spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location, Rand.GetRandomVec2(-800, 800, -1200, 0), 0, 0, 0);
                                 }
                                 for (int a2 = 0; a2 < 3; a2++) {
                                     spriteMan.AddSprite(18, loc_Location +

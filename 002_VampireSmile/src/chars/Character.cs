@@ -190,12 +190,12 @@ namespace IxdaRo.chars
                 int difficulty = IxdaRo.player.GameSettings.difficulty;
                 switch (difficulty)
                 {
-                    case 0: charUpdate.mhp *= 1.5f; break;
-                    case 1: charUpdate.mhp *= 1.3f; break;
-                    case 2: charUpdate.mhp *= 1.2f; break;
-                    case 3: charUpdate.mhp *= 1.1f; break;
-                    case 4: charUpdate.mhp *= 1.0f; break;
-                    case 5: charUpdate.mhp *= 1.0f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_PRETTYPRINCESS: charUpdate.mhp *= 1.5f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_EASY: charUpdate.mhp *= 1.3f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NORMAL: charUpdate.mhp *= 1.2f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NINJA: charUpdate.mhp *= 1.1f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI: charUpdate.mhp *= 1.0f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN: charUpdate.mhp *= 1.0f; break;
                 }
 
                 charUpdate.hp = charUpdate.mhp;
@@ -208,13 +208,13 @@ namespace IxdaRo.chars
 
                 switch (difficulty)
                 {
-                    case 3:
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NINJA:
                     {
                         charUpdate.mhp *= 1.2f; 
                         charUpdate.hp = charUpdate.mhp;
                         break;
                     }
-                    case 4:
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI:
                     {
                         charUpdate.mhp *= 1.5f;
                         charUpdate.hp = charUpdate.mhp;
@@ -231,12 +231,12 @@ namespace IxdaRo.chars
             {
                 switch (IxdaRo.player.GameSettings.difficulty)
                 {
-                    case 0: charUpdate.mhp *= 0.5f; break;
-                    case 1: charUpdate.mhp *= 0.6f; break;
-                    case 2: charUpdate.mhp *= 0.7f; break;
-                    case 3: charUpdate.mhp *= 0.8f; break;
-                    case 4: charUpdate.mhp *= 0.9f; break;
-                    case 5: charUpdate.mhp *= 0.8f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_PRETTYPRINCESS: charUpdate.mhp *= 0.5f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_EASY: charUpdate.mhp *= 0.6f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NORMAL: charUpdate.mhp *= 0.7f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_NINJA: charUpdate.mhp *= 0.8f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI: charUpdate.mhp *= 0.9f; break;
+                    case IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN: charUpdate.mhp *= 0.8f; break;
                 }
                 charUpdate.hp = charUpdate.mhp;
             }
@@ -412,7 +412,7 @@ namespace IxdaRo.chars
             }
 
             // Ayatollah
-            if (charMeta == 91)
+            if (charMeta == CharMeta.WelnovoNPC)
             {
                 charUpdate.face = 1;
             }
@@ -507,7 +507,7 @@ namespace IxdaRo.chars
             {
                 if (team == Team.GoodGuys || charUpdate.charGrab.grabbedByChar > -1)
                 {
-                    if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Slow)
+                    if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Slow)
                     {
                         FMan.frameTime *= Game1.arcade.slowVal;
                     }
@@ -730,11 +730,11 @@ namespace IxdaRo.chars
             CharMeta meta = GetMeta();
 
             SpriteManager spriteMan = Game1.spriteMan;
-            if (this.charMeta == 65 && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
+            if (this.charMeta == CharMeta.SquidFace && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
-                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[5];
+                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[(int)achievements.PlayerAchievements.AchievementName.GetAllAchievables];
                     if (!achieve.killSquid)
                     {
                         achieve.killSquid = true; achieve.Unlock(false);
@@ -742,11 +742,11 @@ namespace IxdaRo.chars
                 }
             }
 
-            if (this.charMeta == 48 && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
+            if (this.charMeta == CharMeta.Box && charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2)
             {
                 if (Game1.beadMgr.beads[charUpdate.lastHitBy].HasBead(player.InvCatalog.InvItemName.AchievablesBead))
                 {
-                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[5];
+                    GetAllAchievables achieve = (GetAllAchievables)Game1.achievementMgr.playerAchievements[charUpdate.lastHitBy].achievementList[(int)achievements.PlayerAchievements.AchievementName.GetAllAchievables];
                     if (!achieve.openPresents)
                     {
                         achieve.openPresents = true; achieve.Unlock(false);
@@ -755,8 +755,8 @@ namespace IxdaRo.chars
             }
 
             // KILLS
-            if (!Game1.gameMap.lichFreakoutMode && Game1.levelMgr.currentTrack != 5 &&
-                Game1.levelMgr.currentTrack != 6 && !meta.isNoGold &&
+            if (!Game1.gameMap.lichFreakoutMode && Game1.levelMgr.currentTrack != LevelManager.WELNOVO_PRACTICE &&
+                Game1.levelMgr.currentTrack != LevelManager.DISH_PRACTICE && !meta.isNoGold &&
                 (charUpdate.lastHitBy > -1 && charUpdate.lastHitBy < 2) && !Game1.gameMap.noprize &&
                 Game1.gameMap.theme.theme != Themes.ThemeType.Asylum)
             {
@@ -782,7 +782,7 @@ namespace IxdaRo.chars
                 // Blitz Out if in Blitz Mode!
                 if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
                 {
-                    if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Blitz)
+                    if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Blitz)
                     {
                         Game1.arcade.blitzFrame += 2;
                         if (Game1.arcade.blitzFrame > 120)
@@ -790,7 +790,7 @@ namespace IxdaRo.chars
                             Game1.arcade.blitzFrame = 120;
                         }
                     }
-                    else if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.TurboBlitz)
+                    else if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.TurboBlitz)
                     {
                         Game1.arcade.blitzFrame += 1;
                         if (Game1.arcade.blitzFrame > 60)
@@ -812,7 +812,7 @@ namespace IxdaRo.chars
 
                     if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
                     {
-                        if (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].magic == Level.ArcadeMagic.None)
+                        if (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].magic == Level.ArcadeMagic.None)
                         {
                             beadIsAvailable = false;
                         }
