@@ -292,8 +292,8 @@ namespace IxdaRo.maps
 							{
 							Game1.spriteMan.AddSprite(55, Rand.GetRandomVec2(loc.X - 10f, loc.X + 60f, loc.Y - 400f, loc.Y), Rand.GetRandomVec2(-1600, 0, -300, 400), Rand.GetRandomFloat(1f, 5), 0, 0);
 							}
-						Vector2 kick2 = Rand.GetRandomVec2(loc.X - 10f, loc.X + 60f, loc.Y - 400f, loc.Y);
-						Game1.spriteMan.AddSprite(56, kick2, Rand.GetRandomVec2(-400, 0, 0, 100), Rand.GetRandomFloat(1f, 5), 0, 0);
+						Vector2 smokeLoc = Rand.GetRandomVec2(loc.X - 10f, loc.X + 60f, loc.Y - 400f, loc.Y);
+						Game1.spriteMan.AddSprite(56, smokeLoc, Rand.GetRandomVec2(-400, 0, 0, 100), Rand.GetRandomFloat(1f, 5), 0, 0);
 						}
 					Sound.PlaySnd(Sound.Category.FX, "glass");
 					Sound.PlaySnd(Sound.Category.FX, "bass");
@@ -358,13 +358,13 @@ namespace IxdaRo.maps
 				}
 			if (electricInFrame > 0)
 				{
-				float first = electricInFrame;
+				float prevElectricInFrame = electricInFrame;
 				electricInFrame -= FMan.frameTime;
-				if ((int)(first * 30) != (int)(electricInFrame * 30))
+				if ((int)(prevElectricInFrame * 30) != (int)(electricInFrame * 30))
 					{
-					float num7 = Rand.GetRandomFloat(0, 6.28f);
-					Vector2 val3 = new Vector2((float)Math.Cos(num7), (float)Math.Sin(num7)) * 400f;
-					Game1.spriteMan.AddSprite(59, Game1.character[0].charUpdate.loc - val3, val3 * 2f, 1f, 0, 0);
+					float angle = Rand.GetRandomFloat(0, 6.28f);
+					Vector2 offset = new Vector2((float)Math.Cos(angle), (float)Math.Sin(angle)) * 400f;
+					Game1.spriteMan.AddSprite(59, Game1.character[0].charUpdate.loc - offset, offset * 2f, 1f, 0, 0);
 					}
 				}
 			if (goryoMode)
@@ -426,33 +426,33 @@ namespace IxdaRo.maps
 							{
 							continue;
 							}
-						Vector2 val4 = Game1.character[0].charUpdate.loc - Game1.character[i].charUpdate.loc;
-						val4.X = Math.Abs(val4.X);
-						if (val4.X < 300)
+						Vector2 distance = Game1.character[0].charUpdate.loc - Game1.character[i].charUpdate.loc;
+						distance.X = Math.Abs(distance.X);
+						if (distance.X < 300)
 							{
 							invalidPhase = InvalidPhase.Blackout;
 							psychoTVFrame = 5f;
 							Sound.PlaySnd(Sound.Category.FX, "clickoff");
 							}
-						val4.X -= 600;
-						if (val4.X < 600)
+						distance.X -= 600;
+						if (distance.X < 600)
 							{
-							float num8 = val4.X / 600f;
-							if (num8 < 0f)
+							float tvAlpha = distance.X / 600f;
+							if (tvAlpha < 0f)
 								{
-								num8 = 0f;
+								tvAlpha = 0f;
 								}
-							num8 = 1f - num8;
-							psychoTVAlpha = num8;
-							if (val4.X < 500)
+							tvAlpha = 1f - tvAlpha;
+							psychoTVAlpha = tvAlpha;
+							if (distance.X < 500)
 								{
-								float num9 = (val4.X - 200) / 300f;
-								if (num9 < 0f)
+								float timeScale = (distance.X - 200) / 300f;
+								if (timeScale < 0f)
 									{
-									num9 = 0f;
+									timeScale = 0f;
 									}
-								num9 = num9 * 0.75f + 0.25f;
-								FMan.frameTime *= num9;
+								timeScale = timeScale * 0.75f + 0.25f;
+								FMan.frameTime *= timeScale;
 								}
 							}
 						else
@@ -528,9 +528,9 @@ namespace IxdaRo.maps
 				}
 			if (goresploded > 0f)
 				{
-				float first2 = goresploded;
+				float prevGoresploded = goresploded;
 				goresploded += FMan.frameTime / 10;
-				if (first2 < 1f && goresploded >= 1f)
+				if (prevGoresploded < 1f && goresploded >= 1f)
 					{
 					for (int i = 0; i < Game1.character.Length; i++)
 						{
@@ -550,7 +550,7 @@ namespace IxdaRo.maps
 					{
 					goresploded = 2f;
 					}
-				else if (goresploded >= 1f && (int)(first2 * 40) != (int)(goresploded * 40) && Rand.CointToss(0.8f))
+				else if (goresploded >= 1f && (int)(prevGoresploded * 40) != (int)(goresploded * 40) && Rand.CointToss(0.8f))
 					{
 					Vector2 val5 = new Vector2(Rand.GetRandomFloat(ScrollManager.GetRealLoc(default(Vector2), 1f).X, ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, 0), 1f).X), ScrollManager.GetRealLoc(default(Vector2), 1f).Y);
 					if (Rand.CointToss(0.5f))
@@ -573,27 +573,27 @@ namespace IxdaRo.maps
 				{
 				bigTvFrame = 0;
 				}
-			float first3 = frame;
+			float prevFrame = frame;
 			frame += FMan.frameTime;
 			if (frame > 100f)
 				{
 				frame = 0;
 				}
-			if (theme.theme == Themes.ThemeType.PrisonOut && (int)(first3 * 5) != (int)(frame * 5))
+			if (theme.theme == Themes.ThemeType.PrisonOut && (int)(prevFrame * 5) != (int)(frame * 5))
 				{
 				Sound.PlaySnd(Sound.Category.FX, "engineflame");
 				}
 			if (tankStopFrame > 0)
 				{
-				float first4 = tankStopFrame;
+				float prevTankStopFrame = tankStopFrame;
 				tankStopFrame -= FMan.frameTime;
-				if (first4 >= 1 && tankStopFrame < 1)
+				if (prevTankStopFrame >= 1 && tankStopFrame < 1)
 					{
 					Sound.PlaySnd(Sound.Category.FX, "bass");
 					Sound.PlaySnd(Sound.Category.FX, "tankland");
 					Sound.PlaySnd(Sound.Category.FX, "robodie");
 					}
-				if (tankStopFrame > 0.9f && (int)(first4 * 60) != (int)(tankStopFrame * 60))
+				if (tankStopFrame > 0.9f && (int)(prevTankStopFrame * 60) != (int)(tankStopFrame * 60))
 					{
 					Game1.spriteMan.AddSprite(89, Rand.GetRandomVec2(0f, 500f, 1000f, 1200f), Rand.GetRandomVec2(100f, 1000f, -100f, 0f), Rand.GetRandomFloat(15f, 25f), 0, 0);
 					}
@@ -609,7 +609,7 @@ namespace IxdaRo.maps
 					Game1.gameMap.CrazyTransitionInFrame = 5f;
 					Sound.PlaySnd(Sound.Category.FX, "lieend");
 					Game1.gameMap.SetMap(dishTransOutDest);
-					float num10 = 0f;
+					float yShift = 0f;
 					string key;
 					if ((key = dishTransOutDest) != null)
 						{
@@ -617,7 +617,7 @@ namespace IxdaRo.maps
 							{
 							if (key == "judge")
 								{
-								num10 = -512f;
+								yShift = -512f;
 								Game1.gameMap.CrazyTransitionInFrame = 0f;
 								for (int l = 4; l < Game1.character.Length; l++)
 									{
@@ -625,10 +625,10 @@ namespace IxdaRo.maps
 										{
 										continue;
 										}
-									string key2;
-									if ((key2 = Game1.character[l].charAnim.animName) != null)
+									string animName;
+									if ((animName = Game1.character[l].charAnim.animName) != null)
 										{
-										switch (key2)
+										switch (animName)
 											{
 											case "dishgrabbed2":
 												Game1.character[l].charAnim.SetAnim("dishgrabbed2end", Game1.character[l].charUpdate);
@@ -645,7 +645,7 @@ namespace IxdaRo.maps
 							}
 						else
 							{
-							num10 = -128f;
+							yShift = -128f;
 							ScrollManager.zoom = 0.01f;
 							}
 						}
@@ -653,12 +653,12 @@ namespace IxdaRo.maps
 						{
 						if (Game1.character[m].exists)
 							{
-							Game1.character[m].charUpdate.loc.Y += num10;
+							Game1.character[m].charUpdate.loc.Y += yShift;
 							Game1.character[m].charUpdate.loc.X = 640f;
 							}
 						}
 					Game1.spriteMan.Reset();
-					ScrollManager.scroll.Y += num10;
+					ScrollManager.scroll.Y += yShift;
 					ScrollManager.scroll.X = 640f;
 					QuakeManager.SetBright(1f);
 					Game1.transMgr.enterVec = Game1.character[0].charUpdate.loc;
@@ -707,17 +707,17 @@ namespace IxdaRo.maps
 						actuallyBlueLightval = 1f;
 						}
 					}
-				if (actuallyBlueLightval > 0.5f && (int)(first3 * 50) != (int)(frame * 50) && Rand.CointToss(0.15f))
+				if (actuallyBlueLightval > 0.5f && (int)(prevFrame * 50) != (int)(frame * 50) && Rand.CointToss(0.15f))
 					{
-					Vector2 realLoc = ScrollManager.GetRealLoc(new Vector2(0, -100), 1);
-					Vector2 realLoc2 = ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, ScrollManager.screenSize.Y / 2), 1);
-					Vector2 kick3 = Rand.GetRandomVec2(realLoc.X, realLoc2.X, realLoc.Y, realLoc2.Y);
-					int num11 = (int)((actuallyBlueLightval - 0.5f) * 25f);
-					if (num11 > 0)
+					Vector2 spawnTopLeft = ScrollManager.GetRealLoc(new Vector2(0, -100), 1);
+					Vector2 spawnBottomRight = ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, ScrollManager.screenSize.Y / 2), 1);
+					Vector2 spawnLoc = Rand.GetRandomVec2(spawnTopLeft.X, spawnBottomRight.X, spawnTopLeft.Y, spawnBottomRight.Y);
+					int count = (int)((actuallyBlueLightval - 0.5f) * 25f);
+					if (count > 0)
 						{
-						for (int n = 0; n < num11; n++)
+						for (int n = 0; n < count; n++)
 							{
-							Game1.spriteMan.AddSprite(0, kick3, Rand.GetRandomVec2(-600, 600, -600, 600), 0f, 0, 0);
+							Game1.spriteMan.AddSprite(0, spawnLoc, Rand.GetRandomVec2(-600, 600, -600, 600), 0f, 0, 0);
 							}
 						QuakeManager.SetBright(0.125f);
 						}
@@ -776,16 +776,16 @@ namespace IxdaRo.maps
 					{
 					tankFrame -= 1f;
 					}
-				for (int num12 = 0; num12 < 5; num12++)
+				for (int layerIdx = 0; layerIdx < 5; layerIdx++)
 					{
-					if (num12 == 2 || num12 == 3)
+					if (layerIdx == 2 || layerIdx == 3)
 						{
 						continue;
 						}
-					Layer layer2 = map.layer[num12];
-					for (int num13 = 0; num13 < layer2.segment.Length; num13++)
+					Layer layer2 = map.layer[layerIdx];
+					for (int segIdx = 0; segIdx < layer2.segment.Length; segIdx++)
 						{
-						Segment segment = layer2.segment[num13];
+						Segment segment = layer2.segment[segIdx];
 						if (segment != null && segment.idx > -1)
 							{
 							segment.loc -= new Vector2(30, 0) * descentSpeed * FMan.frameTime * 2;
@@ -839,38 +839,38 @@ namespace IxdaRo.maps
 					{
 					QuakeManager.quake = descentSpeed / 121f;
 					}
-				Map map2 = CurMap();
+				Map map = CurMap();
 
-				for (int num14 = 0; num14 < 5; num14++)
+				for (int layerIdx = 0; layerIdx < 5; layerIdx++)
 					{
-					if (num14 != 2 && num14 != 3)
+					if (layerIdx != 2 && layerIdx != 3)
 						{
-						Layer layer3 = map2.layer[num14];
-						for (int num15 = 0; num15 < layer3.segment.Length; num15++)
+						Layer layer3 = map.layer[layerIdx];
+						for (int segIdx = 0; segIdx < layer3.segment.Length; segIdx++)
 							{
-							Segment segment2 = layer3.segment[num15];
-							if (segment2 != null && segment2.idx > -1)
+							Segment segment = layer3.segment[segIdx];
+							if (segment != null && segment.idx > -1)
 								{
-								segment2.loc -= new Vector2(30, 5) * descentSpeed * FMan.frameTime * 2f;
-								if (segment2.loc.X < -1000f)
+								segment.loc -= new Vector2(30, 5) * descentSpeed * FMan.frameTime * 2f;
+								if (segment.loc.X < -1000f)
 									{
-									segment2.loc += new Vector2(3000, 500);
+									segment.loc += new Vector2(3000, 500);
 									}
 								}
 							}
 						}
-					if (num14 == 2)
+					if (layerIdx == 2)
 						{
-						Layer layer4 = map2.layer[num14];
-						for (int num16 = 0; num16 < layer4.segment.Length; num16++)
+						Layer layer4 = map.layer[layerIdx];
+						for (int segIdx = 0; segIdx < layer4.segment.Length; segIdx++)
 							{
-							Segment segment3 = layer4.segment[num16];
-							if (segment3 != null && segment3.idx > -1 && Game1.segDefMgr.segDef[segment3.idx].flags == 41)
+							Segment segment = layer4.segment[segIdx];
+							if (segment != null && segment.idx > -1 && Game1.segDefMgr.segDef[segment.idx].flags == 41)
 								{
-								segment3.rotation += descentSpeed * FMan.frameTime;
-								if (segment3.rotation > 6.28f)
+								segment.rotation += descentSpeed * FMan.frameTime;
+								if (segment.rotation > 6.28f)
 									{
-									segment3.rotation -= 6.28f;
+									segment.rotation -= 6.28f;
 									}
 								}
 							}
@@ -928,47 +928,47 @@ namespace IxdaRo.maps
 					{
 					QuakeManager.quake = liftSpeed / 121f;
 					}
-				Map map3 = CurMap();
-				bool flag6 = false;
+				Map map = CurMap();
+				bool passedFlag8Segment = false;
 				if (liftBlack)
 					{
 					liftBlackFrame += 50f * liftSpeed * FMan.frameTime * 2;
 					}
 
-				for (int num17 = 0; num17 < 5; num17++)
+				for (int layerIdx = 0; layerIdx < 5; layerIdx++)
 					{
-					Layer layer5 = map3.layer[num17];
-					for (int num18 = 0; num18 < layer5.segment.Length; num18++)
+					Layer layer5 = map.layer[layerIdx];
+					for (int segIdx = 0; segIdx < layer5.segment.Length; segIdx++)
 						{
-						Segment segment4 = layer5.segment[num18];
-						if (segment4 != null && segment4.idx > -1 && Game1.segDefMgr.segDef[segment4.idx].flags != 52)
+						Segment segment = layer5.segment[segIdx];
+						if (segment != null && segment.idx > -1 && Game1.segDefMgr.segDef[segment.idx].flags != 52)
 							{
-							if (num17 == 3 && Game1.segDefMgr.segDef[segment4.idx].flags == 8)
+							if (layerIdx == 3 && Game1.segDefMgr.segDef[segment.idx].flags == 8)
 								{
-								flag6 = true;
+								passedFlag8Segment = true;
 								}
-							segment4.loc += new Vector2(0, 50) * liftSpeed * FMan.frameTime * 2f;
-							if (segment4.loc.Y > map3.ySize * 64f * 0.5f + 1200f)
+							segment.loc += new Vector2(0, 50) * liftSpeed * FMan.frameTime * 2f;
+							if (segment.loc.Y > map.ySize * 64f * 0.5f + 1200f)
 								{
-								segment4.loc -= new Vector2(0, 2140);
-								segment4.smashed = false;
-								if (Game1.segDefMgr.segDef[segment4.idx].flags == 54 && dragonReady)
+								segment.loc -= new Vector2(0, 2140);
+								segment.smashed = false;
+								if (Game1.segDefMgr.segDef[segment.idx].flags == 54 && dragonReady)
 									{
 									Game1.spawnMgr.SpawnLockedMonster(new Vector2(825, 1150), 30, "");
 									dragonReady = false;
 									}
-								if (num17 == 2 || num17 == 0 || num17 == 3)
+								if (layerIdx == 2 || layerIdx == 0 || layerIdx == 3)
 									{
-									if (num17 == 3)
+									if (layerIdx == 3)
 										{
-										if (Game1.segDefMgr.segDef[segment4.idx].flags != 8 && !flag6)
+										if (Game1.segDefMgr.segDef[segment.idx].flags != 8 && !passedFlag8Segment)
 											{
-											layer5.segment[num18] = null;
+											layer5.segment[segIdx] = null;
 											}
 										}
 									else
 										{
-										layer5.segment[num18] = null;
+										layer5.segment[segIdx] = null;
 										}
 									}
 								}
@@ -976,14 +976,14 @@ namespace IxdaRo.maps
 						}
 					}
 				}
-			Vector2 realLoc3 = ScrollManager.GetRealLoc(default(Vector2), 1);
-			Vector2 realLoc4 = ScrollManager.GetRealLoc(ScrollManager.screenSize, 1);
+			Vector2 viewTopLeft = ScrollManager.GetRealLoc(default(Vector2), 1);
+			Vector2 viewBottomRight = ScrollManager.GetRealLoc(ScrollManager.screenSize, 1);
 			Layer layer6 = CurMap().layer[2];
-			for (int num19 = 0; num19 < layer6.segment.Length; num19++)
+			for (int segIdx = 0; segIdx < layer6.segment.Length; segIdx++)
 				{
-				if (layer6.segment[num19] != null)
+				if (layer6.segment[segIdx] != null)
 					{
-					layer6.segment[num19].Update();
+					layer6.segment[segIdx].Update();
 					}
 				}
 			if (CrazyTransitionInFrame > 0)
@@ -1011,26 +1011,26 @@ namespace IxdaRo.maps
 				{
 				Game1.spriteMan.AddCamsplat(IxdaRo.sprites.camsplat.CamSplat.CamSplatType.Water);
 				}
-			if (drips && (int)(first3 * 45) != (int)(frame * 45))
+			if (drips && (int)(prevFrame * 45) != (int)(frame * 45))
 				{
-				Game1.spriteMan.AddSprite(27, Rand.GetRandomVec2(realLoc3.X, realLoc4.X, ScrollManager.scroll.Y - 360, ScrollManager.scroll.Y - 360), new Vector2(0, 1500), Rand.GetRandomFloat(1, 2), 0, 0);
+				Game1.spriteMan.AddSprite(27, Rand.GetRandomVec2(viewTopLeft.X, viewBottomRight.X, ScrollManager.scroll.Y - 360, ScrollManager.scroll.Y - 360), new Vector2(0, 1500), Rand.GetRandomFloat(1, 2), 0, 0);
 				}
-			if (glows && (int)(first3 * 25) != (int)(frame * 25))
+			if (glows && (int)(prevFrame * 25) != (int)(frame * 25))
 				{
-				Game1.spriteMan.AddSprite(28, Rand.GetRandomVec2(realLoc3.X, realLoc4.X, -100, (realLoc3.Y + realLoc4.Y) / 2 + realLoc3.Y), Rand.GetRandomVec2(-100f, 100f, -100f, 100f), Rand.GetRandomFloat(0.04f, 0.05f), 0, 0);
+				Game1.spriteMan.AddSprite(28, Rand.GetRandomVec2(viewTopLeft.X, viewBottomRight.X, -100, (viewTopLeft.Y + viewBottomRight.Y) / 2 + viewTopLeft.Y), Rand.GetRandomVec2(-100f, 100f, -100f, 100f), Rand.GetRandomFloat(0.04f, 0.05f), 0, 0);
 				}
-			if (theme.theme == Themes.ThemeType.EscapeOut && (int)(first3 * 61) != (int)(frame * 61))
+			if (theme.theme == Themes.ThemeType.EscapeOut && (int)(prevFrame * 61) != (int)(frame * 61))
 				{
-				Game1.spriteMan.AddSprite(16, Rand.GetRandomVec2(realLoc3.X, realLoc4.X, -100, (realLoc3.Y + realLoc4.Y) / 2 + realLoc3.Y), Rand.GetRandomVec2(-2200f, -2100f, -100f, 100f), Rand.GetRandomFloat(0.35f, 0.4f), 0, 0);
-				Game1.spriteMan.AddSprite(18, Rand.GetRandomVec2(realLoc3.X, realLoc4.X, -100, (realLoc3.Y + realLoc4.Y) / 2 + realLoc3.Y), Rand.GetRandomVec2(-2200f, -2100f, -100f, 100f), Rand.GetRandomFloat(0.45f, 0.5f), 0, 0);
+				Game1.spriteMan.AddSprite(16, Rand.GetRandomVec2(viewTopLeft.X, viewBottomRight.X, -100, (viewTopLeft.Y + viewBottomRight.Y) / 2 + viewTopLeft.Y), Rand.GetRandomVec2(-2200f, -2100f, -100f, 100f), Rand.GetRandomFloat(0.35f, 0.4f), 0, 0);
+				Game1.spriteMan.AddSprite(18, Rand.GetRandomVec2(viewTopLeft.X, viewBottomRight.X, -100, (viewTopLeft.Y + viewBottomRight.Y) / 2 + viewTopLeft.Y), Rand.GetRandomVec2(-2200f, -2100f, -100f, 100f), Rand.GetRandomFloat(0.45f, 0.5f), 0, 0);
 				}
-			if (theme.theme == Themes.ThemeType.PrisonOut && (int)(first3 * 25) != (int)(frame * 25))
+			if (theme.theme == Themes.ThemeType.PrisonOut && (int)(prevFrame * 25) != (int)(frame * 25))
 				{
-				Game1.spriteMan.AddSprite(28, Rand.GetRandomVec2(realLoc3.X, realLoc4.X, -100, (realLoc3.Y + realLoc4.Y) / 2 + realLoc3.Y), Rand.GetRandomVec2(500f, 600f, -100f, 100f), Rand.GetRandomFloat(0.05f, 0.1f), 0, 0);
+				Game1.spriteMan.AddSprite(28, Rand.GetRandomVec2(viewTopLeft.X, viewBottomRight.X, -100, (viewTopLeft.Y + viewBottomRight.Y) / 2 + viewTopLeft.Y), Rand.GetRandomVec2(500f, 600f, -100f, 100f), Rand.GetRandomFloat(0.05f, 0.1f), 0, 0);
 				}
-			if (ashes && (int)(first3 * 60) != (int)(frame * 60))
+			if (ashes && (int)(prevFrame * 60) != (int)(frame * 60))
 				{
-				Game1.spriteMan.AddSprite(29, Rand.GetRandomVec2(realLoc3.X, realLoc4.X, -100, (realLoc3.Y + realLoc4.Y) / 2 + realLoc3.Y), Rand.GetRandomVec2(-100f, 100f, -100f, 100f), Rand.GetRandomFloat(0.3f, 0.5f), 0, 0);
+				Game1.spriteMan.AddSprite(29, Rand.GetRandomVec2(viewTopLeft.X, viewBottomRight.X, -100, (viewTopLeft.Y + viewBottomRight.Y) / 2 + viewTopLeft.Y), Rand.GetRandomVec2(-100f, 100f, -100f, 100f), Rand.GetRandomFloat(0.3f, 0.5f), 0, 0);
 				}
 			}
 
@@ -1064,16 +1064,16 @@ namespace IxdaRo.maps
 			{
 			if (nekoToastyFrame > 0)
 				{
-				float num = 1f;
+				float slide = 1f;
 				if (nekoToastyFrame > 0.8f)
 					{
-					num = (1f - nekoToastyFrame) * 5f;
+					slide = (1f - nekoToastyFrame) * 5f;
 					}
 				if (nekoToastyFrame < 0.2f)
 					{
-					num = nekoToastyFrame * 5f;
+					slide = nekoToastyFrame * 5f;
 					}
-				sprite.Draw(Game1.waterTex, ScrollManager.screenSize, new Rectangle(384, 0, 128, 128), Color.White, 0f, new Vector2(num * 128f, 128f), 2f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.waterTex, ScrollManager.screenSize, new Rectangle(384, 0, 128, 128), Color.White, 0f, new Vector2(slide * 128f, 128f), 2f, SpriteEffects.None, 1f);
 				}
 			}
 
