@@ -646,11 +646,11 @@ namespace IxdaRo.maps
                                                 ScrollManager.GetScreenLoc((seg.loc + new Vector2(rot.X * (((float)a + (float)b) / 2), (rot.X / 5) + (rot.Y / 5))), zoom) * scale, new Rectangle(960, 704, 64, 128), new Color(1f, 1f, 1f, 0.04f * faph), (rot.X / -10) + 0.1f, new Vector2(32, 6),
                                                 new Vector2((float)(Math.Abs(rot.X * b - rot.X * a) * 0.02f) + 0.1f, (5 * c)) * ScrollManager.cannedDepth[0] * scale, SpriteEffects.None, 1);
                                             sprite.Draw(Game1.spritesTex,
-                                                ScrollManager.GetScreenLoc((seg.loc + new Vector2(rot.X * (((float)a + (float)b) / 2), (rot.X / 5) + (rot.Y / 5))), zoom) * scale, new Rectangle(960, 704, 64, 128), new Color(1f, 1f, 1f, 0.04f * faph), (rot.X / -10) + 0.1f, new Vector2(32, 6),
+                                                ScrollManager.GetScreenLoc((seg.loc + new Vector2(rot.X * ((a + b) / 2), (rot.X / 5) + (rot.Y / 5))), zoom) * scale, new Rectangle(960, 704, 64, 128), new Color(1f, 1f, 1f, 0.04f * faph), (rot.X / -10) + 0.1f, new Vector2(32, 6),
                                                 new Vector2((float)(Math.Abs(rot.X * b - rot.X * a) * 0.01f) + 0.1f, (4 * c)) * ScrollManager.cannedDepth[0] * scale, SpriteEffects.None, 1);
-                                            float offse = (float)Math.Sin(t + sscc + (float)seg.loc.X) * 0.5f + 0.5f;
+                                            float offse = (float)Math.Sin(t + sscc + seg.loc.X) * 0.5f + 0.5f;
                                             sprite.Draw(Game1.spritesTex,
-                                                ScrollManager.GetScreenLoc((seg.loc + new Vector2(rot.X * ((float)a + (float)b * offse), (rot.X / 5) + (rot.Y / 5))), zoom) * scale, new Rectangle(960, 704, 64, 128), new Color(1f, 1f, 1f, 0.04f * faph), (rot.X / -10) + 0.1f, new Vector2(32, 6),
+                                                ScrollManager.GetScreenLoc((seg.loc + new Vector2(rot.X * (a + b * offse), (rot.X / 5) + (rot.Y / 5))), zoom) * scale, new Rectangle(960, 704, 64, 128), new Color(1f, 1f, 1f, 0.04f * faph), (rot.X / -10) + 0.1f, new Vector2(32, 6),
                                                 new Vector2((float)(Math.Abs(rot.X * b - rot.X*a) * 0.001f) + 0.1f, (3 * c)) * ScrollManager.cannedDepth[0] * scale, SpriteEffects.None, 1); //can't can this one since rotating w/ light
                                         }
                                         continue;
@@ -816,7 +816,7 @@ namespace IxdaRo.maps
                                         {
                                             sprite.Draw(Game1.spritesTex,
                                                 loc * scale,
-                                                new Rectangle(653 + (int)Rand.GetRandomInt(0, 60), 399, 29, 23), //some electric glow bits
+                                                new Rectangle(653 + Rand.GetRandomInt(0, 60), 399, 29, 23), //some electric glow bits
                                                 green ? new Color(0, 1f, 0, Rand.GetRandomFloat(0.4f, 0.7f)) : (new Color(1f, 1f, 1f, Rand.GetRandomFloat(0.4f, 0.7f))), seg.rotation,
                                                 new Vector2(0, 0),
                                                 ScrollManager.GetSize(zoom) * 5 * scale,
@@ -850,7 +850,7 @@ namespace IxdaRo.maps
                                         {
                                             sprite.Draw(Game1.spritesTex,
                                                 loc * scale,
-                                                new Rectangle(653 + (int)Rand.GetRandomInt(0, 60), 399, 22, 17), //some electric glow bits
+                                                new Rectangle(653 + Rand.GetRandomInt(0, 60), 399, 22, 17), //some electric glow bits
                                                 green ? new Color(0, 1f, 0, Rand.GetRandomFloat(0.4f, 0.7f)) : (new Color(1f, 1f, 1f, Rand.GetRandomFloat(0.4f, 0.7f))), seg.rotation,
                                                 new Vector2(0, 0),
                                                 ScrollManager.GetSize(zoom) * 5 * scale,
@@ -878,7 +878,7 @@ namespace IxdaRo.maps
                                         {
                                             sprite.Draw(Game1.spritesTex,
                                                 loc * scale,
-                                                new Rectangle(653 + (int)Rand.GetRandomInt(0, 60), 399, 12, 8), //some electric glow bits
+                                                new Rectangle(653 + Rand.GetRandomInt(0, 60), 399, 12, 8), //some electric glow bits
                                                 green ? new Color(0, 1f, 0, Rand.GetRandomFloat(0.4f, 0.7f)) : (new Color(1f, 1f, 1f, Rand.GetRandomFloat(0.4f, 0.7f))), seg.rotation,
                                                 new Vector2(0, 0),
                                                 ScrollManager.GetSize(zoom) * 5 * scale,
@@ -1002,10 +1002,10 @@ namespace IxdaRo.maps
                                         {
                                             TVDraw(sprite, loc * scale, new Vector2(0, 0), zoom, 271, color, 1, 1, 1, 1, scale);
                                             //x160
-                                            float опачность = 1;
+                                            float alpha = 1;
                                             if (f < 6)
-                                                опачность = f - 5;
-                                            TVDraw(sprite, loc * scale, new Vector2(224, 121), zoom, 274, color, 1, 1, 1, опачность, scale);
+                                                alpha = f - 5;
+                                            TVDraw(sprite, loc * scale, new Vector2(224, 121), zoom, 274, color, 1, 1, 1, alpha, scale);
                                             if (f > 7)
                                                 TVDraw(sprite, loc * scale, new Vector2(0, 0), zoom, 271, color, 1, 1, 1, f - 7, scale);
 
@@ -1014,22 +1014,22 @@ namespace IxdaRo.maps
                                         {
                                             TVDraw(sprite, loc * scale, new Vector2(0, 0), zoom, 271, color, 1, 1, 1, 1, scale);
                                             //sad buppy x160
-                                            float color3 = 1;
+                                            float alpha = 1;
                                             if (f < 9)
-                                                color3 = f - 8;
-                                            TVDraw(sprite, loc * scale, new Vector2(32, 100), zoom, 275, color, 1, 1, 1, color3, scale);
+                                                alpha = f - 8;
+                                            TVDraw(sprite, loc * scale, new Vector2(32, 100), zoom, 275, color, 1, 1, 1, alpha, scale);
                                             if (f >= 9)
                                             {
-                                                color3 = 1; float yPos = 160;
-                                                if (f < 11.1f) { color3 = f - 9; if (color3 > 1) color3 = 1; TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 276, color, 1, 1, 1, color3, scale); }
-                                                else if (f < 12.2f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 277, color, 1, 1, 1, color3, scale); }
-                                                else if (f < 13.3f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 278, color, 1, 1, 1, color3, scale); }
-                                                else if (f < 14f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 279, color, 1, 1, 1, color3, scale); }
-                                                else if (f < 14.2f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 280, color, 1, 1, 1, color3, scale); }
-                                                else if (f < 14.4f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 281, color, 1, 1, 1, color3, scale); }
-                                                else if (f < 14.5f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 282, color, 1, 1, 1, color3, scale); }
-                                                else if (f < 15f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, Rand.GetRandomInt(283, 290), color, 1, 1, 1, color3, scale); }
-                                                else { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 290, color, 1, 1, 1, color3, scale); }
+                                                alpha = 1; float yPos = 160;
+                                                if (f < 11.1f) { alpha = f - 9; if (alpha > 1) alpha = 1; TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 276, color, 1, 1, 1, alpha, scale); }
+                                                else if (f < 12.2f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 277, color, 1, 1, 1, alpha, scale); }
+                                                else if (f < 13.3f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 278, color, 1, 1, 1, alpha, scale); }
+                                                else if (f < 14f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 279, color, 1, 1, 1, alpha, scale); }
+                                                else if (f < 14.2f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 280, color, 1, 1, 1, alpha, scale); }
+                                                else if (f < 14.4f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 281, color, 1, 1, 1, alpha, scale); }
+                                                else if (f < 14.5f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 282, color, 1, 1, 1, alpha, scale); }
+                                                else if (f < 15f) { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, Rand.GetRandomInt(283, 290), color, 1, 1, 1, alpha, scale); }
+                                                else { TVDraw(sprite, loc * scale, new Vector2(32, yPos), zoom, 290, color, 1, 1, 1, alpha, scale); }
                                             }
                                             //mess x64
                                             if (f > 14)
@@ -1038,17 +1038,17 @@ namespace IxdaRo.maps
                                         else
                                         {
                                             TVDraw(sprite, loc * scale, new Vector2(0, 0), zoom, 271, color, 1, 1, 1, 1, scale);
-                                            float color3 = ((f - 15) * 2);
-                                            if (color3 > 1) color3 = 1;
-                                            TVDraw(sprite, loc * scale, new Vector2(32, 160), zoom, 290, color, 1, 1, 1, color3, scale);
+                                            float alpha = ((f - 15) * 2);
+                                            if (alpha > 1) alpha = 1;
+                                            TVDraw(sprite, loc * scale, new Vector2(32, 160), zoom, 290, color, 1, 1, 1, alpha, scale);
                                             if (f > 18)
                                             {
-                                                color3 = (float)(f - 18);
-                                                if (color3 > 1) color3 = 1;
-                                                TVDraw(sprite, loc * scale, new Vector2(0, 0), zoom, 271, color, 0, 0, 0, color3, scale);
+                                                alpha = (float)(f - 18);
+                                                if (alpha > 1) alpha = 1;
+                                                TVDraw(sprite, loc * scale, new Vector2(0, 0), zoom, 271, color, 0, 0, 0, alpha, scale);
                                                 if (f > 21)
-                                                    color3 = 22 - f;
-                                                TVDraw(sprite, loc * scale, new Vector2(206, 121), zoom, 273, color, 1, 1, 1, color3, scale);
+                                                    alpha = 22 - f;
+                                                TVDraw(sprite, loc * scale, new Vector2(206, 121), zoom, 273, color, 1, 1, 1, alpha, scale);
                                             }
                                         }
                                         break;
@@ -1248,7 +1248,7 @@ namespace IxdaRo.maps
                                                 pan = (0.4f - krzzl) * 10;
                                             DrawMapSeg(sprite, mapTex[16],
                                             loc,
-                                            new Rectangle(352+ (Rand.CointToss(0.5f) ? 96 : 0) + (int)Rand.GetRandomInt(0,48), 352+ (int)Rand.GetRandomInt(0, 32), 48, 32),
+                                            new Rectangle(352+ (Rand.CointToss(0.5f) ? 96 : 0) + Rand.GetRandomInt(0,48), 352+ Rand.GetRandomInt(0, 32), 48, 32),
                                             green ? new Color(0, 1f, 0, pan) : new Color(1f, 1f, 1f, pan),
                                             0, 
                                             new Vector2(0,0),
@@ -1294,7 +1294,7 @@ namespace IxdaRo.maps
                                                 pan = (1f - krzzl) * 10;
                                             DrawMapSeg(sprite, mapTex[16],
                                             loc,
-                                            new Rectangle(352 + (Rand.CointToss(0.5f) ? 96 : 0) + (int)Rand.GetRandomInt(0, 48), 352 + (int)Rand.GetRandomInt(0, 32), 48, 32),
+                                            new Rectangle(352 + (Rand.CointToss(0.5f) ? 96 : 0) + Rand.GetRandomInt(0, 48), 352 + Rand.GetRandomInt(0, 32), 48, 32),
                                             green ? new Color(0, 1f, 0, pan) : new Color(1f, 1f, 1f, pan),
                                             0,
                                             new Vector2(0, 0),
@@ -1330,7 +1330,7 @@ namespace IxdaRo.maps
                                         }
                                         dstRect.Y += (128 * (int)multi);
                                         Vector2 scaleVT = new Vector2(1f, 1f);
-                                        float color2ue = Rand.GetRandomFloat(0.6f, 0.7f);
+                                        float shade = Rand.GetRandomFloat(0.6f, 0.7f);
                                         if (Rand.CointToss(0.02f))
                                             dstRect.Y += 10;
                                         if (gameMap.theme.theme == IxdaRo.maps.Themes.ThemeType.Dark)
@@ -1407,7 +1407,7 @@ namespace IxdaRo.maps
                                         DrawMapSeg(sprite, (gameMap.theme.theme == IxdaRo.maps.Themes.ThemeType.Dark) ? mapTex[10] : (gameMap.theme.theme == IxdaRo.maps.Themes.ThemeType.Tank ? mapTex[12] : mapTex[8]),
                                           loc * scale,
                                           dstRect,
-                                          green ? new Color(0f, color2ue, 0f, 1f) : (new Color(color2ue, color2ue, color2ue, 1f)),
+                                          green ? new Color(0f, shade, 0f, 1f) : (new Color(shade, shade, shade, 1f)),
                                           seg.rotation,
                                           new Vector2(0, 0),
                                           scaleVT * ScrollManager.GetSize(zoom) * scale,
@@ -1668,14 +1668,14 @@ namespace IxdaRo.maps
                                             break;
                                         case 44: //bubble 
                                         case 49: //tankstop
-                                            float rrrrrr = gameMap.tankFrame * 6.28f;
+                                            float tankSpin = gameMap.tankFrame * 6.28f;
                                             if (gameMap.theme.theme != IxdaRo.maps.Themes.ThemeType.Tank && gameMap.theme.theme != IxdaRo.maps.Themes.ThemeType.TankBrite)
-                                                rrrrrr = 0;
+                                                tankSpin = 0;
                                             DrawMapSeg(sprite, mapTex[sd.texIdx],
                                                 loc * scale,
                                                 sd.sRect,
                                                 color,
-                                                seg.rotation + rrrrrr,
+                                                seg.rotation + tankSpin,
                                                 sd.lockLoc,
                                                 ScrollManager.GetSize(zoom) * scale,
                                                 SpriteEffects.None, 1f);
