@@ -23,15 +23,15 @@ namespace IxdaRo.sprites.debris {
 		}
 
 		public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex) {
-			Rectangle rectangle = new Rectangle(576 + p.flags % 4, 192, 64, 64);
+			Rectangle srcRect = new Rectangle(576 + p.flags % 4, 192, 64, 64);
 			if (p.flags < 6) {
-				rectangle = new Rectangle(384 + p.flags, 320, 64, 64);
+				srcRect = new Rectangle(384 + p.flags, 320, 64, 64);
 			}
-			float value = p.frame;
-			if (value > 0.3f) {
-				value = 0.3f;
+			float alpha = p.frame;
+			if (alpha > 0.3f) {
+				alpha = 0.3f;
 			}
-			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), rectangle, new Color(p.r, p.r, p.r, value), p.rotation, new Vector2(32f, 32f), global::director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
+			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), srcRect, new Color(p.r, p.r, p.r, alpha), p.rotation, new Vector2(32f, 32f), global::director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
 		}
 	}
 }

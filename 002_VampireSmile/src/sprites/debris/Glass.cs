@@ -65,16 +65,16 @@ namespace IxdaRo.sprites.debris
 
 		public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
 		{
-			Rectangle rectangle = new Rectangle(512, 560, 16, 16);
+			Rectangle srcRect = new Rectangle(512, 560, 16, 16);
 			float rotation = p.rotation;
-			float num = global::director.ScrollManager.cannedDepth[0] * p.size;
+			float scale = global::director.ScrollManager.cannedDepth[0] * p.size;
 			Vector2 origin = new Vector2(8f, 8f);
-			float num2 = p.frame;
-			if (num2 > 0.4f)
+			float alpha = p.frame;
+			if (alpha > 0.4f)
 			{
-				num2 = 0.4f;
+				alpha = 0.4f;
 			}
-			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc, 1f), new Rectangle?(rectangle), new Color(1f, 1f, 1f, num2), rotation, origin, num, SpriteEffects.None, 1f);
+			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc, 1f), new Rectangle?(srcRect), new Color(1f, 1f, 1f, alpha), rotation, origin, scale, SpriteEffects.None, 1f);
 			if (Rand.CointToss(0.01f))
 			{
 				PostGlowMgr.AddGlow(global::director.ScrollManager.GetScreenLoc(p.loc, 1f), 1f, 1f, 1f, Rand.GetRandomFloat(0.5f, 1f), Rand.GetRandomFloat(0.05f, 0.15f), 1f);

@@ -28,22 +28,22 @@ namespace IxdaRo.sprites.explosions
 
 		public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
 		{
-			Rectangle rectangle = new Rectangle(704 + p.flags % 2, 64, 64, 64);
+			Rectangle srcRect = new Rectangle(704 + p.flags % 2, 64, 64, 64);
 			if (p.flags < 6)
 			{
-				rectangle = new Rectangle(384 + p.flags, 320, 64, 64);
+				srcRect = new Rectangle(384 + p.flags, 320, 64, 64);
 			}
-			float num = 0f;
-			float num2 = p.size;
+			float red = 0f;
+			float size = p.size;
 			float rotation = ((p.flags >= 6) ? (p.frame * -4f + p.rotation) : p.rotation);
 			if (player.GameSettings.difficulty == 0)
 			{
-				rectangle = new Rectangle(832, 64, 64, 64);
-				num = 1f;
-				num2 /= 5f;
+				srcRect = new Rectangle(832, 64, 64, 64);
+				red = 1f;
+				size /= 5f;
 				rotation = 0f;
 			}
-			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc, 1f), (Rectangle?)rectangle, new Color(num, 0f, 0f, p.frame * 0.4f), rotation, new Vector2(32f, 32f), global::director.ScrollManager.cannedDepth[0] * num2 + (1.2f - p.frame) * 0.3f, SpriteEffects.None, 1f);
+			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc, 1f), (Rectangle?)srcRect, new Color(red, 0f, 0f, p.frame * 0.4f), rotation, new Vector2(32f, 32f), global::director.ScrollManager.cannedDepth[0] * size + (1.2f - p.frame) * 0.3f, SpriteEffects.None, 1f);
 		}
 	}
 }

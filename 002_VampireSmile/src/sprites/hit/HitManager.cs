@@ -2189,13 +2189,13 @@ namespace IxdaRo.sprites.hit
 						c[n].charAnim.SetAnim("jmid", c[n].charUpdate, true);
 						c[n].charUpdate.traj.Y = -150f;
 						c[n].charUpdate.traj.X = c[n].charUpdate.traj.X / 10f;
-						Vector2 vector = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
+						Vector2 juggleVec = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
 						if (sprite[i].flags != 79)
 						{
-							vector.X = vector.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
+							juggleVec.X = juggleVec.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
 						}
-						c[n].charUpdate.airJuggleVec = vector;
-						c[sprite[i].owner].charUpdate.airJuggleVec = vector;
+						c[n].charUpdate.airJuggleVec = juggleVec;
+						c[sprite[i].owner].charUpdate.airJuggleVec = juggleVec;
 						if (sprite[i].flags == 79)
 						{
 							c[n].charUpdate.airJuggleVec.Y = c[n].charUpdate.airJuggleVec.Y - 50f;
@@ -2338,10 +2338,10 @@ namespace IxdaRo.sprites.hit
 						c[n].charAnim.SetAnim("jmid", c[n].charUpdate, true);
 						c[n].charUpdate.traj.Y = -150f;
 						c[n].charUpdate.traj.X = c[n].charUpdate.traj.X / 10f;
-						Vector2 vector2 = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
-						vector2.X = vector2.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
-						c[n].charUpdate.airJuggleVec = vector2;
-						c[sprite[i].owner].charUpdate.airJuggleVec = vector2;
+						Vector2 juggleVec = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
+						juggleVec.X = juggleVec.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
+						c[n].charUpdate.airJuggleVec = juggleVec;
+						c[sprite[i].owner].charUpdate.airJuggleVec = juggleVec;
 						if (c[sprite[i].owner].charUpdate.face == 1)
 						{
 							c[sprite[i].owner].charUpdate.airJuggleVec.X = c[sprite[i].owner].charUpdate.airJuggleVec.X - 50f;

@@ -57,20 +57,20 @@ namespace IxdaRo.sprites.items {
 					if (!Game1.character[i].exists) {
 						continue;
 					}
-					Vector2 vector = Game1.character[i].charUpdate.loc - p.loc;
-					if (!(vector.X < 30f) || !(vector.X > -30f) || !(vector.Y < 100f) || !(vector.Y > -10f)) {
+					Vector2 toChar = Game1.character[i].charUpdate.loc - p.loc;
+					if (!(toChar.X < 30f) || !(toChar.X > -30f) || !(toChar.Y < 100f) || !(toChar.Y > -10f)) {
 						continue;
 					}
 					p.b = 1f;
 					p.frame = 0.5f;
 					Sound.PlaySnd(Sound.Category.FX, "pickup");
 					spriteMan.AddRefractSprite(74, p.loc, new Vector2(0f, -800f), p.size * Rand.GetRandomFloat(1f, 2f), 0, 0);
-					float num = p.size;
+					float amount = p.size;
 					if (Game1.beadMgr.beads[i].HasBead(InvItemName.MoneyBead)) {
-						num *= 1.1f;
+						amount *= 1.1f;
 					}
-					num *= 2f;
-					Game1.gamePlayerMgr.gamePlayer[i].gold += num;
+					amount *= 2f;
+					Game1.gamePlayerMgr.gamePlayer[i].gold += amount;
 				}
 			} else {
 				p.traj.X = 0f;
@@ -93,20 +93,20 @@ namespace IxdaRo.sprites.items {
 			} else {
 				sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(640 + p.flags * 32, 576, 32, 32), new Color(1f, 1f, 1f, alpha), p.rotation, new Vector2(16f, 16f), global::director.ScrollManager.cannedDepth[0] * p.size, SpriteEffects.None, 1f);
 			}
-			float num = p.frame + p.g;
-			num -= (int)num;
-			if (num < 0.5f) {
-				if (num > 0.25f) {
-					alpha *= 1f + (0.5f - num) * 2f;
+			float pulse = p.frame + p.g;
+			pulse -= (int)pulse;
+			if (pulse < 0.5f) {
+				if (pulse > 0.25f) {
+					alpha *= 1f + (0.5f - pulse) * 2f;
 				} else {
-					alpha *= 1f + num * 2f;
+					alpha *= 1f + pulse * 2f;
 				}
 			}
-			float num2 = 1f;
+			float sizeFade = 1f;
 			if (p.size < 1f) {
-				num2 = p.size * 0.50f + 0.50f;
+				sizeFade = p.size * 0.50f + 0.50f;
 			}
-			PostGlowMgr.AddGlow(global::director.ScrollManager.GetScreenLoc(p.loc), 1f, 1f, 0.1f, alpha * Rand.GetRandomFloat(1.7f, 1.8f) * num2, alpha * 0.02f, 0f);
+			PostGlowMgr.AddGlow(global::director.ScrollManager.GetScreenLoc(p.loc), 1f, 1f, 0.1f, alpha * Rand.GetRandomFloat(1.7f, 1.8f) * sizeFade, alpha * 0.02f, 0f);
 		}
 	}
 }

@@ -39,8 +39,8 @@ namespace IxdaRo.sprites.items
                 if (!Game1.character[i].exists)
                     continue;
 
-                Vector2 vector = Game1.character[i].charUpdate.loc - p.loc;
-                if (vector.X < 30f && vector.X > -30f && vector.Y < 100f && vector.Y > -10f)
+                Vector2 toChar = Game1.character[i].charUpdate.loc - p.loc;
+                if (toChar.X < 30f && toChar.X > -30f && toChar.Y < 100f && toChar.Y > -10f)
                 {
                     if (p.owner > -1)
                         Game1.hud.DoPickups(p.flags, p.owner);
