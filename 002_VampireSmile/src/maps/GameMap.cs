@@ -176,7 +176,7 @@ namespace IxdaRo.maps
 
 		public void SplashPortrait(int def)
 			{
-			if (Game1.levelMgr.currentTrack != 0 && Game1.levelMgr.currentTrack != 1 && Game1.levelMgr.currentTrack != 2)
+			if (Game1.levelMgr.currentTrack != levels.LevelManager.WELNOVO_CAMPAIGN && Game1.levelMgr.currentTrack != levels.LevelManager.DISH_CAMPAIGN && Game1.levelMgr.currentTrack != levels.LevelManager.COOP_CAMPAIGN)
 				{
 				return;
 				}

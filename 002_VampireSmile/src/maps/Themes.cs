@@ -154,7 +154,7 @@ namespace IxdaRo.maps
             }
 
             GameRender.filterRender.brite = 0;
-            if (Game1.levelMgr.currentTrack == 6 || Game1.levelMgr.currentTrack == 5)
+            if (Game1.levelMgr.currentTrack == LevelManager.DISH_PRACTICE || Game1.levelMgr.currentTrack == LevelManager.WELNOVO_PRACTICE)
                 enemyExists = false;
 
 
@@ -1345,7 +1345,7 @@ namespace IxdaRo.maps
             {
                 if (enemyExists)
                 {
-                    Music.track = Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].track;
+                    Music.track = Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].track;
                 }
                 else
                 {
@@ -1353,7 +1353,7 @@ namespace IxdaRo.maps
                 }
             }
 
-            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Slow)
+            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Slow)
             {
                 float q = Game1.arcade.slowVal - 1;
                 GameRender.bloomRender.val += q * 0.005f;

@@ -160,7 +160,7 @@ namespace IxdaRo.maps
      
      Game1.levelMgr.SetMapEnterVals(transitionOwner, Game1.character[transitionOwner].charUpdate.hp, Game1.character[transitionOwner].charUpdate.mp);
      
-     if (Game1.levelMgr.currentTrack == 2) {
+     if (Game1.levelMgr.currentTrack == levels.LevelManager.COOP_CAMPAIGN) {
       int p2 = 1 - transitionOwner;
 
       Game1.levelMgr.SetMapEnterVals(p2, Game1.character[p2].charUpdate.hp, Game1.character[p2].charUpdate.mp);
@@ -207,11 +207,11 @@ namespace IxdaRo.maps
      }
     } else {
      switch (Game1.levelMgr.currentTrack) {
-      case 0:
-      case 1:
+      case levels.LevelManager.WELNOVO_CAMPAIGN:
+      case levels.LevelManager.DISH_CAMPAIGN:
        CheckTrans(0, nMgr, m);
        break;
-      case 2:
+      case levels.LevelManager.COOP_CAMPAIGN:
        {
         CheckTrans(0, nMgr, m);
         if (outFrame <= 0) {
@@ -300,7 +300,7 @@ namespace IxdaRo.maps
 
   bool CoopTransOk(int ID)
   {
-   if (Game1.levelMgr.currentTrack == 2) {
+   if (Game1.levelMgr.currentTrack == levels.LevelManager.COOP_CAMPAIGN) {
     var p2 = 1 - ID;
     if ((Game1.character[ID].charUpdate.loc - Game1.character[p2].charUpdate.loc).LengthSquared() < 5000) {
      if (Game1.character[ID].charKeys.keyLeft && Game1.character[p2].charKeys.keyLeft) {
@@ -321,7 +321,7 @@ namespace IxdaRo.maps
    if (transitionOwner < 0 || transitionOwner >= Game1.character.Length) {
     return;
    }
-   if (Game1.levelMgr.currentTrack == 2 && (1 - transitionOwner < 0 || 1 - transitionOwner >= Game1.character.Length)) {
+   if (Game1.levelMgr.currentTrack == levels.LevelManager.COOP_CAMPAIGN && (1 - transitionOwner < 0 || 1 - transitionOwner >= Game1.character.Length)) {
     return;
    }
    if (dest == null) {

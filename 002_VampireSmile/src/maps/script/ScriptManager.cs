@@ -274,13 +274,13 @@ namespace IxdaRo.maps.script
                 case "guitar":
                     switch (Game1.levelMgr.currentTrack)
                     {
-                        case 0:
+                        case levels.LevelManager.WELNOVO_CAMPAIGN:
                             Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), 58, scriptLine[line].GetSParam(1));
                             break;
-                        case 1:
+                        case levels.LevelManager.DISH_CAMPAIGN:
                             Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), 57, scriptLine[line].GetSParam(1));
                             break;
-                        case 2:
+                        case levels.LevelManager.COOP_CAMPAIGN:
                             float offset = 30;
                             Game1.spawnMgr.SpawnMonster(new Vector2((float)scriptLine[line].GetIParam(2) - offset, (float)scriptLine[line].GetIParam(3)), 58, scriptLine[line].GetSParam(1));
                             Game1.spawnMgr.SpawnMonster(new Vector2((float)scriptLine[line].GetIParam(2) + offset, (float)scriptLine[line].GetIParam(3)), 57, scriptLine[line].GetSParam(1));

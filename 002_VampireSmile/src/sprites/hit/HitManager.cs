@@ -60,7 +60,7 @@ namespace IxdaRo.sprites.hit
 			bool playedBlock = false;
 			CharRect.RectHitType rectHitType = CharRect.RectHitType.None;
 			bool nomNom = false;
-			if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull))
+			if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull))
 			{
 				nomNom = true;
 			}
@@ -317,7 +317,7 @@ namespace IxdaRo.sprites.hit
 										{
 											blockChance = 0.8f;
 										}
-										if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill)
+										if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill)
 										{
 											blockChance /= 5f;
 										}
@@ -506,7 +506,7 @@ namespace IxdaRo.sprites.hit
 										}
 										else if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
 										{
-											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial;
+											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial;
 											if (arcadeSpecial == Level.ArcadeSpecial.Aerials && c[k].charUpdate.state == CharUpdate.State.Grounded)
 											{
 												noDamage = true;
@@ -748,7 +748,7 @@ namespace IxdaRo.sprites.hit
 														}
 													}
 												}
-												else if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill && c[k].charUpdate.hp < 0f && c[k].charAnim.CheckAnim("explode") > -1)
+												else if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill && c[k].charUpdate.hp < 0f && c[k].charAnim.CheckAnim("explode") > -1)
 												{
 													c[k].charUpdate.state = CharUpdate.State.Airborne;
 													c[k].charUpdate.traj.X = sprite[i].traj.X;
@@ -836,7 +836,7 @@ namespace IxdaRo.sprites.hit
 										}
 										if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
 										{
-											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial;
+											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial;
 											if (arcadeSpecial == Level.ArcadeSpecial.Instakill)
 											{
 												if (c[k].team == Character.Team.BadGuys && c[sprite[i].owner].team == Character.Team.GoodGuys)
