@@ -161,7 +161,7 @@ namespace IxdaRo.maps
             if (GameState.state == GameState.State.Menu)
             {
                 if (Game1.menuMgr.pauseMode == false)
-                    Music.track = 4;
+                    Music.track = Music.MUSIC_DARK;
 
                 GameRender.filterRender.tR = -0.1f;
                 GameRender.filterRender.tG = -0.1f;
@@ -229,9 +229,9 @@ namespace IxdaRo.maps
                 case ThemeType.Lobby:
                 case ThemeType.LobbyChute:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 5;
+                        Music.track = Music.MUSIC_STEADY;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
@@ -260,9 +260,9 @@ namespace IxdaRo.maps
 
                 case ThemeType.Church:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 5;
+                        Music.track = Music.MUSIC_STEADY;
 
                     GameRender.filterRender.tR = 0.2f;
                     GameRender.filterRender.tG = 0;
@@ -296,9 +296,9 @@ namespace IxdaRo.maps
 
                 case ThemeType.Elite:
                 case ThemeType.EliteLobby:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0;
                     GameRender.filterRender.tG = 0;
@@ -328,9 +328,9 @@ namespace IxdaRo.maps
                     break;
 
                 case ThemeType.MapRoom:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0.1f;
                     GameRender.filterRender.tG = 0;
@@ -358,9 +358,9 @@ namespace IxdaRo.maps
 
                     break;
                 case ThemeType.Cache:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0.2f;
                     GameRender.filterRender.tG = 0.3f;
@@ -392,9 +392,9 @@ namespace IxdaRo.maps
 
                     break;
                 case ThemeType.Rush:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0.18f;
                     GameRender.filterRender.tG = 0.1f;
@@ -424,9 +424,9 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.Final:
 
-                    Music.track = 11;
+                    Music.track = Music.MUSIC_FINAL;
                     if (MainPlayer.uberDyingFrame > 0)
-                        Music.track = 0;
+                        Music.track = Music.MUSIC_PULSE;
 
                     GameRender.feedbackMode = true;
                     GameRender.filterRender.tR = -0.1f;
@@ -469,9 +469,9 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.EliteDark:
                 case ThemeType.EliteDarkQuiet:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
@@ -501,9 +501,9 @@ namespace IxdaRo.maps
 
                     break;
                 case ThemeType.Lift:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     float amt = Game1.gameMap.liftFrame / 40;
                     if (amt > 1)
@@ -540,9 +540,9 @@ namespace IxdaRo.maps
 
                 case ThemeType.MarbleMoon:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
@@ -573,9 +573,9 @@ namespace IxdaRo.maps
                     break;
 
                 case ThemeType.Crypt:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0;
                     GameRender.filterRender.tG = 0.1f;
@@ -612,9 +612,9 @@ namespace IxdaRo.maps
                 case ThemeType.Aquarium:
                 case ThemeType.FishlessAquarium:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0;
                     GameRender.filterRender.tG = 0.05f;
@@ -665,9 +665,9 @@ namespace IxdaRo.maps
                 case ThemeType.Closet:
                 case ThemeType.BigCloset:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
@@ -697,7 +697,7 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.Dish:
                     GameRender.feedbackMode = true;
-                    Music.track = 10;
+                    Music.track = Music.MUSIC_DISTURBY;
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
                     GameRender.filterRender.tB = -0.15f;
@@ -763,9 +763,9 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.GearCloset:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
@@ -793,9 +793,9 @@ namespace IxdaRo.maps
                 case ThemeType.Marble:
                 case ThemeType.Judge:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
@@ -825,7 +825,7 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.Asylum:
 
-                    Music.track = 2;
+                    Music.track = Music.MUSIC_ASYLUM;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = -0.1f;
@@ -854,10 +854,10 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.Prison:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
 
                     if (Game1.gameMap.alert)
-                        Music.track = 1;
+                        Music.track = Music.MUSIC_JUNGLE;
                     else if (!Game1.sceneMgr.playing || Game1.sceneMgr.overlay)
                         quiet = true;
 
@@ -908,9 +908,9 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.PrisonOut:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (Game1.gameMap.alert)
-                        Music.track = 1;
+                        Music.track = Music.MUSIC_JUNGLE;
 
                     GameRender.filterRender.tR = -0.2f;
                     GameRender.filterRender.tG = -0.2f;
@@ -938,7 +938,7 @@ namespace IxdaRo.maps
                 case ThemeType.EscapeOut:
                 case ThemeType.Escape:
 
-                    Music.track = 2;
+                    Music.track = Music.MUSIC_ASYLUM;
 
                     GameRender.filterRender.tR = -0.2f;
                     GameRender.filterRender.tG = -0.2f;
@@ -975,9 +975,9 @@ namespace IxdaRo.maps
                 case ThemeType.Moon:
                 case ThemeType.MoonDark:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.3f;
                     GameRender.filterRender.tG = -0.3f;
@@ -1018,9 +1018,9 @@ namespace IxdaRo.maps
                     break;
 
                 case ThemeType.Moondoors:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
 
                     GameRender.filterRender.tR = -0.2f;
@@ -1053,9 +1053,9 @@ namespace IxdaRo.maps
 
                 case ThemeType.Dark:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0;
                     GameRender.filterRender.tG = 0.1f;
@@ -1085,9 +1085,9 @@ namespace IxdaRo.maps
 
                     break;
                 case ThemeType.Terror:
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = 0;
@@ -1118,8 +1118,8 @@ namespace IxdaRo.maps
 
                 case ThemeType.Descent:
 
-                    Music.track = 0;
-                    Music.track = 1;
+                    Music.track = Music.MUSIC_PULSE;
+                    Music.track = Music.MUSIC_JUNGLE;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = 0;
@@ -1166,9 +1166,9 @@ namespace IxdaRo.maps
                     break;
                 case ThemeType.Swamp:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = -0.1f;
                     GameRender.filterRender.tG = 0;
@@ -1199,9 +1199,9 @@ namespace IxdaRo.maps
 
                 case ThemeType.Tank:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0;
                     GameRender.filterRender.tG = 0;
@@ -1236,9 +1236,9 @@ namespace IxdaRo.maps
 
                 case ThemeType.TankBrite:
 
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                     if (enemyExists)
-                        Music.track = 6;
+                        Music.track = Music.MUSIC_MONSTER;
 
                     GameRender.filterRender.tR = 0;
                     GameRender.filterRender.tG = 0;
@@ -1318,9 +1318,9 @@ namespace IxdaRo.maps
                     break;
             }
 
-            if (Music.track == 6 && Game1.gameMap.CurMap().scriptMgr.mapHasZombiesInIt)
+            if (Music.track == Music.MUSIC_MONSTER && Game1.gameMap.CurMap().scriptMgr.mapHasZombiesInIt)
             {
-                Music.track = 8;
+                Music.track = Music.MUSIC_DOOM;
             }
             if (bossExists)
             {
@@ -1331,15 +1331,15 @@ namespace IxdaRo.maps
                     case Themes.ThemeType.Final:
                         break;
                     default:
-                        Music.track = 3;
+                        Music.track = Music.MUSIC_BOSS;
                         if (Game1.gameMap.welnovoDeathFocus)
-                            Music.track = 0;
+                            Music.track = Music.MUSIC_PULSE;
                         break;
                 }
             }
 
             if (EightBitGame.enabled)
-                Music.track = 12;
+                Music.track = Music.MUSIC_NEURO;
 
             if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade || Game1.arcade.arcadeMode == Arcade.ArcadeMode.DishChallenge)
             {
@@ -1349,7 +1349,7 @@ namespace IxdaRo.maps
                 }
                 else
                 {
-                    Music.track = 0;
+                    Music.track = Music.MUSIC_PULSE;
                 }
             }
 
