@@ -552,14 +552,14 @@ namespace IxdaRo.maps
 					}
 				else if (goresploded >= 1f && (int)(prevGoresploded * 40) != (int)(goresploded * 40) && Rand.CointToss(0.8f))
 					{
-					Vector2 val5 = new Vector2(Rand.GetRandomFloat(ScrollManager.GetRealLoc(default(Vector2), 1f).X, ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, 0), 1f).X), ScrollManager.GetRealLoc(default(Vector2), 1f).Y);
+					Vector2 fallLoc = new Vector2(Rand.GetRandomFloat(ScrollManager.GetRealLoc(default(Vector2), 1f).X, ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, 0), 1f).X), ScrollManager.GetRealLoc(default(Vector2), 1f).Y);
 					if (Rand.CointToss(0.5f))
 						{
-						Game1.spriteMan.AddGib(val5, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex, Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex, 1, "headfall", "headland", 0.35f, CurMap(), 0, 0, -1, -1);
+						Game1.spriteMan.AddGib(fallLoc, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex, Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex, 1, "headfall", "headland", 0.35f, CurMap(), 0, 0, -1, -1);
 						}
 					else
 						{
-						Game1.spriteMan.AddGib(val5, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex, Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex, 1, "armfall", "armland", 0.35f, CurMap(), 0, 0, -1, -1);
+						Game1.spriteMan.AddGib(fallLoc, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex, Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex, 1, "armfall", "armland", 0.35f, CurMap(), 0, 0, -1, -1);
 						}
 					}
 				}

@@ -54,8 +54,8 @@ namespace IxdaRo.sprites.rockets
                 {
                     if (Game1.character[i].exists && Game1.character[i].team != Game1.character[p.owner].team && !Game1.character[i].GetMeta().isNeko && !Game1.character[i].GetMeta().isCrow)
                     {
-                        Vector2 vec2 = Game1.character[i].charUpdate.loc - p.loc;
-                        float dist = vec2.Length();
+                        Vector2 toChar = Game1.character[i].charUpdate.loc - p.loc;
+                        float dist = toChar.Length();
 
                         if (target == -1)
                         {
