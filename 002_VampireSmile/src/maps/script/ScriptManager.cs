@@ -344,7 +344,7 @@ namespace IxdaRo.maps.script
                             {
                                 float toAng = Rand.GetRandomFloat(0, 6.28f);
                                 Vector2 zapOffset = new Vector2((float)Math.Cos(toAng), (float)Math.Sin(toAng)) * 600;
-                                Game1.spriteMan.AddSprite(59, new Vector2((float)Game1.character[walkahnow].charUpdate.loc.X, (float)Game1.character[walkahnow].charUpdate.loc.Y) - zapOffset, new Vector2((float)Game1.character[walkahnow].charUpdate.loc.X, (float)Game1.character[walkahnow].charUpdate.loc.Y) + zapOffset, 1, 0, walkahnow);
+                                Game1.spriteMan.AddSprite(59, new Vector2(Game1.character[walkahnow].charUpdate.loc.X, Game1.character[walkahnow].charUpdate.loc.Y) - zapOffset, new Vector2(Game1.character[walkahnow].charUpdate.loc.X, Game1.character[walkahnow].charUpdate.loc.Y) + zapOffset, 1, 0, walkahnow);
                                 Game1.gameMap.electricInFrame = 1;
                                 QuakeManager.SetBright( 0.5f);
                             }
@@ -559,7 +559,7 @@ namespace IxdaRo.maps.script
                 case "pickup":
                     if (CanExecute(line, netInduced))
                     {
-                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), (int)SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
+                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
                         if (mon > -1)
                         {
                             Game1.character[mon].reward = Character.Reward.Pickup;
@@ -595,7 +595,7 @@ namespace IxdaRo.maps.script
                 case "gpickup":
                     if (CanExecute(line, netInduced))
                     {
-                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), (int)SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
+                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
                         if (mon > -1)
                         {
                             Game1.character[mon].reward = Character.Reward.Pickup;

@@ -22,7 +22,7 @@ namespace IxdaRo.sprites.env
 
             p.frame = (float)0.5;
             p.alpha = false;
-            p.rDir = Rand.GetRandomFloat(-(int)10, (int)10);
+            p.rDir = Rand.GetRandomFloat(-10, 10);
             p.rotation = Rand.GetRandomFloat(0, (float)6.28); // random angle.
 
             base.Init(p, loc, traj, size, flags, owner);
