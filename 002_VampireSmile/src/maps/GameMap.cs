@@ -717,7 +717,7 @@ namespace IxdaRo.maps
 						{
 						for (int n = 0; n < count; n++)
 							{
-							Game1.spriteMan.AddSprite(0, spawnLoc, Rand.GetRandomVec2(-600, 600, -600, 600), 0f, 0, 0);
+							Game1.spriteMan.AddSprite((int)SpriteManager.Index.Spark, spawnLoc, Rand.GetRandomVec2(-600, 600, -600, 600), 0f, (int)Sprite.Color.White, 0);
 							}
 						QuakeManager.SetBright(0.125f);
 						}

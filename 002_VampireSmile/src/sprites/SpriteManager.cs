@@ -730,11 +730,11 @@ namespace IxdaRo.sprites
 
         for (int k = 0; k < reps; k++) {
             if (spark == 2) {
-                AddSprite(0, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), 1, owner);
-                AddSprite(0, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), 1, owner);
-                AddSprite(0, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), 1, owner);
+                AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), (int)Sprite.Color.Blue, owner);
+                AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), (int)Sprite.Color.Blue, owner);
+                AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), (int)Sprite.Color.Blue, owner);
                 AddSprite(18, location, traj * Rand.GetRandomFloat(10, 50) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), 1, owner);
-                AddSprite(0, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 1.2f), 0, owner);
+                AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 1.2f), (int)Sprite.Color.White, owner);
             }
             else {
                 AddSprite(9, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), (Rand.CointToss(0.25f)) ? 1 : 0, owner);
@@ -756,7 +756,7 @@ namespace IxdaRo.sprites
             for (int k = 0; k < 3; k++) {
 
                 if (Rand.GetRandomFloat(0, 1) < 0.4f)
-                    AddSprite(0, location + test * Rand.GetRandomFloat(2, 4), test * Rand.GetRandomFloat(20, 150) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), 1, owner);
+                    AddSprite((int)Index.Spark, location + test * Rand.GetRandomFloat(2, 4), test * Rand.GetRandomFloat(20, 150) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), (int)Sprite.Color.Blue, owner);
             }
         }
     }
@@ -767,11 +767,11 @@ namespace IxdaRo.sprites
 
     public void MakeJunk(Vector2 location, Vector2 traj, int spark, float size, int owner) {
         if (spark == 2) {
-            AddSprite(0, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), 1, owner);
-            AddSprite(0, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), 1, owner);
-            AddSprite(0, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), 1, owner);
+            AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), (int)Sprite.Color.Blue, owner);
+            AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), (int)Sprite.Color.Blue, owner);
+            AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), (int)Sprite.Color.Blue, owner);
             AddSprite(18, location, traj * Rand.GetRandomFloat(10, 50) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), 1, owner);
-            AddSprite(0, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 1.2f), 0, owner);
+            AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 1.2f), (int)Sprite.Color.White, owner);
         }
         else {
             AddSprite(9, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1) * size, 0, owner);
@@ -801,13 +801,13 @@ namespace IxdaRo.sprites
             test.Normalize();
             test *= 8;
             if (Rand.GetRandomFloat(0, 1) < 0.4f)
-                AddSprite(0, location + test * Rand.GetRandomFloat(2, 4), test * Rand.GetRandomFloat(20, 50) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), 1, owner);
+                AddSprite((int)Index.Spark, location + test * Rand.GetRandomFloat(2, 4), test * Rand.GetRandomFloat(20, 50) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), (int)Sprite.Color.Blue, owner);
         }
     }
 
     public void MakeMuzzleFlash(Vector2 location, Vector2 traj, int owner) {
         for (int k = 0; k < 10; k++) {
-            AddSprite(10, location + traj * k * 0.15f, traj * (12 - k), (1f - (k / 13f)) * 0.45f, 0, owner);
+            AddSprite((int)Index.Fire, location + traj * k * 0.15f, traj * (12 - k), (1f - (k / 13f)) * 0.45f, 0, owner);
         }
     }
 
@@ -867,7 +867,7 @@ namespace IxdaRo.sprites
         }
 
         for (int k = 0; k < 24; k++) {
-            AddSprite(0, loc, Rand.GetRandomVec2(-1000, 1000, -900, 900), Rand.GetRandomFloat(2, 5), 0, owner);
+            AddSprite((int)Index.Spark, loc, Rand.GetRandomVec2(-1000, 1000, -900, 900), Rand.GetRandomFloat(2, 5), (int)Sprite.Color.White, owner);
         }
 
         //Do the ground burst

@@ -31,7 +31,7 @@ namespace IxdaRo.sprites.explosions
                 {
                     float height = Rand.GetRandomFloat(-50, 500);
                     float slant = height * ((p.traj.X < 0) ? -0.12f : 0.12f);
-                    spriteMan.AddSprite(10, p.loc + new Vector2(slant + Rand.GetRandomFloat(-80, 80), -height),
+                    spriteMan.AddSprite((int)SpriteManager.Index.Fire, p.loc + new Vector2(slant + Rand.GetRandomFloat(-80, 80), -height),
                         new Vector2(0, -200), Rand.GetRandomFloat(0.5f, 1f), 0, p.owner);
                 }
             }

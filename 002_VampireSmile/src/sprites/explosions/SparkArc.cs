@@ -43,7 +43,7 @@ namespace IxdaRo.sprites.explosions
             if (p.flags == 0)
                 speed = -speed;
             for (int i = 0; i < 2; i++)
-                spriteMan.AddSprite(0, sparkLoc, new Vector2((float)Math.Cos(angle + 1.57) * p.traj.X * speed, (float)Math.Sin(angle + 1.57) * p.traj.Y * speed) + Rand.GetRandomVec2(-50, 50, -50, 50),
+                spriteMan.AddSprite((int)SpriteManager.Index.Spark, sparkLoc, new Vector2((float)Math.Cos(angle + 1.57) * p.traj.X * speed, (float)Math.Sin(angle + 1.57) * p.traj.Y * speed) + Rand.GetRandomVec2(-50, 50, -50, 50),
                     Rand.GetRandomFloat(0.5f, 1f), (int)Sprite.Color.White, p.owner);
         }
     }

@@ -418,7 +418,7 @@ namespace IxdaRo.sprites.gibs
 
             if (!this.grounded && isCyborg && (int)(preframe * 20) != (int)(this.frame * 20))
             {
-                spriteMan.AddSprite(0, this.loc, Rand.GetRandomVec2(-400, 400, -400, 400), 1, 0, owner);
+                spriteMan.AddSprite((int)SpriteManager.Index.Spark, this.loc, Rand.GetRandomVec2(-400, 400, -400, 400), 1, (int)Sprite.Color.White, owner);
             }
 
             int frameInc = 3;

@@ -32,7 +32,7 @@ namespace IxdaRo.sprites.guns
 
                 for (int i = 0; i < 10; i++)
                 {
-                    spriteMan.AddSprite(0, oldLoc, -p.traj * .2f + Rand.GetRandomVec2(-400, 400, -400, 400));
+                    spriteMan.AddSprite((int)SpriteManager.Index.Spark, oldLoc, -p.traj * .2f + Rand.GetRandomVec2(-400, 400, -400, 400));
                 }
 
             }

@@ -27,7 +27,7 @@ namespace IxdaRo.sprites.guns
                 Vector2 spawnLoc = p.loc - p.traj * FMan.frameTime;
                 for (int i = 0; i < 10; i++ )
                 {
-                    spriteMan.AddSprite(0, spawnLoc, -(p.traj * 0.2f) + Rand.GetRandomVec2(-400,400,-400,400), 0, 0, 0);
+                    spriteMan.AddSprite((int)SpriteManager.Index.Spark, spawnLoc, -(p.traj * 0.2f) + Rand.GetRandomVec2(-400,400,-400,400), 0, (int)Sprite.Color.White, 0);
                 }
             }
             p.rotation = Trig.GetAngle(new Vector2(), p.traj);

@@ -410,8 +410,8 @@ namespace IxdaRo.sprites.hit
 										}
 										for (int l = 0; l < sparkCount; l++)
 										{
-											spriteMan.AddSprite(0, hitLoc, Rand.GetRandomVec2(-200f, 200f, -200f, 200f), 1f, 0, 0);
-											spriteMan.AddSprite(0, hitLoc, Rand.GetRandomVec2(-1200f, 1200f, -1200f, 1200f), 1f, 0, 0);
+											spriteMan.AddSprite((int)SpriteManager.Index.Spark, hitLoc, Rand.GetRandomVec2(-200f, 200f, -200f, 200f), 1f, (int)Sprite.Color.White, 0);
+											spriteMan.AddSprite((int)SpriteManager.Index.Spark, hitLoc, Rand.GetRandomVec2(-1200f, 1200f, -1200f, 1200f), 1f, (int)Sprite.Color.White, 0);
 										}
 										if (!charMeta.isBreaker)
 										{
@@ -771,7 +771,7 @@ namespace IxdaRo.sprites.hit
 												Vector2 shardLoc = new Vector2(c[k].charUpdate.loc.X, sprite[i].loc.Y);
 												for (int m = 0; m < 10; m++)
 												{
-													spriteMan.AddSprite(0, shardLoc, -sprite[i].traj * 0.2f + Rand.GetRandomVec2(-400f, 400f, -400f, 400f), 0f, 0, 0);
+													spriteMan.AddSprite((int)SpriteManager.Index.Spark, shardLoc, -sprite[i].traj * 0.2f + Rand.GetRandomVec2(-400f, 400f, -400f, 400f), 0f, (int)Sprite.Color.White, 0);
 												}
 											}
 											sprite[i].frame = -1f;
@@ -2291,7 +2291,7 @@ namespace IxdaRo.sprites.hit
 						}
 						for (int j = 0; j < 12; j++)
 						{
-							spriteMan.AddSprite(0, sprite[i].loc, Rand.GetRandomVec2(-1500f, 1500f, -1500f, 1500f), Rand.GetRandomFloat(0.5f, 1f), 0, 0);
+							spriteMan.AddSprite((int)SpriteManager.Index.Spark, sprite[i].loc, Rand.GetRandomVec2(-1500f, 1500f, -1500f, 1500f), Rand.GetRandomFloat(0.5f, 1f), (int)Sprite.Color.White, 0);
 						}
 						PostGlowMgr.AddGlow(sprite[i].loc, 0.5f, 0.6f, 1f, 1f, 1f, 1f);
 						if (c[n].charUpdate.hp < 0f && !nomnom)
