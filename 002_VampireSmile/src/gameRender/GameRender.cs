@@ -135,7 +135,7 @@ namespace IxdaRo.gameRender
             SpriteTools.BeginAlpha();
 
             int theme = gameMap.theme.GetBackground();
-            if (GameSettings.difficulty == 0)
+            if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 if (theme == 0 || theme == 4)
                     sprite.Draw(Game1.nullTex, new Rectangle(0, 0, (int)(ScrollManager.screenSize.X * scale), (int)(ScrollManager.screenSize.Y * scale)), Color.Black);
@@ -723,7 +723,7 @@ namespace IxdaRo.gameRender
 
             threshRender.Draw( Game1.threshTarg, sprite);
 
-            if (GameSettings.difficulty == 0)
+            if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 bloodR = 1;
                 bloodG = 0.5f;

@@ -98,7 +98,7 @@ namespace IxdaRo.gameRender
                 mag *= mut;
             }
 
-            if (player.GameSettings.difficulty == 0)
+            if (player.GameSettings.difficulty == player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 this.r *= 0.1f;
                 this.g *= 0.1f;

@@ -74,7 +74,7 @@ namespace IxdaRo.gameRender
             if (bR.Y > global::director.ScrollManager.screenSize.Y)
                 bR.Y = global::director.ScrollManager.screenSize.Y;
 
-            if (IxdaRo.player.GameSettings.difficulty == 0)
+            if (IxdaRo.player.GameSettings.difficulty == IxdaRo.player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 GameRender.bloodR = 1;
                 GameRender.bloodG = 0.5f;
@@ -104,7 +104,7 @@ namespace IxdaRo.gameRender
                 }
             }
 
-            if (IxdaRo.player.GameSettings.difficulty == 0)
+            if (IxdaRo.player.GameSettings.difficulty == IxdaRo.player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 SpriteTools.BeginAlpha(rainbowThreshEffect);
                 sprite.Draw(drawTex, tL * 4, new Rectangle((int)tL.X, (int)tL.Y, (int)(bR.X - tL.X), (int)(bR.Y - tL.Y)), Color.White, 0, new Vector2(), 4, SpriteEffects.None, 1);

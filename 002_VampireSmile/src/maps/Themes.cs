@@ -1422,7 +1422,7 @@ namespace IxdaRo.maps
                 }
             }
 
-            if (GameSettings.difficulty == 0)
+            if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 GameRender.filterRender.tR = 0.1f;
                 GameRender.filterRender.tG = -0.1f;

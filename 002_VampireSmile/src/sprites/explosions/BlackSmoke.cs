@@ -36,7 +36,7 @@ namespace IxdaRo.sprites.explosions
 			float red = 0f;
 			float size = p.size;
 			float rotation = ((p.flags >= 6) ? (p.frame * -4f + p.rotation) : p.rotation);
-			if (player.GameSettings.difficulty == 0)
+			if (player.GameSettings.difficulty == player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
 			{
 				srcRect = new Rectangle(832, 64, 64, 64);
 				red = 1f;

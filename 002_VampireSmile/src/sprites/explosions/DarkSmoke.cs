@@ -42,7 +42,7 @@ namespace IxdaRo.sprites.explosions
             float size = p.size;
             float rot = p.flags < 6 ? p.rotation : p.frame * -4 + p.rotation;
 
-            if (IxdaRo.player.GameSettings.difficulty == 0)
+            if (IxdaRo.player.GameSettings.difficulty == IxdaRo.player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 srcRect = new Rectangle(704 + 128, 64, 64, 64);
                 col = 1;

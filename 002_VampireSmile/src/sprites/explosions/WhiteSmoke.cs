@@ -24,7 +24,7 @@ namespace IxdaRo.sprites.explosions
         {
             Rectangle rec = new Rectangle(704+p.flags, 64, 64, 64);
             float gore = 1f;
-            if (player.GameSettings.difficulty == 0)
+            if (player.GameSettings.difficulty == player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 rec = new Rectangle(832, 64, 64, 64);
                 gore = 0.5f;

@@ -794,7 +794,7 @@ namespace IxdaRo.sprites.gibs
 
                 GameRender.threshRender.AddPoint(l2, 10);
 
-                if (GameSettings.difficulty == 0)
+                if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
                 {
                     sprite.Draw(
                         Game1.spritesTex,

@@ -13,7 +13,7 @@ namespace IxdaRo.sprites.gore
             p.traj = traj;
             p.frame = Rand.GetRandomFloat(0.45f, 0.5f);
             p.size = size;
-            if (player.GameSettings.difficulty == 0)
+            if (player.GameSettings.difficulty == player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 flags = 1;
             }

@@ -56,7 +56,7 @@ namespace IxdaRo.sprites.gore
         alpha = (1.2f - p.frame) * 10;
       else if (p.frame < 1.0f)
         alpha = p.frame;
-      if (player.GameSettings.difficulty==0)
+      if (player.GameSettings.difficulty==player.GameSettings.DIFFICULTY_PRETTYPRINCESS)
         sprite.Draw(spritesTex, ScrollManager.GetScreenLoc(p.loc,p.z), new Rectangle(1024,960 , 64,32),
           new Color(1, 1, 1, alpha*0.175f), p.rotation, new Vector2(32,16), (ScrollManager.cannedDepth[0] * p.size + (1.2f - p.frame) * 4f), SpriteEffects.None, 1);
       else

@@ -13,7 +13,7 @@ namespace IxdaRo.sprites.gore
             p.traj = traj;
             p.frame = Rand.GetRandomFloat(0.05f, 0.15f);
             p.size = size;
-            if (GameSettings.difficulty == 0)
+            if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 flags = 1;
             }
@@ -38,7 +38,7 @@ namespace IxdaRo.sprites.gore
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
             Vector2 screenLoc = ScrollManager.GetScreenLoc(p.loc, 1f);
-            if (GameSettings.difficulty == 0)
+            if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
             {
                 sprite.Draw(spritesTex, screenLoc, new Rectangle?(new Rectangle(1024, 960, 64, 32)), new Color(1f, 1f, 1f, p.frame * 6f), p.rotation, new Vector2(32f, 16f), p.size * ScrollManager.cannedDepth[0] * 0.55f, SpriteEffects.None, 1f);
                 return;
