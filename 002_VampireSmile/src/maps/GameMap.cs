@@ -555,11 +555,11 @@ namespace IxdaRo.maps
 					Vector2 fallLoc = new Vector2(Rand.GetRandomFloat(ScrollManager.GetRealLoc(default(Vector2), 1f).X, ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, 0), 1f).X), ScrollManager.GetRealLoc(default(Vector2), 1f).Y);
 					if (Rand.CointToss(0.5f))
 						{
-						Game1.spriteMan.AddGib(fallLoc, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex, Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex, 1, "headfall", "headland", 0.35f, CurMap(), 0, 0, -1, -1);
+						Game1.spriteMan.AddGib(fallLoc, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[CharMeta.Zombie].headTex, Game1.charMeta[CharMeta.Zombie].torsoTex, Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex, 1, "headfall", "headland", 0.35f, CurMap(), 0, 0, -1, -1);
 						}
 					else
 						{
-						Game1.spriteMan.AddGib(fallLoc, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[17].headTex, Game1.charMeta[17].torsoTex, Game1.charMeta[17].legsTex, Game1.charMeta[17].weapTex, 1, "armfall", "armland", 0.35f, CurMap(), 0, 0, -1, -1);
+						Game1.spriteMan.AddGib(fallLoc, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[CharMeta.Zombie].headTex, Game1.charMeta[CharMeta.Zombie].torsoTex, Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex, 1, "armfall", "armland", 0.35f, CurMap(), 0, 0, -1, -1);
 						}
 					}
 				}

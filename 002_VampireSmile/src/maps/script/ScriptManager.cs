@@ -906,7 +906,7 @@ namespace IxdaRo.maps.script
                     break;
 
                 case "knife":
-                    if (Game1.character[0].charMeta != 86)
+                    if (Game1.character[0].charMeta != CharMeta.Gown_Knife)
                     {
                         for (int i = 4; i < Game1.character.Length; i++)
                         {
@@ -1283,7 +1283,7 @@ namespace IxdaRo.maps.script
                 case "chefleave":
                     for (int i = 0; i < Game1.character.Length; i++)
                     {
-                        if (Game1.character[i].charMeta == 83)
+                        if (Game1.character[i].charMeta == CharMeta.Chef)
                         {
                             if (Game1.character[i].charUpdate.state != CharUpdate.State.Grounded)
                                 Game1.character[i].FloorMe(Game1.character[i].charUpdate.loc);

@@ -90,7 +90,7 @@ namespace IxdaRo.sprites.hit
 							float weakestHp = -1f;
 							for (int j = 0; j < c.Length; j++)
 							{
-								if (c[j].exists && sprite[i].owner != j && !c[j].charUpdate.ethereal && c[j].charUpdate.etherealFrame <= 0f && c[j].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[j].charUpdate.charGrab.grabbedByChar == -1 || c[j].charMeta == 88) && c[j].team == Character.Team.BadGuys && (!c[j].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode) && (!c[j].GetMeta().isJuggernaut || (c[j].charUpdate.state == CharUpdate.State.Grounded && (c[j].charUpdate.hp <= 0f || c[j].charUpdate.giantVulnTimer > 0f))))
+								if (c[j].exists && sprite[i].owner != j && !c[j].charUpdate.ethereal && c[j].charUpdate.etherealFrame <= 0f && c[j].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[j].charUpdate.charGrab.grabbedByChar == -1 || c[j].charMeta == CharMeta.Raven) && c[j].team == Character.Team.BadGuys && (!c[j].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode) && (!c[j].GetMeta().isJuggernaut || (c[j].charUpdate.state == CharUpdate.State.Grounded && (c[j].charUpdate.hp <= 0f || c[j].charUpdate.giantVulnTimer > 0f))))
 								{
 									Vector2 loc = spriteMan.catalog.spriteDef[sprite[i].type].GetLoc(sprite[i]);
 									if (c[j].CheckHit(loc, biggie) != CharRect.RectHitType.None)
@@ -123,7 +123,7 @@ namespace IxdaRo.sprites.hit
 						if (c[k].exists)
 						{
 							CharMeta charMeta = Game1.charMeta[c[k].charMeta];
-							if (!charMeta.isShop && (!charMeta.isGuitar && !charMeta.isViolin) && sprite[i].owner != k && !c[k].charUpdate.inactive && !c[k].charUpdate.ethereal && c[k].charUpdate.etherealFrame <= 0f && c[k].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[k].charUpdate.charGrab.grabbedByChar == -1 || c[k].charMeta == 88) && !charMeta.isNeko && !charMeta.isCrow && !c[k].charUpdate.dehealthified && c[k].charUpdate.dyingFrame <= 0f && (c[sprite[i].owner].team != c[k].team || c[sprite[i].owner].team == Character.Team.BadGuys || c[k].team == Character.Team.BadGuys) && (c[sprite[i].owner].team != Character.Team.BadGuys || c[k].charUpdate.npcHitFrame <= 0f) && (!c[k].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode))
+							if (!charMeta.isShop && (!charMeta.isGuitar && !charMeta.isViolin) && sprite[i].owner != k && !c[k].charUpdate.inactive && !c[k].charUpdate.ethereal && c[k].charUpdate.etherealFrame <= 0f && c[k].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[k].charUpdate.charGrab.grabbedByChar == -1 || c[k].charMeta == CharMeta.Raven) && !charMeta.isNeko && !charMeta.isCrow && !c[k].charUpdate.dehealthified && c[k].charUpdate.dyingFrame <= 0f && (c[sprite[i].owner].team != c[k].team || c[sprite[i].owner].team == Character.Team.BadGuys || c[k].team == Character.Team.BadGuys) && (c[sprite[i].owner].team != Character.Team.BadGuys || c[k].charUpdate.npcHitFrame <= 0f) && (!c[k].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode))
 							{
 								bool hit = false;
 								int spark = 0;
@@ -1154,7 +1154,7 @@ namespace IxdaRo.sprites.hit
 						}
 					}
 					c[n].charUpdate.charGrab.grabberLoc = new Vector2(-50f, -50f);
-					if (c[n].charMeta == 88 && c[n].charUpdate.charGrab.grabbedByChar > -1)
+					if (c[n].charMeta == CharMeta.Raven && c[n].charUpdate.charGrab.grabbedByChar > -1)
 					{
 						int grabber = c[n].charUpdate.charGrab.grabbedByChar;
 						c[grabber].charUpdate.charGrab.grabbing = false;
@@ -2489,7 +2489,7 @@ namespace IxdaRo.sprites.hit
 					{
 						if (c[n].GetMeta().turnexetograb && c[n].charUpdate.hp < 0f)
 						{
-							if (c[n].charUpdate.state == CharUpdate.State.Grounded && !c[sprite[i].owner].charUpdate.charGrab.grabbing && c[sprite[i].owner].charMeta != 91 && c[sprite[i].owner].ID < 2)
+							if (c[n].charUpdate.state == CharUpdate.State.Grounded && !c[sprite[i].owner].charUpdate.charGrab.grabbing && c[sprite[i].owner].charMeta != CharMeta.WelnovoNPC && c[sprite[i].owner].ID < 2)
 							{
 								c[n].charUpdate.charGrab.grabberLoc = new Vector2(-50f, -50f);
 								c[n].charUpdate.charGrab.grabbedByChar = c[sprite[i].owner].ID;
@@ -2828,7 +2828,7 @@ namespace IxdaRo.sprites.hit
 					}
 				}
 			}
-			if (c[i].charMeta == 83)
+			if (c[i].charMeta == CharMeta.Chef)
 			{
 				dead = false;
 			}
