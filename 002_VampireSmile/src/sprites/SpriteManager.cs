@@ -543,7 +543,7 @@ namespace IxdaRo.sprites
     }
 
     public int AddGib(Vector2 loc, Vector2 traj, int face, int headTex, int torsoTex, int legsTex, int weaponTex, int charDef, string flyAnim, string landAnim, float size, Map map, int gibType, int sparks, int owner, int hitOwner = -1) {
-        if (sparks == 2) {
+        if (sparks == CharMeta.SPARKS_FULL) {
             for (int k = 0; k < 3; k++)
                 Game1.spriteMan.AddCamsplat(CamSplat.CamSplatType.Dust);
         }
@@ -725,11 +725,11 @@ namespace IxdaRo.sprites
     }
 
     public void MakeSquirt(Vector2 location, Vector2 traj, int spark, int reps, int owner) {
-        if (spark == 3)
+        if (spark == CharMeta.SPARKS_NULL)
             return;
 
         for (int k = 0; k < reps; k++) {
-            if (spark == 2) {
+            if (spark == CharMeta.SPARKS_FULL) {
                 AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), (int)Sprite.Color.Blue, owner);
                 AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), (int)Sprite.Color.Blue, owner);
                 AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), (int)Sprite.Color.Blue, owner);
@@ -748,7 +748,7 @@ namespace IxdaRo.sprites
             }
         }
 
-        if (spark == 1) {
+        if (spark == CharMeta.SPARKS_CYBLOOD) {
             Vector2 test = traj;
             test.Normalize();
             test *= 8;
@@ -766,7 +766,7 @@ namespace IxdaRo.sprites
     }
 
     public void MakeJunk(Vector2 location, Vector2 traj, int spark, float size, int owner) {
-        if (spark == 2) {
+        if (spark == CharMeta.SPARKS_FULL) {
             AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), (int)Sprite.Color.Blue, owner);
             AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), (int)Sprite.Color.Blue, owner);
             AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), (int)Sprite.Color.Blue, owner);
@@ -796,7 +796,7 @@ namespace IxdaRo.sprites
             AddSprite(31, location, traj * Rand.GetRandomFloat(50, 100) + Rand.GetRandomVec2(-50, 50, -50, 50), Rand.GetRandomFloat(0.5f, 1.5f) * size, 0, owner);
         }
 
-        if (spark == 1) {
+        if (spark == CharMeta.SPARKS_CYBLOOD) {
             Vector2 test = traj;
             test.Normalize();
             test *= 8;

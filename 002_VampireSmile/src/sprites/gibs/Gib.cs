@@ -135,11 +135,11 @@ namespace IxdaRo.sprites.gibs
             this.isRobot = false;
             this.isCyborg = false;
 
-            if (sparks == 2)
+            if (sparks == CharMeta.SPARKS_FULL)
             {
                 this.isRobot = true;
             }
-            else if (sparks == 1)
+            else if (sparks == CharMeta.SPARKS_CYBLOOD)
             {
                 isCyborg = true;
             }

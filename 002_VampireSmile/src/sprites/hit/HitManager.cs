@@ -126,7 +126,7 @@ namespace IxdaRo.sprites.hit
 							if (!charMeta.isShop && (!charMeta.isGuitar && !charMeta.isViolin) && sprite[i].owner != k && !c[k].charUpdate.inactive && !c[k].charUpdate.ethereal && c[k].charUpdate.etherealFrame <= 0f && c[k].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[k].charUpdate.charGrab.grabbedByChar == -1 || c[k].charMeta == CharMeta.Raven) && !charMeta.isNeko && !charMeta.isCrow && !c[k].charUpdate.dehealthified && c[k].charUpdate.dyingFrame <= 0f && (c[sprite[i].owner].team != c[k].team || c[sprite[i].owner].team == Character.Team.BadGuys || c[k].team == Character.Team.BadGuys) && (c[sprite[i].owner].team != Character.Team.BadGuys || c[k].charUpdate.npcHitFrame <= 0f) && (!c[k].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode))
 							{
 								bool hit = false;
-								int spark = 0;
+								int spark = CharMeta.SPARKS_BLOOD;
 								bool isGiant = charMeta.isGiant;
 								bool isJuggernaut = charMeta.isJuggernaut;
 								CharUpdate.State state = c[k].charUpdate.state;
@@ -210,9 +210,9 @@ namespace IxdaRo.sprites.hit
 								}
 								if (hit)
 								{
-									if (rectHitType == CharRect.RectHitType.MetalLegs && spark != 2)
+									if (rectHitType == CharRect.RectHitType.MetalLegs && spark != CharMeta.SPARKS_FULL)
 									{
-										spark = 2;
+										spark = CharMeta.SPARKS_FULL;
 									}
 									bool blocked = false;
 									if (charMeta.isBlocker && c[k].charUpdate.block != CharUpdate.Block.NoBlock && c[k].charUpdate.state == CharUpdate.State.Grounded)
@@ -476,7 +476,7 @@ namespace IxdaRo.sprites.hit
 												{
 													c[k].charUpdate.SetScratch();
 													scratched = true;
-													spark = 2;
+													spark = CharMeta.SPARKS_FULL;
 													if (warp == 1)
 													{
 														TrySlow(c, sprite[i].owner, k, 0.05f);
@@ -510,7 +510,7 @@ namespace IxdaRo.sprites.hit
 											if (arcadeSpecial == Level.ArcadeSpecial.Aerials && c[k].charUpdate.state == CharUpdate.State.Grounded)
 											{
 												noDamage = true;
-												spark = 3;
+												spark = CharMeta.SPARKS_NULL;
 											}
 										}
 										if (sprite[i].type == 20 || sprite[i].type == 80 || sprite[i].type == 82 || sprite[i].type == 83)
@@ -607,7 +607,7 @@ namespace IxdaRo.sprites.hit
 											TrySlow(c, sprite[i].owner, k, 0.02f);
 											spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 											Sound.PlaySnd(Sound.Category.FX, "hit");
-											if (spark != 2)
+											if (spark != CharMeta.SPARKS_FULL)
 											{
 												Sound.PlaySnd(Sound.Category.FX, "crunch");
 											}
@@ -1506,7 +1506,7 @@ namespace IxdaRo.sprites.hit
 					TrySlow(c, sprite[i].owner, n, 0.02f);
 					spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 					Sound.PlaySnd(Sound.Category.FX, "hit");
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "crunch");
 					}
@@ -1531,9 +1531,9 @@ namespace IxdaRo.sprites.hit
 				{
 					c[n].charAnim.SetAnim("hit", c[n].charUpdate, true);
 				}
-				if (sparks != 3)
+				if (sparks != CharMeta.SPARKS_NULL)
 				{
-					spriteMan.AddSprite((sparks == 2) ? 22 : 4, sprite[i].loc, sprite[i].scaling, sprite[i].rotation, sprite[i].face, 0);
+					spriteMan.AddSprite((sparks == CharMeta.SPARKS_FULL) ? 22 : 4, sprite[i].loc, sprite[i].scaling, sprite[i].rotation, sprite[i].face, 0);
 					int stainFlags = sprite[i].flags;
 					if (stainFlags == 23 || stainFlags == 68)
 					{
@@ -1621,7 +1621,7 @@ namespace IxdaRo.sprites.hit
 					hVal = 25f;
 					Game1.killManager.doBits(0.5f);
 					Sound.PlaySnd(Sound.Category.FX, "hit");
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "chunk");
 					}
@@ -1658,7 +1658,7 @@ namespace IxdaRo.sprites.hit
 					c[n].charUpdate.airJuggleFrame = 0f;
 					hVal = 20f;
 					Sound.PlaySnd(Sound.Category.FX, "hit");
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "chunk");
 					}
@@ -1742,7 +1742,7 @@ namespace IxdaRo.sprites.hit
 					c[n].charUpdate.airJuggleFrame = 0f;
 					c[sprite[i].owner].charUpdate.airJuggleFrame = 0f;
 					hVal = 20f;
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "chunk");
 					}
@@ -1860,7 +1860,7 @@ namespace IxdaRo.sprites.hit
 					c[n].charUpdate.traj.X = 300f;
 				}
 				spriteMan.MakeSquirt(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), sparks, 1, n);
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					switch (Rand.GetRandomInt(0, 3))
 					{
@@ -1900,7 +1900,7 @@ namespace IxdaRo.sprites.hit
 				hVal = 1f;
 				Vector2 hitLoc = sprite[i].loc;
 				Vector2 hitTraj = spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]);
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					if (Rand.CointToss(0.5f))
 					{
@@ -1971,7 +1971,7 @@ namespace IxdaRo.sprites.hit
 					spriteMan.MakeSquirt(hitLoc, hitTraj, sparks, n);
 					c[sprite[i].owner].charUpdate.FreshenWeapBlood(sparks);
 					c[sprite[i].owner].charUpdate.StainWeapon(sparks);
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						switch (Rand.GetRandomInt(0, 3))
 						{
@@ -2005,7 +2005,7 @@ namespace IxdaRo.sprites.hit
 				TrySlow(c, sprite[i].owner, n, 0.02f);
 				spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 				Sound.PlaySnd(Sound.Category.FX, "hit");
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					Sound.PlaySnd(Sound.Category.FX, "crunch");
 				}
@@ -2048,7 +2048,7 @@ namespace IxdaRo.sprites.hit
 				TrySlow(c, sprite[i].owner, n, 0.02f);
 				spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 				Sound.PlaySnd(Sound.Category.FX, "hit");
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					Sound.PlaySnd(Sound.Category.FX, "crunch");
 				}
@@ -2082,7 +2082,7 @@ namespace IxdaRo.sprites.hit
 					c[sprite[i].owner].charUpdate.FreshenWeapBlood(sparks);
 					Sound.PlaySnd(Sound.Category.FX, "slash1");
 					spriteMan.MakeSplatter(sprite[i].loc, sprite[i].rotation, 4, charMeta.GetSpark(), n);
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						spriteMan.AddGib(sprite[i].loc + new Vector2(0f, 30f), sprite[i].traj * Rand.GetRandomFloat(-900f, -300f), 0, 0, 0, 0, 0, c[n].cDef, null, null, 0.35f, Game1.gameMap.CurMap(), 4, 0, n, -1);
 					}
@@ -2359,7 +2359,7 @@ namespace IxdaRo.sprites.hit
 				c[sprite[i].owner].charUpdate.FreshenWeapBlood(sparks);
 				Sound.PlaySnd(Sound.Category.FX, "slash1");
 				spriteMan.MakeSquirt(sprite[i].loc, sprite[i].traj * -5f, sparks, 4, n);
-				if (sparks != 2 && Rand.CointToss(0.5f))
+				if (sparks != CharMeta.SPARKS_FULL && Rand.CointToss(0.5f))
 				{
 					spriteMan.AddGib(sprite[i].loc + new Vector2(0f, 30f), sprite[i].traj * Rand.GetRandomFloat(-900f, -300f), 0, 0, 0, 0, 0, c[n].cDef, null, null, 0.35f, Game1.gameMap.CurMap(), 4, sparks, n, -1);
 				}
