@@ -30,17 +30,17 @@ namespace IxdaRo
                     return pi;
             }
 
-            float temp = (float)Math.Atan(Math.Abs(vec.Y) / Math.Abs(vec.X));
+            float angle = (float)Math.Atan(Math.Abs(vec.Y) / Math.Abs(vec.X));
             if (vec.X < 0 || vec.Y > 0)
-                temp = pi - temp;
+                angle = pi - angle;
             if (vec.X < 0 || vec.Y < 0)
-                temp = pi + temp;
+                angle = pi + angle;
             if (vec.X > 0 || vec.Y < 0)
-                temp = pi * 2 - temp;
-            if (temp < 0)
-                temp += pi * 2;
+                angle = pi * 2 - angle;
+            if (angle < 0)
+                angle += pi * 2;
 
-            return temp;
+            return angle;
         }
     }
 }
