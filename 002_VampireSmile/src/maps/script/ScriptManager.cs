@@ -274,13 +274,13 @@ namespace IxdaRo.maps.script
                 case "guitar":
                     switch (Game1.levelMgr.currentTrack)
                     {
-                        case 0:
+                        case levels.LevelManager.WELNOVO_CAMPAIGN:
                             Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), 58, scriptLine[line].GetSParam(1));
                             break;
-                        case 1:
+                        case levels.LevelManager.DISH_CAMPAIGN:
                             Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), 57, scriptLine[line].GetSParam(1));
                             break;
-                        case 2:
+                        case levels.LevelManager.COOP_CAMPAIGN:
                             float offset = 30;
                             Game1.spawnMgr.SpawnMonster(new Vector2((float)scriptLine[line].GetIParam(2) - offset, (float)scriptLine[line].GetIParam(3)), 58, scriptLine[line].GetSParam(1));
                             Game1.spawnMgr.SpawnMonster(new Vector2((float)scriptLine[line].GetIParam(2) + offset, (float)scriptLine[line].GetIParam(3)), 57, scriptLine[line].GetSParam(1));
@@ -344,7 +344,7 @@ namespace IxdaRo.maps.script
                             {
                                 float toAng = Rand.GetRandomFloat(0, 6.28f);
                                 Vector2 zapOffset = new Vector2((float)Math.Cos(toAng), (float)Math.Sin(toAng)) * 600;
-                                Game1.spriteMan.AddSprite(59, new Vector2((float)Game1.character[walkahnow].charUpdate.loc.X, (float)Game1.character[walkahnow].charUpdate.loc.Y) - zapOffset, new Vector2((float)Game1.character[walkahnow].charUpdate.loc.X, (float)Game1.character[walkahnow].charUpdate.loc.Y) + zapOffset, 1, 0, walkahnow);
+                                Game1.spriteMan.AddSprite(59, new Vector2(Game1.character[walkahnow].charUpdate.loc.X, Game1.character[walkahnow].charUpdate.loc.Y) - zapOffset, new Vector2(Game1.character[walkahnow].charUpdate.loc.X, Game1.character[walkahnow].charUpdate.loc.Y) + zapOffset, 1, 0, walkahnow);
                                 Game1.gameMap.electricInFrame = 1;
                                 QuakeManager.SetBright( 0.5f);
                             }
@@ -559,7 +559,7 @@ namespace IxdaRo.maps.script
                 case "pickup":
                     if (CanExecute(line, netInduced))
                     {
-                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), (int)SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
+                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
                         if (mon > -1)
                         {
                             Game1.character[mon].reward = Character.Reward.Pickup;
@@ -595,7 +595,7 @@ namespace IxdaRo.maps.script
                 case "gpickup":
                     if (CanExecute(line, netInduced))
                     {
-                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), (int)SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
+                        mon = Game1.spawnMgr.SpawnMonster(new Vector2(scriptLine[line].GetIParam(2), scriptLine[line].GetIParam(3)), SpawnManager.StringToMonster( scriptLine[line].GetSParam(1)), scriptLine[line].GetSParam(4));
                         if (mon > -1)
                         {
                             Game1.character[mon].reward = Character.Reward.Pickup;
@@ -906,7 +906,7 @@ namespace IxdaRo.maps.script
                     break;
 
                 case "knife":
-                    if (Game1.character[0].charMeta != 86)
+                    if (Game1.character[0].charMeta != CharMeta.Gown_Knife)
                     {
                         for (int i = 4; i < Game1.character.Length; i++)
                         {
@@ -1283,7 +1283,7 @@ namespace IxdaRo.maps.script
                 case "chefleave":
                     for (int i = 0; i < Game1.character.Length; i++)
                     {
-                        if (Game1.character[i].charMeta == 83)
+                        if (Game1.character[i].charMeta == CharMeta.Chef)
                         {
                             if (Game1.character[i].charUpdate.state != CharUpdate.State.Grounded)
                                 Game1.character[i].FloorMe(Game1.character[i].charUpdate.loc);

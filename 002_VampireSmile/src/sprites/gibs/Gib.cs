@@ -135,11 +135,11 @@ namespace IxdaRo.sprites.gibs
             this.isRobot = false;
             this.isCyborg = false;
 
-            if (sparks == 2)
+            if (sparks == CharMeta.SPARKS_FULL)
             {
                 this.isRobot = true;
             }
-            else if (sparks == 1)
+            else if (sparks == CharMeta.SPARKS_CYBLOOD)
             {
                 isCyborg = true;
             }
@@ -418,7 +418,7 @@ namespace IxdaRo.sprites.gibs
 
             if (!this.grounded && isCyborg && (int)(preframe * 20) != (int)(this.frame * 20))
             {
-                spriteMan.AddSprite(0, this.loc, Rand.GetRandomVec2(-400, 400, -400, 400), 1, 0, owner);
+                spriteMan.AddSprite((int)SpriteManager.Index.Spark, this.loc, Rand.GetRandomVec2(-400, 400, -400, 400), 1, (int)Sprite.Color.White, owner);
             }
 
             int frameInc = 3;
@@ -794,7 +794,7 @@ namespace IxdaRo.sprites.gibs
 
                 GameRender.threshRender.AddPoint(l2, 10);
 
-                if (GameSettings.difficulty == 0)
+                if (GameSettings.difficulty == GameSettings.DIFFICULTY_PRETTYPRINCESS)
                 {
                     sprite.Draw(
                         Game1.spritesTex,

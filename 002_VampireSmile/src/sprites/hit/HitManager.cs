@@ -60,7 +60,7 @@ namespace IxdaRo.sprites.hit
 			bool playedBlock = false;
 			CharRect.RectHitType rectHitType = CharRect.RectHitType.None;
 			bool nomNom = false;
-			if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull))
+			if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.NomNom || Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.CrackingSkull))
 			{
 				nomNom = true;
 			}
@@ -90,7 +90,7 @@ namespace IxdaRo.sprites.hit
 							float weakestHp = -1f;
 							for (int j = 0; j < c.Length; j++)
 							{
-								if (c[j].exists && sprite[i].owner != j && !c[j].charUpdate.ethereal && c[j].charUpdate.etherealFrame <= 0f && c[j].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[j].charUpdate.charGrab.grabbedByChar == -1 || c[j].charMeta == 88) && c[j].team == Character.Team.BadGuys && (!c[j].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode) && (!c[j].GetMeta().isJuggernaut || (c[j].charUpdate.state == CharUpdate.State.Grounded && (c[j].charUpdate.hp <= 0f || c[j].charUpdate.giantVulnTimer > 0f))))
+								if (c[j].exists && sprite[i].owner != j && !c[j].charUpdate.ethereal && c[j].charUpdate.etherealFrame <= 0f && c[j].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[j].charUpdate.charGrab.grabbedByChar == -1 || c[j].charMeta == CharMeta.Raven) && c[j].team == Character.Team.BadGuys && (!c[j].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode) && (!c[j].GetMeta().isJuggernaut || (c[j].charUpdate.state == CharUpdate.State.Grounded && (c[j].charUpdate.hp <= 0f || c[j].charUpdate.giantVulnTimer > 0f))))
 								{
 									Vector2 loc = spriteMan.catalog.spriteDef[sprite[i].type].GetLoc(sprite[i]);
 									if (c[j].CheckHit(loc, biggie) != CharRect.RectHitType.None)
@@ -123,10 +123,10 @@ namespace IxdaRo.sprites.hit
 						if (c[k].exists)
 						{
 							CharMeta charMeta = Game1.charMeta[c[k].charMeta];
-							if (!charMeta.isShop && (!charMeta.isGuitar && !charMeta.isViolin) && sprite[i].owner != k && !c[k].charUpdate.inactive && !c[k].charUpdate.ethereal && c[k].charUpdate.etherealFrame <= 0f && c[k].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[k].charUpdate.charGrab.grabbedByChar == -1 || c[k].charMeta == 88) && !charMeta.isNeko && !charMeta.isCrow && !c[k].charUpdate.dehealthified && c[k].charUpdate.dyingFrame <= 0f && (c[sprite[i].owner].team != c[k].team || c[sprite[i].owner].team == Character.Team.BadGuys || c[k].team == Character.Team.BadGuys) && (c[sprite[i].owner].team != Character.Team.BadGuys || c[k].charUpdate.npcHitFrame <= 0f) && (!c[k].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode))
+							if (!charMeta.isShop && (!charMeta.isGuitar && !charMeta.isViolin) && sprite[i].owner != k && !c[k].charUpdate.inactive && !c[k].charUpdate.ethereal && c[k].charUpdate.etherealFrame <= 0f && c[k].charUpdate.warpFrame <= 0f && sprite[i].frame > 0f && (c[k].charUpdate.charGrab.grabbedByChar == -1 || c[k].charMeta == CharMeta.Raven) && !charMeta.isNeko && !charMeta.isCrow && !c[k].charUpdate.dehealthified && c[k].charUpdate.dyingFrame <= 0f && (c[sprite[i].owner].team != c[k].team || c[sprite[i].owner].team == Character.Team.BadGuys || c[k].team == Character.Team.BadGuys) && (c[sprite[i].owner].team != Character.Team.BadGuys || c[k].charUpdate.npcHitFrame <= 0f) && (!c[k].GetMeta().isBoss || !Game1.gameMap.lichFreakoutMode))
 							{
 								bool hit = false;
-								int spark = 0;
+								int spark = CharMeta.SPARKS_BLOOD;
 								bool isGiant = charMeta.isGiant;
 								bool isJuggernaut = charMeta.isJuggernaut;
 								CharUpdate.State state = c[k].charUpdate.state;
@@ -210,9 +210,9 @@ namespace IxdaRo.sprites.hit
 								}
 								if (hit)
 								{
-									if (rectHitType == CharRect.RectHitType.MetalLegs && spark != 2)
+									if (rectHitType == CharRect.RectHitType.MetalLegs && spark != CharMeta.SPARKS_FULL)
 									{
-										spark = 2;
+										spark = CharMeta.SPARKS_FULL;
 									}
 									bool blocked = false;
 									if (charMeta.isBlocker && c[k].charUpdate.block != CharUpdate.Block.NoBlock && c[k].charUpdate.state == CharUpdate.State.Grounded)
@@ -317,7 +317,7 @@ namespace IxdaRo.sprites.hit
 										{
 											blockChance = 0.8f;
 										}
-										if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill)
+										if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill)
 										{
 											blockChance /= 5f;
 										}
@@ -410,8 +410,8 @@ namespace IxdaRo.sprites.hit
 										}
 										for (int l = 0; l < sparkCount; l++)
 										{
-											spriteMan.AddSprite(0, hitLoc, Rand.GetRandomVec2(-200f, 200f, -200f, 200f), 1f, 0, 0);
-											spriteMan.AddSprite(0, hitLoc, Rand.GetRandomVec2(-1200f, 1200f, -1200f, 1200f), 1f, 0, 0);
+											spriteMan.AddSprite((int)SpriteManager.Index.Spark, hitLoc, Rand.GetRandomVec2(-200f, 200f, -200f, 200f), 1f, (int)Sprite.Color.White, 0);
+											spriteMan.AddSprite((int)SpriteManager.Index.Spark, hitLoc, Rand.GetRandomVec2(-1200f, 1200f, -1200f, 1200f), 1f, (int)Sprite.Color.White, 0);
 										}
 										if (!charMeta.isBreaker)
 										{
@@ -476,7 +476,7 @@ namespace IxdaRo.sprites.hit
 												{
 													c[k].charUpdate.SetScratch();
 													scratched = true;
-													spark = 2;
+													spark = CharMeta.SPARKS_FULL;
 													if (warp == 1)
 													{
 														TrySlow(c, sprite[i].owner, k, 0.05f);
@@ -506,11 +506,11 @@ namespace IxdaRo.sprites.hit
 										}
 										else if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
 										{
-											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial;
+											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial;
 											if (arcadeSpecial == Level.ArcadeSpecial.Aerials && c[k].charUpdate.state == CharUpdate.State.Grounded)
 											{
 												noDamage = true;
-												spark = 3;
+												spark = CharMeta.SPARKS_NULL;
 											}
 										}
 										if (sprite[i].type == 20 || sprite[i].type == 80 || sprite[i].type == 82 || sprite[i].type == 83)
@@ -607,7 +607,7 @@ namespace IxdaRo.sprites.hit
 											TrySlow(c, sprite[i].owner, k, 0.02f);
 											spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 											Sound.PlaySnd(Sound.Category.FX, "hit");
-											if (spark != 2)
+											if (spark != CharMeta.SPARKS_FULL)
 											{
 												Sound.PlaySnd(Sound.Category.FX, "crunch");
 											}
@@ -748,7 +748,7 @@ namespace IxdaRo.sprites.hit
 														}
 													}
 												}
-												else if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill && c[k].charUpdate.hp < 0f && c[k].charAnim.CheckAnim("explode") > -1)
+												else if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Instakill && c[k].charUpdate.hp < 0f && c[k].charAnim.CheckAnim("explode") > -1)
 												{
 													c[k].charUpdate.state = CharUpdate.State.Airborne;
 													c[k].charUpdate.traj.X = sprite[i].traj.X;
@@ -771,7 +771,7 @@ namespace IxdaRo.sprites.hit
 												Vector2 shardLoc = new Vector2(c[k].charUpdate.loc.X, sprite[i].loc.Y);
 												for (int m = 0; m < 10; m++)
 												{
-													spriteMan.AddSprite(0, shardLoc, -sprite[i].traj * 0.2f + Rand.GetRandomVec2(-400f, 400f, -400f, 400f), 0f, 0, 0);
+													spriteMan.AddSprite((int)SpriteManager.Index.Spark, shardLoc, -sprite[i].traj * 0.2f + Rand.GetRandomVec2(-400f, 400f, -400f, 400f), 0f, (int)Sprite.Color.White, 0);
 												}
 											}
 											sprite[i].frame = -1f;
@@ -836,7 +836,7 @@ namespace IxdaRo.sprites.hit
 										}
 										if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
 										{
-											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial;
+											Level.ArcadeSpecial arcadeSpecial = Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial;
 											if (arcadeSpecial == Level.ArcadeSpecial.Instakill)
 											{
 												if (c[k].team == Character.Team.BadGuys && c[sprite[i].owner].team == Character.Team.GoodGuys)
@@ -1154,7 +1154,7 @@ namespace IxdaRo.sprites.hit
 						}
 					}
 					c[n].charUpdate.charGrab.grabberLoc = new Vector2(-50f, -50f);
-					if (c[n].charMeta == 88 && c[n].charUpdate.charGrab.grabbedByChar > -1)
+					if (c[n].charMeta == CharMeta.Raven && c[n].charUpdate.charGrab.grabbedByChar > -1)
 					{
 						int grabber = c[n].charUpdate.charGrab.grabbedByChar;
 						c[grabber].charUpdate.charGrab.grabbing = false;
@@ -1506,7 +1506,7 @@ namespace IxdaRo.sprites.hit
 					TrySlow(c, sprite[i].owner, n, 0.02f);
 					spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 					Sound.PlaySnd(Sound.Category.FX, "hit");
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "crunch");
 					}
@@ -1531,9 +1531,9 @@ namespace IxdaRo.sprites.hit
 				{
 					c[n].charAnim.SetAnim("hit", c[n].charUpdate, true);
 				}
-				if (sparks != 3)
+				if (sparks != CharMeta.SPARKS_NULL)
 				{
-					spriteMan.AddSprite((sparks == 2) ? 22 : 4, sprite[i].loc, sprite[i].scaling, sprite[i].rotation, sprite[i].face, 0);
+					spriteMan.AddSprite((sparks == CharMeta.SPARKS_FULL) ? 22 : 4, sprite[i].loc, sprite[i].scaling, sprite[i].rotation, sprite[i].face, 0);
 					int stainFlags = sprite[i].flags;
 					if (stainFlags == 23 || stainFlags == 68)
 					{
@@ -1621,7 +1621,7 @@ namespace IxdaRo.sprites.hit
 					hVal = 25f;
 					Game1.killManager.doBits(0.5f);
 					Sound.PlaySnd(Sound.Category.FX, "hit");
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "chunk");
 					}
@@ -1658,7 +1658,7 @@ namespace IxdaRo.sprites.hit
 					c[n].charUpdate.airJuggleFrame = 0f;
 					hVal = 20f;
 					Sound.PlaySnd(Sound.Category.FX, "hit");
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "chunk");
 					}
@@ -1742,7 +1742,7 @@ namespace IxdaRo.sprites.hit
 					c[n].charUpdate.airJuggleFrame = 0f;
 					c[sprite[i].owner].charUpdate.airJuggleFrame = 0f;
 					hVal = 20f;
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						Sound.PlaySnd(Sound.Category.FX, "chunk");
 					}
@@ -1860,7 +1860,7 @@ namespace IxdaRo.sprites.hit
 					c[n].charUpdate.traj.X = 300f;
 				}
 				spriteMan.MakeSquirt(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), sparks, 1, n);
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					switch (Rand.GetRandomInt(0, 3))
 					{
@@ -1900,7 +1900,7 @@ namespace IxdaRo.sprites.hit
 				hVal = 1f;
 				Vector2 hitLoc = sprite[i].loc;
 				Vector2 hitTraj = spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]);
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					if (Rand.CointToss(0.5f))
 					{
@@ -1971,7 +1971,7 @@ namespace IxdaRo.sprites.hit
 					spriteMan.MakeSquirt(hitLoc, hitTraj, sparks, n);
 					c[sprite[i].owner].charUpdate.FreshenWeapBlood(sparks);
 					c[sprite[i].owner].charUpdate.StainWeapon(sparks);
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						switch (Rand.GetRandomInt(0, 3))
 						{
@@ -2005,7 +2005,7 @@ namespace IxdaRo.sprites.hit
 				TrySlow(c, sprite[i].owner, n, 0.02f);
 				spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 				Sound.PlaySnd(Sound.Category.FX, "hit");
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					Sound.PlaySnd(Sound.Category.FX, "crunch");
 				}
@@ -2048,7 +2048,7 @@ namespace IxdaRo.sprites.hit
 				TrySlow(c, sprite[i].owner, n, 0.02f);
 				spriteMan.MakeHitSplash(sprite[i].loc, spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]), 1f);
 				Sound.PlaySnd(Sound.Category.FX, "hit");
-				if (sparks != 2)
+				if (sparks != CharMeta.SPARKS_FULL)
 				{
 					Sound.PlaySnd(Sound.Category.FX, "crunch");
 				}
@@ -2082,7 +2082,7 @@ namespace IxdaRo.sprites.hit
 					c[sprite[i].owner].charUpdate.FreshenWeapBlood(sparks);
 					Sound.PlaySnd(Sound.Category.FX, "slash1");
 					spriteMan.MakeSplatter(sprite[i].loc, sprite[i].rotation, 4, charMeta.GetSpark(), n);
-					if (sparks != 2)
+					if (sparks != CharMeta.SPARKS_FULL)
 					{
 						spriteMan.AddGib(sprite[i].loc + new Vector2(0f, 30f), sprite[i].traj * Rand.GetRandomFloat(-900f, -300f), 0, 0, 0, 0, 0, c[n].cDef, null, null, 0.35f, Game1.gameMap.CurMap(), 4, 0, n, -1);
 					}
@@ -2189,13 +2189,13 @@ namespace IxdaRo.sprites.hit
 						c[n].charAnim.SetAnim("jmid", c[n].charUpdate, true);
 						c[n].charUpdate.traj.Y = -150f;
 						c[n].charUpdate.traj.X = c[n].charUpdate.traj.X / 10f;
-						Vector2 vector = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
+						Vector2 juggleVec = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
 						if (sprite[i].flags != 79)
 						{
-							vector.X = vector.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
+							juggleVec.X = juggleVec.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
 						}
-						c[n].charUpdate.airJuggleVec = vector;
-						c[sprite[i].owner].charUpdate.airJuggleVec = vector;
+						c[n].charUpdate.airJuggleVec = juggleVec;
+						c[sprite[i].owner].charUpdate.airJuggleVec = juggleVec;
 						if (sprite[i].flags == 79)
 						{
 							c[n].charUpdate.airJuggleVec.Y = c[n].charUpdate.airJuggleVec.Y - 50f;
@@ -2291,7 +2291,7 @@ namespace IxdaRo.sprites.hit
 						}
 						for (int j = 0; j < 12; j++)
 						{
-							spriteMan.AddSprite(0, sprite[i].loc, Rand.GetRandomVec2(-1500f, 1500f, -1500f, 1500f), Rand.GetRandomFloat(0.5f, 1f), 0, 0);
+							spriteMan.AddSprite((int)SpriteManager.Index.Spark, sprite[i].loc, Rand.GetRandomVec2(-1500f, 1500f, -1500f, 1500f), Rand.GetRandomFloat(0.5f, 1f), (int)Sprite.Color.White, 0);
 						}
 						PostGlowMgr.AddGlow(sprite[i].loc, 0.5f, 0.6f, 1f, 1f, 1f, 1f);
 						if (c[n].charUpdate.hp < 0f && !nomnom)
@@ -2338,10 +2338,10 @@ namespace IxdaRo.sprites.hit
 						c[n].charAnim.SetAnim("jmid", c[n].charUpdate, true);
 						c[n].charUpdate.traj.Y = -150f;
 						c[n].charUpdate.traj.X = c[n].charUpdate.traj.X / 10f;
-						Vector2 vector2 = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
-						vector2.X = vector2.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
-						c[n].charUpdate.airJuggleVec = vector2;
-						c[sprite[i].owner].charUpdate.airJuggleVec = vector2;
+						Vector2 juggleVec = (c[sprite[i].owner].charUpdate.loc + c[n].charUpdate.loc) / 2f;
+						juggleVec.X = juggleVec.X + ((c[sprite[i].owner].charUpdate.face == 1) ? 60f : -60f);
+						c[n].charUpdate.airJuggleVec = juggleVec;
+						c[sprite[i].owner].charUpdate.airJuggleVec = juggleVec;
 						if (c[sprite[i].owner].charUpdate.face == 1)
 						{
 							c[sprite[i].owner].charUpdate.airJuggleVec.X = c[sprite[i].owner].charUpdate.airJuggleVec.X - 50f;
@@ -2359,7 +2359,7 @@ namespace IxdaRo.sprites.hit
 				c[sprite[i].owner].charUpdate.FreshenWeapBlood(sparks);
 				Sound.PlaySnd(Sound.Category.FX, "slash1");
 				spriteMan.MakeSquirt(sprite[i].loc, sprite[i].traj * -5f, sparks, 4, n);
-				if (sparks != 2 && Rand.CointToss(0.5f))
+				if (sparks != CharMeta.SPARKS_FULL && Rand.CointToss(0.5f))
 				{
 					spriteMan.AddGib(sprite[i].loc + new Vector2(0f, 30f), sprite[i].traj * Rand.GetRandomFloat(-900f, -300f), 0, 0, 0, 0, 0, c[n].cDef, null, null, 0.35f, Game1.gameMap.CurMap(), 4, sparks, n, -1);
 				}
@@ -2489,7 +2489,7 @@ namespace IxdaRo.sprites.hit
 					{
 						if (c[n].GetMeta().turnexetograb && c[n].charUpdate.hp < 0f)
 						{
-							if (c[n].charUpdate.state == CharUpdate.State.Grounded && !c[sprite[i].owner].charUpdate.charGrab.grabbing && c[sprite[i].owner].charMeta != 91 && c[sprite[i].owner].ID < 2)
+							if (c[n].charUpdate.state == CharUpdate.State.Grounded && !c[sprite[i].owner].charUpdate.charGrab.grabbing && c[sprite[i].owner].charMeta != CharMeta.WelnovoNPC && c[sprite[i].owner].ID < 2)
 							{
 								c[n].charUpdate.charGrab.grabberLoc = new Vector2(-50f, -50f);
 								c[n].charUpdate.charGrab.grabbedByChar = c[sprite[i].owner].ID;
@@ -2828,7 +2828,7 @@ namespace IxdaRo.sprites.hit
 					}
 				}
 			}
-			if (c[i].charMeta == 83)
+			if (c[i].charMeta == CharMeta.Chef)
 			{
 				dead = false;
 			}
