@@ -68,7 +68,7 @@ namespace IxdaRo.menu.levels
 
                 case CANCEL:
                     active = false;
-                    Game1.menuMgr.levels[16].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ArcadeYouAreDead].active = true;
                     break;
             }
 
@@ -78,7 +78,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[16].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ArcadeYouAreDead].active = true;
             base.Cancel();
         }
     }

@@ -83,9 +83,9 @@ namespace IxdaRo.menu.levels
                 {
                     this.active = false;
                     if (Game1.arcade.players == 1)
-                        Game1.menuMgr.levels[2].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
                     else
-                        Game1.menuMgr.levels[12].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
                 }
                 else
                 {
@@ -109,9 +109,9 @@ namespace IxdaRo.menu.levels
             {
                 this.active = false;
                 if( Game1.arcade.players == 1 )
-                    Game1.menuMgr.levels[2].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
                 else
-                    Game1.menuMgr.levels[12].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
             }
             else
                 Game1.menuMgr.NetGameQuitYouSure( MenuManager.LevelTitle.ArcadeLevels );

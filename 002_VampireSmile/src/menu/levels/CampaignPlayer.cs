@@ -36,12 +36,12 @@ namespace IxdaRo.menu.levels
                     switch (item[selected].xSel)
                     {
                         case 0:
-                            Game1.menuMgr.levels[19].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.WelnovoCampaign].active = true;
                             Game1.worldMapMgr.Read("welnovo");
                             Game1.levelMgr.currentTrack = 0;
                             break;
                         case 1:
-                            Game1.menuMgr.levels[20].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DishCampaign].active = true;
                             Game1.worldMapMgr.Read("dish");
                             Game1.levelMgr.currentTrack = 1;
                             break;
@@ -51,7 +51,7 @@ namespace IxdaRo.menu.levels
 
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[3].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].active = true;
                     break;
             }
             base.Click();
@@ -60,7 +60,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[3].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Difficulty].active = true;
             
             base.Cancel();
         }

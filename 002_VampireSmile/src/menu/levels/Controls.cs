@@ -226,13 +226,13 @@ namespace IxdaRo.menu.levels
             {
                 // The demo's pause menus lead here directly.
                 if (Game1.menuMgr.remotePause)
-                    Game1.menuMgr.levels[40].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
                 else
-                    Game1.menuMgr.levels[4].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
             }
             else
             {
-                Game1.menuMgr.levels[34].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
                 Game1.storageMgr.storage[Game1.menuMgr.GetOwner()].Write(1);
             }
         }

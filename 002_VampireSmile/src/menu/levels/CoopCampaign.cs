@@ -77,7 +77,7 @@ namespace IxdaRo.menu.levels
                 {
                     case BACK:
                         active = false;
-                        Game1.menuMgr.levels[11].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
                         break;
 
                     default:
@@ -100,7 +100,7 @@ namespace IxdaRo.menu.levels
             if (!Game1.netSession.IsClient())
             {
                 active = false;
-                Game1.menuMgr.levels[11].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
             }
             else  // a client can't back out alone; ask to quit the net game
             {

@@ -51,7 +51,7 @@ namespace IxdaRo.menu.levels
             {
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[11].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
                     break;
                 default:
                     Game1.menuMgr.transGoal = MenuManager.TransitionGoal.CoopCampaign;
@@ -67,7 +67,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[11].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
 
             base.Cancel();
         }

@@ -25,7 +25,7 @@ namespace IxdaRo.menu.levels {
 
         public override void Cancel() {
             active = false;
-            Game1.menuMgr.levels[34].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
             base.Cancel();
         }
     }

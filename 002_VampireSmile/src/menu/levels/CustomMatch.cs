@@ -50,19 +50,19 @@ namespace IxdaRo.menu.levels
             {
                 case CREATE_PUBLIC_MATCH:
                     active = false;
-                    Game1.menuMgr.levels[39].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active = true;
 
                     Game1.netSession.Host();
                     break;
                 case CREATE_PRIVATE_MATCH:
                     active = false;
-                    Game1.menuMgr.levels[39].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active = true;
 
                     Game1.netSession.HostPrivate();
                     break;
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[35].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
                     break;
             }
 
@@ -72,7 +72,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[35].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
 
             base.Cancel();
         }

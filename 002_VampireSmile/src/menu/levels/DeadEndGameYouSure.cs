@@ -70,7 +70,7 @@ public class DeadEndGameYouSure : MenuLevel
             case DeadEndGameYouSure.CANCEL:
                 {
                     active = false;
-                    Game1.menuMgr.levels[7].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.YouAreDead].active = true;
                     break;
                 }
         }
@@ -81,7 +81,7 @@ public class DeadEndGameYouSure : MenuLevel
     public override void Cancel()
     {
         active = false;
-        Game1.menuMgr.levels[7].active = true;
+        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.YouAreDead].active = true;
         base.Cancel();
     }
 

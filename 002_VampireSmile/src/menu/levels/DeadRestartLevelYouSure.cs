@@ -51,7 +51,7 @@ namespace IxdaRo.menu.levels
 
                 case CANCEL:
                     active = false;
-                    Game1.menuMgr.levels[7].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.YouAreDead].active = true;
                     break;
             }
             base.Click();
@@ -60,7 +60,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[7].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.YouAreDead].active = true;
             base.Cancel();
         }
     }

@@ -161,13 +161,13 @@ namespace IxdaRo.menu.levels
                     if (Game1.menuMgr.pauseMode)
                     {
                         if (Game1.menuMgr.remotePause)
-                            Game1.menuMgr.levels[40].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
                         else
-                            Game1.menuMgr.levels[4].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
                     }
                     else
                     {
-                        Game1.menuMgr.levels[0].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
                     }
                     break;
             }
@@ -181,13 +181,13 @@ namespace IxdaRo.menu.levels
             if (Game1.menuMgr.pauseMode)
             {
                 if (Game1.menuMgr.remotePause)
-                    Game1.menuMgr.levels[40].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
                 else
-                    Game1.menuMgr.levels[4].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
             }
             else
             {
-                Game1.menuMgr.levels[0].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
             }
 
             base.Cancel();

@@ -80,7 +80,7 @@ namespace IxdaRo.menu.levels {
 				break;
 			case "_back":
 				active = false;
-				Game1.menuMgr.levels[2].active = true;
+				Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
 				break;
 			}
 			base.Click();
@@ -88,7 +88,7 @@ namespace IxdaRo.menu.levels {
 
 		public override void Cancel() {
 			active = false;
-			Game1.menuMgr.levels[2].active = true;
+			Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
 			base.Cancel();
 		}
 	}

@@ -51,9 +51,9 @@ namespace IxdaRo.menu.levels
                 case CANCEL:
                     active = false;
                     if (Game1.menuMgr.remotePause)
-                        Game1.menuMgr.levels[40].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
                     else
-                        Game1.menuMgr.levels[4].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
                     DitchInvite();
                     break;
             }
@@ -65,9 +65,9 @@ namespace IxdaRo.menu.levels
         {
             active = false;
             if (Game1.menuMgr.remotePause)
-                Game1.menuMgr.levels[40].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
             else
-                Game1.menuMgr.levels[4].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
             DitchInvite();
             base.Cancel();
         }

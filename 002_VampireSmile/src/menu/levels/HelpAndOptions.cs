@@ -64,42 +64,42 @@ namespace IxdaRo.menu.levels
    switch (item[selected].str) {
     case HOWTOPLAY:
      active = false;
-     Game1.menuMgr.levels[33].active = true;
+     Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HowToPlay].active = true;
      break;
 
     case CONTROLS:
         active = false;
-        Game1.menuMgr.levels[25].active = true;
-        ((Controls)Game1.menuMgr.levels[25]).Init();
+        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Controls].active = true;
+        ((Controls)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Controls]).Init();
         break;
 
     case MOUSE:
         active = false;
-        Game1.menuMgr.levels[57].active = true;
-        ((MouseControls)Game1.menuMgr.levels[57]).Init();
+        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MouseControls].active = true;
+        ((MouseControls)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MouseControls]).Init();
         break;
 
     case SETTINGS:
      active = false;
-     ((Settings)Game1.menuMgr.levels[50]).Init();
-     Game1.menuMgr.levels[50].active = true;
+     ((Settings)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Settings]).Init();
+     Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Settings].active = true;
      break;
 
     case CREDITS:
      active = false;
-     Game1.menuMgr.levels[53].active = true;
+     Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Credits].active = true;
      break;
 
     case BACK:
      active = false;
      if (Game1.menuMgr.pauseMode) {
       if (Game1.menuMgr.remotePause) {
-       Game1.menuMgr.levels[40].active = true;
+       Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
       } else {
-       Game1.menuMgr.levels[4].active = true;
+       Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
       }
      } else {
-      Game1.menuMgr.levels[0].active = true;
+      Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
      }
      break;
    }
@@ -112,12 +112,12 @@ namespace IxdaRo.menu.levels
    active = false;
    if (Game1.menuMgr.pauseMode) {
     if (Game1.menuMgr.remotePause) {
-     Game1.menuMgr.levels[40].active = true;
+     Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
     } else {
-     Game1.menuMgr.levels[4].active = true;
+     Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
     }
    } else {
-    Game1.menuMgr.levels[0].active = true;
+    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
    }
 
    base.Cancel();

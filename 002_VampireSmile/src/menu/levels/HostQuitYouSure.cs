@@ -51,12 +51,12 @@ namespace IxdaRo.menu.levels
                     Game1.netSession.Dispose();
 
                     active = false;
-                    Game1.menuMgr.levels[35].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
                     break;
 
                 case CANCEL:
                     active = false;
-                    Game1.menuMgr.levels[39].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active = true;
                     break;
             }
 
@@ -66,7 +66,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[39].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active = true;
             base.Cancel();
         }
     }

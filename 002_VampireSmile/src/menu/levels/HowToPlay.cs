@@ -78,7 +78,7 @@ namespace IxdaRo.menu.levels
             {
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[34].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
                     break;
             }
 
@@ -88,7 +88,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[34].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
             base.Cancel();
         }
     }

@@ -47,15 +47,15 @@ namespace IxdaRo.menu.levels
             {
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[29].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardType].active = true;
                     break;
                 default:
                     active = false;
-                    MenuLeaderboard lb = (MenuLeaderboard)Game1.menuMgr.levels[31];
-                    lb.returnLev = 48;
-                    Game1.menuMgr.levels[31].active = true;
+                    MenuLeaderboard lb = (MenuLeaderboard)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard];
+                    lb.returnLev = (int)MenuManager.LevelTitle.LeaderboardSpeedrunDish;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].active = true;
                     Game1.leaderBoard.Read(selected, 0);
-                    Game1.menuMgr.levels[31].heading = new StringBuilder(Game1.levelMgr.levels[1][selected].name);
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder(Game1.levelMgr.levels[1][selected].name);
                     break;
             }
             base.Click();
@@ -65,7 +65,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[29].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardType].active = true;
             base.Cancel();
         }
     }

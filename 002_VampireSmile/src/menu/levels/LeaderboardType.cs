@@ -56,62 +56,62 @@ namespace IxdaRo.menu.levels
             {
                 case SOLO_ARCADE:
                     active = false;
-                    Game1.menuMgr.levels[30].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardLevels].active = true;
                     Game1.leaderBoard.SetType(0);
                     Game1.leaderBoard.filter = 0;
 
                     if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 3)
-                        Game1.menuMgr.levels[30].selected = Game1.levelMgr.currentLevel;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardLevels].selected = Game1.levelMgr.currentLevel;
                     break;
 
                 case COOP_ARCADE:
                     active = false;
-                    Game1.menuMgr.levels[30].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardLevels].active = true;
                     Game1.leaderBoard.SetType(2);
                     Game1.leaderBoard.filter = 0;
 
                     if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 3)
-                        Game1.menuMgr.levels[30].selected = Game1.levelMgr.currentLevel;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardLevels].selected = Game1.levelMgr.currentLevel;
                     break;
 
                 case DISH_CHALLENGE:
                     active = false;
-                    ((MenuLeaderboard)Game1.menuMgr.levels[31]).returnLev = 29;
-                    Game1.menuMgr.levels[31].active = true;
+                    ((MenuLeaderboard)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard]).returnLev = (int)MenuManager.LevelTitle.LeaderBoardType;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].active = true;
                     Game1.leaderBoard.SetType(4);
                     Game1.leaderBoard.filter = 0;
                     Game1.leaderBoard.Read(0, 0);
-                    Game1.menuMgr.levels[31].heading = new StringBuilder(DISH_CHALLENGE);
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder(DISH_CHALLENGE);
                     break;
 
                 case WEEKLY_RUSH:
                     active = false;
-                    ((MenuLeaderboard)Game1.menuMgr.levels[31]).returnLev = 29;
-                    Game1.menuMgr.levels[31].active = true;
+                    ((MenuLeaderboard)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard]).returnLev = (int)MenuManager.LevelTitle.LeaderBoardType;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].active = true;
                     Game1.leaderBoard.SetType(5);
                     Game1.leaderBoard.filter = 0;
                     Game1.leaderBoard.Read(0, 0);
-                    Game1.menuMgr.levels[31].heading = new StringBuilder(WEEKLY_RUSH);
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder(WEEKLY_RUSH);
                     break;
 
                 case DISHWASHER_SPEEDRUN:
                     active = false;
-                    Game1.menuMgr.levels[48].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderboardSpeedrunDish].active = true;
                     Game1.leaderBoard.SetType(6);
                     Game1.leaderBoard.filter = 0;
 
                     if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 1 && IxdaRo.player.GameSettings.difficulty == 5)
-                        Game1.menuMgr.levels[48].selected = Game1.levelMgr.currentLevel;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderboardSpeedrunDish].selected = Game1.levelMgr.currentLevel;
                     break;
 
                 case WELNOVO_SPEEDRUN:
                     active = false;
-                    Game1.menuMgr.levels[47].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderboardSpeedrunWelnovo].active = true;
                     Game1.leaderBoard.SetType(7);
                     Game1.leaderBoard.filter = 0;
 
                     if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 0 && IxdaRo.player.GameSettings.difficulty == 5)
-                        Game1.menuMgr.levels[47].selected = Game1.levelMgr.currentLevel;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderboardSpeedrunWelnovo].selected = Game1.levelMgr.currentLevel;
                     break;
 
                 case BACK:
@@ -120,12 +120,12 @@ namespace IxdaRo.menu.levels
                     if (Game1.menuMgr.pauseMode)
                     {
                         if (Game1.menuMgr.remotePause)
-                            Game1.menuMgr.levels[40].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
                         else
-                            Game1.menuMgr.levels[4].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
                     }
                     else
-                        Game1.menuMgr.levels[0].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
                     break;
             }
             base.Click();
@@ -138,12 +138,12 @@ namespace IxdaRo.menu.levels
             if (Game1.menuMgr.pauseMode)
             {
                 if(Game1.menuMgr.remotePause)
-                    Game1.menuMgr.levels[40].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.RemotePauseMenu].active = true;
                 else
-                    Game1.menuMgr.levels[4].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
             }
             else
-                Game1.menuMgr.levels[0].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
 
             base.Cancel();
         }

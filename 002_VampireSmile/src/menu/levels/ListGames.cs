@@ -99,7 +99,7 @@ namespace IxdaRo
                             case BACK:
                                 {
                                     active = false;
-                                    Game1.menuMgr.levels[2].active = true;
+                                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
                                 }
                                 break;
                             case CHARACTER:
@@ -127,7 +127,7 @@ namespace IxdaRo
                     if( !Game1.netSession.IsClient() )
                     {
                         active = false;
-                        Game1.menuMgr.levels[2].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
                     }
                     base.Cancel();
                 }

@@ -52,7 +52,7 @@ namespace IxdaRo.menu.levels
             {
                 case SINGLE_PLAYER:
                     active = false;
-                    Game1.menuMgr.levels[2].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
                     Game1.netSession.Dispose();
 
                     if (IxdaRo.guidestuff.GuideStuff.GetTrial())
@@ -66,7 +66,7 @@ namespace IxdaRo.menu.levels
                     break;
                 case MULTIPLAYER:
                     active = false;
-                    Game1.menuMgr.levels[15].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
                     Game1.mainPlayer[1] = -1;
                     if (IxdaRo.guidestuff.GuideStuff.GetTrial())
                     {
@@ -103,22 +103,22 @@ namespace IxdaRo.menu.levels
                     if (!errorPassed)
                     {
                         active = false;
-                        Game1.menuMgr.levels[29].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardType].active = true;
                     }
                     break;
                 case HELPANDOPTIONS:
                     active = false;
-                    Game1.menuMgr.levels[34].active = true;
-                    ((HelpAndOptions)Game1.menuMgr.levels[34]).Init();
-                    Game1.menuMgr.levels[34].item[Game1.menuMgr.levels[34].item.Length - 3].enabled = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
+                    ((HelpAndOptions)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions]).Init();
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].item[Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].item.Length - 3].enabled = true;
                     break;
                 case DEBUG:
                     active = false;
-                    Game1.menuMgr.levels[13].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Debug].active = true;
                     break;
                 case QUIT:
                     active = false;
-                    Game1.menuMgr.levels[1].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.QuitYouSure].active = true;
                     
                     break;
             }
@@ -128,7 +128,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[22].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PressStart].active = true;
             
             base.Cancel();
         }

@@ -5,7 +5,7 @@ namespace IxdaRo.menu.levels
 public class MenuLeaderboard : MenuLevel
 {
     const string BACK = "_back";
-    public int returnLev = 29;
+    public int returnLev = (int)MenuManager.LevelTitle.LeaderBoardType;
 
     public MenuLeaderboard() : base()
     {

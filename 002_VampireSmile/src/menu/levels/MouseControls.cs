@@ -170,11 +170,11 @@ namespace IxdaRo.menu.levels
                     active = false;
                     if (GameState.paxDemoMode || GameState.longDemoMode)
                     {
-                        Game1.menuMgr.levels[4].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
                     }
                     else
                     {
-                        Game1.menuMgr.levels[34].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
                         Game1.storageMgr.storage[Game1.menuMgr.GetOwner()].Write(1);
                     }
                     break;
@@ -201,11 +201,11 @@ namespace IxdaRo.menu.levels
             active = false;
             if (GameState.paxDemoMode || GameState.longDemoMode)
             {
-                Game1.menuMgr.levels[4].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PauseMenu].active = true;
             }
             else
             {
-                Game1.menuMgr.levels[34].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
                 Game1.storageMgr.storage[Game1.menuMgr.GetOwner()].Write(1);
             }
 

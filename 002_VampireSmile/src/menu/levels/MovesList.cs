@@ -328,14 +328,14 @@ namespace IxdaRo.menu
                     }
                     else
                     {
-                        Game1.menuMgr.levels[12].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].active = true;
                         if( IxdaRo.guidestuff.GuideStuff.demo )
                         {
-                            Game1.menuMgr.levels[12].item[0].enabled = false;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].item[0].enabled = false;
                         }
                         else
                         {
-                            Game1.menuMgr.levels[12].item[0].enabled = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Multiplayer].item[0].enabled = true;
                         }
                     }
                 }
@@ -433,15 +433,15 @@ namespace IxdaRo.menu
                         break;
                     case HOWTOPLAY:
                         active = false;
-                        Game1.menuMgr.levels[33].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HowToPlay].active = true;
                         break;
                     case HELPANDOPTIONS:
                         active = false;
-                        Game1.menuMgr.levels[34].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
                         break;
                     case CONTROLS:
                         active = false;
-                        Game1.menuMgr.levels[25].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Controls].active = true;
                         break;
                     case DEBUG:
                         active = false;

@@ -68,7 +68,7 @@ namespace IxdaRo.menu.levels
                         Game1.arcade.arcadeMode = Arcade.ArcadeMode.Off;
 
                         active = false;
-                        Game1.menuMgr.levels[11].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
 
                         Game1.levelMgr.currentTrack = 2;
 
@@ -91,15 +91,15 @@ namespace IxdaRo.menu.levels
                         Game1.arcade.players = 2;
 
                         active = false;
-                        Game1.menuMgr.levels[14].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ArcadeLevels].active = true;
                         break;
                     case BACK:
                         active = false;
 
                         if (Game1.netSession.IsHost())
-                            Game1.menuMgr.levels[39].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active = true;
                         else
-                            Game1.menuMgr.levels[15].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
                         break;
                 }
             }
@@ -113,9 +113,9 @@ namespace IxdaRo.menu.levels
             {
                 active = false;
                 if (Game1.netSession.IsHost())
-                    Game1.menuMgr.levels[39].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active = true;
                 else
-                    Game1.menuMgr.levels[15].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
             }
             else
             {

@@ -38,20 +38,20 @@ namespace IxdaRo.menu.levels
       {
         case "_back":
           this.active = false;
-          Game1.menuMgr.levels[22].active = true;
+          Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PressStart].active = true;
           break;
         case "campaign": // Story mode
           Game1.arcade.arcadeMode = Arcade.ArcadeMode.Off;
           IxdaRo.player.GameSettings.difficulty = 2;
           GameState.paxLevel = this.item[this.selected].xSel;
-          Game1.menuMgr.levels[26].active = true;
+          Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXControls].active = true;
           this.active = false;
           Game1.worldMapMgr.Read("welnovo");
           break;
         case "arcade": // Arcade mode
           Game1.arcade.arcadeMode = Arcade.ArcadeMode.Arcade;
           IxdaRo.player.GameSettings.difficulty = 2;
-          Game1.menuMgr.levels[54].active = true;
+          Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXArcade].active = true;
           this.active = false;
           break;
       }
@@ -61,7 +61,7 @@ namespace IxdaRo.menu.levels
     public override void Cancel()
     {
       this.active = false;
-      Game1.menuMgr.levels[22].active = true;
+      Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PressStart].active = true;
       base.Cancel();
     }// public override void Cancel()
   }// public class PAX2Main : MenuLevel

@@ -49,7 +49,7 @@ namespace IxdaRo.menu.levels
                 case SOLO:
                     active = false;
                     Game1.arcade.players = 1;
-                    Game1.menuMgr.levels[26].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXControls].active = true;
                     break;
                 case COO:
                     Game1.arcade.players = 2;
@@ -58,11 +58,11 @@ namespace IxdaRo.menu.levels
                     Game1.gamePlayerMgr.gamePlayer[0].nameStr = null;
 
                     active = false;
-                    Game1.menuMgr.levels[28].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SelectPlayers].active = true;
                     break;
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[55].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
                     break;
             }
 
@@ -72,7 +72,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[55].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
 
             base.Cancel();
         }

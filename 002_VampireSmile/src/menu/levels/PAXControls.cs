@@ -62,9 +62,9 @@ namespace IxdaRo.menu.levels
                 case BACK:
                     active = false;
                     if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
-                        Game1.menuMgr.levels[54].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXArcade].active = true;
                     else
-                        Game1.menuMgr.levels[55].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
                     break;
             }
             base.Click();
@@ -74,9 +74,9 @@ namespace IxdaRo.menu.levels
         {
             active = false;
             if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
-                Game1.menuMgr.levels[54].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXArcade].active = true;
             else
-                Game1.menuMgr.levels[55].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
 
             base.Cancel();
         }

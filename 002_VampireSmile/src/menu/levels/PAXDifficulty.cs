@@ -67,11 +67,11 @@ namespace IxdaRo.menu.levels
                     active = false;
                     GameSettings.difficulty = selected;
                     active = false;
-                    Game1.menuMgr.levels[26].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAXControls].active = true;
                     break;
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[55].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
                     break;
             }
 
@@ -81,7 +81,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[55].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
 
             base.Cancel();
         }

@@ -38,7 +38,7 @@ namespace IxdaRo.menu.levels
             {
                 case CONTINUE:
                     active = false;
-                    Game1.menuMgr.levels[55].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
                     break;
             }
             base.Click();
@@ -47,7 +47,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[55].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
             
             base.Cancel();
         }

@@ -70,9 +70,9 @@ namespace IxdaRo.menu.levels
 				case MOVES_LIST:
                     {
 				        active = false;
-				        MovesList ml = (MovesList)(Game1.menuMgr.levels[6]);
+				        MovesList ml = (MovesList)(Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MovesList]);
 				        ml.RefreshMovesList(Game1.menuMgr.owner);
-				        Game1.menuMgr.levels[6].active = true;
+				        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MovesList].active = true;
                     }
 					break;
 

@@ -75,7 +75,7 @@ namespace IxdaRo.menu.levels
             #region BACK
             case BACK:
                active = false;
-               Game1.menuMgr.levels[2].active = true;
+               Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
                break;
             #endregion
             }
@@ -89,7 +89,7 @@ namespace IxdaRo.menu.levels
       public override void Cancel()
          {
          active = false;
-         Game1.menuMgr.levels[2].active = true;
+         Game1.menuMgr.levels[(int)MenuManager.LevelTitle.SinglePlayer].active = true;
 
          base.Cancel();
          }

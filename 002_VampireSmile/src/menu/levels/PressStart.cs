@@ -36,11 +36,11 @@ namespace IxdaRo.menu.levels {
                             active = false;
 
                             if (GameState.paxDemoMode || GameState.longDemoMode) {
-                                Game1.menuMgr.levels[55].active = true;
+                                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PAX2Main].active = true;
                                 break;
                             }
 
-                            Game1.menuMgr.levels[0].active = true;
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
                             break;
                         }
                     }

@@ -31,12 +31,12 @@ namespace IxdaRo.menu.levels
                 if (Game1.netSession.state == netplay.NetSession.State.Hosting)
                 {
                     active = false;
-                    Game1.menuMgr.levels[39].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active = true;
                 }
                 else if (Game1.netSession.state == netplay.NetSession.State.None && Game1.netSession.GetSessionsAvailable())
                 {
                     active = false;
-                    Game1.menuMgr.levels[36].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.Lobby].active = true;
                     Game1.netSession.Join(Game1.netSession.availableSessions[0]);
                 }
 
@@ -45,7 +45,7 @@ namespace IxdaRo.menu.levels
                 {
                     Game1.netSession.Dispose();
                     active = false;
-                    Game1.menuMgr.levels[15].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
 
                     Game1.menuMgr.messageMgr.AddMsg(WelnovoText.quickFindFailed,
                         WelnovoText.returningToMultiplayer1,
@@ -62,7 +62,7 @@ namespace IxdaRo.menu.levels
             {
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[35].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
                     break;
             }
 
@@ -71,7 +71,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[35].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
 
             base.Cancel();
         }

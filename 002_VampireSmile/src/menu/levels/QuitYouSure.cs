@@ -55,7 +55,7 @@ namespace IxdaRo.menu.levels
             else if (str == CANCEL)
             {
                 this.active = false;
-                Game1.menuMgr.levels[0].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
             }
             base.Click();
         }
@@ -63,7 +63,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             this.active = false;
-            Game1.menuMgr.levels[0].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MainMenu].active = true;
             base.Cancel();
         }
     }

@@ -26,7 +26,7 @@ namespace IxdaRo.menu.levels {
 			if (active) {
 				if (Game1.netSession.state == netplay.NetSession.State.None) {
 					active = false;
-					MenuLevel menuLevel = Game1.menuMgr.levels[37];
+					MenuLevel menuLevel = Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ListGames];
 					menuLevel.active = true;
 					menuLevel.item = new MenuItem[Game1.netSession.availableSessions.Count + 2];
 					menuLevel.item[menuLevel.item.Length - 1] = new MenuItem("_back", WelnovoText.back);
@@ -39,7 +39,7 @@ namespace IxdaRo.menu.levels {
 				if (Game1.netSession.timeOut > 20f) {
 					Game1.netSession.Dispose();
 					active = false;
-					Game1.menuMgr.levels[15].active = true;
+					Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
 					Game1.menuMgr.messageMgr.AddMsg(WelnovoText.quickFindFailed, WelnovoText.returningToMultiplayer1, WelnovoText.returningToMultiplayer2);
 				}
 			}
@@ -50,14 +50,14 @@ namespace IxdaRo.menu.levels {
 			string str = item[selected].str;
 			if (str != null && str == "_back") {
 				active = false;
-				Game1.menuMgr.levels[35].active = true;
+				Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
 			}
 			base.Click();
 		}
 
 		public override void Cancel() {
 			active = false;
-			Game1.menuMgr.levels[35].active = true;
+			Game1.menuMgr.levels[(int)MenuManager.LevelTitle.XBLA].active = true;
 			base.Cancel();
 		}
 	}

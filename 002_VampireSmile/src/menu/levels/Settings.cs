@@ -134,7 +134,7 @@ namespace IxdaRo.menu.levels
                 case BACK:
                     melvelinPort.ApplyVideoMode(item[0].xSel, item[1].xSel, item[2].xSel, item[3].xSel);
                     active = false;
-                    Game1.menuMgr.levels[34].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
                     Game1.storageMgr.storage[Game1.menuMgr.GetOwner()].Write(1);
                     break;
             }
@@ -145,7 +145,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[34].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HelpAndOptions].active = true;
             Game1.storageMgr.storage[Game1.menuMgr.GetOwner()].Write(1);
 
             base.Cancel();

@@ -37,7 +37,7 @@ namespace IxdaRo.menu.levels {
                 switch (item[selected].str) {
                     case BACK:
                         active = false;
-                        Game1.menuMgr.levels[41].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DishChallenge].active = true;
                         break;
 
                     case GO:
@@ -60,7 +60,7 @@ namespace IxdaRo.menu.levels {
         public override void Cancel() {
             if (!Game1.netSession.IsClient()) {
                 active = false;
-                Game1.menuMgr.levels[41].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DishChallenge].active = true;
             }
 
             base.Cancel();

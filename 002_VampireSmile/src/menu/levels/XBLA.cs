@@ -60,18 +60,18 @@ namespace IxdaRo.menu.levels
             {
                 case QUICK_MATCH:
                     active = false;
-                    Game1.menuMgr.levels[45].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.QuickSearching].active = true;
                     Game1.netSession.QuickFind();
                     break;
 
                 case CUSTOM_MATCH:
                     active = false;
-                    Game1.menuMgr.levels[44].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CustomMatch].active = true;
                     break;
                     
                 case BACK:
                     active = false;
-                    Game1.menuMgr.levels[15].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
                     break;
             }
             base.Click();
@@ -80,7 +80,7 @@ namespace IxdaRo.menu.levels
         public override void Cancel()
         {
             active = false;
-            Game1.menuMgr.levels[15].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MultiplayerType].active = true;
             
             base.Cancel();
         }

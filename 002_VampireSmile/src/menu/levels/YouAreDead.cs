@@ -67,11 +67,11 @@ namespace IxdaRo.menu.levels
                     break;
                 case RESTART_LEVEL:
                     active = false;
-                    Game1.menuMgr.levels[9].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DeadRestartLevelYouSure].active = true;
                     break;
                 case END_GAME:
                     active = false;
-                    Game1.menuMgr.levels[8].active = true;
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DeadEndGameYouSure].active = true;
                     break;
             }
 

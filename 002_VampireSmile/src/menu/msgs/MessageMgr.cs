@@ -174,7 +174,7 @@ namespace IxdaRo.menu.msgs
 
                         for (i=0; i<menuPlayer.Length; i++)
                         {
-                            if (menuPlayer[i].active || Game1.menuMgr.levels[22].active || i == messageList[0].altControllerControl)
+                            if (menuPlayer[i].active || Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PressStart].active || i == messageList[0].altControllerControl)
                             {
                                 if (messageList[0].canRetryStorage > 0)
                                 {
