@@ -882,7 +882,7 @@ namespace IxdaRo.menu
 								break;
 							case TransitionGoal.WelnovoCampaign:
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 0, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
@@ -890,7 +890,7 @@ namespace IxdaRo.menu
 								break;
 							case TransitionGoal.DishCampaign:
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 1, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.DISH_CAMPAIGN, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
@@ -900,7 +900,7 @@ namespace IxdaRo.menu
 
 								Game1.arcade.arcadeMode = Arcade.ArcadeMode.Off;
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 2, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.COOP_CAMPAIGN, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
@@ -908,24 +908,24 @@ namespace IxdaRo.menu
 								break;
 							case TransitionGoal.Arcade:
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 3, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.ARCADE, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
 							break;
 						case TransitionGoal.DishPractice:
 
-							Game1.levelMgr.NewLevel(0, 6, true);
+							Game1.levelMgr.NewLevel(0, IxdaRo.levels.LevelManager.DISH_PRACTICE, true);
 							this.transMode = TransitionMode.None;
 							break;
 						case TransitionGoal.WelnovoPractice:
 
-							Game1.levelMgr.NewLevel(0, 5, true);
+							Game1.levelMgr.NewLevel(0, IxdaRo.levels.LevelManager.WELNOVO_PRACTICE, true);
 							this.transMode = TransitionMode.None;
 							break;
 						case TransitionGoal.DishChallenge:
 
-							Game1.levelMgr.NewLevel(0, 4, true);
+							Game1.levelMgr.NewLevel(0, IxdaRo.levels.LevelManager.DISH_CHALLENGE, true);
 							this.transMode = TransitionMode.None;
 
 							GuideStuff.CheckLiveStart();

@@ -38,12 +38,12 @@ namespace IxdaRo.menu.levels
                         case 0:
                             Game1.menuMgr.levels[(int)MenuManager.LevelTitle.WelnovoCampaign].active = true;
                             Game1.worldMapMgr.Read("welnovo");
-                            Game1.levelMgr.currentTrack = 0;
+                            Game1.levelMgr.currentTrack = IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN;
                             break;
                         case 1:
                             Game1.menuMgr.levels[(int)MenuManager.LevelTitle.DishCampaign].active = true;
                             Game1.worldMapMgr.Read("dish");
-                            Game1.levelMgr.currentTrack = 1;
+                            Game1.levelMgr.currentTrack = IxdaRo.levels.LevelManager.DISH_CAMPAIGN;
                             break;
                     }
                     active = false;

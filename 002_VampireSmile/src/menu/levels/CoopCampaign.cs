@@ -19,10 +19,10 @@ namespace IxdaRo.menu.levels
         public CoopCampaign()
         {
             heading = new StringBuilder(WelnovoText.selectLevel);
-            item = new MenuItem[Game1.levelMgr.levels[2].Count];
+            item = new MenuItem[Game1.levelMgr.levels[IxdaRo.levels.LevelManager.COOP_CAMPAIGN].Count];
 
             int a = 0;
-            foreach (IxdaRo.levels.Level lev in Game1.levelMgr.levels[2])
+            foreach (IxdaRo.levels.Level lev in Game1.levelMgr.levels[IxdaRo.levels.LevelManager.COOP_CAMPAIGN])
             {
                 item[a] = new MenuItem("", lev.name);
                 a++;

@@ -41,7 +41,7 @@ namespace IxdaRo.menu.levels {
 
                     case GO:
                         for (int i = 0; i < 2; i++)
-                            Game1.levelMgr.levels[4][0].arcadeWeapon[0, i] = DishChallenge.ItemNameFromDishChallenge((int)DishChallengeCharacter.Dishwasher, item[i].xSel);
+                            Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CHALLENGE][0].arcadeWeapon[0, i] = DishChallenge.ItemNameFromDishChallenge((int)DishChallengeCharacter.Dishwasher, item[i].xSel);
 
                         IxdaRo.player.GameSettings.difficulty = 2;
                         Game1.menuMgr.transGoal = MenuManager.TransitionGoal.DishChallenge;

@@ -14,9 +14,9 @@ namespace IxdaRo.menu.levels
         {
             heading = new StringBuilder(WelnovoText.selectLevel);
 
-            item = new MenuItem[Game1.levelMgr.levels[1].Count + 2];
+            item = new MenuItem[Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN].Count + 2];
             int i = 0;
-            foreach (var level in Game1.levelMgr.levels[1])
+            foreach (var level in Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN])
             {
                 item[i] = new MenuItem(level.name, level.name);
                 i++;
@@ -55,7 +55,7 @@ namespace IxdaRo.menu.levels
                     lb.returnLev = (int)MenuManager.LevelTitle.LeaderboardSpeedrunDish;
                     Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].active = true;
                     Game1.leaderBoard.Read(selected, 0);
-                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder(Game1.levelMgr.levels[1][selected].name);
+                    Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][selected].name);
                     break;
             }
             base.Click();

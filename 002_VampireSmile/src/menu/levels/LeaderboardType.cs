@@ -60,7 +60,7 @@ namespace IxdaRo.menu.levels
                     Game1.leaderBoard.SetType(0);
                     Game1.leaderBoard.filter = 0;
 
-                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 3)
+                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.ARCADE)
                         Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardLevels].selected = Game1.levelMgr.currentLevel;
                     break;
 
@@ -70,7 +70,7 @@ namespace IxdaRo.menu.levels
                     Game1.leaderBoard.SetType(2);
                     Game1.leaderBoard.filter = 0;
 
-                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 3)
+                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.ARCADE)
                         Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderBoardLevels].selected = Game1.levelMgr.currentLevel;
                     break;
 
@@ -100,7 +100,7 @@ namespace IxdaRo.menu.levels
                     Game1.leaderBoard.SetType(6);
                     Game1.leaderBoard.filter = 0;
 
-                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 1 && IxdaRo.player.GameSettings.difficulty == 5)
+                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.DISH_CAMPAIGN && IxdaRo.player.GameSettings.difficulty == 5)
                         Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderboardSpeedrunDish].selected = Game1.levelMgr.currentLevel;
                     break;
 
@@ -110,7 +110,7 @@ namespace IxdaRo.menu.levels
                     Game1.leaderBoard.SetType(7);
                     Game1.leaderBoard.filter = 0;
 
-                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == 0 && IxdaRo.player.GameSettings.difficulty == 5)
+                    if (Game1.menuMgr.pauseMode && Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN && IxdaRo.player.GameSettings.difficulty == 5)
                         Game1.menuMgr.levels[(int)MenuManager.LevelTitle.LeaderboardSpeedrunWelnovo].selected = Game1.levelMgr.currentLevel;
                     break;
 

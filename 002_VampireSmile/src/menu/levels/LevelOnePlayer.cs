@@ -60,7 +60,7 @@ namespace IxdaRo.menu.levels
                 {
                     case 0:
                         IxdaRo.Game1.worldMapMgr.Read( "welnovo" );
-                        Game1.levelMgr.currentTrack = 0;
+                        Game1.levelMgr.currentTrack = LevelManager.WELNOVO_CAMPAIGN;
                         Game1.menuMgr.transGoal = MenuManager.TransitionGoal.WelnovoCampaign;
                         Game1.menuMgr.transGoalLevel = 1;
                         Game1.menuMgr.transFrame = 1.0f;
@@ -68,7 +68,7 @@ namespace IxdaRo.menu.levels
                         break;
                     case 1:
                         IxdaRo.Game1.worldMapMgr.Read( "dish" );
-                        Game1.levelMgr.currentTrack = 1;
+                        Game1.levelMgr.currentTrack = LevelManager.DISH_CAMPAIGN;
                         Game1.menuMgr.transGoal = MenuManager.TransitionGoal.DishCampaign;
                         Game1.menuMgr.transGoalLevel = 0;
                         Game1.menuMgr.transFrame = 1.0f;

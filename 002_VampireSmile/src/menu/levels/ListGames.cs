@@ -72,7 +72,7 @@ namespace IxdaRo
                 {
                     heading = new StringBuilder( WelnovoText.selectHero );
 
-                    item = new MenuItem[Game1.levelMgr.levels[3].Count + 2 ];
+                    item = new MenuItem[Game1.levelMgr.levels[LevelManager.ARCADE].Count + 2 ];
 
                     item = new MenuItem[]{
                         new MenuItem( CHARACTER,  
@@ -175,9 +175,9 @@ namespace IxdaRo
                 {
                     heading = new StringBuilder( WelnovoText.selectLevel );
 
-                    item = new MenuItem[Game1.levelMgr.levels[0].Count + 2];
+                    item = new MenuItem[Game1.levelMgr.levels[LevelManager.WELNOVO_CAMPAIGN].Count + 2];
                     int idx = 0;
-                    foreach( IxdaRo.levels.Level level in  Game1.levelMgr.levels[0] )
+                    foreach( IxdaRo.levels.Level level in  Game1.levelMgr.levels[LevelManager.WELNOVO_CAMPAIGN] )
                     {
                         item[idx] = new MenuItem( level.name, level.name );
                         idx++;
@@ -213,7 +213,7 @@ namespace IxdaRo
                             ml.returnLev = (int)MenuManager.LevelTitle.LeaderboardSpeedrunWelnovo;
                             Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].active = true;
                             Game1.leaderBoard.Read( selected, 0 );
-                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder( Game1.levelMgr.levels[0][selected].name );
+                            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MenuLeaderBoard].heading = new StringBuilder( Game1.levelMgr.levels[LevelManager.WELNOVO_CAMPAIGN][selected].name );
                             break;
                     }
                     base.Click();

@@ -46,7 +46,7 @@ namespace IxdaRo.menu
                             switch( Game1.player.welnovoPhase )
                             {
                                 case 0:
-                                    if( Game1.levelMgr.currentTrack == 5 )
+                                    if( Game1.levelMgr.currentTrack == LevelManager.WELNOVO_PRACTICE )
                                     {
                                         MovesListBase[] l = new MovesListBase[1];
                                         l[0] = catalog.movesList[11];

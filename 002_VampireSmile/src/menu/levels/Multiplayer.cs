@@ -70,7 +70,7 @@ namespace IxdaRo.menu.levels
                         active = false;
                         Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
 
-                        Game1.levelMgr.currentTrack = 2;
+                        Game1.levelMgr.currentTrack = IxdaRo.levels.LevelManager.COOP_CAMPAIGN;
 
                         if (GuideStuff.GetTrial())
                         {

@@ -14,7 +14,7 @@ namespace IxdaRo.menu.levels {
 
         public WelnovoDishChallenge() : base() {
             heading = new StringBuilder(WelnovoText.selectWeapons);
-            item = new MenuItem[Game1.levelMgr.levels[3].Count + 2];
+            item = new MenuItem[Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE].Count + 2];
 
             item = new MenuItem[] {
                 new MenuItem(WEAP1, new string[] { WelnovoText.conviction, WelnovoText.cloudSword, WelnovoText.kamakazi, WelnovoText.painkiller }, MenuItem.ItemFlag.WelnovoWeapons),
@@ -42,7 +42,7 @@ namespace IxdaRo.menu.levels {
 
                     case GO:
                         for (int i = 0; i < 2; i++)
-                            Game1.levelMgr.levels[4][0].arcadeWeapon[0, i] = DishChallenge.ItemNameFromDishChallenge(0, item[i].xSel);
+                            Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CHALLENGE][0].arcadeWeapon[0, i] = DishChallenge.ItemNameFromDishChallenge(0, item[i].xSel);
 
                         IxdaRo.player.GameSettings.difficulty = 2;
                         Game1.menuMgr.transGoal = MenuManager.TransitionGoal.DishChallenge;
