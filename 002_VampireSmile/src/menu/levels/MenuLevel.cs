@@ -604,17 +604,17 @@ namespace IxdaRo.menu.levels
                                 ptA *= ((itemBottom + 50f) - itemY) / 50f;
                             }
                         }
-                        Color white = new Color(1f, 1f, 1f, ptA);
+                        Color itemColor = new Color(1f, 1f, 1f, ptA);
                         if (!item[j].enabled)
                         {
-                            white = new Color(0.4f, 0.4f, 0.4f, ptA);
+                            itemColor = new Color(0.4f, 0.4f, 0.4f, ptA);
                         }
                         if (((melvelinPort.MouseClickItem && !melvelinPort.MouseClickLeft) && !melvelinPort.MouseClickRight) || (!melvelinPort.MouseClickItem && (selected == j) && !movesList && !credits))
                         {
-                            white = new Color(1f, 0f, 0f, ptA);
+                            itemColor = new Color(1f, 0f, 0f, ptA);
                             if (!item[j].enabled)
                             {
-                                white = new Color(0.4f, 0f, 0f, ptA);
+                                itemColor = new Color(0.4f, 0f, 0f, ptA);
                             }
                             selY = y;
                             if (!pressStartScreen && ((active && !movesList) && !credits))
@@ -658,7 +658,7 @@ namespace IxdaRo.menu.levels
                             {
                                 listFade = (650f - listY) / 50f;
                             }
-                            white = new Color(1f, 1f, 1f, fade * listFade);
+                            itemColor = new Color(1f, 1f, 1f, fade * listFade);
                             if (j == (item.Length - 1))
                             {
                                 selY = y;
@@ -702,7 +702,7 @@ namespace IxdaRo.menu.levels
                         }
                         if (item[j].str == null)
                         {
-                            sprite.Draw(Game1.spritesTex, pos + new Vector2(0f, (7f + y) - scrollVal), new Rectangle(0x80, 0, 0x80, 0x20), white, 0f, new Vector2(64f, 16f), 0.6f, SpriteEffects.None, 1f);
+                            sprite.Draw(Game1.spritesTex, pos + new Vector2(0f, (7f + y) - scrollVal), new Rectangle(0x80, 0, 0x80, 0x20), itemColor, 0f, new Vector2(64f, 16f), 0.6f, SpriteEffects.None, 1f);
                             y += 18f;
                         }
                         else
@@ -726,7 +726,7 @@ namespace IxdaRo.menu.levels
                                 if (coopReadyState == CoopReadyState.Go)
                                 {
                                     Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + new Vector2(2f, 2f) + wobble, item[j].enabled ? item[j].text[item[j].xSel] : item[j].ltext[item[j].xSel], new Color(0f, 0f, 0f, fade * 0.4f), 1f, 1, true);
-                                    Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[item[j].xSel] : item[j].ltext[item[j].xSel], white, 1f, 1, true);
+                                    Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[item[j].xSel] : item[j].ltext[item[j].xSel], itemColor, 1f, 1, true);
                                 }
                                 else
                                 {
@@ -738,7 +738,7 @@ namespace IxdaRo.menu.levels
                                         sprite.Draw(Game1.spritesTex, (pos + new Vector2(0f, y - scrollVal)) + new Vector2((Text.GetStringSpace(item[j].text[item[j].xSel]) * 0.5f) + 20f, 0f) + wobble, new Rectangle(0x1c0, 0x240, 0x40, 0x40), new Color(1f, rightHeld ? 0f : 1f, rightHeld ? 0f : 1f, fade * ((item[j].xSel < (item[j].text.Length - 1)) ? 1f : 0.2f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
                                     }
                                     Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + new Vector2(2f, 2f) + wobble, item[j].text[item[j].xSel], new Color(0f, 0f, 0f, fade * 0.4f), 1f, 1, true);
-                                    Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].text[item[j].xSel], white, 1f, 1, true);
+                                    Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].text[item[j].xSel], itemColor, 1f, 1, true);
                                 }
                                 y += 37f;
                             }
@@ -759,7 +759,7 @@ namespace IxdaRo.menu.levels
                                     if (fade > 0f)
                                     {
                                         Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + new Vector2(2f, 2f) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], new Color(0f, 0f, 0f, fade * 0.4f), 0.75f, 1, true);
-                                        Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], white, 0.75f, 1, true);
+                                        Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], itemColor, 0.75f, 1, true);
                                     }
                                     y += 30f;
                                 }
@@ -802,7 +802,7 @@ namespace IxdaRo.menu.levels
                                     if (listGames && (j < (item.Length - 2)))
                                     {
                                         Text.DrawLCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + new Vector2(2f, 2f) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], new Color(0f, 0f, 0f, ptA * 0.4f), 1f, 1, true);
-                                        Text.DrawLCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], white, 1f, 1, true);
+                                        Text.DrawLCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], itemColor, 1f, 1, true);
                                     }
                                     else if (lobby && (j < 2))
                                     {
@@ -811,24 +811,24 @@ namespace IxdaRo.menu.levels
                                             if (j == 0)
                                             {
                                                 Text.DrawLCText(sprite, (pos + new Vector2(-200f, (y + 16f) - scrollVal)) + new Vector2(2f, 2f) + wobble, Game1.menuMgr.connectingStr, new Color(0f, 0f, 0f, ptA * 0.4f), 1f, 0, true);
-                                                Text.DrawLCText(sprite, (pos + new Vector2(-200f, (y + 16f) - scrollVal)) + wobble, Game1.menuMgr.connectingStr, white, 1f, 0, true);
+                                                Text.DrawLCText(sprite, (pos + new Vector2(-200f, (y + 16f) - scrollVal)) + wobble, Game1.menuMgr.connectingStr, itemColor, 1f, 0, true);
                                             }
                                         }
                                         else if (Game1.netSession.gamerTag[j] == null)
                                         {
                                             Text.DrawLCText(sprite, (pos + new Vector2(-200f, y - scrollVal)) + new Vector2(2f, 2f) + wobble, Game1.netSession.nullString, new Color(0f, 0f, 0f, ptA * 0.4f), 1f, 0, true);
-                                            Text.DrawLCText(sprite, (pos + new Vector2(-200f, y - scrollVal)) + wobble, Game1.netSession.nullString, white, 1f, 0, true);
+                                            Text.DrawLCText(sprite, (pos + new Vector2(-200f, y - scrollVal)) + wobble, Game1.netSession.nullString, itemColor, 1f, 0, true);
                                         }
                                         else
                                         {
                                             Text.DrawLCText(sprite, (pos + new Vector2(-200f, y - scrollVal)) + new Vector2(2f, 2f) + wobble, Game1.netSession.gamerTag[j], new Color(0f, 0f, 0f, ptA * 0.4f), 1f, 0, true);
-                                            Text.DrawLCText(sprite, (pos + new Vector2(-200f, y - scrollVal)) + wobble, Game1.netSession.gamerTag[j], white, 1f, 0, true);
+                                            Text.DrawLCText(sprite, (pos + new Vector2(-200f, y - scrollVal)) + wobble, Game1.netSession.gamerTag[j], itemColor, 1f, 0, true);
                                         }
                                     }
                                     else
                                     {
                                         Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + new Vector2(2f, 2f) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], new Color(0f, 0f, 0f, ptA * 0.4f), 1f, 1, true);
-                                        Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], white, 1f, 1, true);
+                                        Text.DrawCText(sprite, (pos + new Vector2(0f, y - scrollVal)) + wobble, item[j].enabled ? item[j].text[0] : item[j].ltext[0], itemColor, 1f, 1, true);
                                         if (item[j].desc != null)
                                         {
                                             y += 12f;
@@ -850,22 +850,22 @@ namespace IxdaRo.menu.levels
                 melvelinPort.ForceNoMenuString = false;
                 if (arcadeScores)
                 {
-                    int diff = 18;
+                    int arcadeTrack = (int) IxdaRo.storage.PlayerLevelData.LevelTrack.Arcade;
                     if (Game1.netSession.IsHost() || Game1.netSession.IsClient() || (Game1.arcade.players == 2))
                     {
-                        diff = 19;
+                        arcadeTrack = (int) IxdaRo.storage.PlayerLevelData.LevelTrack.ArcadeCoop;
                     }
                     if (!Game1.netSession.IsClient())
                     {
-                        Game1.storageMgr.playerData[0].DrawScoreCard(sprite, diff, selected, new Vector2(100f, ScrollManager.screenSize.Y - 320f), alpha, threedee);
+                        Game1.storageMgr.playerData[0].DrawScoreCard(sprite, arcadeTrack, selected, new Vector2(100f, ScrollManager.screenSize.Y - 320f), alpha, threedee);
                         if (!Game1.netSession.IsHost() && (Game1.arcade.players == 2))
                         {
-                            Game1.storageMgr.playerData[1].DrawScoreCard(sprite, diff, selected, new Vector2(ScrollManager.screenSize.X - 100f - 384f, ScrollManager.screenSize.Y - 320f), alpha, threedee);
+                            Game1.storageMgr.playerData[1].DrawScoreCard(sprite, arcadeTrack, selected, new Vector2(ScrollManager.screenSize.X - 100f - 384f, ScrollManager.screenSize.Y - 320f), alpha, threedee);
                         }
                     }
                     else
                     {
-                        Game1.storageMgr.playerData[1].DrawScoreCard(sprite, diff, selected, new Vector2(ScrollManager.screenSize.X - 100f - 384f, ScrollManager.screenSize.Y - 320f), alpha, threedee);
+                        Game1.storageMgr.playerData[1].DrawScoreCard(sprite, arcadeTrack, selected, new Vector2(ScrollManager.screenSize.X - 100f - 384f, ScrollManager.screenSize.Y - 320f), alpha, threedee);
                     }
                 }
             }
@@ -930,7 +930,7 @@ namespace IxdaRo.menu.levels
         private void DrawSelectPlayers(SpriteBatch sprite, float tA)
         {
             orig = new Vector2(600f, 180f);
-            Vector2 vector = orig + new Vector2(-80f, 80f);
+            Vector2 playerListLoc = orig + new Vector2(-80f, 80f);
             if (active && (alpha > 0f))
             {
                 for (int j = 0; j < 2; j++)
@@ -960,7 +960,7 @@ namespace IxdaRo.menu.levels
                         {
                             float shade = (i == 0) ? 0f : 1f;
                             float shadeAlpha = (((i == 0) ? 0.4f : 1f) * tA) * 0.8f;
-                            Text.DrawCText(sprite, (vector + new Vector2(60f, (j * 80f) - scrollVal)) - (new Vector2(3f, 3f) * ((float) i)), item[0].text[0], new Color(shade, shade, shade, shadeAlpha), 1f, 0, true);
+                            Text.DrawCText(sprite, (playerListLoc + new Vector2(60f, (j * 80f) - scrollVal)) - (new Vector2(3f, 3f) * ((float) i)), item[0].text[0], new Color(shade, shade, shade, shadeAlpha), 1f, 0, true);
                         }
                     }
                     else if (Game1.mainPlayer[j] > -1)
@@ -969,8 +969,8 @@ namespace IxdaRo.menu.levels
                         {
                             float shade = (k == 0) ? 0f : 1f;
                             float shadeAlpha = ((k == 0) ? 0.4f : 1f) * tA;
-                            sprite.Draw(Game1.comicText, (vector + new Vector2(0f, (j * 80f) - scrollVal)) - (new Vector2(3f, 3f) * ((float) k)), new Rectangle?(new Rectangle((Game1.mainPlayer[j] * 0x40) + 0xc0, 0x1c0, 0x40, 0x40)), new Color(shade, shade, shade, shadeAlpha), 0f, new Vector2(), 0.9f, SpriteEffects.None, 1f);
-                            Text.DrawLCText(sprite, (vector + new Vector2(60f, (j * 80f) - scrollVal)) - (new Vector2(3f, 3f) * ((float) k)), Game1.gamePlayerMgr.gamePlayer[j].nameStr, new Color(shade, shade, shade, shadeAlpha), 1.4f, 0);
+                            sprite.Draw(Game1.comicText, (playerListLoc + new Vector2(0f, (j * 80f) - scrollVal)) - (new Vector2(3f, 3f) * ((float) k)), new Rectangle?(new Rectangle((Game1.mainPlayer[j] * 0x40) + 0xc0, 0x1c0, 0x40, 0x40)), new Color(shade, shade, shade, shadeAlpha), 0f, new Vector2(), 0.9f, SpriteEffects.None, 1f);
+                            Text.DrawLCText(sprite, (playerListLoc + new Vector2(60f, (j * 80f) - scrollVal)) - (new Vector2(3f, 3f) * ((float) k)), Game1.gamePlayerMgr.gamePlayer[j].nameStr, new Color(shade, shade, shade, shadeAlpha), 1.4f, 0);
                         }
                     }
                 }
