@@ -647,14 +647,14 @@ namespace IxdaRo.menu
 				this.menuPlayer[i].Update();
 			}
 
-			this.menuPlayer[(int)Game1.mainPlayer[0]].active = true;
+			this.menuPlayer[Game1.mainPlayer[0]].active = true;
 
 			if (pauseMode)
 			{
 				if (owner == 1)
 				{
-					this.menuPlayer[(int)Game1.mainPlayer[1]].active = true;
-					this.menuPlayer[(int)Game1.mainPlayer[0]].active = false;
+					this.menuPlayer[Game1.mainPlayer[1]].active = true;
+					this.menuPlayer[Game1.mainPlayer[0]].active = false;
 				}
 			}
 
@@ -673,11 +673,11 @@ namespace IxdaRo.menu
 				{
 					if (this.menuPlayer[i].active)
 					{
-						SignedInGamer noGamer = Gamer.SignedInGamers[(PlayerIndex)i];
+						SignedInGamer gamer = Gamer.SignedInGamers[(PlayerIndex)i];
 
-						if (noGamer != null)
+						if (gamer != null)
 						{
-							if (!noGamer.IsSignedInToLive)
+							if (!gamer.IsSignedInToLive)
 							{
 								if (pauseMode)
 								{
@@ -762,8 +762,8 @@ namespace IxdaRo.menu
 
 						if (this.owner == 1)
 						{
-							this.menuPlayer[(int)Game1.mainPlayer[0]].active = false;
-							this.menuPlayer[(int)Game1.mainPlayer[1]].active = true;
+							this.menuPlayer[Game1.mainPlayer[0]].active = false;
+							this.menuPlayer[Game1.mainPlayer[1]].active = true;
 						}
 
 						if (this.GetStart())
@@ -1478,12 +1478,12 @@ namespace IxdaRo.menu
 				this.menuPlayer[i].active = false;
 			}
 
-			this.menuPlayer[(int)Game1.mainPlayer[0]].active = true;
+			this.menuPlayer[Game1.mainPlayer[0]].active = true;
 			if (Game1.mainPlayer[1] > -1)
 			{
 				try
 				{
-					this.menuPlayer[(int)Game1.mainPlayer[1]].active = true;
+					this.menuPlayer[Game1.mainPlayer[1]].active = true;
 				}
 				catch
 				{
@@ -1499,7 +1499,7 @@ namespace IxdaRo.menu
 				this.menuPlayer[i].active = false;
 			}
 
-			this.menuPlayer[(int)Game1.mainPlayer[0]].active = true;
+			this.menuPlayer[Game1.mainPlayer[0]].active = true;
 		}
 
 		public bool GetUp(MenuLevel lev)
