@@ -21,11 +21,11 @@ namespace IxdaRo.menu.levels
             heading = new StringBuilder(WelnovoText.selectLevel);
             item = new MenuItem[Game1.levelMgr.levels[IxdaRo.levels.LevelManager.COOP_CAMPAIGN].Count];
 
-            int a = 0;
+            int idx = 0;
             foreach (IxdaRo.levels.Level lev in Game1.levelMgr.levels[IxdaRo.levels.LevelManager.COOP_CAMPAIGN])
             {
-                item[a] = new MenuItem("", lev.name);
-                a++;
+                item[idx] = new MenuItem("", lev.name);
+                idx++;
             }
             
             worldmap = true;

@@ -414,7 +414,7 @@ namespace IxdaRo.menu
                     case MOVES_LIST:
                         active = false;
                         MovesList ml = (MovesList)Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MovesList];
-                        ml.RefreshMovesList( (int)Game1.menuMgr.owner );
+                        ml.RefreshMovesList( Game1.menuMgr.owner );
                         Game1.menuMgr.levels[(int)MenuManager.LevelTitle.MovesList].active = true;
                         break;
                     case ACHIEVEMENTS:
