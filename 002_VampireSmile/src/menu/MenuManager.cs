@@ -647,14 +647,14 @@ namespace IxdaRo.menu
 				this.menuPlayer[i].Update();
 			}
 
-			this.menuPlayer[(int)Game1.mainPlayer[0]].active = true;
+			this.menuPlayer[Game1.mainPlayer[0]].active = true;
 
 			if (pauseMode)
 			{
 				if (owner == 1)
 				{
-					this.menuPlayer[(int)Game1.mainPlayer[1]].active = true;
-					this.menuPlayer[(int)Game1.mainPlayer[0]].active = false;
+					this.menuPlayer[Game1.mainPlayer[1]].active = true;
+					this.menuPlayer[Game1.mainPlayer[0]].active = false;
 				}
 			}
 
@@ -673,11 +673,11 @@ namespace IxdaRo.menu
 				{
 					if (this.menuPlayer[i].active)
 					{
-						SignedInGamer noGamer = Gamer.SignedInGamers[(PlayerIndex)i];
+						SignedInGamer gamer = Gamer.SignedInGamers[(PlayerIndex)i];
 
-						if (noGamer != null)
+						if (gamer != null)
 						{
-							if (!noGamer.IsSignedInToLive)
+							if (!gamer.IsSignedInToLive)
 							{
 								if (pauseMode)
 								{
@@ -762,8 +762,8 @@ namespace IxdaRo.menu
 
 						if (this.owner == 1)
 						{
-							this.menuPlayer[(int)Game1.mainPlayer[0]].active = false;
-							this.menuPlayer[(int)Game1.mainPlayer[1]].active = true;
+							this.menuPlayer[Game1.mainPlayer[0]].active = false;
+							this.menuPlayer[Game1.mainPlayer[1]].active = true;
 						}
 
 						if (this.GetStart())
@@ -882,7 +882,7 @@ namespace IxdaRo.menu
 								break;
 							case TransitionGoal.WelnovoCampaign:
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 0, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
@@ -890,7 +890,7 @@ namespace IxdaRo.menu
 								break;
 							case TransitionGoal.DishCampaign:
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 1, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.DISH_CAMPAIGN, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
@@ -900,7 +900,7 @@ namespace IxdaRo.menu
 
 								Game1.arcade.arcadeMode = Arcade.ArcadeMode.Off;
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 2, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.COOP_CAMPAIGN, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
@@ -908,24 +908,24 @@ namespace IxdaRo.menu
 								break;
 							case TransitionGoal.Arcade:
 
-								Game1.levelMgr.NewLevel(this.transGoalLevel, 3, true);
+								Game1.levelMgr.NewLevel(this.transGoalLevel, IxdaRo.levels.LevelManager.ARCADE, true);
 								this.transMode = TransitionMode.None;
 
 								GuideStuff.CheckLiveStart();
 							break;
 						case TransitionGoal.DishPractice:
 
-							Game1.levelMgr.NewLevel(0, 6, true);
+							Game1.levelMgr.NewLevel(0, IxdaRo.levels.LevelManager.DISH_PRACTICE, true);
 							this.transMode = TransitionMode.None;
 							break;
 						case TransitionGoal.WelnovoPractice:
 
-							Game1.levelMgr.NewLevel(0, 5, true);
+							Game1.levelMgr.NewLevel(0, IxdaRo.levels.LevelManager.WELNOVO_PRACTICE, true);
 							this.transMode = TransitionMode.None;
 							break;
 						case TransitionGoal.DishChallenge:
 
-							Game1.levelMgr.NewLevel(0, 4, true);
+							Game1.levelMgr.NewLevel(0, IxdaRo.levels.LevelManager.DISH_CHALLENGE, true);
 							this.transMode = TransitionMode.None;
 
 							GuideStuff.CheckLiveStart();
@@ -1478,12 +1478,12 @@ namespace IxdaRo.menu
 				this.menuPlayer[i].active = false;
 			}
 
-			this.menuPlayer[(int)Game1.mainPlayer[0]].active = true;
+			this.menuPlayer[Game1.mainPlayer[0]].active = true;
 			if (Game1.mainPlayer[1] > -1)
 			{
 				try
 				{
-					this.menuPlayer[(int)Game1.mainPlayer[1]].active = true;
+					this.menuPlayer[Game1.mainPlayer[1]].active = true;
 				}
 				catch
 				{
@@ -1499,7 +1499,7 @@ namespace IxdaRo.menu
 				this.menuPlayer[i].active = false;
 			}
 
-			this.menuPlayer[(int)Game1.mainPlayer[0]].active = true;
+			this.menuPlayer[Game1.mainPlayer[0]].active = true;
 		}
 
 		public bool GetUp(MenuLevel lev)

@@ -19,13 +19,13 @@ namespace IxdaRo.menu.levels
         public CoopCampaign()
         {
             heading = new StringBuilder(WelnovoText.selectLevel);
-            item = new MenuItem[Game1.levelMgr.levels[2].Count];
+            item = new MenuItem[Game1.levelMgr.levels[IxdaRo.levels.LevelManager.COOP_CAMPAIGN].Count];
 
-            int a = 0;
-            foreach (IxdaRo.levels.Level lev in Game1.levelMgr.levels[2])
+            int idx = 0;
+            foreach (IxdaRo.levels.Level lev in Game1.levelMgr.levels[IxdaRo.levels.LevelManager.COOP_CAMPAIGN])
             {
-                item[a] = new MenuItem("", lev.name);
-                a++;
+                item[idx] = new MenuItem("", lev.name);
+                idx++;
             }
             
             worldmap = true;
@@ -77,7 +77,7 @@ namespace IxdaRo.menu.levels
                 {
                     case BACK:
                         active = false;
-                        Game1.menuMgr.levels[11].active = true;
+                        Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
                         break;
 
                     default:
@@ -100,7 +100,7 @@ namespace IxdaRo.menu.levels
             if (!Game1.netSession.IsClient())
             {
                 active = false;
-                Game1.menuMgr.levels[11].active = true;
+                Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopDifficulty].active = true;
             }
             else  // a client can't back out alone; ask to quit the net game
             {
