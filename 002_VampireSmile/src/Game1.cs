@@ -335,7 +335,7 @@ namespace IxdaRo
                             {
                                 if ((Game1.menuMgr.pauseMode == true))
                                 {
-                                    if ((Game1.menuMgr.levels[51].active == false))
+                                    if ((Game1.menuMgr.levels[(int)MenuManager.LevelTitle.EndGameJoinInvitedYouSure].active == false))
                                     {
                                         Game1.menuMgr.SetLevel(MenuManager.LevelTitle.EndGameJoinInvitedYouSure);
                                     }

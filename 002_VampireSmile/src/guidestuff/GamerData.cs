@@ -68,7 +68,7 @@ namespace IxdaRo.guidestuff
             if (changed)
             {
                 Reset();
-                if (!Game1.menuMgr.levels[22].active)
+                if (!Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.PressStart].active)
                 {
                     mgr.CatchChange();
                 }

@@ -29,7 +29,7 @@ namespace IxdaRo.guidestuff
 
         public void ProcessSignOut(SignedInGamer signedOut)
         {
-            if (Game1.menuMgr.levels[22].active)
+            if (Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PressStart].active)
             {
                 return;
             }
@@ -88,7 +88,7 @@ namespace IxdaRo.guidestuff
         {
             GameState.state = GameState.State.Menu;
             Game1.menuMgr.DeactivateAllLevels();
-            Game1.menuMgr.levels[22].active = true;
+            Game1.menuMgr.levels[(int)MenuManager.LevelTitle.PressStart].active = true;
             Game1.menuMgr.ResetScene(0);
             Game1.menuMgr.transMode = MenuManager.TransitionMode.In;
             Game1.menuMgr.transFrame = 1;

@@ -457,14 +457,14 @@ namespace IxdaRo.leaderboards
 					{
 						topRank = leaderboardReader.Entries[j].RankingEXT;
 						int num2 = topRank - num;
-						Game1.menuMgr.levels[31].selected -= num2;
-						if (Game1.menuMgr.levels[31].selected < 0)
+						Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected -= num2;
+						if (Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected < 0)
 						{
-							Game1.menuMgr.levels[31].selected = 0;
+							Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected = 0;
 						}
-						if (Game1.menuMgr.levels[31].selected > 9)
+						if (Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected > 9)
 						{
-							Game1.menuMgr.levels[31].selected = 9;
+							Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected = 9;
 						}
 					}
 					switch (state)
@@ -478,7 +478,7 @@ namespace IxdaRo.leaderboards
 							SignedInGamer signedInGamerAtIndex = guidestuff.GuideStuff.GetSignedInGamerAtIndex(Game1.mainPlayer[owner]);
 							if (signedInGamerAtIndex != null && signedInGamerAtIndex.Gamertag == leaderboardReader.Entries[j].Gamer.Gamertag)
 							{
-								Game1.menuMgr.levels[31].selected = j;
+								Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected = j;
 							}
 						}
 						break;

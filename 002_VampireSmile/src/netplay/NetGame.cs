@@ -449,11 +449,11 @@ namespace IxdaRo.netplay
 								break;
 
 							case DATA_MENU:
-								bool isMapIsle = Game1.menuMgr.levels[21].active;
+								bool isMapIsle = Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopCampaign].active;
 
 								// No changing menu when you're in these sections
 								if (Game1.menuMgr.pauseMode ||
-									Game1.menuMgr.levels[46].active)
+									Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ClientQuitYouSure].active)
 								{
 									NetPacker.ReadByte(this.reader);
 									NetPacker.ReadByte(this.reader);
@@ -468,29 +468,29 @@ namespace IxdaRo.netplay
 									// If it was a selection sent by the client,
 									// make sure to use the right order
 									int newMenuLevel = NetPacker.ReadByte(this.reader);
-									if (newMenuLevel == 39 ||
-										newMenuLevel == 52)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.HostLobby ||
+										newMenuLevel == (int)MenuManager.LevelTitle.HostQuitYouSure)
 									{
-										newMenuLevel = 36;
+										newMenuLevel = (int)MenuManager.LevelTitle.Lobby;
 									}
 
-									if (newMenuLevel == 21 && !isMapIsle)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.CoopCampaign && !isMapIsle)
 									{
 										Game1.worldMapMgr.Read("coop");
 									}
 
 									Game1.menuMgr.levels[newMenuLevel].active = true;
 									int selected = NetPacker.ReadByte(this.reader);
-									if (newMenuLevel == 14)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.ArcadeLevels)
 									{
 										Game1.levelMgr.currentTrack = 3;
 									}
-									if (newMenuLevel == 11)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.CoopDifficulty)
 									{
 										Game1.levelMgr.currentTrack = 2;
 										GameSettings.difficulty = selected;
 									}
-									if (newMenuLevel != 36)
+									if (newMenuLevel != (int)MenuManager.LevelTitle.Lobby)
 									{
 										Game1.menuMgr.levels[newMenuLevel].selected = selected;
 									}

@@ -454,7 +454,7 @@ namespace IxdaRo.netplay
             // level 39 is the mp campaign type lev
             if ((int)GameState.state == (int)GameState.State.Menu)
             {
-                if (Game1.menuMgr.levels[39].active)
+                if (Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active)
                 {
                     return;
                 }
@@ -548,7 +548,7 @@ namespace IxdaRo.netplay
             // level 39 is the mp campaign type lev
             if ((int)GameState.state == (int)GameState.State.Menu)
             {
-                if (Game1.menuMgr.levels[39].active)
+                if (Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active)
                 {
                     Game1.menuMgr.SetLevel(MenuManager.LevelTitle.MultiplayerType);
                     return;
