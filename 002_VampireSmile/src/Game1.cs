@@ -217,7 +217,7 @@ namespace IxdaRo
                 }
                 else
                 {
-                    if ((Game1.levelMgr.currentTrack == 2))
+                    if ((Game1.levelMgr.currentTrack == LevelManager.COOP_CAMPAIGN))
                     {
                         progPlayers = 2;
                     }

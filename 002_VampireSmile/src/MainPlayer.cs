@@ -59,11 +59,11 @@ namespace IxdaRo
 
         public static void SetUberFlag(string s)
         {
-            if (Game1.levelMgr.currentTrack == 1 || Game1.levelMgr.currentTrack == 0)
+            if (Game1.levelMgr.currentTrack == LevelManager.DISH_CAMPAIGN || Game1.levelMgr.currentTrack == LevelManager.WELNOVO_CAMPAIGN)
             {
                 SetUberFlag(Game1.storageMgr.playerData[0].uberFlags, s);
             }
-            else if (Game1.levelMgr.currentTrack == 2)
+            else if (Game1.levelMgr.currentTrack == LevelManager.COOP_CAMPAIGN)
             {
                 if (Game1.netSession.IsHost())
                 {
@@ -92,11 +92,11 @@ namespace IxdaRo
 
         public static bool GetUberFlag(string s)
         {
-            if (Game1.levelMgr.currentTrack == 1 || Game1.levelMgr.currentTrack==0)
+            if (Game1.levelMgr.currentTrack == LevelManager.DISH_CAMPAIGN || Game1.levelMgr.currentTrack==LevelManager.WELNOVO_CAMPAIGN)
             {
                 return Game1.storageMgr.playerData[0].uberFlags.Contains(s);
             }
-            else if (Game1.levelMgr.currentTrack == 2)
+            else if (Game1.levelMgr.currentTrack == LevelManager.COOP_CAMPAIGN)
             {
                 if (Game1.netSession.IsHost())
                 {

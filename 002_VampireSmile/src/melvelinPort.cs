@@ -731,7 +731,7 @@ public static class melvelinPort
             owner = 0;
         }
         else if (
-            Game1.levelMgr.currentTrack == 2 &&
+            Game1.levelMgr.currentTrack == IxdaRo.levels.LevelManager.COOP_CAMPAIGN &&
             !Game1.netSession.IsActive() &&
             isKeyboard[Game1.mainPlayer[0] ^ 1]
         ) {

@@ -280,8 +280,8 @@ namespace IxdaRo.hud
 					break;
 				case Arcade.ArcadeMode.DishChallenge:
 					
-					Game1.leaderBoard.WriteDishChallenge(lscore[0], Game1.levelMgr.levels[4][0].arcadeWeapon[0,0],
-						Game1.levelMgr.levels[4][0].arcadeWeapon[0,1], Game1.levelMgr.levels[4][0].arcadePlayer[0]);
+					Game1.leaderBoard.WriteDishChallenge(lscore[0], Game1.levelMgr.levels[levels.LevelManager.DISH_CHALLENGE][0].arcadeWeapon[0,0],
+						Game1.levelMgr.levels[levels.LevelManager.DISH_CHALLENGE][0].arcadeWeapon[0,1], Game1.levelMgr.levels[levels.LevelManager.DISH_CHALLENGE][0].arcadePlayer[0]);
 					break;
 				case Arcade.ArcadeMode.Off:
 					

@@ -327,7 +327,7 @@ namespace IxdaRo.hud
             {
                 this.arcadeIn.Update();
             }
-            if ((Game1.levelMgr.currentTrack == 6) || (Game1.levelMgr.currentTrack == 5))
+            if ((Game1.levelMgr.currentTrack == LevelManager.DISH_PRACTICE) || (Game1.levelMgr.currentTrack == LevelManager.WELNOVO_PRACTICE))
             {
                 Game1.practice.Update();
             }
@@ -748,13 +748,13 @@ namespace IxdaRo.hud
                 Text.DrawCText(sprite, new Vector2(90f, 290f) + (ar1 * HUD.THREEDEE_OFFSET), DebugManager.spritesString, Color.Red, 0.7f, 0);
                 Text.DrawScore(250 + (int)(ar1.X * HUD.THREEDEE_OFFSET), 290, DebugManager.totalSprites, new Color(1f, 1f, 1f, 1f), sprite, false, 0f, 0.7f);
             }
-            if ((Game1.levelMgr.currentTrack == 6) || (Game1.levelMgr.currentTrack == 5))
+            if ((Game1.levelMgr.currentTrack == LevelManager.DISH_PRACTICE) || (Game1.levelMgr.currentTrack == LevelManager.WELNOVO_PRACTICE))
             {
                 Game1.practice.Draw(sprite, threedee);
             }
             if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade)
             {
-                if ((Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Blitz) || (Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.TurboBlitz))
+                if ((Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.Blitz) || (Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.TurboBlitz))
                 {
                     int pIdx = (int)Game1.arcade.blitzFrame;
                     if (pIdx < 0)
@@ -930,7 +930,7 @@ namespace IxdaRo.hud
                 Character c = Game1.character[i];
                 if (c.exists)
                 {
-                    if (((c.team == Character.Team.GoodGuys) && (Game1.levelMgr.currentTrack == 2) && (i < 2)))
+                    if (((c.team == Character.Team.GoodGuys) && (Game1.levelMgr.currentTrack == LevelManager.COOP_CAMPAIGN) && (i < 2)))
                     {
                         Vector2 a = c.charUpdate.loc;
                         Vector2 b = c.charUpdate.traj;

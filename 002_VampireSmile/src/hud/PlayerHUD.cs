@@ -232,11 +232,11 @@ namespace IxdaRo.hud
                 skipAmmoInfo = false;
                 skipComboInfo = true;
             }
-            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].magic == 0)
+            if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].magic == 0)
             {
                 skipMagicInfo = true;
             }
-            if (Game1.levelMgr.currentTrack != 6 && Game1.levelMgr.currentTrack != 5)
+            if (Game1.levelMgr.currentTrack != LevelManager.DISH_PRACTICE && Game1.levelMgr.currentTrack != LevelManager.WELNOVO_PRACTICE)
             {
                 healthBox.width = (int)((float)(2 * Game1.character[charIdx].charUpdate.mhp));
                 healthBox.Draw(sprite, new Vector2(fX, 100), alpha, flip);
@@ -274,7 +274,7 @@ namespace IxdaRo.hud
             {
 
                 Vector2 wLoc = new Vector2(fX + 30 * scaler, global::director.ScrollManager.screenSize.Y - 120);
-                if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[3][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.HotPotato && Game1.arcade.hotPotatoFrame[ID, 0] > 5)
+                if (Game1.arcade.arcadeMode == Arcade.ArcadeMode.Arcade && Game1.levelMgr.levels[LevelManager.ARCADE][Game1.levelMgr.currentLevel].arcadeSpecial == Level.ArcadeSpecial.HotPotato && Game1.arcade.hotPotatoFrame[ID, 0] > 5)
                 {
                     wLoc += Rand.GetRandomVec2(-1, 1, -1, 1) * (Game1.arcade.hotPotatoFrame[ID, 0] - 5f) * 10;
                 }

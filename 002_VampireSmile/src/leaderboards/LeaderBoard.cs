@@ -890,28 +890,28 @@ namespace IxdaRo.leaderboards
 			case 1:
 			case 2:
 			case 3:
-				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[3][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
-				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[3][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
+				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
+				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
 				num = -5f;
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[3][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[3][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 49) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 49) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
 			case 6:
-				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[1][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
-				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[1][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
+				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
+				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
 				num = -5f;
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[1][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[1][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 11) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 11) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
 			case 4:
 			case 5:
 				break;
 			case 7:
-				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[0][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
-				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[0][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
+				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
+				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
 				num = -5f;
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[0][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[0][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 12) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 12) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
 			default:
 				break;

@@ -483,11 +483,11 @@ namespace IxdaRo.netplay
 									int selected = NetPacker.ReadByte(this.reader);
 									if (newMenuLevel == (int)MenuManager.LevelTitle.ArcadeLevels)
 									{
-										Game1.levelMgr.currentTrack = 3;
+										Game1.levelMgr.currentTrack = levels.LevelManager.ARCADE;
 									}
 									if (newMenuLevel == (int)MenuManager.LevelTitle.CoopDifficulty)
 									{
-										Game1.levelMgr.currentTrack = 2;
+										Game1.levelMgr.currentTrack = levels.LevelManager.COOP_CAMPAIGN;
 										GameSettings.difficulty = selected;
 									}
 									if (newMenuLevel != (int)MenuManager.LevelTitle.Lobby)

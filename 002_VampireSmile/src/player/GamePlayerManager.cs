@@ -51,8 +51,8 @@ namespace IxdaRo.player
 			int				players		=	1;
 			switch( Game1.levelMgr.currentTrack )
 			{
-			case 2:			players		=	2;								break;
-			case 3:			players		=	Game1.arcade.players;			break;
+			case levels.LevelManager.COOP_CAMPAIGN:			players		=	2;								break;
+			case levels.LevelManager.ARCADE:			players		=	Game1.arcade.players;			break;
 			}
 
 			for( int i = 0; i < this.gamePlayer.Length; i++ )

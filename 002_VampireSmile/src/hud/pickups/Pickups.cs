@@ -195,7 +195,7 @@ namespace IxdaRo.hud.pickups
                         }
                         else
                         {
-                            if (Game1.levelMgr.currentTrack == 1)
+                            if (Game1.levelMgr.currentTrack == levels.LevelManager.DISH_CAMPAIGN)
                                 MakeGuitarGoldFarm(false, guitarPercentage[0]);
                             else MakeGuitarGoldFarm(true, guitarPercentage[0]);
                         }

@@ -43,7 +43,7 @@ namespace IxdaRo.hud.practice
       public void Mod(int key, int ID)
          {
          if (ID > 0) return;
-         if (Game1.levelMgr.currentTrack != 5 && Game1.levelMgr.currentTrack != 6) return;
+         if (Game1.levelMgr.currentTrack != levels.LevelManager.WELNOVO_PRACTICE && Game1.levelMgr.currentTrack != levels.LevelManager.DISH_PRACTICE) return;
 
          if (nodeCount > 0 && nodeCount < node.Length)
             {
@@ -64,7 +64,7 @@ namespace IxdaRo.hud.practice
       public void SetKey(int key, int ID)
          {
          if (ID > 0) return;
-         if (Game1.levelMgr.currentTrack != 5 && Game1.levelMgr.currentTrack != 6) return;
+         if (Game1.levelMgr.currentTrack != levels.LevelManager.WELNOVO_PRACTICE && Game1.levelMgr.currentTrack != levels.LevelManager.DISH_PRACTICE) return;
 
          if (nodeCount >= node.Length) nodeCount = 0;
          if (frame <= 0)
