@@ -347,20 +347,20 @@ namespace IxdaRo.hud
                     QuakeManager.SetBright((1f - this.waveDefeatedFrame) * 5f);
                     QuakeManager.SetContrast((1f - this.waveDefeatedFrame) * 4f);
                 }
-                float as1 = 1f;
+                float alpha = 1f;
                 if (this.waveDefeatedFrame > 0.95f)
                 {
-                    as1 = (1f - this.waveDefeatedFrame) * 20f;
+                    alpha = (1f - this.waveDefeatedFrame) * 20f;
                 }
                 else if (this.waveDefeatedFrame < 0.9f)
                 {
-                    as1 = this.waveDefeatedFrame * 1.1111112f;
+                    alpha = this.waveDefeatedFrame * 1.1111112f;
                 }
                 else
                 {
-                    as1 = 1f;
+                    alpha = 1f;
                 }
-                QuakeManager.SetBurst(as1 * 0.3f, ScrollManager.screenSize / 2f);
+                QuakeManager.SetBurst(alpha * 0.3f, ScrollManager.screenSize / 2f);
             }
             this.playerHUD[0].visible = true;
             if (Game1.GetPlayers() == 2)
@@ -435,7 +435,7 @@ namespace IxdaRo.hud
             {
                 return;
             }
-            if (Game1.player.welnovoPhase == 1)
+            if (Game1.player.welnovoPhase == MainPlayer.WELNOVO_PHASE_PRISONER)
             {
                 return;
             }
@@ -443,53 +443,51 @@ namespace IxdaRo.hud
             {
                 return;
             }
-            Color as1 = Color.White;
-            Vector2 ai;
-            int ab = Game1.arcade.player[c];
-            switch (ab)
+            Color markerColor = Color.White;
+            Vector2 threedeeOffset;
+            switch (Game1.arcade.player[c])
             {
                 case 1:
                     {
-                        as1 = new Color(1f, 1f, 1f, 1f);
+                        markerColor = new Color(1f, 1f, 1f, 1f);
                         break;
                     }
                 case 2:
                     {
-                        as1 = new Color(0.5f, 0.6f, 1f, 1f);
+                        markerColor = new Color(0.5f, 0.6f, 1f, 1f);
                         break;
                     }
                 case 3:
                     {
-                        as1 = new Color(1f, 0.35f, 0.35f, 1f);
+                        markerColor = new Color(1f, 0.35f, 0.35f, 1f);
                         break;
                     }
                 case 4:
                     {
-                        as1 = new Color(0.6f, 0.2f, 0.6f, 1f);
+                        markerColor = new Color(0.6f, 0.2f, 0.6f, 1f);
                         break;
                     }
                 case 0:
                     {
-                        as1 = new Color(1f, 0.5f, 0.75f, 1f);
+                        markerColor = new Color(1f, 0.5f, 0.75f, 1f);
                         break;
                     }
             }
-            ai = default;
-            int threedee3 = threedee;
-            switch (threedee3)
+            threedeeOffset = default;
+            switch (threedee)
             {
                 case 0:
                     {
-                        ai.X = 1f;
+                        threedeeOffset.X = 1f;
                         break;
                     }
                 case 1:
                     {
-                        ai.X = -1f;
+                        threedeeOffset.X = -1f;
                         break;
                     }
             }
-            sprite.Draw(Game1.spritesTex, ScrollManager.GetScreenLoc(Game1.character[c].charUpdate.loc + new Vector2(0f, -90f), 1f) + (ai * 0.3f), new Rectangle?(new Rectangle(3 * 64, 12 * 64, 64, 64)), as1, 0f, new Vector2(32f, 64f), new Vector2(1.2f, 0.6f) * (ScrollManager.cannedDepth[0] * 0.3f + 0.3f), SpriteEffects.None, 1f);
+            sprite.Draw(Game1.spritesTex, ScrollManager.GetScreenLoc(Game1.character[c].charUpdate.loc + new Vector2(0f, -90f), 1f) + (threedeeOffset * 0.3f), new Rectangle?(new Rectangle(3 * 64, 12 * 64, 64, 64)), markerColor, 0f, new Vector2(32f, 64f), new Vector2(1.2f, 0.6f) * (ScrollManager.cannedDepth[0] * 0.3f + 0.3f), SpriteEffects.None, 1f);
         }
 
         /// <summary>
@@ -523,19 +521,18 @@ namespace IxdaRo.hud
             {
                 return;
             }
-            Vector2 ar1;
-            ar1 = default;
-            int threedee7 = threedee;
-            switch (threedee7)
+            Vector2 threedeeOffset;
+            threedeeOffset = default;
+            switch (threedee)
             {
                 case 0:
                     {
-                        ar1.X = 1f;
+                        threedeeOffset.X = 1f;
                         break;
                     }
                 case 1:
                     {
-                        ar1.X = -1f;
+                        threedeeOffset.X = -1f;
                         break;
                     }
             }
@@ -571,15 +568,15 @@ namespace IxdaRo.hud
                 if ((Game1.character[0].charAnim.animName == "armpanic"))
                 {
                     float time = (Game1.gameMap.tvFrame * 100f) - (int)(Game1.gameMap.tvFrame * 100f);
-                    sprite.Draw(Game1.spritesTex, (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (ar1 * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(384 + (Rand.GetRandomInt(0, 6) * 64), 4 * 64, 64, 64)), new Color(0f, 0f, 0f, 1f), 0f, new Vector2(32f, 32f), 1.2f + time * 0.5f, SpriteEffects.None, 1f);
-                    melvelinPort.DrawButtonAttrib('A', (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (ar1 * HUD.THREEDEE_OFFSET), new Color(1f, 1f, 1f, 1f), 0f, new Vector2(32f, 32f), 1f + time * 0.2f, SpriteEffects.None, 1f);
+                    sprite.Draw(Game1.spritesTex, (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(384 + (Rand.GetRandomInt(0, 6) * 64), 4 * 64, 64, 64)), new Color(0f, 0f, 0f, 1f), 0f, new Vector2(32f, 32f), 1.2f + time * 0.5f, SpriteEffects.None, 1f);
+                    melvelinPort.DrawButtonAttrib('A', (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Color(1f, 1f, 1f, 1f), 0f, new Vector2(32f, 32f), 1f + time * 0.2f, SpriteEffects.None, 1f);
                 }
             }
             if (Game1.gameMap.chainMash)
             {
                 float time = (Game1.gameMap.tvFrame * 100f) - (int)(Game1.gameMap.tvFrame * 100f);
-                sprite.Draw(Game1.spritesTex, (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (ar1 * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(384 + (Rand.GetRandomInt(0, 6) * 64), 4 * 64, 64, 64)), new Color(0f, 0f, 0f, 1f), 0f, new Vector2(32f, 32f), 1.2f + time * 0.5f, SpriteEffects.None, 1f);
-                melvelinPort.DrawButtonAttrib('Y', (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (ar1 * HUD.THREEDEE_OFFSET), new Color(1f, 1f, 1f, 1f), 0f, new Vector2(32f, 32f), 1f + time * 0.2f, SpriteEffects.None, 1f);
+                sprite.Draw(Game1.spritesTex, (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(384 + (Rand.GetRandomInt(0, 6) * 64), 4 * 64, 64, 64)), new Color(0f, 0f, 0f, 1f), 0f, new Vector2(32f, 32f), 1.2f + time * 0.5f, SpriteEffects.None, 1f);
+                melvelinPort.DrawButtonAttrib('Y', (ScrollManager.screenSize / 2f) + new Vector2(0, 200f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Color(1f, 1f, 1f, 1f), 0f, new Vector2(32f, 32f), 1f + time * 0.2f, SpriteEffects.None, 1f);
                 Game1.gameMap.chainMash = false;
             }
             if (Game1.gameMap.dentistChairMode || Game1.gameMap.bedMode)
@@ -610,7 +607,7 @@ namespace IxdaRo.hud
                 }
                 if (alpha > 0f)
                 {
-                    melvelinPort.DrawButtonAttrib('u', ScrollManager.GetScreenLoc(new Vector2(Game1.gameMap.scriptTrigX, Game1.character[0].charUpdate.loc.Y - 80f - (time * 4)), 1f) + (ar1 * HUD.THREEDEE_OFFSET), new Color(1f, 1f, 1f, alpha), 0f, new Vector2(32f, 32f), 1f, SpriteEffects.None, 1f);
+                    melvelinPort.DrawButtonAttrib('u', ScrollManager.GetScreenLoc(new Vector2(Game1.gameMap.scriptTrigX, Game1.character[0].charUpdate.loc.Y - 80f - (time * 4)), 1f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Color(1f, 1f, 1f, alpha), 0f, new Vector2(32f, 32f), 1f, SpriteEffects.None, 1f);
                 }
             }
             if ((Game1.gameMap.theme.theme != Themes.ThemeType.Asylum) && (Game1.gameMap.theme.theme != Themes.ThemeType.Escape) && (Game1.gameMap.theme.theme != Themes.ThemeType.EscapeOut) && (!this.invMgr.IsActive() && (!Game1.gameMap.lockCharMode) && (!this.shopMgr.IsActive())))
@@ -682,7 +679,7 @@ namespace IxdaRo.hud
                         }
                         if (angle >= 0f)
                         {
-                            sprite.Draw(Game1.spritesTex, loc + (ar1 * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(1 * 64, 12 * 64, 64, 64)), Color.White, angle, new Vector2(32f, 32f), 0.5f, SpriteEffects.None, 1f);
+                            sprite.Draw(Game1.spritesTex, loc + (threedeeOffset * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(1 * 64, 12 * 64, 64, 64)), Color.White, angle, new Vector2(32f, 32f), 0.5f, SpriteEffects.None, 1f);
                         }
 
                         float chow = Game1.petPlayerMgr.GetChow(k);
@@ -715,7 +712,7 @@ namespace IxdaRo.hud
                                     }
                                 }
                                 chowRect.X += Rand.GetRandomInt(0, 4) * 32;
-                                sprite.Draw(Game1.spritesTex, new Vector2((ScrollManager.screenSize.X / 2f) + (530f * ((k == 2 ? -1 : 1))) + (12f * chowI * ((k == 2 ? 1 : -1))), 500f) + (ar1 * HUD.THREEDEE_OFFSET), new Rectangle?(chowRect), chowCol, 0f, new Vector2(16f, 16f), chowScale, SpriteEffects.None, 1f);
+                                sprite.Draw(Game1.spritesTex, new Vector2((ScrollManager.screenSize.X / 2f) + (530f * ((k == 2 ? -1 : 1))) + (12f * chowI * ((k == 2 ? 1 : -1))), 500f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Rectangle?(chowRect), chowCol, 0f, new Vector2(16f, 16f), chowScale, SpriteEffects.None, 1f);
                             }
                         }
                     }
@@ -732,21 +729,21 @@ namespace IxdaRo.hud
                 {
                     for (int btss = 0; btss < this.totalBoss; btss++)
                     {
-                        this.bossBox[btss].Draw(sprite, new Vector2((ScrollManager.screenSize.X / 2f) - (this.bossBox[btss].width / 2f), (ScrollManager.screenSize.Y - 100f) - (32f * btss)) + (ar1 * HUD.THREEDEE_OFFSET), 1f, false);
+                        this.bossBox[btss].Draw(sprite, new Vector2((ScrollManager.screenSize.X / 2f) - (this.bossBox[btss].width / 2f), (ScrollManager.screenSize.Y - 100f) - (32f * btss)) + (threedeeOffset * HUD.THREEDEE_OFFSET), 1f, false);
                     }
                 }
             }
             if (DebugManager.showFPS != 0)
             {
-                sprite.Draw(Game1.spritesTex, new Vector2(80f, 240f) + (ar1 * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(640, 384, 256, 64)), new Color(0f, 0f, 0f, 0.6f), 0f, new Vector2(), new Vector2(0.43f, 0.77f), SpriteEffects.None, 1f);
-                Text.DrawCText(sprite, new Vector2(90f, 250f) + (ar1 * HUD.THREEDEE_OFFSET), DebugManager.fpsString, Color.Lime, 0.7f, 0);
-                Text.DrawScore(160 + (int)(ar1.X * HUD.THREEDEE_OFFSET), 250, (long)DebugManager.fps, new Color(1f, 1f, 1f, 1f), sprite, false, 0f, 0.7f);
+                sprite.Draw(Game1.spritesTex, new Vector2(80f, 240f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(640, 384, 256, 64)), new Color(0f, 0f, 0f, 0.6f), 0f, new Vector2(), new Vector2(0.43f, 0.77f), SpriteEffects.None, 1f);
+                Text.DrawCText(sprite, new Vector2(90f, 250f) + (threedeeOffset * HUD.THREEDEE_OFFSET), DebugManager.fpsString, Color.Lime, 0.7f, 0);
+                Text.DrawScore(160 + (int)(threedeeOffset.X * HUD.THREEDEE_OFFSET), 250, (long)DebugManager.fps, new Color(1f, 1f, 1f, 1f), sprite, false, 0f, 0.7f);
             }
             if (DebugManager.showSprites != 0)
             {
-                sprite.Draw(Game1.spritesTex, new Vector2(80f, 280f) + (ar1 * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(640, 384, 256, 64)), new Color(0f, 0f, 0f, 0.6f), 0f, new Vector2(), new Vector2(0.73f, 0.77f), SpriteEffects.None, 1f);
-                Text.DrawCText(sprite, new Vector2(90f, 290f) + (ar1 * HUD.THREEDEE_OFFSET), DebugManager.spritesString, Color.Red, 0.7f, 0);
-                Text.DrawScore(250 + (int)(ar1.X * HUD.THREEDEE_OFFSET), 290, DebugManager.totalSprites, new Color(1f, 1f, 1f, 1f), sprite, false, 0f, 0.7f);
+                sprite.Draw(Game1.spritesTex, new Vector2(80f, 280f) + (threedeeOffset * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(640, 384, 256, 64)), new Color(0f, 0f, 0f, 0.6f), 0f, new Vector2(), new Vector2(0.73f, 0.77f), SpriteEffects.None, 1f);
+                Text.DrawCText(sprite, new Vector2(90f, 290f) + (threedeeOffset * HUD.THREEDEE_OFFSET), DebugManager.spritesString, Color.Red, 0.7f, 0);
+                Text.DrawScore(250 + (int)(threedeeOffset.X * HUD.THREEDEE_OFFSET), 290, DebugManager.totalSprites, new Color(1f, 1f, 1f, 1f), sprite, false, 0f, 0.7f);
             }
             if ((Game1.levelMgr.currentTrack == LevelManager.DISH_PRACTICE) || (Game1.levelMgr.currentTrack == LevelManager.WELNOVO_PRACTICE))
             {
@@ -775,15 +772,15 @@ namespace IxdaRo.hud
                     {
                         for (int i = 0; i < 2; i++)
                         {
-                            Text.DrawJText(sprite, (new Vector2(ScrollManager.screenSize.X / 2f, 100f)) + (Rand.GetRandomVec2(-5f, 5f, -5f, 5f) * alpha2 * 20f) + ar1, HUDStrings.timeStr[pIdx], new Color(1f, 0f, 0f, alpha2 * 3), 1.3f, 1);
+                            Text.DrawJText(sprite, (new Vector2(ScrollManager.screenSize.X / 2f, 100f)) + (Rand.GetRandomVec2(-5f, 5f, -5f, 5f) * alpha2 * 20f) + threedeeOffset, HUDStrings.timeStr[pIdx], new Color(1f, 0f, 0f, alpha2 * 3), 1.3f, 1);
                         }
                     }
-                    Text.DrawJText(sprite, (new Vector2(ScrollManager.screenSize.X / 2f, 100f)) + (Rand.GetRandomVec2(-5f, 5f, -5f, 5f) * alpha2 * 10f) + ar1, HUDStrings.timeStr[pIdx], new Color(1f, 1f, 1f, 1f), 1.3f, 1);
+                    Text.DrawJText(sprite, (new Vector2(ScrollManager.screenSize.X / 2f, 100f)) + (Rand.GetRandomVec2(-5f, 5f, -5f, 5f) * alpha2 * 10f) + threedeeOffset, HUDStrings.timeStr[pIdx], new Color(1f, 1f, 1f, 1f), 1.3f, 1);
                 }
             }
             else
             {
-                this.DrawTimes(sprite, ar1);
+                this.DrawTimes(sprite, threedeeOffset);
             }
             if (this.waveDefeatedFrame > 0f)
             {
@@ -809,7 +806,7 @@ namespace IxdaRo.hud
         private void DrawTimes(SpriteBatch sprite, Vector2 offx)
         {
             float freeY = 100f;
-            if (IxdaRo.player.GameSettings.difficulty == 5)
+            if (IxdaRo.player.GameSettings.difficulty == IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN)
             {
                 int ind0 = (int)Game1.levelMgr.elapsedTime;
                 if (ind0 < 0)
@@ -907,23 +904,22 @@ namespace IxdaRo.hud
             {
                 return;
             }
-            Vector2 ai;
-            ai = default;
-            int threedees = threedee;
-            switch (threedees)
+            Vector2 threedeeOffset;
+            threedeeOffset = default;
+            switch (threedee)
             {
                 case 0:
                     {
-                        ai.X = 1f;
+                        threedeeOffset.X = 1f;
                         break;
                     }
                 case 1:
                     {
-                        ai.X = -1f;
+                        threedeeOffset.X = -1f;
                         break;
                     }
             }
-            float batch = IxdaRo.gameRender.GameRender.filterRender.charBrite;
+            float oldCharBrite = IxdaRo.gameRender.GameRender.filterRender.charBrite;
             IxdaRo.gameRender.GameRender.filterRender.charBrite = 1f;
             for (int i = 0; i < Game1.character.Length; i++)
             {
@@ -972,7 +968,7 @@ namespace IxdaRo.hud
                                 {
                                     offset.X = ScrollManager.screenSize.X - paddingIcon;
                                 }
-                                sprite.Draw(Game1.spritesTex, offset + (ai * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(4 * 256, 0 * 128, 128, 128)), new Color(1f, 0f, 0f, 1f), angle, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
+                                sprite.Draw(Game1.spritesTex, offset + (threedeeOffset * HUD.THREEDEE_OFFSET), new Rectangle?(new Rectangle(4 * 256, 0 * 128, 128, 128)), new Color(1f, 0f, 0f, 1f), angle, new Vector2(64f, 64f), 1f, SpriteEffects.None, 1f);
                                 offset.Y += 60f;
                                 float scale1 = 90f / (size.X + size.Y);
                                 CharDef cdef = Game1.charDef[c.cDef];
@@ -994,18 +990,18 @@ namespace IxdaRo.hud
                                     {
                                         looka = 0;
                                     }
-                                    cr.DrawCharacter(sprite, offset + (ai * HUD.THREEDEE_OFFSET), scale1, cup.face, can.GetCurFrame(), cdef, Game1.charMeta[cmta], null, null, cup, c, cdef.GetAnimation(can.anim).GetKeyFrame(looka).frameRef, false);
+                                    cr.DrawCharacter(sprite, offset + (threedeeOffset * HUD.THREEDEE_OFFSET), scale1, cup.face, can.GetCurFrame(), cdef, Game1.charMeta[cmta], null, null, cup, c, cdef.GetAnimation(can.anim).GetKeyFrame(looka).frameRef, false);
                                 }
                                 else
                                 {
-                                    cr.DrawCharacter(sprite, offset + (ai * HUD.THREEDEE_OFFSET), scale1, cup.face, can.GetCurFrame(), cdef, Game1.charMeta[cmta], cup, c);
+                                    cr.DrawCharacter(sprite, offset + (threedeeOffset * HUD.THREEDEE_OFFSET), scale1, cup.face, can.GetCurFrame(), cdef, Game1.charMeta[cmta], cup, c);
                                 }
                             }
                         }
                     }
                 }
             }
-            IxdaRo.gameRender.GameRender.filterRender.charBrite = batch;
+            IxdaRo.gameRender.GameRender.filterRender.charBrite = oldCharBrite;
         }
 
         /// <summary>
@@ -1067,19 +1063,18 @@ namespace IxdaRo.hud
         private void DrawTransArrow(SpriteBatch sprite, Character c, int face, int threedee)
         {
             Vector2 loc = ScrollManager.GetScreenLoc(c.charUpdate.loc + new Vector2(0f, -40f), 1f);
-            Vector2 ai;
-            ai = default;
-            int threedee3 = threedee;
-            switch (threedee3)
+            Vector2 threedeeOffset;
+            threedeeOffset = default;
+            switch (threedee)
             {
                 case 0:
                     {
-                        ai.X = 1f;
+                        threedeeOffset.X = 1f;
                         break;
                     }
                 case 1:
                     {
-                        ai.X = -1f;
+                        threedeeOffset.X = -1f;
                         break;
                     }
             }
@@ -1111,7 +1106,7 @@ namespace IxdaRo.hud
             {
                 alpha = (1f - this.transFrame) * 5f;
             }
-            melvelinPort.DrawButtonAttrib('d', loc + ai, new Color(1f, 1f, 1f, alpha), (face == 0) ? 1.57f : -(1.57f), new Vector2(32f, 32f), 2.0f, SpriteEffects.None, 1f);
+            melvelinPort.DrawButtonAttrib('d', loc + threedeeOffset, new Color(1f, 1f, 1f, alpha), (face == 0) ? 1.57f : -(1.57f), new Vector2(32f, 32f), 2.0f, SpriteEffects.None, 1f);
         }
 
         internal void DrawArcadeIn(SpriteBatch spriteBatch, int threedee)
