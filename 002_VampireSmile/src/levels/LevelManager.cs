@@ -270,8 +270,7 @@ namespace IxdaRo.levels
             {
                 case 1:
                     result = 5;
-                    InvItemName item = curLevel.arcadeWeapon[ID, 0];
-                    switch (item)
+                    switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.ShiftBlade:
                             result = 5;
@@ -292,8 +291,7 @@ namespace IxdaRo.levels
                     break;
                 case 2:
                     result = 27;
-                    InvItemName item1 = curLevel.arcadeWeapon[ID, 0];
-                    switch (item1)
+                    switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.ShiftBlade:
                             result = 27;
@@ -335,8 +333,7 @@ namespace IxdaRo.levels
                     break;
                 case 4:
                     result = 37;
-                    InvItemName item2 = curLevel.arcadeWeapon[ID, 0];
-                    switch (item2)
+                    switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.Conviction:
                             result = 37;
@@ -357,8 +354,7 @@ namespace IxdaRo.levels
                     break;
                 default:
                     result = 0;
-                    InvItemName item3 = curLevel.arcadeWeapon[ID, 0];
-                    switch (item3)
+                    switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.Conviction:
                             result = 0;
