@@ -130,24 +130,24 @@ namespace IxdaRo.leaderboards
 			case LeaderState.NoFriends:
 				switch (leaderType)
 				{
-				case 1:
-				case 3:
+				case LEADER_SOLO_ARCADE_TIME:
+				case LEADER_COOP_ARCADE_TIME:
 					hud.BottomRightMessage.DrawButton(sprite, hud.BottomRightMessage.Button.Y, hud.BottomRightMessage.Msg.ShowScore, 2, 1f);
 					break;
-				case 0:
-				case 2:
+				case LEADER_SOLO_ARCADE_SCORE:
+				case LEADER_COOP_ARCADE_SCORE:
 					hud.BottomRightMessage.DrawButton(sprite, hud.BottomRightMessage.Button.Y, hud.BottomRightMessage.Msg.ShowTime, 2, 1f);
 					break;
 				}
 				switch (filter)
 				{
-				case 2:
+				case FILTER_ALL:
 					hud.BottomRightMessage.DrawButton(sprite, hud.BottomRightMessage.Button.None, hud.BottomRightMessage.Msg.FilterAll, 10, 1f);
 					break;
-				case 0:
+				case FILTER_FRIENDS:
 					hud.BottomRightMessage.DrawButton(sprite, hud.BottomRightMessage.Button.None, hud.BottomRightMessage.Msg.FilterFriends, 10, 1f);
 					break;
-				case 1:
+				case FILTER_ME:
 					hud.BottomRightMessage.DrawButton(sprite, hud.BottomRightMessage.Button.None, hud.BottomRightMessage.Msg.FilterMe, 10, 1f);
 					break;
 				}
@@ -166,7 +166,7 @@ namespace IxdaRo.leaderboards
 			{
 				entries[i] = new LeaderEntry();
 			}
-			leaderList.Add(0, new string[50]
+			leaderList.Add(LEADER_SOLO_ARCADE_SCORE, new string[50]
 			{
 				"SoloArcadeScore_01", "SoloArcadeScore_02", "SoloArcadeScore_03", "SoloArcadeScore_04", "SoloArcadeScore_05", "SoloArcadeScore_06", "SoloArcadeScore_07", "SoloArcadeScore_08", "SoloArcadeScore_09", "SoloArcadeScore_10",
 				"SoloArcadeScore_11", "SoloArcadeScore_12", "SoloArcadeScore_13", "SoloArcadeScore_14", "SoloArcadeScore_15", "SoloArcadeScore_16", "SoloArcadeScore_17", "SoloArcadeScore_18", "SoloArcadeScore_19", "SoloArcadeScore_20",
@@ -174,7 +174,7 @@ namespace IxdaRo.leaderboards
 				"SoloArcadeScore_31", "SoloArcadeScore_32", "SoloArcadeScore_33", "SoloArcadeScore_34", "SoloArcadeScore_35", "SoloArcadeScore_36", "SoloArcadeScore_37", "SoloArcadeScore_38", "SoloArcadeScore_39", "SoloArcadeScore_40",
 				"SoloArcadeScore_41", "SoloArcadeScore_42", "SoloArcadeScore_43", "SoloArcadeScore_44", "SoloArcadeScore_45", "SoloArcadeScore_46", "SoloArcadeScore_47", "SoloArcadeScore_48", "SoloArcadeScore_49", "SoloArcadeScore_50"
 			});
-			leaderList.Add(1, new string[50]
+			leaderList.Add(LEADER_SOLO_ARCADE_TIME, new string[50]
 			{
 				"SoloArcadeTime_01", "SoloArcadeTime_02", "SoloArcadeTime_03", "SoloArcadeTime_04", "SoloArcadeTime_05", "SoloArcadeTime_06", "SoloArcadeTime_07", "SoloArcadeTime_08", "SoloArcadeTime_09", "SoloArcadeTime_10",
 				"SoloArcadeTime_11", "SoloArcadeTime_12", "SoloArcadeTime_13", "SoloArcadeTime_14", "SoloArcadeTime_15", "SoloArcadeTime_16", "SoloArcadeTime_17", "SoloArcadeTime_18", "SoloArcadeTime_19", "SoloArcadeTime_20",
@@ -182,7 +182,7 @@ namespace IxdaRo.leaderboards
 				"SoloArcadeTime_31", "SoloArcadeTime_32", "SoloArcadeTime_33", "SoloArcadeTime_34", "SoloArcadeTime_35", "SoloArcadeTime_36", "SoloArcadeTime_37", "SoloArcadeTime_38", "SoloArcadeTime_39", "SoloArcadeTime_40",
 				"SoloArcadeTime_41", "SoloArcadeTime_42", "SoloArcadeTime_43", "SoloArcadeTime_44", "SoloArcadeTime_45", "SoloArcadeTime_46", "SoloArcadeTime_47", "SoloArcadeTime_48", "SoloArcadeTime_49", "SoloArcadeTime_50"
 			});
-			leaderList.Add(2, new string[50]
+			leaderList.Add(LEADER_COOP_ARCADE_SCORE, new string[50]
 			{
 				"CoopArcadeScore_01", "CoopArcadeScore_02", "CoopArcadeScore_03", "CoopArcadeScore_04", "CoopArcadeScore_05", "CoopArcadeScore_06", "CoopArcadeScore_07", "CoopArcadeScore_08", "CoopArcadeScore_09", "CoopArcadeScore_10",
 				"CoopArcadeScore_11", "CoopArcadeScore_12", "CoopArcadeScore_13", "CoopArcadeScore_14", "CoopArcadeScore_15", "CoopArcadeScore_16", "CoopArcadeScore_17", "CoopArcadeScore_18", "CoopArcadeScore_19", "CoopArcadeScore_20",
@@ -190,7 +190,7 @@ namespace IxdaRo.leaderboards
 				"CoopArcadeScore_31", "CoopArcadeScore_32", "CoopArcadeScore_33", "CoopArcadeScore_34", "CoopArcadeScore_35", "CoopArcadeScore_36", "CoopArcadeScore_37", "CoopArcadeScore_38", "CoopArcadeScore_39", "CoopArcadeScore_40",
 				"CoopArcadeScore_41", "CoopArcadeScore_42", "CoopArcadeScore_43", "CoopArcadeScore_44", "CoopArcadeScore_45", "CoopArcadeScore_46", "CoopArcadeScore_47", "CoopArcadeScore_48", "CoopArcadeScore_49", "CoopArcadeScore_50"
 			});
-			leaderList.Add(3, new string[50]
+			leaderList.Add(LEADER_COOP_ARCADE_TIME, new string[50]
 			{
 				"CoopArcadeTime_01", "CoopArcadeTime_02", "CoopArcadeTime_03", "CoopArcadeTime_04", "CoopArcadeTime_05", "CoopArcadeTime_06", "CoopArcadeTime_07", "CoopArcadeTime_08", "CoopArcadeTime_09", "CoopArcadeTime_10",
 				"CoopArcadeTime_11", "CoopArcadeTime_12", "CoopArcadeTime_13", "CoopArcadeTime_14", "CoopArcadeTime_15", "CoopArcadeTime_16", "CoopArcadeTime_17", "CoopArcadeTime_18", "CoopArcadeTime_19", "CoopArcadeTime_20",
@@ -198,20 +198,20 @@ namespace IxdaRo.leaderboards
 				"CoopArcadeTime_31", "CoopArcadeTime_32", "CoopArcadeTime_33", "CoopArcadeTime_34", "CoopArcadeTime_35", "CoopArcadeTime_36", "CoopArcadeTime_37", "CoopArcadeTime_38", "CoopArcadeTime_39", "CoopArcadeTime_40",
 				"CoopArcadeTime_41", "CoopArcadeTime_42", "CoopArcadeTime_43", "CoopArcadeTime_44", "CoopArcadeTime_45", "CoopArcadeTime_46", "CoopArcadeTime_47", "CoopArcadeTime_48", "CoopArcadeTime_49", "CoopArcadeTime_50"
 			});
-			leaderList.Add(4, new string[1]
+			leaderList.Add(LEADER_DISH_CHALLENGE, new string[1]
 			{
 				"OverallLeaderboard"
 			});
-			leaderList.Add(5, new string[1]
+			leaderList.Add(LEADER_WEEKLY_RUSH, new string[1]
 			{
 				"WeeklyRush"
 			});
-			leaderList.Add(6, new string[13]
+			leaderList.Add(LEADER_TOURNEY_DISH, new string[13]
 			{
 				"TourneyTimeDish_01", "TourneyTimeDish_02", "TourneyTimeDish_03", "TourneyTimeDish_04", "TourneyTimeDish_05", "TourneyTimeDish_06", "TourneyTimeDish_07", "TourneyTimeDish_08", "TourneyTimeDish_09", "TourneyTimeDish_10",
 				"TourneyTimeDish_11", "TourneyTimeDish_12", "TourneyTimeDish_13"
 			});
-			leaderList.Add(7, new string[14]
+			leaderList.Add(LEADER_TOURNEY_WELNOVO, new string[14]
 			{
 				"TourneyTimeWelnovo_01", "TourneyTimeWelnovo_02", "TourneyTimeWelnovo_03", "TourneyTimeWelnovo_04", "TourneyTimeWelnovo_05", "TourneyTimeWelnovo_06", "TourneyTimeWelnovo_07", "TourneyTimeWelnovo_08", "TourneyTimeWelnovo_09", "TourneyTimeWelnovo_10",
 				"TourneyTimeWelnovo_11", "TourneyTimeWelnovo_12", "TourneyTimeWelnovo_13", "TourneyTimeWelnovo_14"
@@ -300,7 +300,7 @@ namespace IxdaRo.leaderboards
 					else if (leaderboardReader.Entries.Count == 0)
 					{
 						state = LeaderState.NotRanked;
-						if (filter == 0)
+						if (filter == FILTER_FRIENDS)
 						{
 							state = LeaderState.NoFriends;
 						}
@@ -390,8 +390,8 @@ namespace IxdaRo.leaderboards
 					{
 						weeklyScore = leaderboardReader.Entries[0].Rating;
 					}
-					leaderType = 4;
-					Write(4, 0, score1, weapon1, weapon2, character);
+					leaderType = LEADER_DISH_CHALLENGE;
+					Write(LEADER_DISH_CHALLENGE, 0, score1, weapon1, weapon2, character);
 				}
 				catch (Exception)
 				{
@@ -441,11 +441,11 @@ namespace IxdaRo.leaderboards
 					{
 						switch (filter)
 						{
-						case 1:
+						case FILTER_ME:
 							state = LeaderState.NotRanked;
 							entryCount = 0;
 							return;
-						case 0:
+						case FILTER_FRIENDS:
 							state = LeaderState.NoFriends;
 							break;
 						}
@@ -473,7 +473,7 @@ namespace IxdaRo.leaderboards
 					case LeaderState.PagingDown:
 						break;
 					default:
-						if (filter == 1)
+						if (filter == FILTER_ME)
 						{
 							SignedInGamer signedInGamerAtIndex = guidestuff.GuideStuff.GetSignedInGamerAtIndex(Game1.mainPlayer[owner]);
 							if (signedInGamerAtIndex != null && signedInGamerAtIndex.Gamertag == leaderboardReader.Entries[j].Gamer.Gamertag)
@@ -485,19 +485,19 @@ namespace IxdaRo.leaderboards
 					}
 					switch (leaderType)
 					{
-					case 0:
-					case 2:
+					case LEADER_SOLO_ARCADE_SCORE:
+					case LEADER_COOP_ARCADE_SCORE:
 						entries[j].Init(leaderboardReader.Entries[j].RankingEXT, leaderboardReader.Entries[j].Gamer, leaderboardReader.Entries[j].Gamer.Gamertag, leaderboardReader.Entries[j].Rating, -1L);
 						continue;
-					case 1:
-					case 3:
+					case LEADER_SOLO_ARCADE_TIME:
+					case LEADER_COOP_ARCADE_TIME:
 						entries[j].Init(leaderboardReader.Entries[j].RankingEXT, leaderboardReader.Entries[j].Gamer, leaderboardReader.Entries[j].Gamer.Gamertag, -1L, leaderboardReader.Entries[j].Rating);
 						continue;
-					case 4:
-					case 5:
+					case LEADER_DISH_CHALLENGE:
+					case LEADER_WEEKLY_RUSH:
 						break;
-					case 7:
-					case 6:
+					case LEADER_TOURNEY_WELNOVO:
+					case LEADER_TOURNEY_DISH:
 						entries[j].Init(leaderboardReader.Entries[j].RankingEXT, leaderboardReader.Entries[j].Gamer, leaderboardReader.Entries[j].Gamer.Gamertag, -1L, leaderboardReader.Entries[j].Rating);
 						continue;
 					default:
@@ -559,15 +559,15 @@ namespace IxdaRo.leaderboards
 				leaderboardIdentity.Key = leaderList[leaderType][idx];
 				switch (filter)
 				{
-				case 2:
+				case FILTER_ALL:
 					result = LeaderboardReader.BeginRead(leaderboardIdentity, 0, 10, null, null);
 					state = LeaderState.Reading;
 					break;
-				case 1:
+				case FILTER_ME:
 					result = LeaderboardReader.BeginRead(leaderboardIdentity, signedInGamerAtIndex, 10, null, null);
 					state = LeaderState.Reading;
 					break;
-				case 0:
+				case FILTER_FRIENDS:
 					if (state == LeaderState.ReadingFriends)
 					{
 						if (friendsList.Contains(signedInGamerAtIndex))
@@ -584,7 +584,7 @@ namespace IxdaRo.leaderboards
 						else
 						{
 							state = LeaderState.NotRanked;
-							if (filter == 0)
+							if (filter == FILTER_FRIENDS)
 							{
 								state = LeaderState.NoFriends;
 							}
@@ -695,8 +695,8 @@ namespace IxdaRo.leaderboards
 			LeaderboardEntry leaderboard2;
 			switch (leaderType)
 			{
-			case 0:
-				leaderboard.Key = leaderList[0][leaderLevel];
+			case LEADER_SOLO_ARCADE_SCORE:
+				leaderboard.Key = leaderList[LEADER_SOLO_ARCADE_SCORE][leaderLevel];
 				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (i == 0)
 				{
@@ -706,7 +706,7 @@ namespace IxdaRo.leaderboards
 				{
 					leaderboard2.Rating = score2;
 				}
-				leaderboard.Key = leaderList[1][leaderLevel];
+				leaderboard.Key = leaderList[LEADER_SOLO_ARCADE_TIME][leaderLevel];
 				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (i == 0)
 				{
@@ -717,8 +717,8 @@ namespace IxdaRo.leaderboards
 					leaderboard2.Rating = time2;
 				}
 				break;
-			case 2:
-				leaderboard.Key = leaderList[2][leaderLevel];
+			case LEADER_COOP_ARCADE_SCORE:
+				leaderboard.Key = leaderList[LEADER_COOP_ARCADE_SCORE][leaderLevel];
 				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (Game1.netSession.IsClient())
 				{
@@ -732,7 +732,7 @@ namespace IxdaRo.leaderboards
 				{
 					leaderboard2.Rating = score2;
 				}
-				leaderboard.Key = leaderList[3][leaderLevel];
+				leaderboard.Key = leaderList[LEADER_COOP_ARCADE_TIME][leaderLevel];
 				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (Game1.netSession.IsClient())
 				{
@@ -747,10 +747,10 @@ namespace IxdaRo.leaderboards
 					leaderboard2.Rating = time2;
 				}
 				break;
-			case 4:
+			case LEADER_DISH_CHALLENGE:
 				if (score1 > dishScore)
 				{
-					leaderboard.Key = leaderList[4][0];
+					leaderboard.Key = leaderList[LEADER_DISH_CHALLENGE][0];
 					leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 					leaderboard2.Rating = score1;
 					leaderboard2.Columns["Weapon1"] = weapon1;
@@ -759,7 +759,7 @@ namespace IxdaRo.leaderboards
 				}
 				if (score1 > weeklyScore)
 				{
-					leaderboard.Key = leaderList[5][0];
+					leaderboard.Key = leaderList[LEADER_WEEKLY_RUSH][0];
 					leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 					leaderboard2.Rating = score1;
 					leaderboard2.Columns["Weapon1"] = weapon1;
@@ -767,21 +767,21 @@ namespace IxdaRo.leaderboards
 					leaderboard2.Columns["Character"] = character;
 				}
 				break;
-			case 5:
-				leaderboard.Key = leaderList[5][0];
+			case LEADER_WEEKLY_RUSH:
+				leaderboard.Key = leaderList[LEADER_WEEKLY_RUSH][0];
 				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 				leaderboard2.Rating = score1;
 				leaderboard2.Columns["Weapon1"] = weapon1;
 				leaderboard2.Columns["Weapon2"] = weapon2;
 				leaderboard2.Columns["Character"] = character;
 				break;
-			case 6:
-				leaderboard.Key = leaderList[6][leaderLevel];
+			case LEADER_TOURNEY_DISH:
+				leaderboard.Key = leaderList[LEADER_TOURNEY_DISH][leaderLevel];
 				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 				leaderboard2.Rating = time1;
 				break;
-			case 7:
-				leaderboard.Key = leaderList[7][leaderLevel];
+			case LEADER_TOURNEY_WELNOVO:
+				leaderboard.Key = leaderList[LEADER_TOURNEY_WELNOVO][leaderLevel];
 				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
 				leaderboard2.Rating = time1;
 				break;
@@ -866,17 +866,17 @@ namespace IxdaRo.leaderboards
 		{
 			switch (leaderType)
 			{
-			case 0:
-				Read(1, leaderLevel, owner);
+			case LEADER_SOLO_ARCADE_SCORE:
+				Read(LEADER_SOLO_ARCADE_TIME, leaderLevel, owner);
 				break;
-			case 1:
-				Read(0, leaderLevel, owner);
+			case LEADER_SOLO_ARCADE_TIME:
+				Read(LEADER_SOLO_ARCADE_SCORE, leaderLevel, owner);
 				break;
-			case 2:
-				Read(3, leaderLevel, owner);
+			case LEADER_COOP_ARCADE_SCORE:
+				Read(LEADER_COOP_ARCADE_TIME, leaderLevel, owner);
 				break;
-			case 3:
-				Read(2, leaderLevel, owner);
+			case LEADER_COOP_ARCADE_TIME:
+				Read(LEADER_COOP_ARCADE_SCORE, leaderLevel, owner);
 				break;
 			}
 		}
@@ -886,27 +886,27 @@ namespace IxdaRo.leaderboards
 			float num = 0f;
 			switch (leaderType)
 			{
-			case 0:
-			case 1:
-			case 2:
-			case 3:
+			case LEADER_SOLO_ARCADE_SCORE:
+			case LEADER_SOLO_ARCADE_TIME:
+			case LEADER_COOP_ARCADE_SCORE:
+			case LEADER_COOP_ARCADE_TIME:
 				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
 				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
 				num = -5f;
 				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 49) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
-			case 6:
+			case LEADER_TOURNEY_DISH:
 				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
 				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
 				num = -5f;
 				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 11) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
-			case 4:
-			case 5:
+			case LEADER_DISH_CHALLENGE:
+			case LEADER_WEEKLY_RUSH:
 				break;
-			case 7:
+			case LEADER_TOURNEY_WELNOVO:
 				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
 				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
 				num = -5f;
@@ -927,18 +927,18 @@ namespace IxdaRo.leaderboards
 			case LeaderState.NoFriends:
 				switch (leaderType)
 				{
-				case 0:
-				case 1:
-				case 2:
-				case 3:
+				case LEADER_SOLO_ARCADE_SCORE:
+				case LEADER_SOLO_ARCADE_TIME:
+				case LEADER_COOP_ARCADE_SCORE:
+				case LEADER_COOP_ARCADE_TIME:
 					if (leaderLevel > 0)
 					{
 						leaderLevel--;
 						Read(leaderType, leaderLevel, owner);
 					}
 					break;
-				case 6:
-				case 7:
+				case LEADER_TOURNEY_DISH:
+				case LEADER_TOURNEY_WELNOVO:
 					if (leaderLevel > 0)
 					{
 						leaderLevel--;
@@ -959,24 +959,24 @@ namespace IxdaRo.leaderboards
 			case LeaderState.NoFriends:
 				switch (leaderType)
 				{
-				case 0:
-				case 1:
-				case 2:
-				case 3:
+				case LEADER_SOLO_ARCADE_SCORE:
+				case LEADER_SOLO_ARCADE_TIME:
+				case LEADER_COOP_ARCADE_SCORE:
+				case LEADER_COOP_ARCADE_TIME:
 					if (leaderLevel < 49)
 					{
 						leaderLevel++;
 						Read(leaderType, leaderLevel, owner);
 					}
 					break;
-				case 6:
+				case LEADER_TOURNEY_DISH:
 					if (leaderLevel < 11)
 					{
 						leaderLevel++;
 						Read(leaderType, leaderLevel, owner);
 					}
 					break;
-				case 7:
+				case LEADER_TOURNEY_WELNOVO:
 					if (leaderLevel < 12)
 					{
 						leaderLevel++;
@@ -997,14 +997,14 @@ namespace IxdaRo.leaderboards
 		{
 			this.character = character;
 			this.score1 = score1;
-			leaderType = 4;
+			leaderType = LEADER_DISH_CHALLENGE;
 			this.weapon1 = GetWeaponIdxFromInvName(weapon1);
 			this.weapon2 = GetWeaponIdxFromInvName(weapon2);
 			dishScore = 0L;
 			weeklyScore = 0L;
 			SignedInGamer signedInGamerAtIndex = guidestuff.GuideStuff.GetSignedInGamerAtIndex(Game1.mainPlayer[owner]);
 			LeaderboardIdentity leaderboardIdentity = LeaderboardIdentity.Create(LeaderboardKey.TotalScore);
-			leaderboardIdentity.Key = leaderList[4][0];
+			leaderboardIdentity.Key = leaderList[LEADER_DISH_CHALLENGE][0];
 			result = LeaderboardReader.BeginRead(leaderboardIdentity, signedInGamerAtIndex, 1, null, null);
 			state = LeaderState.ReadingDishChallenge;
 		}
@@ -1012,9 +1012,9 @@ namespace IxdaRo.leaderboards
 		internal void ReadWeeklyRush()
 		{
 			SignedInGamer signedInGamerAtIndex = guidestuff.GuideStuff.GetSignedInGamerAtIndex(Game1.mainPlayer[owner]);
-			leaderType = 5;
+			leaderType = LEADER_WEEKLY_RUSH;
 			LeaderboardIdentity leaderboardIdentity = LeaderboardIdentity.Create(LeaderboardKey.TotalScore);
-			leaderboardIdentity.Key = leaderList[5][0];
+			leaderboardIdentity.Key = leaderList[LEADER_WEEKLY_RUSH][0];
 			result = LeaderboardReader.BeginRead(leaderboardIdentity, signedInGamerAtIndex, 1, null, null);
 			state = LeaderState.ReadingWeeklyRush;
 		}
