@@ -427,7 +427,7 @@ namespace IxdaRo.leaderboards
 				{
 					entries[i].exists = false;
 				}
-				int num = topRank;
+				int oldTopRank = topRank;
 				topRank = -1;
 				if (leaderboardReader == null)
 				{
@@ -456,8 +456,8 @@ namespace IxdaRo.leaderboards
 					if (topRank == -1)
 					{
 						topRank = leaderboardReader.Entries[j].RankingEXT;
-						int num2 = topRank - num;
-						Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected -= num2;
+						int rankShift = topRank - oldTopRank;
+						Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected -= rankShift;
 						if (Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected < 0)
 						{
 							Game1.menuMgr.levels[(int)IxdaRo.menu.MenuManager.LevelTitle.MenuLeaderBoard].selected = 0;
@@ -594,16 +594,16 @@ namespace IxdaRo.leaderboards
 					{
 						FriendCollection friends = signedInGamerAtIndex.GetFriends();
 						List<Gamer> collection = new List<Gamer>();
-						List<Gamer> list = new List<Gamer>();
+						List<Gamer> friendGamers = new List<Gamer>();
 						foreach (FriendGamer item in friends)
 						{
 							if (!item.FriendRequestReceivedFrom && !item.FriendRequestSentTo && signedInGamerAtIndex.Gamertag != item.Gamertag)
 							{
 								collection.Add(item);
-								list.Add(item);
+								friendGamers.Add(item);
 							}
 						}
-						result = LeaderboardReader.BeginRead(leaderboardIdentity, list, signedInGamerAtIndex, 100, null, null);
+						result = LeaderboardReader.BeginRead(leaderboardIdentity, friendGamers, signedInGamerAtIndex, 100, null, null);
 						state = LeaderState.ReadingFriends;
 					}
 					break;
@@ -623,20 +623,20 @@ namespace IxdaRo.leaderboards
 				{
 				case netplay.NetSession.State.None:
 				{
-					List<SignedInGamer> list = new List<SignedInGamer>();
+					List<SignedInGamer> liveGamers = new List<SignedInGamer>();
 					for (int j = 0; j < Game1.GetPlayers(); j++)
 					{
 						SignedInGamer signedInGamerAtIndex2 = guidestuff.GuideStuff.GetSignedInGamerAtIndex(Game1.mainPlayer[j]);
 						if (signedInGamerAtIndex2.IsSignedInToLive)
 						{
-							list.Add(signedInGamerAtIndex2);
+							liveGamers.Add(signedInGamerAtIndex2);
 						}
 					}
 					if (tempSession != null && !tempSession.IsDisposed)
 					{
 						tempSession.Dispose();
 					}
-					tempSession = NetworkSession.Create(NetworkSessionType.PlayerMatch, list, Game1.GetPlayers(), 0, new NetworkSessionProperties());
+					tempSession = NetworkSession.Create(NetworkSessionType.PlayerMatch, liveGamers, Game1.GetPlayers(), 0, new NetworkSessionProperties());
 					tempSession.StartGame();
 					while (tempSession.SessionState == NetworkSessionState.Lobby)
 					{
@@ -692,98 +692,98 @@ namespace IxdaRo.leaderboards
 				return;
 			}
 			LeaderboardIdentity leaderboard = LeaderboardIdentity.Create(LeaderboardKey.TotalScore);
-			LeaderboardEntry leaderboard2;
+			LeaderboardEntry entry;
 			switch (leaderType)
 			{
 			case LEADER_SOLO_ARCADE_SCORE:
 				leaderboard.Key = leaderList[LEADER_SOLO_ARCADE_SCORE][leaderLevel];
-				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
+				entry = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (i == 0)
 				{
-					leaderboard2.Rating = score1;
+					entry.Rating = score1;
 				}
 				else
 				{
-					leaderboard2.Rating = score2;
+					entry.Rating = score2;
 				}
 				leaderboard.Key = leaderList[LEADER_SOLO_ARCADE_TIME][leaderLevel];
-				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
+				entry = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (i == 0)
 				{
-					leaderboard2.Rating = time1;
+					entry.Rating = time1;
 				}
 				else
 				{
-					leaderboard2.Rating = time2;
+					entry.Rating = time2;
 				}
 				break;
 			case LEADER_COOP_ARCADE_SCORE:
 				leaderboard.Key = leaderList[LEADER_COOP_ARCADE_SCORE][leaderLevel];
-				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
+				entry = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (Game1.netSession.IsClient())
 				{
-					leaderboard2.Rating = score1;
+					entry.Rating = score1;
 				}
 				else if (i == 0)
 				{
-					leaderboard2.Rating = score1;
+					entry.Rating = score1;
 				}
 				else
 				{
-					leaderboard2.Rating = score2;
+					entry.Rating = score2;
 				}
 				leaderboard.Key = leaderList[LEADER_COOP_ARCADE_TIME][leaderLevel];
-				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
+				entry = leaderboardWriter.GetLeaderboard(leaderboard);
 				if (Game1.netSession.IsClient())
 				{
-					leaderboard2.Rating = time1;
+					entry.Rating = time1;
 				}
 				else if (i == 0)
 				{
-					leaderboard2.Rating = time1;
+					entry.Rating = time1;
 				}
 				else
 				{
-					leaderboard2.Rating = time2;
+					entry.Rating = time2;
 				}
 				break;
 			case LEADER_DISH_CHALLENGE:
 				if (score1 > dishScore)
 				{
 					leaderboard.Key = leaderList[LEADER_DISH_CHALLENGE][0];
-					leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
-					leaderboard2.Rating = score1;
-					leaderboard2.Columns["Weapon1"] = weapon1;
-					leaderboard2.Columns["Weapon2"] = weapon2;
-					leaderboard2.Columns["Character"] = character;
+					entry = leaderboardWriter.GetLeaderboard(leaderboard);
+					entry.Rating = score1;
+					entry.Columns["Weapon1"] = weapon1;
+					entry.Columns["Weapon2"] = weapon2;
+					entry.Columns["Character"] = character;
 				}
 				if (score1 > weeklyScore)
 				{
 					leaderboard.Key = leaderList[LEADER_WEEKLY_RUSH][0];
-					leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
-					leaderboard2.Rating = score1;
-					leaderboard2.Columns["Weapon1"] = weapon1;
-					leaderboard2.Columns["Weapon2"] = weapon2;
-					leaderboard2.Columns["Character"] = character;
+					entry = leaderboardWriter.GetLeaderboard(leaderboard);
+					entry.Rating = score1;
+					entry.Columns["Weapon1"] = weapon1;
+					entry.Columns["Weapon2"] = weapon2;
+					entry.Columns["Character"] = character;
 				}
 				break;
 			case LEADER_WEEKLY_RUSH:
 				leaderboard.Key = leaderList[LEADER_WEEKLY_RUSH][0];
-				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
-				leaderboard2.Rating = score1;
-				leaderboard2.Columns["Weapon1"] = weapon1;
-				leaderboard2.Columns["Weapon2"] = weapon2;
-				leaderboard2.Columns["Character"] = character;
+				entry = leaderboardWriter.GetLeaderboard(leaderboard);
+				entry.Rating = score1;
+				entry.Columns["Weapon1"] = weapon1;
+				entry.Columns["Weapon2"] = weapon2;
+				entry.Columns["Character"] = character;
 				break;
 			case LEADER_TOURNEY_DISH:
 				leaderboard.Key = leaderList[LEADER_TOURNEY_DISH][leaderLevel];
-				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
-				leaderboard2.Rating = time1;
+				entry = leaderboardWriter.GetLeaderboard(leaderboard);
+				entry.Rating = time1;
 				break;
 			case LEADER_TOURNEY_WELNOVO:
 				leaderboard.Key = leaderList[LEADER_TOURNEY_WELNOVO][leaderLevel];
-				leaderboard2 = leaderboardWriter.GetLeaderboard(leaderboard);
-				leaderboard2.Rating = time1;
+				entry = leaderboardWriter.GetLeaderboard(leaderboard);
+				entry.Rating = time1;
 				break;
 			default:
 				break;
@@ -793,14 +793,14 @@ namespace IxdaRo.leaderboards
 		public void Draw(SpriteBatch sprite, int selected, float alpha, int threedee)
 		{
 			Vector2 orig = new Vector2(340f, 170f);
-			Vector2 zero = Vector2.Zero;
+			Vector2 threedeeOffset = Vector2.Zero;
 			switch (threedee)
 			{
 			case 0:
-				zero.X += 1f;
+				threedeeOffset.X += 1f;
 				break;
 			case 1:
-				zero.X -= 1f;
+				threedeeOffset.X -= 1f;
 				break;
 			}
 			if (state == LeaderState.ReadingFriends || state == LeaderState.ReadingWeeklyRush || state == LeaderState.ReadingFriends || state == LeaderState.ReadingDishChallenge || state == LeaderState.Reading || state == LeaderState.PagingUp || state == LeaderState.PagingDown)
@@ -819,33 +819,33 @@ namespace IxdaRo.leaderboards
 			}
 			else if (state == LeaderState.NoFriends)
 			{
-				Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, noFriendsStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
-				Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, noFriendsStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
+				Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, noFriendsStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
+				Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, noFriendsStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
 			}
 			else if (state == LeaderState.NotRanked)
 			{
 				if (totalEntries == 0)
 				{
-					Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, noRankingsStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
-					Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, noRankingsStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
+					Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, noRankingsStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
+					Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, noRankingsStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
 				}
 				else
 				{
-					Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, notRankedStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
-					Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, notRankedStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
+					Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, notRankedStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
+					Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, notRankedStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
 				}
 			}
 			else if (state == LeaderState.CantRead)
 			{
-				Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, cantReadStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
-				Text.DrawCText(sprite, new Vector2(640f, 300f) + zero, cantReadStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
+				Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, cantReadStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
+				Text.DrawCText(sprite, new Vector2(640f, 300f) + threedeeOffset, cantReadStr, new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
 				SignedInGamer signedInGamerAtIndex = guidestuff.GuideStuff.GetSignedInGamerAtIndex(Game1.mainPlayer[owner]);
 				if (signedInGamerAtIndex != null && !signedInGamerAtIndex.IsSignedInToLive)
 				{
 					for (int j = 0; j < 3; j++)
 					{
-						Text.DrawCText(sprite, new Vector2(640f, 340 + j * 28) + zero, youMustBeSignedIn[j], new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
-						Text.DrawCText(sprite, new Vector2(640f, 340 + j * 28) + zero, youMustBeSignedIn[j], new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
+						Text.DrawCText(sprite, new Vector2(640f, 340 + j * 28) + threedeeOffset, youMustBeSignedIn[j], new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 1, true);
+						Text.DrawCText(sprite, new Vector2(640f, 340 + j * 28) + threedeeOffset, youMustBeSignedIn[j], new Color(1f, 1f, 1f, alpha * 1f), 0.9f, 1, true);
 					}
 				}
 			}
@@ -854,10 +854,10 @@ namespace IxdaRo.leaderboards
 			case LeaderState.Idle:
 			case LeaderState.NotRanked:
 			case LeaderState.NoFriends:
-				Text.DrawCText(sprite, orig + new Vector2(-16f, 300f) + zero, totalEntriesStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 0, true);
-				Text.DrawCText(sprite, orig + new Vector2(-16f, 300f) + zero, totalEntriesStr, new Color(1f, 1f, 1f, alpha), 0.9f, 0, true);
-				Text.DrawScore((int)(orig.X + 200f + zero.X), (int)(orig.Y + 300f), totalEntries, new Color(0f, 0f, 0f, alpha * 0.4f), sprite, true, 0f, false, 0.9f, true);
-				Text.DrawScore((int)(orig.X + 200f + zero.X), (int)(orig.Y + 300f), totalEntries, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, false, 0.9f, true);
+				Text.DrawCText(sprite, orig + new Vector2(-16f, 300f) + threedeeOffset, totalEntriesStr, new Color(0f, 0f, 0f, alpha * 0.4f), 0.9f, 0, true);
+				Text.DrawCText(sprite, orig + new Vector2(-16f, 300f) + threedeeOffset, totalEntriesStr, new Color(1f, 1f, 1f, alpha), 0.9f, 0, true);
+				Text.DrawScore((int)(orig.X + 200f + threedeeOffset.X), (int)(orig.Y + 300f), totalEntries, new Color(0f, 0f, 0f, alpha * 0.4f), sprite, true, 0f, false, 0.9f, true);
+				Text.DrawScore((int)(orig.X + 200f + threedeeOffset.X), (int)(orig.Y + 300f), totalEntries, new Color(1f, 1f, 1f, alpha), sprite, true, 0f, false, 0.9f, true);
 				break;
 			}
 		}
@@ -883,7 +883,7 @@ namespace IxdaRo.leaderboards
 
 		internal void DrawHeader(SpriteBatch sprite, float ptA, Vector2 orig)
 		{
-			float num = 0f;
+			float arrowY = 0f;
 			switch (leaderType)
 			{
 			case LEADER_SOLO_ARCADE_SCORE:
@@ -892,16 +892,16 @@ namespace IxdaRo.leaderboards
 			case LEADER_COOP_ARCADE_TIME:
 				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
 				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
-				num = -5f;
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 49) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				arrowY = -5f;
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * -0.5f - 20f, arrowY), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.ARCADE][leaderLevel].nameStr) * 0.5f + 20f, arrowY), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 49) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
 			case LEADER_TOURNEY_DISH:
 				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
 				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
-				num = -5f;
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 11) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				arrowY = -5f;
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * -0.5f - 20f, arrowY), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.DISH_CAMPAIGN][leaderLevel].nameStr) * 0.5f + 20f, arrowY), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 11) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
 			case LEADER_DISH_CHALLENGE:
 			case LEADER_WEEKLY_RUSH:
@@ -909,9 +909,9 @@ namespace IxdaRo.leaderboards
 			case LEADER_TOURNEY_WELNOVO:
 				Text.DrawCText(sprite, orig + new Vector2(2f, 2f) + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr, new Color(0f, 0f, 0f, ptA * 0.4f), 0.9f, 1);
 				Text.DrawCText(sprite, orig + new Vector2(0f, -5f), Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr, new Color(0.9f, 0.8f, 0.7f, ptA), 0.9f, 1);
-				num = -5f;
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr) * -0.5f - 20f, num), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
-				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr) * 0.5f + 20f, num), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 12) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				arrowY = -5f;
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr) * -0.5f - 20f, arrowY), new Rectangle(384, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel <= 0) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
+				sprite.Draw(Game1.spritesTex, orig + new Vector2(Text.GetStringSpace(Game1.levelMgr.levels[IxdaRo.levels.LevelManager.WELNOVO_CAMPAIGN][leaderLevel].nameStr) * 0.5f + 20f, arrowY), new Rectangle(448, 576, 64, 64), new Color(1f, 1f, 1f, ptA * ((leaderLevel >= 12) ? 0.2f : 1f)), 0f, new Vector2(32f, 2f), 0.5f, SpriteEffects.None, 1f);
 				break;
 			default:
 				break;
