@@ -336,11 +336,11 @@ namespace IxdaRo.player.inventory {
 	    tabTransFrame-=FMan.frameTime*11f;
 
 	    if (tabTransFrame<0.5f&&prev>=0.5f) {
-		int num=4;
+		int tabCount=4;
 		if (tabTransDir>0)
-		    currentTab=(InvTabSection)(((int)currentTab+1)%num);
+		    currentTab=(InvTabSection)(((int)currentTab+1)%tabCount);
 		else
-		    currentTab=(InvTabSection)(((int)currentTab+(num-1))%num);
+		    currentTab=(InvTabSection)(((int)currentTab+(tabCount-1))%tabCount);
 	    }
 	}
 
@@ -380,17 +380,17 @@ namespace IxdaRo.player.inventory {
 	sprite.Draw(Game1.spritesTex,rect,srcRect, new Color(0f,0f,0f,0.5f*alpha));
 	sprite.Draw(Game1.spritesTex,new Rectangle(rect.X+rect.Width,rect.Y,rect.Height, rect.Width),srcRect, new Color(0f,0f,0f,0.5f*alpha),1.57f,new Vector2(),SpriteEffects.None,1f);
 
-	int num=0;
+	int bobIdx=0;
 	for (int i=dRect.Left; i<dRect.Right; i+=15) {
-	    num++;
-	    DrawBob(sprite,new Vector2(i,dRect.Y),num,frame);
-	    DrawBob(sprite,new Vector2((dRect.Right-(i-dRect.Left)),dRect.Bottom),num,frame);
+	    bobIdx++;
+	    DrawBob(sprite,new Vector2(i,dRect.Y),bobIdx,frame);
+	    DrawBob(sprite,new Vector2((dRect.Right-(i-dRect.Left)),dRect.Bottom),bobIdx,frame);
 	}
-	num=0;
+	bobIdx=0;
 	for (int i=dRect.Top; i<dRect.Bottom; i+=15) {
-	    num++;
-	    DrawBob(sprite,new Vector2(dRect.X,i),num,frame);
-	    DrawBob(sprite,new Vector2(dRect.Right,(dRect.Bottom-(i-dRect.Top))),num,frame);
+	    bobIdx++;
+	    DrawBob(sprite,new Vector2(dRect.X,i),bobIdx,frame);
+	    DrawBob(sprite,new Vector2(dRect.Right,(dRect.Bottom-(i-dRect.Top))),bobIdx,frame);
 	}
     }
 
