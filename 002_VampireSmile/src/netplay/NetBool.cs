@@ -40,8 +40,8 @@ namespace IxdaRo.netplay
 
 		private bool byteToBool(byte val, int p)
 		{
-			int num = val & place[p];
-			return num > 0;
+			int bit = val & place[p];
+			return bit > 0;
 		}
 
 		private byte boolToByte(bool val, int p)

@@ -1267,7 +1267,7 @@ namespace IxdaRo.netplay
 			}
 		}
 
-		internal void SendPickupSprite(NetworkSession netSession, Vector2 vector2)
+		internal void SendPickupSprite(NetworkSession netSession, Vector2 loc)
 		{
 			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
 			int sendTotal = 0;
@@ -1277,7 +1277,7 @@ namespace IxdaRo.netplay
 				NetworkGamer remote = netSession.RemoteGamers[i];
 
 				NetPacker.WriteByte(this.writer, DATA_PICKUP_SPRITE);
-				NetPacker.WriteVec2(writer, vector2);
+				NetPacker.WriteVec2(writer, loc);
 				NetPacker.WriteByte(this.writer, DATA_END);
 
 				sendTotal = UpdateSendtotal(sendTotal);
