@@ -252,14 +252,14 @@ namespace IxdaRo.loader
 				break;
 				
 				case "fr":
-					Text.language = 2;
+					Text.language = Text.LANGUAGE_FRANCE;
 				break;
 				
 				case "pt":
 				case "it":
 				case "es":
 				case "de":
-					Text.language = 1;
+					Text.language = Text.LANGUAGE_PIGS;
 				break;
 			}
 			DebugPrint( "Font loaded" );
