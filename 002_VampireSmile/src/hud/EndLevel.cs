@@ -166,11 +166,11 @@ namespace IxdaRo.hud
 								i++;
 								if (i % 4 == 0)
 								{
-									if (Text.language == 2)
+									if (Text.language == Text.LANGUAGE_FRANCE)
 									{
 										str2 = " " + str2;
 									}
-									else if(Text.language == 1)
+									else if(Text.language == Text.LANGUAGE_PIGS)
 									{
 										str2 = "." + str2;
 									}
@@ -490,7 +490,7 @@ namespace IxdaRo.hud
 						
 						if(Game1.levelMgr.currentLevel == 0 && Game1.levelMgr.currentTrack == levels.LevelManager.WELNOVO_CAMPAIGN)
 						{
-							Game1.achievementMgr.playerAchievements[0].achievementList[0].Unlock(false);
+							Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinLevelOne].Unlock(false);
 							if(!GuideStuff.GetTrial())
 							{
 								Game1.menuMgr.EndLevelOne();
@@ -501,7 +501,7 @@ namespace IxdaRo.hud
 						
 						if(Game1.levelMgr.currentLevel == 7 && Game1.levelMgr.currentTrack == levels.LevelManager.WELNOVO_CAMPAIGN)
 						{
-							Game1.achievementMgr.playerAchievements[0].achievementList[9].Unlock(false);
+							Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.KillYourSelf].Unlock(false);
 						}
 						
 					
@@ -514,7 +514,7 @@ namespace IxdaRo.hud
 							switch(Game1.levelMgr.currentTrack)
 							{
 								case levels.LevelManager.WELNOVO_CAMPAIGN:
-									Game1.achievementMgr.playerAchievements[0].achievementList[1].Unlock(false);
+									Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinWelnovoCampaign].Unlock(false);
 								
 									if(!Game1.storageMgr.playerData[0].wonGame)
 									{
@@ -524,7 +524,7 @@ namespace IxdaRo.hud
 									}
 									break;
 								case levels.LevelManager.DISH_CAMPAIGN:
-									Game1.achievementMgr.playerAchievements[0].achievementList[2].Unlock(false);
+									Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinDishCampaign].Unlock(false);
 								
 									if(!Game1.storageMgr.playerData[0].wonGame)
 									{
@@ -536,29 +536,29 @@ namespace IxdaRo.hud
 								case levels.LevelManager.COOP_CAMPAIGN:
 									if(Game1.netSession.IsHost())
 									{
-										Game1.achievementMgr.playerAchievements[0].achievementList[1].Unlock(false);
+										Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinWelnovoCampaign].Unlock(false);
 									}
 									else if(Game1.netSession.IsClient())
                                     {
-                                        Game1.achievementMgr.playerAchievements[0].achievementList[2].Unlock(false);
+                                        Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinDishCampaign].Unlock(false);
                                     }
                                     else
                                     {
-										Game1.achievementMgr.playerAchievements[0].achievementList[1].Unlock(false);
-										Game1.achievementMgr.playerAchievements[1].achievementList[2].Unlock(false);
+										Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinWelnovoCampaign].Unlock(false);
+										Game1.achievementMgr.playerAchievements[1].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinDishCampaign].Unlock(false);
                                     }
 									break;
 							}
 							
-							if(GameSettings.difficulty == 4)
+							if(GameSettings.difficulty == GameSettings.DIFFICULTY_SAMURAI)
 							{
-								Game1.achievementMgr.playerAchievements[0].achievementList[3].Unlock(false);
+								Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinSamuraiAny].Unlock(false);
 								
 								if(Game1.levelMgr.currentTrack == levels.LevelManager.COOP_CAMPAIGN && 
 								  !Game1.netSession.IsHost() && 
 								  !Game1.netSession.IsClient())
 								{
-									Game1.achievementMgr.playerAchievements[1].achievementList[3].Unlock(false);
+									Game1.achievementMgr.playerAchievements[1].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinSamuraiAny].Unlock(false);
 								}
 							}
 						}
@@ -602,13 +602,13 @@ namespace IxdaRo.hud
 							
 							if(Game1.netSession.IsHost() || Game1.netSession.IsClient())
 							{
-								Game1.achievementMgr.playerAchievements[0].achievementList[4].Unlock(false);
+								Game1.achievementMgr.playerAchievements[0].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinArcade].Unlock(false);
 							}
 							else
 							{
 								for(int i = 0; i < Game1.arcade.players; i++)
 								{
-									Game1.achievementMgr.playerAchievements[i].achievementList[4].Unlock(false);
+									Game1.achievementMgr.playerAchievements[i].achievementList[(int)achievements.PlayerAchievements.AchievementName.WinArcade].Unlock(false);
 								}
 								
 							}
