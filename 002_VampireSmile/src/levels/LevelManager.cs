@@ -472,7 +472,7 @@ namespace IxdaRo.levels
                             {
                                 Game1.gamePlayerMgr.gamePlayer[ID].SetLoadout(i, 0, InvItemName.Conviction, 0);
                             }
-                            if (Game1.player.welnovoPhase >= 7)
+                            if (Game1.player.welnovoPhase >= MainPlayer.WELNOVO_PHASE_CLOUD)
                             {
                                 for (int i = 0; i < 2; i++)
                                 {
@@ -713,7 +713,7 @@ namespace IxdaRo.levels
                                 default:
                                     if (j == 0)
                                     {
-                                        if (Game1.player.welnovoPhase >= 4)
+                                        if (Game1.player.welnovoPhase >= MainPlayer.WELNOVO_PHASE_KATANA)
                                         {
                                             Game1.gamePlayerMgr.gamePlayer[ID].welnovoLoadOut[i].weapon[j] = InvItemName.Conviction;
                                         }
@@ -724,7 +724,7 @@ namespace IxdaRo.levels
                                     }
                                     else
                                     {
-                                        if (Game1.player.welnovoPhase >= 7)
+                                        if (Game1.player.welnovoPhase >= MainPlayer.WELNOVO_PHASE_CLOUD)
                                         {
                                             Game1.gamePlayerMgr.gamePlayer[ID].welnovoLoadOut[i].weapon[j] = InvItemName.CloudSword;
                                         }
@@ -771,7 +771,7 @@ namespace IxdaRo.levels
                                 break;
                         }
 
-                        if (Game1.player.welnovoPhase >= 4 && Game1.gamePlayerMgr.gamePlayer[ID].loadOut[i].weapon[0] == InvItemName.Claws)
+                        if (Game1.player.welnovoPhase >= MainPlayer.WELNOVO_PHASE_KATANA && Game1.gamePlayerMgr.gamePlayer[ID].loadOut[i].weapon[0] == InvItemName.Claws)
                         {
                             Game1.gamePlayerMgr.gamePlayer[ID].SetLoadout(i, 0, InvItemName.Conviction, ID);
                         }
