@@ -294,7 +294,7 @@ namespace IxdaRo.netplay
 
 									lock (Game1.menuMgr)
 									{
-										GameSettings.difficulty = 2;
+										GameSettings.difficulty = GameSettings.DIFFICULTY_NORMAL;
 										Game1.menuMgr.transGoal = MenuManager.TransitionGoal.Arcade;
 										Game1.menuMgr.transGoalLevel = NetPacker.ReadByte(this.reader);
 										Game1.menuMgr.transFrame = 1f;
