@@ -118,7 +118,7 @@ namespace IxdaRo.netplay
 			{
 				//== READ DATA ==
 
-				LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+				LocalNetworkGamer local = netSession.LocalGamers[0];
 				int sendTotal = 0;
 				int readamount = 0;
 
@@ -787,7 +787,7 @@ namespace IxdaRo.netplay
 				netSession.StartGame();
 			}
 
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -812,7 +812,7 @@ namespace IxdaRo.netplay
 
 		internal void StartArcade(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -836,7 +836,7 @@ namespace IxdaRo.netplay
 
 		internal void SendEndLevel(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -860,7 +860,7 @@ namespace IxdaRo.netplay
 
 		internal void SendServerClick(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -884,7 +884,7 @@ namespace IxdaRo.netplay
 
 		internal void SendUberDead(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -908,7 +908,7 @@ namespace IxdaRo.netplay
 
 		internal void SendContinue(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -932,7 +932,7 @@ namespace IxdaRo.netplay
 
 		internal void SendTransition(NetworkSession networkSession, Vector2 loc, string dest, TransitionManager.TransitionDirection direction, int dirX, int dirY, int transitionOwner, int srcX, int srcY)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)networkSession.LocalGamers[0];
+			LocalNetworkGamer local = networkSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < networkSession.RemoteGamers.Count; i++)
@@ -969,7 +969,7 @@ namespace IxdaRo.netplay
 				netSession.StartGame();
 			}
 
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -995,7 +995,7 @@ namespace IxdaRo.netplay
 
 		internal void SendPickup(NetworkSession netSession, int name, bool used)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1029,7 +1029,7 @@ namespace IxdaRo.netplay
 
 		internal void SendCoopPickup(NetworkSession netSession, int name, int coopName)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1055,7 +1055,7 @@ namespace IxdaRo.netplay
 
 		internal void SendActivate(NetworkSession netSession, int m, int def)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1088,7 +1088,7 @@ namespace IxdaRo.netplay
 
 		internal void SendCharScript(NetworkSession netSession, ScriptCommand s, int ID)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1123,7 +1123,7 @@ namespace IxdaRo.netplay
 
 		internal void SendMask(NetworkSession netSession, Vector2 loc, Vector2 traj)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1149,7 +1149,7 @@ namespace IxdaRo.netplay
 
 		internal void SendLichFreakout(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1173,7 +1173,7 @@ namespace IxdaRo.netplay
 
 		internal void EndLichFreakout(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1197,7 +1197,7 @@ namespace IxdaRo.netplay
 
 		internal void SendSceneClick(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1221,7 +1221,7 @@ namespace IxdaRo.netplay
 
 		internal void SendPause(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1245,7 +1245,7 @@ namespace IxdaRo.netplay
 
 		internal void SendUnPause(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1269,7 +1269,7 @@ namespace IxdaRo.netplay
 
 		internal void SendPickupSprite(NetworkSession netSession, Vector2 loc)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1294,7 +1294,7 @@ namespace IxdaRo.netplay
 
 		internal void SendClickToHostLoc(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1318,7 +1318,7 @@ namespace IxdaRo.netplay
 
 		internal void SendGuitar(NetworkSession netSession, string path)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1347,7 +1347,7 @@ namespace IxdaRo.netplay
 		/// </summary>
 		internal void SendGuitarRequest(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1371,7 +1371,7 @@ namespace IxdaRo.netplay
 
 		internal void SendBackToLobby(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1395,7 +1395,7 @@ namespace IxdaRo.netplay
 
 		internal void SendCreditsEnd(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1419,7 +1419,7 @@ namespace IxdaRo.netplay
 
 		internal void SendScore(NetworkSession netSession, long score)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1444,7 +1444,7 @@ namespace IxdaRo.netplay
 
 		internal void SendEndStuff(NetworkSession netSession, int idx, int kills, int maxCombo, long score, int damage)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1473,7 +1473,7 @@ namespace IxdaRo.netplay
 
 		internal void SendRestart(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1497,7 +1497,7 @@ namespace IxdaRo.netplay
 
 		internal void SendEndLevelTime(NetworkSession netSession, float p)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
