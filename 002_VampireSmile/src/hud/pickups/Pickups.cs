@@ -68,7 +68,7 @@ namespace IxdaRo.hud.pickups
 
         public void DoPickup(string name, bool used)
         {
-            DoPickup( (InvCatalog.InvItemName)Game1.invCatalog.GetNameFromName(name), used, false);
+            DoPickup( Game1.invCatalog.GetNameFromName(name), used, false);
         }
         public void DoPickup(int name)
         {
@@ -318,7 +318,7 @@ namespace IxdaRo.hud.pickups
                 Text.DrawJText(sprite,
                     new Vector2(i % 2 == 0 ? -100 - frame * 20 : 1380 + frame * 20, i * (int)(200 * scaleOut) - 50) + tileOffset * 0.7f,
                     guitarString[idx],
-                    new Color(1, 1, 1, alpha * 0.08f), 8*scaleOut, i % 2 == 0 ? (int)Text.JUSTIFY_LEFT : (int)Text.JUSTIFY_RIGHT);
+                    new Color(1, 1, 1, alpha * 0.08f), 8*scaleOut, i % 2 == 0 ? Text.JUSTIFY_LEFT : Text.JUSTIFY_RIGHT);
             }
 
             if (guitarPercentage[1] > -1)
@@ -328,19 +328,19 @@ namespace IxdaRo.hud.pickups
                 {
                     for (int sh = 0; sh < 2; sh++)
                     {
-                        float col = sh == (int)Text.JUSTIFY_LEFT ? 0 : 1f;
+                        float col = sh == Text.JUSTIFY_LEFT ? 0 : 1f;
                         Vector2 offsetVec = new Vector2(-300,0);
                         if (player == 1) offsetVec += new Vector2(600, 100);
 
                         Text.DrawJText(sprite,
                         new Vector2(ScrollManager.screenSize.X / 2, 200) - new Vector2(15, 15) * sh - new Vector2(0, middleshrink*20) + offsetVec + tileOffset,
                         guitarPercString[(int)(guitarPercentage[player]*100)],
-                        new Color(col, col, col, alpha * (sh == 0 ? 0.5f : 1)), (8 + middleshrink * 2) / 2, (int)Text.JUSTIFY_MIDDLE);
+                        new Color(col, col, col, alpha * (sh == 0 ? 0.5f : 1)), (8 + middleshrink * 2) / 2, Text.JUSTIFY_MIDDLE);
 
                         Text.DrawJText(sprite,
                         new Vector2(ScrollManager.screenSize.X / 2, 380) - new Vector2(15, 15) * sh + offsetVec + tileOffset,
                         guitarString[idxFromGuitarScore(guitarPercentage[player])],
-                        new Color(col, col, col, alpha * (sh == 0 ? 0.5f : 1)), (1 + middleshrink * 1) / 2, (int)Text.JUSTIFY_MIDDLE);
+                        new Color(col, col, col, alpha * (sh == 0 ? 0.5f : 1)), (1 + middleshrink * 1) / 2, Text.JUSTIFY_MIDDLE);
                     }
                 }
 
@@ -355,12 +355,12 @@ namespace IxdaRo.hud.pickups
                     Text.DrawJText(sprite,
                         new Vector2(ScrollManager.screenSize.X / 2, 200) - new Vector2(15, 15) * i - new Vector2(0, middleshrink*20) + tileOffset,
                         guitarPercString[(int)(guitarPercentage[0]*100)],
-                        new Color(colVal, colVal, colVal, alpha * (i == 0 ? 0.5f : 1)), (10 + middleshrink * 2) / 2, (int)Text.JUSTIFY_MIDDLE);
+                        new Color(colVal, colVal, colVal, alpha * (i == 0 ? 0.5f : 1)), (10 + middleshrink * 2) / 2, Text.JUSTIFY_MIDDLE);
 
                     Text.DrawJText(sprite,
                         new Vector2(ScrollManager.screenSize.X / 2, 420) - new Vector2(15, 15) * i + tileOffset,
                         guitarString[idx],
-                        new Color(colVal, colVal, colVal, alpha * (i == 0 ? 0.5f : 1)), (3 + middleshrink * 2) / 2, (int)Text.JUSTIFY_MIDDLE);
+                        new Color(colVal, colVal, colVal, alpha * (i == 0 ? 0.5f : 1)), (3 + middleshrink * 2) / 2, Text.JUSTIFY_MIDDLE);
                 }
             }
         }
@@ -429,7 +429,7 @@ namespace IxdaRo.hud.pickups
                 Text.DrawJText(sprite,
                     new Vector2(i % 2 == 0 ? -100 - frame * 20 : ScrollManager.screenSize.X + 100 + frame * 20, i * (int)(200*scaleOut) -50) + tileOffset * 0.7f,
                     Game1.invCatalog.catalog[(int)item].name,
-                    new Color(1, 1, 1, alpha * 0.08f), 8*scaleOut, i % 2 == 0 ? (int)Text.JUSTIFY_LEFT : (int)Text.JUSTIFY_RIGHT);
+                    new Color(1, 1, 1, alpha * 0.08f), 8*scaleOut, i % 2 == 0 ? Text.JUSTIFY_LEFT : Text.JUSTIFY_RIGHT);
             }
 
             sprite.Draw(Game1.itemsTex,
@@ -461,12 +461,12 @@ namespace IxdaRo.hud.pickups
                 Text.DrawCText(sprite,
                     new Vector2(ScrollManager.screenSize.X / 2, ScrollManager.screenSize.Y - 220) + new Vector2(3, 3) + tileOffset,
                     used ? Game1.invCatalog.catalog[(int)item].usedStr : Game1.invCatalog.catalog[(int)item].gotStr,
-                    new Color(0, 0, 0, alpha - 0.5f), 1.3f, (int)Text.JUSTIFY_MIDDLE );
+                    new Color(0, 0, 0, alpha - 0.5f), 1.3f, Text.JUSTIFY_MIDDLE );
 
                 Text.DrawCText(sprite,
                     new Vector2(ScrollManager.screenSize.X / 2, ScrollManager.screenSize.Y - 220) + tileOffset,
                     used ? Game1.invCatalog.catalog[(int)item].usedStr : Game1.invCatalog.catalog[(int)item].gotStr,
-                    new Color(1, 1, 1, alpha*2 - 1), 1.3f, (int)Text.JUSTIFY_MIDDLE);
+                    new Color(1, 1, 1, alpha*2 - 1), 1.3f, Text.JUSTIFY_MIDDLE);
             }
         }
 
@@ -534,7 +534,7 @@ namespace IxdaRo.hud.pickups
                 Text.DrawJText(sprite,
                     new Vector2(i % 2 == 0 ? -100 - frame * 20 : ScrollManager.screenSize.X + 100 + frame * 20, i * (int)(200 * scaleOut) - 50) + tileOffset * 0.7f,
                     Game1.invCatalog.catalog[(int)item].name,
-                    new Color(1, 1, 1, alpha * 0.08f), 8*scaleOut, i % 2 == 0 ? (int)Text.JUSTIFY_LEFT : (int)Text.JUSTIFY_RIGHT);
+                    new Color(1, 1, 1, alpha * 0.08f), 8*scaleOut, i % 2 == 0 ? Text.JUSTIFY_LEFT : Text.JUSTIFY_RIGHT);
             }
 
 
@@ -588,12 +588,12 @@ namespace IxdaRo.hud.pickups
                     Text.DrawCText(sprite,
                         new Vector2(ScrollManager.screenSize.X / 2, ScrollManager.screenSize.Y - 220 + i * 50) + new Vector2(3, 3) + tileOffset,
                         used ? Game1.invCatalog.catalog[(int)(i == 0 ? item : coopItem)].usedStr : Game1.invCatalog.catalog[(int)(i == 0 ? item : coopItem)].gotStr,
-                        new Color(0, 0, 0, alpha - 0.5f), 1.3f, (int)Text.JUSTIFY_MIDDLE);
+                        new Color(0, 0, 0, alpha - 0.5f), 1.3f, Text.JUSTIFY_MIDDLE);
 
                     Text.DrawCText(sprite,
                         new Vector2(ScrollManager.screenSize.X / 2, ScrollManager.screenSize.Y - 220 + i * 50) + tileOffset,
                         used ? Game1.invCatalog.catalog[(int)(i == 0 ? item : coopItem)].usedStr : Game1.invCatalog.catalog[(int)(i == 0 ? item : coopItem)].gotStr,
-                        new Color(1, 1, 1, alpha * 2 - 1), 1.3f, (int)Text.JUSTIFY_MIDDLE);
+                        new Color(1, 1, 1, alpha * 2 - 1), 1.3f, Text.JUSTIFY_MIDDLE);
                 }
             }
         }
