@@ -618,8 +618,8 @@ namespace IxdaRo.player.inventory {
         InvTab invTab = tab[(int)currentTab];
 
         NetPacker.WriteByte(writer, (int)currentTab);
-        NetPacker.WriteByte(writer, (int)invTab.cursor);
-        NetPacker.WriteByte(writer, (int)invTab.totalItems);
+        NetPacker.WriteByte(writer, invTab.cursor);
+        NetPacker.WriteByte(writer, invTab.totalItems);
 
         for (int i = 0; i < invTab.totalItems; i++) {
             NetPacker.WriteByte(writer, (int)invTab.items[i].name);
