@@ -170,38 +170,37 @@ namespace IxdaRo.hud
             {
                 switch (Game1.character[charIdx].charMeta)
                 {
-                    case 5:
-                    case 15:
-                    case 16:
-                    case 24:
-                    case 26:
+                    case chars.CharMeta.Dish:
+                    case chars.CharMeta.Dish_Hammer:
+                    case chars.CharMeta.Dish_Cleaver:
+                    case chars.CharMeta.Dish_Scissor:
+                    case chars.CharMeta.Dish_Toaster:
                         skipAmmoInfo = false;
                         skipComboInfo = true;
-                        int ddx = Game1.player.dishPhase;
-                        switch (ddx)
+                        switch (Game1.player.dishPhase)
                         {
-                            case 0: skipAmmoInfo = true; skipMagicInfo = true; break;
-                            case 1: skipAmmoInfo = false; skipMagicInfo = true; break;
-                            case 2: skipAmmoInfo = false; skipMagicInfo = true; break;
-                            case 3: skipMagicInfo = true; break;
+                            case MainPlayer.DISH_PHASE_SHIFT_BLADE: skipAmmoInfo = true; skipMagicInfo = true; break;
+                            case MainPlayer.DISH_PHASE_CLEAVERS: skipAmmoInfo = false; skipMagicInfo = true; break;
+                            case MainPlayer.DISH_PHASE_HAMMER: skipAmmoInfo = false; skipMagicInfo = true; break;
+                            case MainPlayer.DISH_PHASE_GUN: skipMagicInfo = true; break;
                             default: skipMagicInfo = false; break;
                         }
-                        if (Game1.gamePlayerMgr.gamePlayer[ID].highestDishPhase >= 4)
+                        if (Game1.gamePlayerMgr.gamePlayer[ID].highestDishPhase >= MainPlayer.DISH_PHASE_ELECTRIC_MAGIC)
                         {
                             skipMagicInfo = false;
                         }
                         skipAmmoInfo = false;
                         break;
-                    case 78:
+                    case chars.CharMeta.Welnovo_Claws:
                         skipAmmoInfo = true;
                         skipComboInfo = false;
                         skipMagicInfo = true;
                         break;
-                    case 0:
-                    case 2:
-                    case 25:
-                    case 46:
-                        if (Game1.gamePlayerMgr.gamePlayer[ID].highestWelnovoPhase < 8)
+                    case chars.CharMeta.Welnovo_Katana:
+                    case chars.CharMeta.Welnovo_Kama:
+                    case chars.CharMeta.Welnovo_Cloud:
+                    case chars.CharMeta.Welnovo_Syringe:
+                        if (Game1.gamePlayerMgr.gamePlayer[ID].highestWelnovoPhase < MainPlayer.WELNOVO_PHASE_GUN)
                         {
                             skipAmmoInfo = true;
                         }
@@ -217,11 +216,11 @@ namespace IxdaRo.hud
                             skipMagicInfo = false;
                         }
                         break;
-                    case 8:
-                    case 9:
-                    case 10:
-                    case 11:
-                    case 22:
+                    case chars.CharMeta.Gown_Crawl:
+                    case chars.CharMeta.Gown_Chair:
+                    case chars.CharMeta.Gown_Walk:
+                    case chars.CharMeta.Prison:
+                    case chars.CharMeta.Gown_Arm:
                         return;
                     default:
                         break;
