@@ -231,11 +231,11 @@ namespace IxdaRo.levels
                 {
                     Character player = Game1.character[0];
                     
-                    player.charMeta = player.charAnim.charMeta = 10;
+                    player.charMeta = player.charAnim.charMeta = CharMeta.Gown_Walk;
                     if (Game1.player.welnovoPhase >= 6)
-                        player.charMeta = player.charAnim.charMeta = 22;
+                        player.charMeta = player.charAnim.charMeta = CharMeta.Gown_Arm;
                     if (Game1.player.welnovoPhase >= 13)
-                        player.charMeta = player.charAnim.charMeta = 85;
+                        player.charMeta = player.charAnim.charMeta = CharMeta.Gown_Hobble;
 
                     player.cDef = player.charAnim.charDef = 6;
                     player.charAnim.SetAnim(player.GetMeta().idle_anim, player.charUpdate);
@@ -250,7 +250,7 @@ namespace IxdaRo.levels
         {
             Level curArcade = this.levels[currentTrack][currentLevel];
             Level curLevel;
-            int result = 0;
+            int charMeta = 0;
             int charDef;
 
             Game1.gamePlayerMgr.gamePlayer[ID].score = 0;
@@ -269,107 +269,107 @@ namespace IxdaRo.levels
             switch (Game1.arcade.player[ID])
             {
                 case 1:
-                    result = 5;
+                    charMeta = CharMeta.Dish;
                     switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.ShiftBlade:
-                            result = 5;
+                            charMeta = CharMeta.Dish;
                             break;
                         case InvItemName.MeatCleavers:
-                            result = 16;
+                            charMeta = CharMeta.Dish_Cleaver;
                             break;
                         case InvItemName.ViolenceHammer:
-                            result = 15;
+                            charMeta = CharMeta.Dish_Hammer;
                             break;
                         case InvItemName.TheGuillotine:
-                            result = 24;
+                            charMeta = CharMeta.Dish_Scissor;
                             break;
                         case InvItemName.Dekkentozter:
-                            result = 26;
+                            charMeta = CharMeta.Dish_Toaster;
                             break;
                     }
                     break;
                 case 2:
-                    result = 27;
+                    charMeta = CharMeta.Loic_Katana;
                     switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.ShiftBlade:
-                            result = 27;
+                            charMeta = CharMeta.Loic_Katana;
                             break;
                         case InvItemName.MeatCleavers:
-                            result = 29;
+                            charMeta = CharMeta.Loic_Cleaver;
                             break;
                         case InvItemName.ViolenceHammer:
-                            result = 28;
+                            charMeta = CharMeta.Loic_Hammer;
                             break;
                         case InvItemName.TheGuillotine:
-                            result = 30;
+                            charMeta = CharMeta.Loic_Scissors;
                             break;
                         case InvItemName.Dekkentozter:
-                            result = 31;
+                            charMeta = CharMeta.Loic_Toaster;
                             break;
                     }
                     break;
                 case 3:
-                    result = 32;
+                    charMeta = CharMeta.Hargreaves_Katana;
                     switch(curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.ShiftBlade:
-                            result = 32;
+                            charMeta = CharMeta.Hargreaves_Katana;
                             break;
                         case InvItemName.MeatCleavers:
-                            result = 34;
+                            charMeta = CharMeta.Hargreaves_Cleaver;
                             break;
                         case InvItemName.ViolenceHammer:
-                            result = 33;
+                            charMeta = CharMeta.Hargreaves_Hammer;
                             break;
                         case InvItemName.TheGuillotine:
-                            result = 35;
+                            charMeta = CharMeta.Hargreaves_Scissors;
                             break;
                         case InvItemName.Dekkentozter:
-                            result = 36;
+                            charMeta = CharMeta.Hargreaves_Toaster;
                             break;
                     }
                     break;
                 case 4:
-                    result = 37;
+                    charMeta = CharMeta.Mara_Katana;
                     switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.Conviction:
-                            result = 37;
+                            charMeta = CharMeta.Mara_Katana;
                             break;
                         case InvItemName.Kamakazi:
-                            result = 38;
+                            charMeta = CharMeta.Mara_Kama;
                             break;
                         case InvItemName.CloudSword:
-                            result = 39;
+                            charMeta = CharMeta.Mara_Cloud;
                             break;
                         case InvItemName.Painkiller:
-                            result = 76;
+                            charMeta = CharMeta.Mara_Syringe;
                             break;
                         case InvItemName.Claws:
-                            result = 79;
+                            charMeta = CharMeta.Mara_Claws;
                             break;
                     }
                     break;
                 default:
-                    result = 0;
+                    charMeta = CharMeta.Welnovo_Katana;
                     switch (curLevel.arcadeWeapon[ID, 0])
                     {
                         case InvItemName.Conviction:
-                            result = 0;
+                            charMeta = CharMeta.Welnovo_Katana;
                             break;
                         case InvItemName.Kamakazi:
-                            result = 2;
+                            charMeta = CharMeta.Welnovo_Kama;
                             break;
                         case InvItemName.CloudSword:
-                            result = 25;
+                            charMeta = CharMeta.Welnovo_Cloud;
                             break;
                         case InvItemName.Painkiller:
-                            result = 46;
+                            charMeta = CharMeta.Welnovo_Syringe;
                             break;
                         case InvItemName.Claws:
-                            result = 78;
+                            charMeta = CharMeta.Welnovo_Claws;
                             break;
                     }
                     break;
@@ -423,7 +423,7 @@ namespace IxdaRo.levels
                 }
             }
 
-            Game1.character[ID].Init(charDef, new Vector2(xPos, yPos), result, 0, Character.Team.GoodGuys);
+            Game1.character[ID].Init(charDef, new Vector2(xPos, yPos), charMeta, 0, Character.Team.GoodGuys);
             Game1.character[ID].FloorMe(Game1.character[ID].charUpdate.loc);
             Game1.character[ID].charKeys.idx = ID;
             if (Game1.netSession.IsClient() && ID == 1)
@@ -612,16 +612,16 @@ namespace IxdaRo.levels
                             switch (Game1.gamePlayerMgr.gamePlayer[ID].loadOut[0].weapon[0])
                             {
                                 case InvItemName.Conviction:
-                                    Game1.character[ID].charMeta = 0;
+                                    Game1.character[ID].charMeta = CharMeta.Welnovo_Katana;
                                     break;
                                 case InvItemName.Kamakazi:
-                                    Game1.character[ID].charMeta = 2;
+                                    Game1.character[ID].charMeta = CharMeta.Welnovo_Kama;
                                     break;
                                 case InvItemName.CloudSword:
-                                    Game1.character[ID].charMeta = 25;
+                                    Game1.character[ID].charMeta = CharMeta.Welnovo_Cloud;
                                     break;
                                 case InvItemName.Painkiller:
-                                    Game1.character[ID].charMeta = 46;
+                                    Game1.character[ID].charMeta = CharMeta.Welnovo_Syringe;
                                     break;
                             }
                             if (newLevel)
@@ -644,19 +644,19 @@ namespace IxdaRo.levels
                     switch (Game1.gamePlayerMgr.gamePlayer[ID].loadOut[0].weapon[0])
                     {
                         case InvItemName.ShiftBlade:
-                            Game1.character[ID].charMeta = 5;
+                            Game1.character[ID].charMeta = CharMeta.Dish;
                             break;
                         case InvItemName.MeatCleavers:
-                            Game1.character[ID].charMeta = 16;
+                            Game1.character[ID].charMeta = CharMeta.Dish_Cleaver;
                             break;
                         case InvItemName.ViolenceHammer:
-                            Game1.character[ID].charMeta = 15;
+                            Game1.character[ID].charMeta = CharMeta.Dish_Hammer;
                             break;
                         case InvItemName.TheGuillotine:
-                            Game1.character[ID].charMeta = 24;
+                            Game1.character[ID].charMeta = CharMeta.Dish_Scissor;
                             break;
                         case InvItemName.Dekkentozter:
-                            Game1.character[ID].charMeta = 26;
+                            Game1.character[ID].charMeta = CharMeta.Dish_Toaster;
                             break;
                     }
                     if (newLevel)
