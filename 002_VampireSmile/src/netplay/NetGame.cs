@@ -118,7 +118,7 @@ namespace IxdaRo.netplay
 			{
 				//== READ DATA ==
 
-				LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+				LocalNetworkGamer local = netSession.LocalGamers[0];
 				int sendTotal = 0;
 				int readamount = 0;
 
@@ -294,7 +294,7 @@ namespace IxdaRo.netplay
 
 									lock (Game1.menuMgr)
 									{
-										GameSettings.difficulty = 2;
+										GameSettings.difficulty = GameSettings.DIFFICULTY_NORMAL;
 										Game1.menuMgr.transGoal = MenuManager.TransitionGoal.Arcade;
 										Game1.menuMgr.transGoalLevel = NetPacker.ReadByte(this.reader);
 										Game1.menuMgr.transFrame = 1f;
@@ -449,11 +449,11 @@ namespace IxdaRo.netplay
 								break;
 
 							case DATA_MENU:
-								bool isMapIsle = Game1.menuMgr.levels[21].active;
+								bool isMapIsle = Game1.menuMgr.levels[(int)MenuManager.LevelTitle.CoopCampaign].active;
 
 								// No changing menu when you're in these sections
 								if (Game1.menuMgr.pauseMode ||
-									Game1.menuMgr.levels[46].active)
+									Game1.menuMgr.levels[(int)MenuManager.LevelTitle.ClientQuitYouSure].active)
 								{
 									NetPacker.ReadByte(this.reader);
 									NetPacker.ReadByte(this.reader);
@@ -468,29 +468,29 @@ namespace IxdaRo.netplay
 									// If it was a selection sent by the client,
 									// make sure to use the right order
 									int newMenuLevel = NetPacker.ReadByte(this.reader);
-									if (newMenuLevel == 39 ||
-										newMenuLevel == 52)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.HostLobby ||
+										newMenuLevel == (int)MenuManager.LevelTitle.HostQuitYouSure)
 									{
-										newMenuLevel = 36;
+										newMenuLevel = (int)MenuManager.LevelTitle.Lobby;
 									}
 
-									if (newMenuLevel == 21 && !isMapIsle)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.CoopCampaign && !isMapIsle)
 									{
 										Game1.worldMapMgr.Read("coop");
 									}
 
 									Game1.menuMgr.levels[newMenuLevel].active = true;
 									int selected = NetPacker.ReadByte(this.reader);
-									if (newMenuLevel == 14)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.ArcadeLevels)
 									{
-										Game1.levelMgr.currentTrack = 3;
+										Game1.levelMgr.currentTrack = levels.LevelManager.ARCADE;
 									}
-									if (newMenuLevel == 11)
+									if (newMenuLevel == (int)MenuManager.LevelTitle.CoopDifficulty)
 									{
-										Game1.levelMgr.currentTrack = 2;
+										Game1.levelMgr.currentTrack = levels.LevelManager.COOP_CAMPAIGN;
 										GameSettings.difficulty = selected;
 									}
-									if (newMenuLevel != 36)
+									if (newMenuLevel != (int)MenuManager.LevelTitle.Lobby)
 									{
 										Game1.menuMgr.levels[newMenuLevel].selected = selected;
 									}
@@ -787,7 +787,7 @@ namespace IxdaRo.netplay
 				netSession.StartGame();
 			}
 
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -812,7 +812,7 @@ namespace IxdaRo.netplay
 
 		internal void StartArcade(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -836,7 +836,7 @@ namespace IxdaRo.netplay
 
 		internal void SendEndLevel(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -860,7 +860,7 @@ namespace IxdaRo.netplay
 
 		internal void SendServerClick(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -884,7 +884,7 @@ namespace IxdaRo.netplay
 
 		internal void SendUberDead(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -908,7 +908,7 @@ namespace IxdaRo.netplay
 
 		internal void SendContinue(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -932,7 +932,7 @@ namespace IxdaRo.netplay
 
 		internal void SendTransition(NetworkSession networkSession, Vector2 loc, string dest, TransitionManager.TransitionDirection direction, int dirX, int dirY, int transitionOwner, int srcX, int srcY)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)networkSession.LocalGamers[0];
+			LocalNetworkGamer local = networkSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < networkSession.RemoteGamers.Count; i++)
@@ -969,7 +969,7 @@ namespace IxdaRo.netplay
 				netSession.StartGame();
 			}
 
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -995,7 +995,7 @@ namespace IxdaRo.netplay
 
 		internal void SendPickup(NetworkSession netSession, int name, bool used)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1029,7 +1029,7 @@ namespace IxdaRo.netplay
 
 		internal void SendCoopPickup(NetworkSession netSession, int name, int coopName)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1055,7 +1055,7 @@ namespace IxdaRo.netplay
 
 		internal void SendActivate(NetworkSession netSession, int m, int def)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1088,7 +1088,7 @@ namespace IxdaRo.netplay
 
 		internal void SendCharScript(NetworkSession netSession, ScriptCommand s, int ID)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1123,7 +1123,7 @@ namespace IxdaRo.netplay
 
 		internal void SendMask(NetworkSession netSession, Vector2 loc, Vector2 traj)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1149,7 +1149,7 @@ namespace IxdaRo.netplay
 
 		internal void SendLichFreakout(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1173,7 +1173,7 @@ namespace IxdaRo.netplay
 
 		internal void EndLichFreakout(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1197,7 +1197,7 @@ namespace IxdaRo.netplay
 
 		internal void SendSceneClick(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1221,7 +1221,7 @@ namespace IxdaRo.netplay
 
 		internal void SendPause(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1245,7 +1245,7 @@ namespace IxdaRo.netplay
 
 		internal void SendUnPause(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1267,9 +1267,9 @@ namespace IxdaRo.netplay
 			}
 		}
 
-		internal void SendPickupSprite(NetworkSession netSession, Vector2 vector2)
+		internal void SendPickupSprite(NetworkSession netSession, Vector2 loc)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1277,7 +1277,7 @@ namespace IxdaRo.netplay
 				NetworkGamer remote = netSession.RemoteGamers[i];
 
 				NetPacker.WriteByte(this.writer, DATA_PICKUP_SPRITE);
-				NetPacker.WriteVec2(writer, vector2);
+				NetPacker.WriteVec2(writer, loc);
 				NetPacker.WriteByte(this.writer, DATA_END);
 
 				sendTotal = UpdateSendtotal(sendTotal);
@@ -1294,7 +1294,7 @@ namespace IxdaRo.netplay
 
 		internal void SendClickToHostLoc(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1318,7 +1318,7 @@ namespace IxdaRo.netplay
 
 		internal void SendGuitar(NetworkSession netSession, string path)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1347,7 +1347,7 @@ namespace IxdaRo.netplay
 		/// </summary>
 		internal void SendGuitarRequest(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1371,7 +1371,7 @@ namespace IxdaRo.netplay
 
 		internal void SendBackToLobby(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1395,7 +1395,7 @@ namespace IxdaRo.netplay
 
 		internal void SendCreditsEnd(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1419,7 +1419,7 @@ namespace IxdaRo.netplay
 
 		internal void SendScore(NetworkSession netSession, long score)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1444,7 +1444,7 @@ namespace IxdaRo.netplay
 
 		internal void SendEndStuff(NetworkSession netSession, int idx, int kills, int maxCombo, long score, int damage)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1473,7 +1473,7 @@ namespace IxdaRo.netplay
 
 		internal void SendRestart(NetworkSession netSession)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
@@ -1497,7 +1497,7 @@ namespace IxdaRo.netplay
 
 		internal void SendEndLevelTime(NetworkSession netSession, float p)
 		{
-			LocalNetworkGamer local = (LocalNetworkGamer)netSession.LocalGamers[0];
+			LocalNetworkGamer local = netSession.LocalGamers[0];
 			int sendTotal = 0;
 
 			for (int i = 0; i < netSession.RemoteGamers.Count; i++)
