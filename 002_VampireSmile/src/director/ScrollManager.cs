@@ -19,7 +19,7 @@ namespace director
         public static float zoom = PLAY_ZOOM;
 
         // horizontal screen offset of everything placed through GetScreenLoc
-        public static float xoff3;
+        public static float screenOffsetX;
 
         // camera shake that CamManager keeps between frames
         public static Vector2 camOffset;
@@ -38,7 +38,7 @@ namespace director
             screenSize = size;
             scroll = Vector2.Zero;
             zoom = PLAY_ZOOM;
-            xoff3 = 0f;
+            screenOffsetX = 0f;
             UpdateCannedValues();
         }
 
@@ -62,7 +62,7 @@ namespace director
 
         public static Vector2 GetScreenLoc(Vector2 loc, float depth)
         {
-            return (loc - scroll) * GetSize(depth) + screenSize / 2f + new Vector2(xoff3, 0f);
+            return (loc - scroll) * GetSize(depth) + screenSize / 2f + new Vector2(screenOffsetX, 0f);
         }
 
         public static Vector2 GetRealLoc(Vector2 screenLoc)
@@ -72,7 +72,7 @@ namespace director
 
         public static Vector2 GetRealLoc(Vector2 screenLoc, float depth)
         {
-            return (screenLoc - new Vector2(xoff3, 0f) - screenSize / 2f) / GetSize(depth) + scroll;
+            return (screenLoc - new Vector2(screenOffsetX, 0f) - screenSize / 2f) / GetSize(depth) + scroll;
         }
     }
 }

@@ -338,7 +338,7 @@ namespace IxdaRo.gameRender
 
         public static void Draw(GraphicsDeviceManager dev, Character[] c, GameMap gameMap, SpriteBatch sprite, SpriteManager spriteMan, Texture2D spritesTex, GraphicsDeviceManager graphics)
         {
-            ScrollManager.xoff3 = 0;
+            ScrollManager.screenOffsetX = 0;
             if (Game1.loader.loadingStuff)
             {
                 dev.GraphicsDevice.Clear(Color.Black);
