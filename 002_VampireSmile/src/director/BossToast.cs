@@ -9,8 +9,8 @@ namespace IxdaRo.director
 	public class BossToast
 	{
 		public float frame = -1;
-		public StringBuilder s1;
-		public StringBuilder s2;
+		public StringBuilder title;
+		public StringBuilder subtitle;
 		public bool needsImprint = false;
 
 		public BossToast()
@@ -18,12 +18,12 @@ namespace IxdaRo.director
 
 		}
 
-		public void Init(string s1, string s2, int boss)
+		public void Init(string title, string subtitle, int boss)
 		{
-			Init(s1, s2, boss, false);
+			Init(title, subtitle, boss, false);
 		}
 
-		public void Init(string s1, string s2, int boss, bool netInduced)
+		public void Init(string title, string subtitle, int boss, bool netInduced)
 		{
 			if (Game1.netSession.IsHost())
 			{
@@ -36,8 +36,8 @@ namespace IxdaRo.director
 			}
 
 
-			this.s1 = new StringBuilder(s1);
-			this.s2 = new StringBuilder(s2);
+			this.title = new StringBuilder(title);
+			this.subtitle = new StringBuilder(subtitle);
 
 			frame = 0;
 		}

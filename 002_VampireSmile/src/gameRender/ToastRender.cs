@@ -56,8 +56,8 @@ namespace IxdaRo.gameRender
 
             Text.DrawBlockyTwoLines(sprite, new Vector2(ScrollManager.screenSize.X - 880, ScrollManager.screenSize.Y - 400 - shakeHor),
                 700,
-                Game1.camMgr.bossToast.s1,
-                Game1.camMgr.bossToast.s2,
+                Game1.camMgr.bossToast.title,
+                Game1.camMgr.bossToast.subtitle,
                 1);
             SpriteTools.BeginAlpha();
             for (int i = 0; i < 32; i++)
