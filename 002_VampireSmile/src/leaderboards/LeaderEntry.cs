@@ -14,8 +14,8 @@ namespace IxdaRo.leaderboards
         public System.Text.StringBuilder time;
         public long rank;
         public bool exists;
-        public int w1;
-        public int w2;
+        public int weapon1;
+        public int weapon2;
         public int character;
         public Gamer gamer;
 
@@ -24,7 +24,7 @@ namespace IxdaRo.leaderboards
             Init(rank, gamer, name, score, ntime, -1, -1, -1);
         }
         
-        public void Init(long rank, Gamer gamer, string name, long score, long ntime, int w1, int w2, int character)
+        public void Init(long rank, Gamer gamer, string name, long score, long ntime, int weapon1, int weapon2, int character)
         {
             exists = true;
             this.rank = rank;
@@ -56,8 +56,8 @@ namespace IxdaRo.leaderboards
             }
             this.name = new System.Text.StringBuilder(name);
             this.score = score;
-            this.w1 = w1;
-            this.w2 = w2;
+            this.weapon1 = weapon1;
+            this.weapon2 = weapon2;
             this.character = character;
             this.gamer = gamer;
         }
@@ -98,7 +98,7 @@ namespace IxdaRo.leaderboards
                 for (int i = 0; i < 2; i++)
                 {
                     InvCatalog.InvItemName invItemName = InvCatalog.InvItemName.Conviction;
-                    invItemName = DishChallenge.ItemNameFromDishChallenge(character, i == 0 ? w1 : w2);
+                    invItemName = DishChallenge.ItemNameFromDishChallenge(character, i == 0 ? weapon1 : weapon2);
                     sprite.Draw(Game1.itemsTex, offset + new Vector2(displayx + ((i + 1) * 32), 0), Game1.invCatalog.GetInvitemRect(invItemName), new Color(1f, 1f, 1f, alpha), 0, new Vector2(), 0.125f, SpriteEffects.None, 1);
                 }
             }
