@@ -151,12 +151,12 @@ namespace IxdaRo
         public static LocString locs;
         private bool inviteHandled = false;
         public static float handlingInvite = 0f;
-        public static InviteAcceptedEventArgs ie;
+        public static InviteAcceptedEventArgs inviteArgs;
         
         public void HandleInvite(object sender, EventArgs e)
         {
             handlingInvite = 2f;
-            ie = ((InviteAcceptedEventArgs)(e));
+            inviteArgs = ((InviteAcceptedEventArgs)(e));
         }
         
         public void SignedIn(object sender, SignedInEventArgs e)
@@ -594,16 +594,16 @@ namespace IxdaRo
         
         private void FinishHandleInvite()
         {
-            if ((Game1.ie.IsCurrentSession == false))
+            if ((Game1.inviteArgs.IsCurrentSession == false))
             {
-                SignedInGamer invitedGamer = Game1.ie.Gamer;
+                SignedInGamer invitedGamer = Game1.inviteArgs.Gamer;
                 SignedInGamer indexGamer = IxdaRo.guidestuff.GuideStuff.GetSignedInGamerAtIndex(((int)(invitedGamer.PlayerIndex)));
                 if (((invitedGamer != null) && (indexGamer != null) && (invitedGamer.Gamertag == indexGamer.Gamertag)))
                 {
-                    Game1.mainPlayer[0] = ((int)(Game1.ie.Gamer.PlayerIndex));
+                    Game1.mainPlayer[0] = ((int)(Game1.inviteArgs.Gamer.PlayerIndex));
                     Game1.menuMgr.MenuReset();
                     Game1.menuMgr.SetLevel(MenuManager.LevelTitle.Lobby);
-                    Game1.netSession.JoinInvite(Game1.ie);
+                    Game1.netSession.JoinInvite(Game1.inviteArgs);
                 }
             }
             Game1.handlingInvite = 0f;

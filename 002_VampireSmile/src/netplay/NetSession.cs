@@ -622,7 +622,7 @@ namespace IxdaRo.netplay
             return false;
         }
 
-        internal void JoinInvite(InviteAcceptedEventArgs ie)
+        internal void JoinInvite(InviteAcceptedEventArgs inviteArgs)
         {
             try
             {
@@ -634,7 +634,7 @@ namespace IxdaRo.netplay
                 }
                 
                 List<SignedInGamer> localGamers = new List<SignedInGamer>();
-                localGamers.Add(ie.Gamer);
+                localGamers.Add(inviteArgs.Gamer);
                 result = NetworkSession.BeginJoinInvited(localGamers, null, null);
                 state = State.JoiningInvited;
                 Game1.menuMgr.messageMgr.Kill();
