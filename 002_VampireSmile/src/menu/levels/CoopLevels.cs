@@ -14,9 +14,9 @@ namespace IxdaRo.menu.levels
         {
             heading = new System.Text.StringBuilder(WelnovoText.selectLevel);
 
-            item = new MenuItem[Game1.levelMgr.levels[(int)Level.LevelType.CoopLevel].Count + 2];
+            item = new MenuItem[Game1.levelMgr.levels[LevelManager.COOP_CAMPAIGN].Count + 2];
             int i = 0;
-            foreach (Level level in Game1.levelMgr.levels[(int)Level.LevelType.CoopLevel])
+            foreach (Level level in Game1.levelMgr.levels[LevelManager.COOP_CAMPAIGN])
             {
                 item[i] = new MenuItem("", level.name);
                 i++;
