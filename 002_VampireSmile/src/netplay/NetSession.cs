@@ -451,7 +451,6 @@ namespace IxdaRo.netplay
         {
             EndGuitarAndStuff();
 
-            // level 39 is the mp campaign type lev
             if ((int)GameState.state == (int)GameState.State.Menu)
             {
                 if (Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active)
@@ -545,7 +544,6 @@ namespace IxdaRo.netplay
         {
             EndGuitarAndStuff();
 
-            // level 39 is the mp campaign type lev
             if ((int)GameState.state == (int)GameState.State.Menu)
             {
                 if (Game1.menuMgr.levels[(int)MenuManager.LevelTitle.HostLobby].active)
