@@ -27,7 +27,7 @@ namespace IxdaRo
         }
 
         // true with the given chance (0: never, 1: always)
-        public static bool CointToss(float chance)
+        public static bool CoinToss(float chance)
         {
             return rand.NextDouble() < chance;
         }

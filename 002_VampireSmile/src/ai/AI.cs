@@ -140,11 +140,11 @@ namespace IxdaRo.ai
 										c[ID].charKeys.keyJump = true;
 									else
 									{
-										if (Rand.CointToss(0.33f))
+										if (Rand.CoinToss(0.33f))
 											c[ID].charKeys.keyAttack = true;
 										else
 										{
-											if (Rand.CointToss(0.5f))
+											if (Rand.CoinToss(0.5f))
 												c[ID].charKeys.keyStrong = true;
 											else
 												c[ID].charKeys.keyJump = true;
@@ -162,11 +162,11 @@ namespace IxdaRo.ai
 										c[ID].charKeys.keyJump = true;
 									else
 									{
-										if (Rand.CointToss(0.33f))
+										if (Rand.CoinToss(0.33f))
 											c[ID].charKeys.keyAttack = true;
 										else
 										{
-											if (Rand.CointToss(0.5f))
+											if (Rand.CoinToss(0.5f))
 												c[ID].charKeys.keyStrong = true;
 											else
 												c[ID].charKeys.keyJump = true;
@@ -195,7 +195,7 @@ namespace IxdaRo.ai
 								{
 									if (c[ID].charUpdate.face == 0)
 									{
-										if (Rand.CointToss(0.5f))
+										if (Rand.CoinToss(0.5f))
 											c[ID].charKeys.keyAttack = true;
 										else
 											c[ID].charKeys.keyStrong = true;
@@ -207,7 +207,7 @@ namespace IxdaRo.ai
 								{
 									if (c[ID].charUpdate.face == 1)
 									{
-										if (Rand.CointToss(0.5f))
+										if (Rand.CoinToss(0.5f))
 											c[ID].charKeys.keyAttack = true;
 										else
 											c[ID].charKeys.keyStrong = true;
@@ -562,7 +562,7 @@ namespace IxdaRo.ai
 							else
 							{
 								count++;
-								if (Rand.CointToss(1/(float)count))
+								if (Rand.CoinToss(1/(float)count))
 									closest = i;
 							}
 						}

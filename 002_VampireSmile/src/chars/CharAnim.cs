@@ -290,7 +290,7 @@ namespace IxdaRo.chars
                             Game1.spriteMan.AddSprite((int)SpriteManager.Index.Spark, 
                                 c.charUpdate.loc + Rand.GetRandomVec2(-50.0f, 50.0f, -80.0f, -40.0f),
                                 Rand.GetRandomVec2(-100.0f, 100.0f, -100.0f, 100.0f),
-                                Rand.GetRandomFloat(2, 3), Rand.CointToss(0.5f) ? (int)(Sprite.Color.Blue) : (int)(Sprite.Color.White));
+                                Rand.GetRandomFloat(2, 3), Rand.CoinToss(0.5f) ? (int)(Sprite.Color.Blue) : (int)(Sprite.Color.White));
                 }
             }
 

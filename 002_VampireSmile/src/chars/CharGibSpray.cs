@@ -128,14 +128,14 @@ namespace IxdaRo.chars
                             giblet[i].frame -=
                                 FMan.frameTime * 0.4f;
                         }
-                        if (Rand.CointToss(0.1f))
+                        if (Rand.CoinToss(0.1f))
                             Game1.spriteMan.AddWallblood(giblet[i].loc);
 
                         if (sprayType == CharTrigs.SprayType.Blood || sprayType == CharTrigs.SprayType.Giantblood)
                         {
                             if ((int)(prevFrame * 30) !=
                                 (int)(giblet[i].frame * 30) &&
-                                Rand.CointToss(0.1f))
+                                Rand.CoinToss(0.1f))
                                 Game1.spriteMan.AddSprite(7, giblet[i].loc, giblet[i].traj * 0.1f, 1, -1, c.ID);
                         }
                         for (int p = 0; p < 2; p++)

@@ -401,7 +401,7 @@ namespace IxdaRo.chars
                         if (targ > -1)
                         {
                             if (((s.command == ScriptCommandParser.Command.RandomShoulderWarp) &&
-                                 (Rand.CointToss(0.25f) ||
+                                 (Rand.CoinToss(0.25f) ||
                                   (Game1.character[targ].charUpdate.loc.Y < charUpdate.loc.Y))) ||
                                 (s.command == ScriptCommandParser.Command.ShoulderWarp))
                             {
@@ -528,21 +528,21 @@ namespace IxdaRo.chars
                     }
                     break;
                 case ScriptCommandParser.Command.IfR25Goto:
-                    if (Rand.CointToss(0.25f))
+                    if (Rand.CoinToss(0.25f))
                     {
                         charAnim.GotoFrame(s.iParam);
                         frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfR50Goto:
-                    if (Rand.CointToss(0.5f))
+                    if (Rand.CoinToss(0.5f))
                     {
                         charAnim.GotoFrame(s.iParam);
                         frameJumped = true;
                     }
                     break;
                 case ScriptCommandParser.Command.IfR75Goto:
-                    if (Rand.CointToss(0.75f))
+                    if (Rand.CoinToss(0.75f))
                     {
                         charAnim.GotoFrame(s.iParam);
                         frameJumped = true;

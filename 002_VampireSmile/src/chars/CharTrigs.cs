@@ -69,7 +69,7 @@ namespace IxdaRo.chars {
                     }
 
                     total += 1;
-                    if (Rand.CointToss(1 / total)) {
+                    if (Rand.CoinToss(1 / total)) {
                         int headIdx = part.idx / 64;
 
                         Rectangle frameRect = new Rectangle();
@@ -125,7 +125,7 @@ namespace IxdaRo.chars {
                     }
 
                     total += 1;
-                    if (Rand.CointToss(1 / total)) {
+                    if (Rand.CoinToss(1 / total)) {
                         int headIdx = part.idx / 64;
 
                         Rectangle frameRect = new Rectangle();
@@ -181,7 +181,7 @@ namespace IxdaRo.chars {
                     }
 
                     total += 1;
-                    if (Rand.CointToss(1 / total)) {
+                    if (Rand.CoinToss(1 / total)) {
                         int headIdx = part.idx / 64;
 
                         Rectangle frameRect = new Rectangle();
@@ -529,7 +529,7 @@ namespace IxdaRo.chars {
                                     } else {
                                         hasGibSpray = true;
                                         if (c.GetMeta().isCyborg) {
-                                            if (Rand.CointToss(0.5f)) {
+                                            if (Rand.CoinToss(0.5f)) {
                                                 Game1.spriteMan.AddSprite((int)sprites.SpriteManager.Index.Spark, loc_Location, paramDir2 +
                                                     Game1.spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                                     15 * part.scaling.X * (Rand.GetRandomFloat(0.5f, 2)), 1, 0, c.ID);
@@ -539,7 +539,7 @@ namespace IxdaRo.chars {
 
                                     if (loc.X > global::director.ScrollManager.GetRealLoc(Vector2.Zero).X &&
                                         loc.X < global::director.ScrollManager.GetRealLoc(global::director.ScrollManager.screenSize).X &&
-                                        Rand.CointToss(0.1f)) {
+                                        Rand.CoinToss(0.1f)) {
                                         if (c.GetMeta().isRobot) {
                                             Game1.spriteMan.AddCamsplat(sprites.camsplat.CamSplat.CamSplatType.Dust);
                                         } else {
@@ -552,7 +552,7 @@ namespace IxdaRo.chars {
                                         Game1.spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                         0.1f * part.scaling.X, charMeta.GetSpark(), c.ID);
 
-                                    if (Rand.CointToss(0.1f) && !c.GetMeta().isRobot) {
+                                    if (Rand.CoinToss(0.1f) && !c.GetMeta().isRobot) {
                                         Game1.spriteMan.AddCamsplat(sprites.camsplat.CamSplat.CamSplatType.Blood);
                                     }
                                     break;
@@ -1016,7 +1016,7 @@ namespace IxdaRo.chars {
                                 spriteMan.AddSprite(51, loc_Location, spriteMan.GetTrajFromFaceRot(face, loc_Rotation) * 30, 0, 0, ID);
                                 break;
                             case 7: //spray
-                                if (Rand.CointToss(0.02f))
+                                if (Rand.CoinToss(0.02f))
                                     spriteMan.MakeSquirt(loc_Location, spriteMan.GetTrajFromFaceRot(face, loc_Rotation) *
                                         0.1f * part.scaling.X, charMeta.GetSpark(), 1, c.ID);
                                 break;
@@ -1148,7 +1148,7 @@ namespace IxdaRo.chars {
                                     spriteMan.AddSprite(11, loc_Location - vel * 0.01f,
                                         vel, 0, 0, ID);
 
-                                    if (Rand.CointToss(0.5f)) {
+                                    if (Rand.CoinToss(0.5f)) {
                                         Game1.spriteMan.AddSprite(18, loc_Location +
                                             spriteMan.GetTrajFromFaceRot(face, loc_Rotation + Rand.GetRandomFloat(-0.1f, 0.1f)) *
                                             Rand.GetRandomFloat(0, 1), Rand.GetRandomVec2(-10, 10, -40, 0), Rand.GetRandomFloat(0.4f, 0.6f), 0, ID);
@@ -1191,7 +1191,7 @@ namespace IxdaRo.chars {
                                     IxdaRo.audio.Sound.PlaySnd(IxdaRo.audio.Sound.Category.FX, "auto");
                                     IxdaRo.director.QuakeManager.SetBright(0.1f);
 
-                                    if (Rand.CointToss(0.5f)) {
+                                    if (Rand.CoinToss(0.5f)) {
                                         Game1.spriteMan.AddSprite(18, loc_Location +
                                             spriteMan.GetTrajFromFaceRot(face, loc_Rotation + Rand.GetRandomFloat(-0.1f, 0.1f)) *
                                             Rand.GetRandomFloat(0, 1), Rand.GetRandomVec2(-10, 10, -40, 0), Rand.GetRandomFloat(0.4f, 0.6f), 0, 0);
@@ -1344,11 +1344,11 @@ namespace IxdaRo.chars {
                                     Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex,
                                     1, "headfall", "headland", 0.35f, map, 0, 0,
                                     c.charUpdate.lastHitBy, -1);
-                                if (Rand.CointToss(0.5f))
+                                if (Rand.CoinToss(0.5f))
                                     IxdaRo.audio.Sound.PlaySpray();
-                                if (Rand.CointToss(0.5f))
+                                if (Rand.CoinToss(0.5f))
                                     IxdaRo.audio.Sound.PlayChunk();
-                                if (Rand.CointToss(0.5f))
+                                if (Rand.CoinToss(0.5f))
                                     IxdaRo.audio.Sound.PlayCrush();
                                 break;
                             case 71:
@@ -1359,11 +1359,11 @@ namespace IxdaRo.chars {
                                     Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex,
                                     1, "armfall", "armland", 0.35f, map, 0, 0,
                                     c.charUpdate.lastHitBy, -1);
-                                if (Rand.CointToss(0.5f))
+                                if (Rand.CoinToss(0.5f))
                                     IxdaRo.audio.Sound.PlaySpray();
-                                if (Rand.CointToss(0.5f))
+                                if (Rand.CoinToss(0.5f))
                                     IxdaRo.audio.Sound.PlayChunk();
-                                if (Rand.CointToss(0.5f))
+                                if (Rand.CoinToss(0.5f))
                                     IxdaRo.audio.Sound.PlayCrush();
                                 break;
                             case 73: //gibs
@@ -1377,19 +1377,19 @@ namespace IxdaRo.chars {
                                         if (IxdaRo.player.GameSettings.difficulty >= IxdaRo.player.GameSettings.DIFFICULTY_NORMAL) {
                                             switch (IxdaRo.player.GameSettings.difficulty) {
                                                 case IxdaRo.player.GameSettings.DIFFICULTY_NORMAL:
-                                                    if (Rand.CointToss(0.2f))
+                                                    if (Rand.CoinToss(0.2f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
                                                 case IxdaRo.player.GameSettings.DIFFICULTY_NINJA:
-                                                    if (Rand.CointToss(0.5f))
+                                                    if (Rand.CoinToss(0.5f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
                                                 case IxdaRo.player.GameSettings.DIFFICULTY_SAMURAI:
-                                                    if (Rand.CointToss(0.9f))
+                                                    if (Rand.CoinToss(0.9f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
                                                 case IxdaRo.player.GameSettings.DIFFICULTY_SPEEDRUN:
-                                                    if (Rand.CointToss(0.7f))
+                                                    if (Rand.CoinToss(0.7f))
                                                         dragonMemeToSpawn = 46;
                                                     break;
                                             }

@@ -1726,7 +1726,7 @@ namespace IxdaRo.chars
                                                     }
                                                     if (continuation)
                                                     {
-                                                        if (Rand.CointToss(0.5f))
+                                                        if (Rand.CoinToss(0.5f))
                                                         {
                                                             Sound.PlaySnd(Sound.Category.FX, "zbomb");
                                                         }

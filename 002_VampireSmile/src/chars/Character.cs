@@ -245,7 +245,7 @@ namespace IxdaRo.chars
             charUpdate.isSuicidal = false;
             if (this.GetMeta().suicide_anim != "")
             {
-                if (Rand.CointToss(0.5f))
+                if (Rand.CoinToss(0.5f))
                 {
                     charUpdate.isSuicidal = true;
                 }

@@ -445,7 +445,7 @@ namespace IxdaRo.director
                                 }
                                 scrollGoal.Y = y;
                             }
-                            if (Rand.CointToss(0.1f))
+                            if (Rand.CoinToss(0.1f))
                             {
                                 QuakeManager.SetBright(0.1f);
                                 if ((frameStep > 0f) && (ScrollManager.zoom < 3f))

@@ -37,10 +37,10 @@ namespace IxdaRo.eightbit
 			staticFrame -= FMan . frameTime;
 			if ( staticFrame <= 0 ) {
 				Game1 . eightBitGame . staticFrame = 0.5f;
-				if ( Rand . CointToss ( 0.3f ) ) {
+				if ( Rand . CoinToss ( 0.3f ) ) {
 					Sound . PlaySnd ( Sound . Category . FX, "static1" );
 				}
-				else if ( Rand . CointToss ( 0.5f ) ) {
+				else if ( Rand . CoinToss ( 0.5f ) ) {
 					Sound . PlaySnd ( Sound . Category . FX, "static2" );
 				}
 				else {
@@ -86,7 +86,7 @@ namespace IxdaRo.eightbit
 				for ( int i = 2; i < 16; i ++ ) {
 					if ( eightBitchar [ i ] . exists == false ) {
 						if ( monsters > 0 ) {
-							if ( Rand . CointToss ( 0.5f ) ) {
+							if ( Rand . CoinToss ( 0.5f ) ) {
 								eightBitchar [ i ] . Init ( new Vector2 ( Rand . GetRandomFloat ( -500, 00 ), 00 ), map + 2, 1 );
 							}
 							else {

@@ -59,7 +59,7 @@ namespace IxdaRo.gameRender
 						sprite.Draw(drawTex, new Rectangle(-32 * a, -16 * a, (int)global::director.ScrollManager.screenSize.X + 72 * a, (int)global::director.ScrollManager.screenSize.Y + 32 * a), new Color(new Vector4(1, 1, 1, 0.3f)));
 					}
 
-					if (Rand.CointToss(0.1f))
+					if (Rand.CoinToss(0.1f))
 					{
 						int k = Rand.GetRandomInt(1, 6);
 						for (int a = 0; a < k; a++)

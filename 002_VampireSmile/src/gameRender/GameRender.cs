@@ -715,7 +715,7 @@ namespace IxdaRo.gameRender
                 {
                     sprite.Draw(spritesTex, Rand.GetRandomVec2(0, ScrollManager.screenSize.X, ScrollManager.screenSize.Y / 2f, ScrollManager.screenSize.Y / 2f),
                         new Rectangle(160 + Rand.GetRandomInt(0, 32), Rand.GetRandomInt(0, 3) * 32, 32, 32), new Color(0, 0, 0, Rand.GetRandomFloat(0, 0.5f)), 1.57f, new Vector2(16, 16),
-                        new Vector2(100, 0.1f), Rand.CointToss(0.5f) ? SpriteEffects.FlipHorizontally : SpriteEffects.None, 1);
+                        new Vector2(100, 0.1f), Rand.CoinToss(0.5f) ? SpriteEffects.FlipHorizontally : SpriteEffects.None, 1);
                 }
             }
 

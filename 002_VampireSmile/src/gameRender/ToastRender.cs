@@ -39,7 +39,7 @@ namespace IxdaRo.gameRender
 
 
             float shakeHor = 0;
-            if (Rand.CointToss(0.01f))
+            if (Rand.CoinToss(0.01f))
             {
                 shakeHor = Rand.GetRandomInt(0, 20);
             }

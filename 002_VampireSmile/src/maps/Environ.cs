@@ -44,7 +44,7 @@ namespace IxdaRo.maps
                 Ship s = ship[i];
                 s.depth = Rand.GetRandomFloat(4f, 8f);
                 s.loc = ScrollManager.GetRealLoc(Rand.GetRandomVec2(0, ScrollManager.screenSize.X, 0, ScrollManager.screenSize.Y * 0.6f), s.depth);
-                s.traj = new Vector2(Rand.GetRandomFloat(50f, 200f) * (Rand.CointToss(0.5f) ? -1 : 1), 0);
+                s.traj = new Vector2(Rand.GetRandomFloat(50f, 200f) * (Rand.CoinToss(0.5f) ? -1 : 1), 0);
             }
         }
 

@@ -463,11 +463,11 @@ namespace IxdaRo.maps
 						if (Game1.eightBitGame.staticFrame <= 0f)
 							{
 							Game1.eightBitGame.staticFrame = 0.5f;
-							if (Rand.CointToss(0.3f))
+							if (Rand.CoinToss(0.3f))
 								{
 								Sound.PlaySnd(Sound.Category.FX, "static1");
 								}
-							else if (Rand.CointToss(0.5f))
+							else if (Rand.CoinToss(0.5f))
 								{
 								Sound.PlaySnd(Sound.Category.FX, "static2");
 								}
@@ -509,7 +509,7 @@ namespace IxdaRo.maps
 								break;
 							}
 						}
-					else if (Rand.CointToss(0.1f))
+					else if (Rand.CoinToss(0.1f))
 						{
 						Game1.killManager.DoKill(0);
 						}
@@ -550,10 +550,10 @@ namespace IxdaRo.maps
 					{
 					goresploded = 2f;
 					}
-				else if (goresploded >= 1f && (int)(prevGoresploded * 40) != (int)(goresploded * 40) && Rand.CointToss(0.8f))
+				else if (goresploded >= 1f && (int)(prevGoresploded * 40) != (int)(goresploded * 40) && Rand.CoinToss(0.8f))
 					{
 					Vector2 fallLoc = new Vector2(Rand.GetRandomFloat(ScrollManager.GetRealLoc(default(Vector2), 1f).X, ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, 0), 1f).X), ScrollManager.GetRealLoc(default(Vector2), 1f).Y);
-					if (Rand.CointToss(0.5f))
+					if (Rand.CoinToss(0.5f))
 						{
 						Game1.spriteMan.AddGib(fallLoc, Rand.GetRandomVec2(-50f, 50f, 0f, 100f), Rand.GetRandomInt(0, 2), Game1.charMeta[CharMeta.Zombie].headTex, Game1.charMeta[CharMeta.Zombie].torsoTex, Game1.charMeta[CharMeta.Zombie].legsTex, Game1.charMeta[CharMeta.Zombie].weapTex, 1, "headfall", "headland", 0.35f, CurMap(), 0, 0, -1, -1);
 						}
@@ -707,7 +707,7 @@ namespace IxdaRo.maps
 						actuallyBlueLightval = 1f;
 						}
 					}
-				if (actuallyBlueLightval > 0.5f && (int)(prevFrame * 50) != (int)(frame * 50) && Rand.CointToss(0.15f))
+				if (actuallyBlueLightval > 0.5f && (int)(prevFrame * 50) != (int)(frame * 50) && Rand.CoinToss(0.15f))
 					{
 					Vector2 spawnTopLeft = ScrollManager.GetRealLoc(new Vector2(0, -100), 1);
 					Vector2 spawnBottomRight = ScrollManager.GetRealLoc(new Vector2(ScrollManager.screenSize.X, ScrollManager.screenSize.Y / 2), 1);

@@ -1084,7 +1084,7 @@ namespace IxdaRo.maps
                                                     break;
                                             }
                                             Color c = color;
-                                            if (Rand.CointToss(0.5f))
+                                            if (Rand.CoinToss(0.5f))
                                             {
                                                 c.R /= 2;
                                                 c.G /= 2;
@@ -1191,7 +1191,7 @@ namespace IxdaRo.maps
 
                                             DrawMapSeg(sprite, mapTex[16],
                                                 loc
-                                                + (Rand.CointToss(0.1f) ? Rand.GetRandomVec2(0, 0, -5, -1) : Vector2.Zero),
+                                                + (Rand.CoinToss(0.1f) ? Rand.GetRandomVec2(0, 0, -5, -1) : Vector2.Zero),
                                                 new Rectangle(672 + (sd.flags == 70 ? Map.ICELL : 0), vizcl2 * 36, 56, 36),
                                                 green ? new Color(0, 1f, 0, 1f - n * 0.5f) : (new Color(1f, 1f, 1f, 1f - n * 0.5f)),
                                                 0, new Vector2(0, 0), ScrollManager.GetSize(zoom) * scale, SpriteEffects.None, 1f);
@@ -1208,7 +1208,7 @@ namespace IxdaRo.maps
                                         float stat = krzzl * 6 - vizcl22;
                                         DrawMapSeg(sprite, mapTex[15],
                                             loc
-                                            + (Rand.CointToss(0.1f) ? Rand.GetRandomVec2(0, 0, -5, -1) : Vector2.Zero),
+                                            + (Rand.CoinToss(0.1f) ? Rand.GetRandomVec2(0, 0, -5, -1) : Vector2.Zero),
                                             new Rectangle((vizcl22 % 2) * Map.ICELL, 1130 + (vizcl22 / 2)*50, Map.ICELL, 50),
                                             green ? new Color(0, 1f, 0, 1f) : new Color(1f, 1f, 1f, 1f),
                                             0, new Vector2(0, 0), ScrollManager.GetSize(zoom) * scale * (sd.flags == 62 ? 1.5f : 1f), SpriteEffects.None, 1f);
@@ -1248,12 +1248,12 @@ namespace IxdaRo.maps
                                                 pan = (0.4f - krzzl) * 10;
                                             DrawMapSeg(sprite, mapTex[16],
                                             loc,
-                                            new Rectangle(352+ (Rand.CointToss(0.5f) ? 96 : 0) + Rand.GetRandomInt(0,48), 352+ Rand.GetRandomInt(0, 32), 48, 32),
+                                            new Rectangle(352+ (Rand.CoinToss(0.5f) ? 96 : 0) + Rand.GetRandomInt(0,48), 352+ Rand.GetRandomInt(0, 32), 48, 32),
                                             green ? new Color(0, 1f, 0, pan) : new Color(1f, 1f, 1f, pan),
                                             0, 
                                             new Vector2(0,0),
                                             ScrollManager.GetSize(zoom) * scale * new Vector2(0.68f, 0.78f) * 2 * (sd.flags == 62 ? 1.5f : 1f),
-                                            (Rand.CointToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
+                                            (Rand.CoinToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
                                         }
                                         if (krzzl >= 0.5f && krzzl < 0.52f)
                                         {
@@ -1268,7 +1268,7 @@ namespace IxdaRo.maps
                                                 0, 
                                                 new Vector2(0, 0),
                                                 ScrollManager.GetSize(zoom) * scale * new Vector2(0.68f, 0.78f) * (96f/tri.Width) * (sd.flags == 62 ? 1.5f : 1f),
-                                                (Rand.CointToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
+                                                (Rand.CoinToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
                                         }
                                         if ((krzzl >= 0.6f && krzzl < 0.62f) || (krzzl > 0.63f && krzzl < 0.64f))
                                         {
@@ -1283,7 +1283,7 @@ namespace IxdaRo.maps
                                                 0,
                                                 new Vector2(0, 0),
                                                 ScrollManager.GetSize(zoom) * scale * new Vector2(0.68f, 0.78f) * (96f / tri.Width) * (sd.flags == 62 ? 1.5f : 1f),
-                                                (Rand.CointToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
+                                                (Rand.CoinToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
                                         }
                                         if (krzzl >= 0.7f && krzzl < 1f)
                                         {
@@ -1294,12 +1294,12 @@ namespace IxdaRo.maps
                                                 pan = (1f - krzzl) * 10;
                                             DrawMapSeg(sprite, mapTex[16],
                                             loc,
-                                            new Rectangle(352 + (Rand.CointToss(0.5f) ? 96 : 0) + Rand.GetRandomInt(0, 48), 352 + Rand.GetRandomInt(0, 32), 48, 32),
+                                            new Rectangle(352 + (Rand.CoinToss(0.5f) ? 96 : 0) + Rand.GetRandomInt(0, 48), 352 + Rand.GetRandomInt(0, 32), 48, 32),
                                             green ? new Color(0, 1f, 0, pan) : new Color(1f, 1f, 1f, pan),
                                             0,
                                             new Vector2(0, 0),
                                             ScrollManager.GetSize(zoom) * scale * new Vector2(0.68f, 0.78f) * 2 * (sd.flags == 62 ? 1.5f : 1f),
-                                            (Rand.CointToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
+                                            (Rand.CoinToss(0.5f) ? SpriteEffects.None : SpriteEffects.FlipHorizontally), 1f);
                                         }
                                         break;
                                     case 25: //dark
@@ -1331,7 +1331,7 @@ namespace IxdaRo.maps
                                         dstRect.Y += (128 * (int)multi);
                                         Vector2 scaleVT = new Vector2(1f, 1f);
                                         float shade = Rand.GetRandomFloat(0.6f, 0.7f);
-                                        if (Rand.CointToss(0.02f))
+                                        if (Rand.CoinToss(0.02f))
                                             dstRect.Y += 10;
                                         if (gameMap.theme.theme == IxdaRo.maps.Themes.ThemeType.Dark)
                                         {

@@ -23,7 +23,7 @@ public class InkBlot
             idx = Rand.GetRandomInt(0, 6);
             size = Rand.GetRandomFloat(2f, 5f);
             speed = Rand.GetRandomFloat(1, 5);
-            bright = Rand.CointToss(0.5f);
+            bright = Rand.CoinToss(0.5f);
         }
     }
 
@@ -33,7 +33,7 @@ public class InkBlot
         idx = Rand.GetRandomInt(0, 6);
         size = Rand.GetRandomFloat(2f, 5f);
         speed = Rand.GetRandomFloat(1, 5);
-        bright = Rand.CointToss(0.5f);
+        bright = Rand.CoinToss(0.5f);
     }
 
     public void Draw(SpriteBatch sprite)

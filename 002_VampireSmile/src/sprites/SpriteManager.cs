@@ -356,22 +356,22 @@ namespace IxdaRo.sprites
 
         for (int k = 0; k < 10; k++) {
             Vector2 j = Rand.GetRandomVec2(-1100, 1100, -1100, 1100);
-            AddSprite(7, location + j * 0.04f, j, 11f, (Rand.CointToss(0.95f)) ? 1 : 0, ID);
+            AddSprite(7, location + j * 0.04f, j, 11f, (Rand.CoinToss(0.95f)) ? 1 : 0, ID);
         }
 
         for (int k = 0; k < 20; k++) {
             Vector2 j = Rand.GetRandomVec2(-1100, 1100, -1100, 1100);
-            AddSprite(31, location + j * 0.04f, j, Rand.GetRandomFloat(1f, 3f), (Rand.CointToss(0.85f)) ? 1 : 0, ID);
+            AddSprite(31, location + j * 0.04f, j, Rand.GetRandomFloat(1f, 3f), (Rand.CoinToss(0.85f)) ? 1 : 0, ID);
         }
 
         for (int k = 0; k < 20; k++) {
             Vector2 j = Rand.GetRandomVec2(-1500, 1500, -1500, 1500);
-            AddSprite(8, location + j * 0.04f, j, Rand.GetRandomFloat(1f, 3f), (Rand.CointToss(0.85f)) ? 1 : 0, ID);
+            AddSprite(8, location + j * 0.04f, j, Rand.GetRandomFloat(1f, 3f), (Rand.CoinToss(0.85f)) ? 1 : 0, ID);
         }
 
         for (int k = 0; k < 30; k++) {
             Vector2 j = Rand.GetRandomVec2(-1800, 1800, -1800, 1800);
-            AddSprite(9, location + j * 0.04f, j, Rand.GetRandomFloat(0.1f, 2f), (Rand.CointToss(0.55f)) ? 1 : 0, ID);
+            AddSprite(9, location + j * 0.04f, j, Rand.GetRandomFloat(0.1f, 2f), (Rand.CoinToss(0.55f)) ? 1 : 0, ID);
         }
     }
 
@@ -737,13 +737,13 @@ namespace IxdaRo.sprites
                 AddSprite((int)Index.Spark, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 1.2f), (int)Sprite.Color.White, owner);
             }
             else {
-                AddSprite(9, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), (Rand.CointToss(0.25f)) ? 1 : 0, owner);
-                AddSprite(8, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), (Rand.CointToss(0.25f)) ? 1 : 0, owner);
+                AddSprite(9, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1), (Rand.CoinToss(0.25f)) ? 1 : 0, owner);
+                AddSprite(8, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f), (Rand.CoinToss(0.25f)) ? 1 : 0, owner);
                 AddSprite(5, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), 1, owner);
                 AddSprite(6, location, traj * Rand.GetRandomFloat(10, 50) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), 0, owner);
                 AddSprite(8, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 1.2f), 0, owner);
 
-                if (Rand.CointToss(0.7f))
+                if (Rand.CoinToss(0.7f))
                     AddSprite(7, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 3f), 1, owner);
             }
         }
@@ -776,19 +776,19 @@ namespace IxdaRo.sprites
         else {
             AddSprite(9, location, traj * Rand.GetRandomFloat(50, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 1) * size, 0, owner);
 
-            if (Rand.CointToss(0.1f))
-                AddSprite(8, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f) * size, (Rand.CointToss(0.25f)) ? 1 : 0, owner);
+            if (Rand.CoinToss(0.1f))
+                AddSprite(8, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.8f) * size, (Rand.CoinToss(0.25f)) ? 1 : 0, owner);
 
-            if (Rand.CointToss(0.1f))
+            if (Rand.CoinToss(0.1f))
                 AddSprite(5, location, traj * Rand.GetRandomFloat(10, 100) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 0.4f), 1, owner);
 
-            if (Rand.CointToss(0.1f))
+            if (Rand.CoinToss(0.1f))
                 AddSprite(6, location, traj * Rand.GetRandomFloat(10, 50) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.3f, 0.8f), 0, owner);
 
-            if (Rand.CointToss(0.4f))
+            if (Rand.CoinToss(0.4f))
                 AddSprite(8, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.2f, 1.2f) * size, 0, owner);
 
-            if (Rand.CointToss(0.15f))
+            if (Rand.CoinToss(0.15f))
                 AddSprite(7, location, traj * Rand.GetRandomFloat(10, 200) + Rand.GetRandomVec2(-100, 100, -100, 100), Rand.GetRandomFloat(0.5f, 3f) * size, 1, owner);
 
 

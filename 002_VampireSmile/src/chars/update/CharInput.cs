@@ -103,7 +103,7 @@ namespace IxdaRo.chars.update
                             {
                                 if (cUp.charGrab.CheckSawKillable(cUp, cArray))
                                 {
-                                    if (Rand.CointToss(0.5f))
+                                    if (Rand.CoinToss(0.5f))
                                         charAnim.SetAnim(charMeta.strong_kill_anim, cUp);
                                     else
                                         charAnim.SetAnim(charMeta.strong_kill2_anim, cUp);

@@ -75,7 +75,7 @@ namespace IxdaRo.sprites.debris
 				alpha = 0.4f;
 			}
 			sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc, 1f), new Rectangle?(srcRect), new Color(1f, 1f, 1f, alpha), rotation, origin, scale, SpriteEffects.None, 1f);
-			if (Rand.CointToss(0.01f))
+			if (Rand.CoinToss(0.01f))
 			{
 				PostGlowMgr.AddGlow(global::director.ScrollManager.GetScreenLoc(p.loc, 1f), 1f, 1f, 1f, Rand.GetRandomFloat(0.5f, 1f), Rand.GetRandomFloat(0.05f, 0.15f), 1f);
 			}

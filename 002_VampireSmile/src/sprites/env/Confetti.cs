@@ -69,7 +69,7 @@ namespace IxdaRo.sprites.env
             base.Update(p, spriteMan);
             if ((int)(frame * 10) != (int)(p.frame * 10))
             {
-                if (p.frame<4 && Rand.CointToss(0.1f))
+                if (p.frame<4 && Rand.CoinToss(0.1f))
                 {
                     p.traj.X = Rand.GetRandomFloat(-50, 50);
                 }

@@ -432,11 +432,11 @@ namespace IxdaRo.sprites.gibs
             }
             if (spriteMan.totalSprites > 900)
             {
-                frameInc = (Rand.CointToss(0.5f)) ? 1 : 0;
+                frameInc = (Rand.CoinToss(0.5f)) ? 1 : 0;
             }
             if (spriteMan.totalSprites > 1200)
             {
-                frameInc = (Rand.CointToss(0.25f)) ? 1 : 0;
+                frameInc = (Rand.CoinToss(0.25f)) ? 1 : 0;
             }
 
             if (this.gibletCount > 0)
@@ -498,7 +498,7 @@ namespace IxdaRo.sprites.gibs
                     default:
                         if ((int)(preframe * 30) != (int)(this.frame * 30))
                         {
-                            if (isRobot || Rand.CointToss(0.1f))
+                            if (isRobot || Rand.CoinToss(0.1f))
                             {
 
                                 switch (this.gibType)

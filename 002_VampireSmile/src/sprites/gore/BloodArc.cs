@@ -40,18 +40,18 @@ namespace IxdaRo.sprites.gore {
 					if (part.flags == 0) {
 						speed = 0f - speed;
 					}
-					if (Rand.CointToss(0.5f)) {
+					if (Rand.CoinToss(0.5f)) {
 						spriteMan.AddSprite(8, sprayLoc, new Vector2((float)Math.Cos(angle + 1.57) * part.traj.X * speed, (float)Math.Sin(angle + 1.57) * part.traj.Y * speed), (0.2f - part.frame) * 5f + 0.2f, 0, part.owner);
 					} else {
 						spriteMan.AddSprite(9, sprayLoc, new Vector2((float)Math.Cos(angle + 1.57) * part.traj.X * speed * 3f, (float)Math.Sin(angle + 1.57) * part.traj.Y * speed * 3f), (0.2f - part.frame) * 5f + 0.2f, 0, part.owner);
 					}
-					if (frame > 0.1f && part.frame <= 0.1f && j == 0 && Rand.CointToss(0.2f)) {
+					if (frame > 0.1f && part.frame <= 0.1f && j == 0 && Rand.CoinToss(0.2f)) {
 						spriteMan.AddGib(sprayLoc, new Vector2((float)Math.Cos(angle + 1.57) * part.traj.X * speed * 5f, (float)Math.Sin(angle + 1.57) * part.traj.Y * speed * 5f), 0, 0, 0, 0, 0, 1, null, null, 1f, Game1.gameMap.CurMap(), 4, 0, part.owner);
 					}
 					if (j != 0 || !(part.frame < 0.1f)) {
 						continue;
 					}
-					if (Rand.CointToss(0.5f)) {
+					if (Rand.CoinToss(0.5f)) {
 						spriteMan.AddSprite(6, sprayLoc, new Vector2((float)Math.Cos(angle + 1.57) * part.traj.X * speed, (float)Math.Sin(angle + 1.57) * part.traj.Y * speed), (0.2f - part.frame) * 5f + 0.2f, 0, part.owner);
 					} else {
 						spriteMan.AddSprite(7, sprayLoc, new Vector2((float)Math.Cos(angle + 1.57) * part.traj.X * speed * 2f, (float)Math.Sin(angle + 1.57) * part.traj.Y * speed * 2f), (0.2f - part.frame) * 15f + 0.2f, 1, part.owner);

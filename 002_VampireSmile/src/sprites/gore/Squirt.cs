@@ -17,7 +17,7 @@ namespace IxdaRo.sprites.gore
             {
                 flags = 1;
             }
-            p.thresh = Rand.CointToss(0.5f);
+            p.thresh = Rand.CoinToss(0.5f);
             p.owner = owner;
             p.flags = Rand.GetRandomInt(0, 3);
             if (!p.thresh)

@@ -36,7 +36,7 @@ namespace IxdaRo.sprites.guns
 
         public override void Draw(Sprite p, SpriteBatch sprite, Texture2D spritesTex)
         {
-            if (Rand.CointToss(0.125f))
+            if (Rand.CoinToss(0.125f))
             {
                 sprite.Draw(spritesTex, global::director.ScrollManager.GetScreenLoc(p.loc), new Rectangle(448, 32, 128, 32), new Color(new Vector4(1, 0.6f, 1, 1)), p.rotation, new Vector2(64, 16) * Rand.GetRandomFloat(0.5f, 1), new Vector2(1, 0.5f) * Rand.GetRandomFloat(0.1f, 0.8f) * global::director.ScrollManager.cannedDepth[0], SpriteEffects.None, 1);
             }

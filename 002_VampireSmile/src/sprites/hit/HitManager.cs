@@ -348,7 +348,7 @@ namespace IxdaRo.sprites.hit
 										{
 											blockChance *= 0.9f;
 										}
-										if (Rand.CointToss(blockChance))
+										if (Rand.CoinToss(blockChance))
 										{
 											blocked = true;
 										}
@@ -619,7 +619,7 @@ namespace IxdaRo.sprites.hit
 											if (sprite[i].type == 37 && c[k].charAnim.animName == "spinhit")
 											{
 												c[k].charUpdate.airJuggleFrame = 0f;
-												if (Rand.CointToss(0.5f))
+												if (Rand.CoinToss(0.5f))
 												{
 													spriteMan.MakeSquirt(new Vector2(c[k].charUpdate.loc.X, sprite[i].loc.Y), sprite[i].traj * -0.001f, spark, k);
 												}
@@ -668,7 +668,7 @@ namespace IxdaRo.sprites.hit
 												if (sprite[i].type != 101)
 												{
 													spriteMan.MakeSquirt(squirtLoc, sprite[i].traj * -0.001f, spark, k);
-													if (Rand.CointToss(0.3f))
+													if (Rand.CoinToss(0.3f))
 													{
 														spriteMan.MakeSquirt(squirtLoc + sprite[i].traj * 0.02f, sprite[i].traj * 0.004f, spark, k);
 													}
@@ -691,7 +691,7 @@ namespace IxdaRo.sprites.hit
 													damage = 5f;
 													break;
 												}
-												if (!isJuggernaut && !c[k].GetMeta().isBoss && (Rand.CointToss(0.2f) || sprite[i].type == 21 || c[k].charUpdate.face != face))
+												if (!isJuggernaut && !c[k].GetMeta().isBoss && (Rand.CoinToss(0.2f) || sprite[i].type == 21 || c[k].charUpdate.face != face))
 												{
 													c[k].charAnim.SetAnim("hit", c[k].charUpdate, true);
 												}
@@ -699,18 +699,18 @@ namespace IxdaRo.sprites.hit
 												{
 													if (c[k].charUpdate.state != CharUpdate.State.Airborne)
 													{
-														if (Rand.CointToss(0.1f))
+														if (Rand.CoinToss(0.1f))
 														{
 															c[k].charAnim.SetAnim("gunkill", c[k].charUpdate);
 														}
-														if (Rand.CointToss(0.1f))
+														if (Rand.CoinToss(0.1f))
 														{
 															c[k].charAnim.SetAnim("gunkill2", c[k].charUpdate);
 														}
 													}
 													if (wasDying)
 													{
-														if (Rand.CointToss(0.5f))
+														if (Rand.CoinToss(0.5f))
 														{
 															c[k].charAnim.SetAnim("gunkill", c[k].charUpdate);
 														}
@@ -766,7 +766,7 @@ namespace IxdaRo.sprites.hit
 													c[k].charAnim.frame = 1.99f;
 												}
 											}
-											if (Rand.CointToss(0.2f))
+											if (Rand.CoinToss(0.2f))
 											{
 												Vector2 shardLoc = new Vector2(c[k].charUpdate.loc.X, sprite[i].loc.Y);
 												for (int m = 0; m < 10; m++)
@@ -1835,7 +1835,7 @@ namespace IxdaRo.sprites.hit
 						else if (c[n].charAnim.animName == "groundsawed")
 						{
 							spriteMan.MakeHitSplash(c[n].charUpdate.loc, default(Vector2), 0.3f);
-							if (Rand.CointToss(0.3f))
+							if (Rand.CoinToss(0.3f))
 							{
 								c[n].charAnim.SetAnim("groundsawed", c[n].charUpdate, true);
 							}
@@ -1902,7 +1902,7 @@ namespace IxdaRo.sprites.hit
 				Vector2 hitTraj = spriteMan.catalog.spriteDef[sprite[i].type].GetTraj(sprite[i]);
 				if (sparks != CharMeta.SPARKS_FULL)
 				{
-					if (Rand.CointToss(0.5f))
+					if (Rand.CoinToss(0.5f))
 					{
 						Vector2 gibTraj = hitTraj;
 						if (gibTraj.Y > 0f)
@@ -1911,7 +1911,7 @@ namespace IxdaRo.sprites.hit
 						}
 						spriteMan.AddGib(hitLoc, gibTraj * Rand.GetRandomFloat(50f, 100f), 0, 0, 0, 0, 0, 1, null, null, 1f, Game1.gameMap.CurMap(), 4, 0, n, -1);
 					}
-					else if (Rand.CointToss(0.1f))
+					else if (Rand.CoinToss(0.1f))
 					{
 						spriteMan.AddSprite(43, hitLoc, Rand.GetRandomVec2(-40f, 40f, -40f, 40f), Rand.GetRandomFloat(1.2f, 1.5f), 0, 0);
 					}
@@ -2359,7 +2359,7 @@ namespace IxdaRo.sprites.hit
 				c[sprite[i].owner].charUpdate.FreshenWeapBlood(sparks);
 				Sound.PlaySnd(Sound.Category.FX, "slash1");
 				spriteMan.MakeSquirt(sprite[i].loc, sprite[i].traj * -5f, sparks, 4, n);
-				if (sparks != CharMeta.SPARKS_FULL && Rand.CointToss(0.5f))
+				if (sparks != CharMeta.SPARKS_FULL && Rand.CoinToss(0.5f))
 				{
 					spriteMan.AddGib(sprite[i].loc + new Vector2(0f, 30f), sprite[i].traj * Rand.GetRandomFloat(-900f, -300f), 0, 0, 0, 0, 0, c[n].cDef, null, null, 0.35f, Game1.gameMap.CurMap(), 4, sparks, n, -1);
 				}
@@ -2573,11 +2573,11 @@ namespace IxdaRo.sprites.hit
 								else if (c[n].charAnim.CheckAnim(c[n].GetMeta().exe_anim) > -1)
 								{
 									c[n].charAnim.SetAnim(c[n].GetMeta().exe_anim, c[n].charUpdate);
-									if (Rand.CointToss(0.5f) && c[n].charAnim.CheckAnim("exe2") > -1)
+									if (Rand.CoinToss(0.5f) && c[n].charAnim.CheckAnim("exe2") > -1)
 									{
 										c[n].charAnim.SetAnim("exe2", c[n].charUpdate);
 									}
-									if (Rand.CointToss(0.3f) && c[n].charAnim.CheckAnim("exe3") > -1)
+									if (Rand.CoinToss(0.3f) && c[n].charAnim.CheckAnim("exe3") > -1)
 									{
 										c[n].charAnim.SetAnim("exe3", c[n].charUpdate);
 									}

@@ -74,7 +74,7 @@ namespace IxdaRo.sprites.magic
                     prev = curLoc;
 
 
-                    if (Rand.CointToss(.05f) == true)
+                    if (Rand.CoinToss(.05f) == true)
                     {
                         PostGlowMgr.AddGlow(prev, p.wallFree == true ? .1f : 1, p.wallFree == true ? 1 : .1f, .1f, 1, 1, 1);
                     }

@@ -56,13 +56,13 @@ namespace IxdaRo.sprites.magic
                 }
                 if ((int)(tFrame * 30) != (int)(p.frame * 30))
                 {
-                    if (Rand.CointToss(0.5f))
+                    if (Rand.CoinToss(0.5f))
                     {
-                        if (Rand.CointToss(0.3f))
+                        if (Rand.CoinToss(0.3f))
                         {
                             IxdaRo.audio.Sound.PlaySnd(IxdaRo.audio.Sound.Category.FX, "sword1");
                         }
-                        else if (Rand.CointToss(0.5f))
+                        else if (Rand.CoinToss(0.5f))
                         {
                             IxdaRo.audio.Sound.PlaySnd(IxdaRo.audio.Sound.Category.FX, "sword2");
                         }
@@ -75,7 +75,7 @@ namespace IxdaRo.sprites.magic
                 if ((int)(tFrame * 60) != (int)(p.frame * 60))
                 {
                     spriteMan.AddSprite(62, p.loc, new Vector2(), 0f, 0, p.owner);
-                    if (Rand.CointToss(0.2f))
+                    if (Rand.CoinToss(0.2f))
                     {
                         spriteMan.AddSprite(58, p.loc, Rand.GetRandomVec2(-10, 20, -50, 0),
                                             Rand.GetRandomFloat(1, 2), 0, p.owner);

@@ -40,7 +40,7 @@ namespace IxdaRo.sprites.magic
 			}
 
 			Game1.character[p.owner].charUpdate.etherealFrame=1;
-			if (p.frame > 0.5f && (int)(startFrame * 25) != (int)(p.frame * 25) && Rand.CointToss(0.95f))
+			if (p.frame > 0.5f && (int)(startFrame * 25) != (int)(p.frame * 25) && Rand.CoinToss(0.95f))
 			{
 				for (int i = 0; i < Game1.character.Length; i++)
 					if (Game1.character[i].exists && Game1.character[i].team == Character.Team.BadGuys)
@@ -48,7 +48,7 @@ namespace IxdaRo.sprites.magic
             if (!Game1.character[i].charUpdate.inactive)
               if (Game1.character[i].charUpdate.etherealFrame <= 0)
                 if (Game1.character[i].charAnim.CheckAnim(Game1.character[i].GetMeta().groundsplode_anim) > -1)
-                  if (Rand.CointToss(0.5f))
+                  if (Rand.CoinToss(0.5f))
                   {
                     Game1.character[i].charUpdate.slammedFrame = Rand.GetRandomFloat(9, 10);
                     Game1.character[i].charUpdate.lastHitBy = p.owner;

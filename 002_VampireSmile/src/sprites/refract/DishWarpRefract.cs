@@ -15,7 +15,7 @@ namespace IxdaRo.sprites.refract
             p.flags = Rand.GetRandomInt( 0, 5 );
             p.frame = Rand.GetRandomFloat( 0.1f, 0.2f );
             p.size = Rand.GetRandomFloat( 0.5f, 1.0f );
-            p.thresh = Rand.CointToss( 0.05f );
+            p.thresh = Rand.CoinToss( 0.05f );
             p.rotation = Trig.GetAngle( new Vector2(), traj );
             base.Init( p, loc, traj, size, flags, owner );
         }

@@ -14,7 +14,7 @@ namespace IxdaRo.sprites.warp
                p.flags = Rand.GetRandomInt(0, 5);
                p.frame = Rand.GetRandomFloat(0.25f, 0.5f);
                p.size = Rand.GetRandomFloat(0.95f, 1.0f);
-               p.thresh = Rand.CointToss(0.05f);
+               p.thresh = Rand.CoinToss(0.05f);
 
             base.Init(p, loc, traj, size, flags, owner);
         }
