@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using director;
 using IxdaRo;
 using IxdaRo.achievements;
 using IxdaRo.arcade;
@@ -106,6 +107,26 @@ namespace VampireSmile.Tests
             // A pet below zero health is no player for its partner to revive.
             Game1.character[2].charUpdate.hp = -1f;
             Game1.character[2].charUpdate.Update(Game1.gameMap.CurMap(), Game1.character[2], Game1.character, Game1.spriteMan);
+            // Both players by the map's left edge: the camera's edge push moves it into the map.
+            for (int p = 0; p < 2; p++)
+            {
+                Game1.character[p].charUpdate.loc = Game1.character[p].charUpdate.netLoc = new Vector2(150f + 50f * p, 1000f);
+            }
+            ScrollManager.scroll = new Vector2(175f, 960f);
+            Game1.camMgr.Update(Game1.character, Game1.gameMap, Game1.levelMgr, Game1.killManager);
+            Assert.True(ScrollManager.scroll.X > 175f);
+            // Once framed, the camera draws back from a closer zoom twice as fast as it comes in from a farther one.
+            for (int f = 0; f < 600; f++)
+            {
+                Game1.camMgr.Update(Game1.character, Game1.gameMap, Game1.levelMgr, Game1.killManager);
+            }
+            float framed = ScrollManager.zoom;
+            ScrollManager.zoom = framed - 1f;
+            Game1.camMgr.Update(Game1.character, Game1.gameMap, Game1.levelMgr, Game1.killManager);
+            float comeIn = ScrollManager.zoom - (framed - 1f);
+            ScrollManager.zoom = framed + 1f;
+            Game1.camMgr.Update(Game1.character, Game1.gameMap, Game1.levelMgr, Game1.killManager);
+            Assert.Equal(2f * comeIn, framed + 1f - ScrollManager.zoom, 3);
 
             Game1.arcade.arcadeMode = Arcade.ArcadeMode.Arcade;
             Game1.arcade.players = 2;

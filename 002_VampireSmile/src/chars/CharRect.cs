@@ -46,7 +46,7 @@ namespace IxdaRo.chars
                 if (hitRect[i].Width > 0)
                 {
                     sprite.Draw(Game1.nullTex, ScrollManager.GetScreenLoc(
-                        new Vector2(hitRect[i].X, hitRect[i].Y),1), new Rectangle(0, 0, 1, 1), new Color(1, 0, 0, 0.5f), 0f, new Vector2(0, 0), (new Vector2(hitRect[i].Width, hitRect[i].Height))*ScrollManager.zoom, SpriteEffects.None, 1);
+                        new Vector2(hitRect[i].X, hitRect[i].Y),1), new Rectangle(0, 0, 1, 1), new Color(1, 0, 0, 0.5f), 0f, new Vector2(0, 0), (new Vector2(hitRect[i].Width, hitRect[i].Height))*ScrollManager.cannedDepth[0], SpriteEffects.None, 1);
 
                 }
             }

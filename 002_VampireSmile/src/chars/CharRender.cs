@@ -1236,7 +1236,7 @@ namespace IxdaRo.chars
 						c.GetMeta().isDish ? new Color(0.2f, 1f, 0.2f, alpha) : new Color(1f, 0.2f, 0.2f, alpha),
 						mag,
 						new Vector2(160, 160),
-						ScrollManager.zoom * new Vector2(xs, 1f) * (i == 0 ? 0.32f : 0.7f),
+						ScrollManager.cannedDepth[0] * new Vector2(xs, 1f) * (i == 0 ? 0.32f : 0.7f),
 						SpriteEffects.None,
 						1f);
 				}

@@ -448,7 +448,7 @@ namespace IxdaRo.director
                             if (Rand.CoinToss(0.1f))
                             {
                                 QuakeManager.SetBright(0.1f);
-                                if ((frameStep > 0f) && (ScrollManager.zoom < 3f))
+                                if ((frameStep > 0f) && (ScrollManager.GetSize(1f) < 3f))
                                 {
                                     ScrollManager.zoom += 0.1f;
                                 }
@@ -586,14 +586,14 @@ namespace IxdaRo.director
                             break;
                     }
                 }
-                if (maxZoom < ScrollManager.zoom)
-                {
-                    zoomSpeed *= 2f;
-                }
                 maxZoom = (-6f + (maxZoom * 0.2f)) + ((maxZoom < 1f) ? ((1f - maxZoom) * -10f) : 0f);
                 if (maxZoom < -6f)
                 {
                     maxZoom += (((maxZoom - -6f) * 2f));
+                }
+                if (maxZoom < ScrollManager.zoom)
+                {
+                    zoomSpeed *= 2f;
                 }
                 if ((gameMap.theme.theme == IxdaRo.maps.Themes.ThemeType.Final) && (gameMap.CrazyTransitionInFrame > 0f))
                 {
@@ -667,11 +667,11 @@ namespace IxdaRo.director
                     float margin = 100f;
                     if (mapTopLeft.X > margin)
                     {
-                        ScrollManager.scroll.X += ((mapTopLeft.X - margin) / ScrollManager.zoom) * frameStep * 10f;
+                        ScrollManager.scroll.X += ((mapTopLeft.X - margin) / ScrollManager.GetSize(1f)) * frameStep * 10f;
                     }
                     if (mapBottomRight.X < (1280f - margin))
                     {
-                        ScrollManager.scroll.X -= ((((1280f - margin) - mapBottomRight.X)) / ScrollManager.zoom) * frameStep * 10f;
+                        ScrollManager.scroll.X -= ((((1280f - margin) - mapBottomRight.X)) / ScrollManager.GetSize(1f)) * frameStep * 10f;
                     }
                 }
                 this.bossToast.Update();

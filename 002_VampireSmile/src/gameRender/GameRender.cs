@@ -643,7 +643,7 @@ namespace IxdaRo.gameRender
                             {
                                 loc.Y = Game1.gameMap.CurMap().GetMinY(loc);
                                 sprite.Draw(Game1.spritesTex, ScrollManager.GetScreenLoc(loc, 1), new Rectangle(10 * 32, 0, 4 * 32, 4 * 32),
-                                    new Color(1, 1, 1, 0.25f * Game1.gameMap.goryoAlpha), 0, new Vector2(64f, 64), ScrollManager.zoom * new Vector2(2, 0.5f), SpriteEffects.None, 1);
+                                    new Color(1, 1, 1, 0.25f * Game1.gameMap.goryoAlpha), 0, new Vector2(64f, 64), ScrollManager.cannedDepth[0] * new Vector2(2, 0.5f), SpriteEffects.None, 1);
                                 break;
                             }
                             else

@@ -413,7 +413,7 @@ namespace IxdaRo.maps
 
                         sprite.Draw(colTex, loc, r, new Color(new Vector4(1f, 1f, 1f, 0.3f)), 0f,
                             new Vector2(0, 0),
-                            new Vector2(ScrollManager.zoom * layer[2].adjustedZoom, ScrollManager.zoom * layer[2].adjustedZoom * 0.5f), //double high texture, uneven spacing
+                            new Vector2(ScrollManager.cannedDepth[0] * layer[2].adjustedZoom, ScrollManager.cannedDepth[0] * layer[2].adjustedZoom * 0.5f), //double high texture, uneven spacing
                             SpriteEffects.None, 1f);
                     }
                 }

@@ -387,10 +387,10 @@ namespace IxdaRo.sprites
         if (Game1.gameMap.goresploded >= 1) {
             spriteBatch.Draw(Game1.spritesTex, global::director.ScrollManager.GetScreenLoc(new Vector2(Game1.gameMap.CurMap().xSize * 
                64f * 0.5f, Game1.gameMap.CurMap().ySize * 64f * 0.5f), 1f),
-               new Rectangle(768, 256, 128, 128), new Color(1f, 0f, 0f, 1f), 1f, new Vector2(64, 64), 16f * global::director.ScrollManager.zoom, SpriteEffects.None, 1f);
+               new Rectangle(768, 256, 128, 128), new Color(1f, 0f, 0f, 1f), 1f, new Vector2(64, 64), 16f * global::director.ScrollManager.cannedDepth[0], SpriteEffects.None, 1f);
             spriteBatch.Draw(Game1.spritesTex, global::director.ScrollManager.GetScreenLoc(new Vector2(Game1.gameMap.CurMap().xSize * 64f * 0.5f,
                 Game1.gameMap.CurMap().ySize * 64f * 0.5f), 1f),
-               new Rectangle(0, 0, 128, 64), new Color(1f, 0f, 0f, 1f), 0, new Vector2(64, 32), new Vector2(12, 32) * global::director.ScrollManager.zoom, SpriteEffects.None, 1f);
+               new Rectangle(0, 0, 128, 64), new Color(1f, 0f, 0f, 1f), 0, new Vector2(64, 32), new Vector2(12, 32) * global::director.ScrollManager.cannedDepth[0], SpriteEffects.None, 1f);
         }
 
     }

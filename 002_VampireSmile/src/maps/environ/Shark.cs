@@ -120,7 +120,7 @@ namespace IxdaRo.maps.environ
             float fade = 0.25f;
 
             Vector2 screenLoc = global::director.ScrollManager.GetScreenLoc(loc, layer) * fade;
-            float fillScale = global::director.ScrollManager.zoom * size * layer * fade;
+            float fillScale = global::director.ScrollManager.cannedDepth[0] * size * layer * fade;
 
             Animation animation = def.GetAnimation(anim);
 
