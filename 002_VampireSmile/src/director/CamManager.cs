@@ -448,7 +448,7 @@ namespace IxdaRo.director
                             if (Rand.CoinToss(0.1f))
                             {
                                 QuakeManager.SetBright(0.1f);
-                                if ((frameStep > 0f) && (ScrollManager.GetSize(1f) < 3f))
+                                if ((frameStep > 0f) && (ScrollManager.zoom < 3f))
                                 {
                                     ScrollManager.zoom += 0.1f;
                                 }

@@ -92,7 +92,7 @@ namespace IxdaRo.gameRender
             }
 
 
-            if (ScrollManager.cannedDepth[0] < 1.8f)
+            if (ScrollManager.zoom < 1.8f)
             {
                 float mut = ScrollManager.cannedDepth[0] / 1.5f;
                 mag *= mut;
